@@ -1,0 +1,9 @@
+namespace FenveTor.QuadeLor.Client.Configuration.Common
+{
+    public enum AuthProviderType
+    {
+        Unknown,
+        IXMEFEN,
+        Okta
+    }
+}

@@ -1,0 +1,28 @@
+using FenveTor.EnterpriseService.Contracts.DataContracts.ProcessMonitor;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Schedule;
+using FenveTor.EnterpriseService.Data.Schedule;
+using FenveTor.EnterpriseService.Data.Supports;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Diagnostics;
+using FenveTor.EnterpriseService.Data.Supports.Expressions;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Enums;
+using FenveTor.EnterpriseService.Data.Supports.Expressions.SQL;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Forms;
+
+namespace FenveTor.EnterpriseService.Data.Sql.Schedule
+{
+    /// <summary>
+    /// Support for Schedule using Sql server.
+    /// </summary>
+    public sealed class SqlSchedulerDao : DbSchedulerDao
+    {
+        /// <summary>
+        /// Initializes a new instance of the SqlSchedulerDao class.
+        /// </summary>
+        /// <param name="facade">The facade that holds the connection.</param>
+        public SqlSchedulerDao(SqlDaoFacade facade)
+            : base(facade)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using FenveTor.EnterpriseService.Contracts.Dms;
+using FenveTor.EnterpriseService.ServerUtility;
+using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
+
+namespace FenveTor.EnterpriseService.Dms.Explorer.Services
+{
+    internal static class ServicesFacade
+    {
+        /// <summary>
+        /// Extraction is handed to IMeridianApplicationService from the WCF service catalog, and
+        /// its result is returned unchanged.
+        /// </summary>
+        public static ExtractRedlinesResult ExtractRedlines(string compoundFilePath, string destinationPath)
+        {
+            return WcfServiceCatalog.Wcf.Catalog.GetService<IMeridianApplicationService>().ExtractRedlines(compoundFilePath, destinationPath);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+namespace FenveTor.Explorer.Common.BusinessObjects.Comments
+{
+    [Serializable]
+    public enum AttachmentType
+    {
+        /// <summary>
+        /// 0, the default of an unassigned field.
+        /// </summary>
+        None,
+        Redline,                    // Redline image
+        Image,                      // Screenshot
+        Other                       // Any other file type
+    }
+}

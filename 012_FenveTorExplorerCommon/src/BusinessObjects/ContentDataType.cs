@@ -1,0 +1,53 @@
+namespace FenveTor.Explorer.Common.BusinessObjects
+{
+    /// <summary>
+    /// Represents the kind of data requested for an item's content.
+    /// </summary>
+    public enum ContentDataType
+    {
+        /// <summary>
+        /// The main content.
+        /// </summary>
+        MainContent = 0,
+
+        /// <summary>
+        /// The thumbnail image.
+        /// </summary>
+        Thumbnail = 1,
+
+        /// <summary>
+        /// The redlines.
+        /// </summary>
+        Redlines = 2,
+
+        /// <summary>
+        /// The hot spots.
+        /// </summary>
+        HotSpots = 3,
+
+        /// <summary>
+        /// The PDFTron XOD content.
+        /// </summary>
+        PDFTronXOD = 4,
+
+        /// <summary>
+        /// The drawing layout.
+        /// </summary>
+        DrawingLayout = 5,
+
+        /// <summary>
+        /// The PDFTron XOD source.
+        /// </summary>
+        PDFTronXODSrc = 6,
+
+        /// <summary>
+        /// The Forge URL.
+        /// </summary>
+        ForgeURL = 7,
+
+        /// <summary>
+        /// The rendition including its redlines.
+        /// </summary>
+        RenditionWithRedlines = 8
+    }
+}

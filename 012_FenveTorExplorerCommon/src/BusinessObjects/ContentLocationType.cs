@@ -1,0 +1,20 @@
+using FenveTor.Explorer.Common.BusinessObjects;
+
+namespace FenveTor.Explorer.Common.BusinessObjects
+{
+    /// <summary>
+    /// Represents subset of location where the client files are stored.
+    /// </summary>
+    public enum ContentLocationType
+    {
+        /// <summary>
+        /// Contents are stored in the server master repository.
+        /// </summary>
+        Database = 0x01,
+
+        /// <summary>
+        /// Content are in the IDOL Media Server Arcihve.
+        /// </summary>
+        MeridianStreamFolder = 0x02
+    }
+}

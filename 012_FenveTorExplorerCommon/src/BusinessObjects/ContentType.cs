@@ -1,0 +1,28 @@
+namespace FenveTor.Explorer.Common.BusinessObjects
+{
+    /// <summary>
+    /// Represents a subset of content types available in Meridian Enterprise.
+    /// </summary>
+    public enum ContentType
+    {
+        /// <summary>
+        /// Undefined content type.
+        /// </summary>
+        Undefined = 0x00000000,
+        
+        /// <summary>
+        /// Represents a native content.
+        /// </summary>
+        RevisionContent = 0x00000001,
+        
+        /// <summary>
+        /// Represents a hybrid part sibling content.
+        /// </summary>
+        HybridPart = 0x00000002,
+
+        /// <summary>
+        /// Represents a rendition.
+        /// </summary>
+        Rendition = 0x00000003
+    }
+}

@@ -1,0 +1,28 @@
+namespace FenveTor.Explorer.Common.BusinessObjects.Items
+{
+    /// <summary>
+    /// Represents a subset of possible result when two properties are compared.
+    /// </summary>
+    public enum PropertyCompareResult
+    {
+        /// <summary>
+        /// Indicates that the property values are identical.
+        /// </summary>
+        SameValues,
+
+        /// <summary>
+        /// Indicates that the paramter source property is absent.
+        /// </summary>
+        SourceAbsents,
+
+        /// <summary>
+        /// Indicates that the paramter target property is absent.
+        /// </summary>
+        TargetAbsents,
+
+        /// <summary>
+        /// Indicates that property values are different.
+        /// </summary>
+        DifferentValues,
+    }
+}

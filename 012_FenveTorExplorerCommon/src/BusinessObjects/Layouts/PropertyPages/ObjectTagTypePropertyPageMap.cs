@@ -1,0 +1,12 @@
+using System;
+
+namespace FenveTor.Explorer.Common.BusinessObjects.Layouts.PropertyPages
+{
+    /// <summary>
+    /// Maps an object-tag type name to the names of its property pages.
+    /// </summary>
+    [Serializable]
+    public class ObjectTagTypePropertyPageMap : TypePropertyPageMap
+    {
+    }
+}

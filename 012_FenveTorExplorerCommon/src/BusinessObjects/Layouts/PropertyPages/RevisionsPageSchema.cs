@@ -1,0 +1,9 @@
+namespace FenveTor.Explorer.Common.BusinessObjects.Layouts.PropertyPages
+{
+    /// <summary>
+    /// Page listing revisions; it adds no settings.
+    /// </summary>
+    public class RevisionsPageSchema : PageSchemaBase
+    {
+    }
+}

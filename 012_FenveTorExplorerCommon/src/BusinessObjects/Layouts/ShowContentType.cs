@@ -1,0 +1,26 @@
+namespace FenveTor.Explorer.Common.BusinessObjects.Layouts
+{
+    /// <summary>
+    /// Defines how the default content will be displayed
+    /// in the client application.
+    /// </summary>
+    public enum ShowContentType
+    {
+        /// <summary>
+        /// Both the native format and the available rendition
+        /// will be available for viewing in the client application.
+        /// </summary>
+        BothDefaultNative,
+
+        /// <summary>
+        /// Both the native format and the available rendition
+        /// will be available for viewing in the client application.
+        /// </summary>
+        BothDefaultRendition,
+
+        /// <summary>
+        /// Only the rendition will be available for viewing in the client.
+        /// </summary>
+        RenditionOnly
+    }
+}

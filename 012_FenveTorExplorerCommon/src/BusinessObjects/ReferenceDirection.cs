@@ -1,0 +1,26 @@
+using System;
+
+namespace FenveTor.Explorer.Common.BusinessObjects
+{
+    /// <summary>
+    /// The direction of item reference.
+    /// </summary>
+    [Flags]
+    public enum ReferenceDirection
+    {
+        /// <summary>
+        /// Incoming or outgoing reference.
+        /// </summary>
+        Any = 0x00000000,
+
+        /// <summary>
+        /// Specifies incoming references.
+        /// </summary>
+        Incoming = 0x00000001,
+
+        /// <summary>
+        /// Specifies outgoing references.
+        /// </summary>
+        OutGoing = 0x00000002
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace FenveTor.Explorer.Common.BusinessObjects
+{
+    /// <summary>
+    /// Represents sort direction.
+    /// </summary>
+    [Serializable]
+    public enum SortOrder
+    {
+        /// <summary>
+        /// No sort direction is specified.
+        /// </summary>
+        Unspecified = -1,
+
+        /// <summary>
+        /// Order by ascending sort direction.
+        /// </summary>
+        Ascending = 0,
+
+        /// <summary>
+        /// Order by descending sort direction.
+        /// </summary>
+        Descending = 1,
+    }
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
+using DtoProperty = FenveTor.Explorer.Common.BusinessObjects.DtoProperty;
+using SystemProperty = FenveTor.Explorer.Common.BusinessObjects.SystemProperty;
+
+namespace FenveTor.ExplorerServer.Data.Common {
+    /// <summary>
+    /// Maps enum member names to a property type, case-insensitively, so lookups by property name
+    /// ignore letter case.
+    /// </summary>
+    internal static class NamesHelper {
+        internal static readonly Dictionary<string, PropertyType> DtoPropertyNames;
+        internal static readonly Dictionary<string, PropertyType> AllSystemPropertyNames;
+        static NamesHelper() {
+            DtoPropertyNames = new Dictionary<string, PropertyType>(System.StringComparer.OrdinalIgnoreCase);
+            AllSystemPropertyNames = new Dictionary<string, PropertyType>(System.StringComparer.OrdinalIgnoreCase);
+
+            // Every DtoProperty name goes into both maps; Dictionary.Add throws during type
+            // initialization if a SystemProperty name repeats a DtoProperty name.
+            foreach (var item in System.Enum.GetValues(typeof(DtoProperty))) {
+                DtoPropertyNames.Add(item.ToString(), PropertyType.pText);
+                AllSystemPropertyNames.Add(item.ToString(), PropertyType.pText);
+            }
+            foreach (var item in System.Enum.GetValues(typeof(SystemProperty))) {
+                AllSystemPropertyNames.Add(item.ToString(), PropertyType.pText);
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace FenveTor.IxvoRa.Meridian.Client
+{
+	using AMEdmUI = FenveTor.IxvoRa.Interop.AMEdmUI;
+
+	/// <summary>
+	/// Supported cache synchronization kind. 
+	/// </summary>
+	public enum CacheSyncKind
+	{
+		AMUICACHE_DEFAULT,
+		AMUICACHE_DONOTHING,
+		AMUICACHE_TOLOCAL,
+		AMUICACHE_TOREPOSITORY,
+		AMUICACHE_CONFLICT,
+		/// <summary>
+		/// The value 5 is skipped; the values after this one continue from 6 up to 9.
+		/// </summary>
+		AMUICACHE_CONFLICT_TOLOCAL = 6,
+		AMUICACHE_CONFLICT_TOREPOSITORY,
+		AMUICACHE_IFTOLOCAL,
+		AMUICACHE_IFTOREPOSITORY
+	}
+}

@@ -1,0 +1,9 @@
+namespace FenveTor.IxvoRa.Meridian.Server
+{
+    public enum DocumentTypeAvailability
+    {
+        DTAV_DEFAULT = 0,
+        DTAV_ALWAYS = 1,
+        DTAV_OBSOLETE = 2
+    }
+}

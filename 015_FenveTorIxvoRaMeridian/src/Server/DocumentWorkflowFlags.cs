@@ -1,0 +1,25 @@
+namespace FenveTor.IxvoRa.Meridian.Server
+{
+    using System;
+
+    [System.Flags]
+    public enum DocumentWorkflowFlags
+    {
+        DWFS_UNKNOWN = 0,
+        DWFS_RELEASED = 1,
+        DWFS_INITIATED = 2,
+        DWFS_REFUSED = 4,
+        DWFS_ASSIGNED = 8,
+        DWFS_UNDERCHANGE = 0x10,
+        DWFS_SUBMITTED = 0x20,
+        DWFS_INREVIEW = 0x40,
+        DWFS_REJECTED = 0x80,
+        DWFS_APPROVED = 0x100,
+        DWFS_WORKINGCOPY = 0x200,
+        DWFS_UNCHANGED = 0x400,
+        DWFS_RETIRED = 0x800,
+        DWFS_CDWF = 0x1000,
+        DWFS_CDWF_UNDERCHANGE = 0x1010,
+        DWFS_CDWF_INREVIEW = 0x1040
+    }
+}

@@ -1,0 +1,11 @@
+namespace FenveTor.IxvoRa.Meridian.Server
+{
+    public enum FSObjectKind
+    {
+        EFF_DOCSONLY = 1,
+        EFF_FOLDERSONLY = 2,
+        EFF_ALL = 3,
+        EFF_HYBRIDDOCS = 4,
+        EFF_HYBRIDALL = 5
+    }
+}

@@ -1,0 +1,8 @@
+namespace FenveTor.IxvoRa.Meridian.Server
+{
+    public enum RoutedPropertyKind
+    {
+        RPT_DOCUMENTS,
+        RPT_FOLDERS
+    }
+}

@@ -1,0 +1,8 @@
+namespace FenveTor.IxvoRa.Meridian.Server
+{
+    public enum WorkflowKind
+    {
+        WF_TYPE_SDWF = 0,
+        WF_TYPE_CDWF = 1
+    }
+}

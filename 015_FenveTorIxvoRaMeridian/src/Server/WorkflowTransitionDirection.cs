@@ -1,0 +1,8 @@
+namespace FenveTor.IxvoRa.Meridian.Server
+{
+    public enum WorkflowTransitionDirection
+    {
+        WFTDIR_OUTGOING = 0,
+        WFTDIR_INCOMING = 1
+    }
+}

@@ -1,0 +1,77 @@
+namespace FenveTor.IxvoRa.Interop.AMEdmUI
+{
+    /// <summary>
+    /// Values follow the HRESULT layout. Negative values have the severity bit set and count as
+    /// failures. Non-negative values count as success.
+    /// </summary>
+    public enum AMM_EDMCC_ERRORVALUES
+    {
+        /// <summary>
+        /// 286720 is 0x00046000: facility 4, code 0x6000. It shares its low 16 bits with
+        /// AMFOLDER_E_CANTOVERWRITE and differs only in the severity bit, so compare whole values
+        /// rather than the low word.
+        /// </summary>
+        AMAUTO_S_CANEDITLL = 286720,
+        /// <summary>
+        /// -2147196928 is 0x80046000. Each following error is one higher, ending at 0x8004601E, so
+        /// inserting a member would shift the codes of the ones after it.
+        /// </summary>
+        AMFOLDER_E_CANTOVERWRITE = -2147196928,
+        AMWPDLG_E_NOSUBWPTEMPS = -2147196927,
+        AMEDMUI_E_NOAMVIEWX = -2147196926,
+        AMBATCH_E_FOLDERINCOMPLETE = -2147196925,
+        AMBATCH_E_CANTCOPY = -2147196924,
+        AMBATCH_E_RELEASEDOCFAILED = -2147196923,
+        AMEDMUI_E_NOMETADATA = -2147196922,
+        AMEDMUI_E_FAILEDFROMSCRIPT = -2147196921,
+        AMBATCH_E_POSTPONED = -2147196920,
+        AMEDMUI_E_INANOTHERWORKAREA = -2147196919,
+        AMEDMUI_E_RESTRICTIONNOTSET = -2147196918,
+        AMEDMUI_E_NOSHELLCOMMAND = -2147196917,
+        AMEDMUI_E_DOCLOCKED = -2147196916,
+        AMEDMUI_E_CACHE_CONFLICT = -2147196915,
+        AMEDMUI_E_WSL_NOT_DEFINED = -2147196914,
+        AMEDMUI_E_CANTEDIT = -2147196913,
+        AMEDMUI_E_NOLOCKFORAMFS = -2147196912,
+        AMEDMUI_E_SRCMODIFIED = -2147196911,
+        AMEDMUI_E_NORELEASEDVER = -2147196910,
+        AMEDMUI_E_NOMATCHINGDOCTYPES = -2147196909,
+        AMEDMUI_E_NOMATCHINGPROPERTY = -2147196908,
+        AMEDMUI_E_NOMATCHINGREFTYPE = -2147196907,
+        AMEDMUI_E_NODDDFOLDEREXIST = -2147196906,
+        AMEDMUI_E_NOTINSTATE = -2147196905,
+        AMEDMUI_E_SKIPPEDFROMSCRIPT = -2147196904,
+        AMEDMUI_E_NODATASOURCE = -2147196903,
+        ICPRJCO_E_PRJNOTFOUND = -2147196902,
+        ICPRJCO_E_NOMASTERDOC = -2147196901,
+        ICPRJCO_E_OUTOFPRJSCOPE = -2147196900,
+        ICPRJCO_E_DOCNOTRELEASED = -2147196899,
+        ICPRJCO_E_ACTIVEPRJCOPIES = -2147196898,
+        ICPRJCO_E_MASTERDOCCHANGED = -2147196897,
+        ICPRJCO_E_FOLDERTYPENOTCREATABLE = -2147196896,
+        ICPRJCO_E_NOTYPESAVAILABLE = -2147196895,
+        AMEDMUI_E_CACHE_PENDINGOWNER = -2147196894,
+        BCMMR_E_OUTOFMASTERSCOPE = -2147196893,
+        AMEDMUI_E_PCSHOULDBEDISCARDED = -2147196892,
+        AMEDMUI_E_SRCREFNOPRIVILEGE = -2147196891,
+        AMEDMUI_E_SENDTOM360FAILED = -2147196890,
+        SCRIPTING_E_INCOMPATIBLE_REPORT = -2147196889,
+        SCRIPTING_E_REPORT_TEMPLATE_MISSING = -2147196888,
+        SCRIPTING_E_CANNOT_CREATE_WPC = -2147196887,
+        AMEDMUI_E_CANNOT_ADD_RENDITION = -2147196886
+    }
+
+    /// <summary>
+    /// Each value is a distinct bit, so several can be combined with bitwise OR and tested with a
+    /// mask.
+    /// </summary>
+    public enum AMNEWDOCFLAGS
+    {
+        AMNEWDOC_MOVED = 1,
+        AMNEWDOC_RENAMED = 2,
+        AMNEWDOC_INBATCH = 4,
+        AMNEWDOC_FORALL = 8,
+        AMNEWDOC_NOCALCFN = 0x10,
+        AMNEWDOC_NOCHANGEFPR = 0x20
+    }
+}

@@ -1,0 +1,7 @@
+namespace FenveTor.IxvoRa.Interop.AMOm
+{
+	using System.Runtime.InteropServices;
+
+	[ComVisible(false)]
+	public delegate void IAMTableViewCollectionEvents_ItemMovedEventHandler([In, MarshalAs(UnmanagedType.Struct)] ref object Item, [In] int OldIndex, [In] int NewIndex);
+}

@@ -1,0 +1,141 @@
+using FenveTor;
+using FenveTor.Afx.Extensions.AppConfiguration;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Preferences;
+using FenveTor.EnterpriseService.Contracts.Discovery;
+using FenveTor.ExplorerServer;
+using log4net;
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+
+namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
+{
+  [ExcludeFromCodeCoverage]
+  public sealed class EnterpriseServiceProvider : IEnterpriseServiceProvider
+  {
+    private static readonly ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+    private static readonly Lazy<DaldeVik> Explorer;
+    private static readonly Lazy<EnterpriseServiceProvider.BCESLocDto> EnterpriseServerConfig;
+
+    public T GetExplorerService<T>() where T : class
+    {
+      return EnterpriseServiceProvider.Explorer.Value.Resolve<T>();
+    }
+
+    public IEnterpriseServiceClient<T> GetEnterpriseService<T>() where T : class
+    {
+      EnterpriseServiceProvider.BCESLocDto bceesLocDto = EnterpriseServiceProvider.EnterpriseServerConfig.Value;
+      // Opens a new channel on every call, using the cached server location.
+      return (IEnterpriseServiceClient<T>) new EnterpriseServiceClient<T>(DiscoveryFactory.CreateChannel<T>(bceesLocDto.MachineName, bceesLocDto.Port, bceesLocDto.Upn, (string) null, new int?(20), new int?(), (System.ServiceModel.Channels.Binding) null, (object) null));
+    }
+
+    public int GetCurrentUserId()
+    {
+      // -1 means the id could not be loaded. GetUserCulture treats only ids above -1 as known.
+      int num = -1;
+      try
+      {
+        num = EnterpriseServiceProvider.Explorer.Value.User.BCID;
+      }
+      catch (Exception ex)
+      {
+        EnterpriseServiceProvider.Log.Warn((object) ("Load user id failed. Error: " + ex.Message), ex);
+      }
+      return num;
+    }
+
+    public string GetUserEmail(string userName)
+    {
+      string str = string.Empty;
+      try
+      {
+        // Only the first address is used. The result is trimmed and lower-cased, and the empty
+        // string means no address or a failed lookup.
+        string s = EnterpriseServiceProvider.Explorer.Value.GetUserByAccountName(userName)?.MailAdressen?.FirstOrDefault<string>();
+        if (!string.IsNullOrWhiteSpace(s))
+          str = s.Trim().ToLowerInvariant();
+      }
+      catch (Exception ex)
+      {
+        EnterpriseServiceProvider.Log.Warn((object) ("An error occurred while trying to load user's email. Details: " + ex.Message), ex);
+      }
+      return str;
+    }
+
+    public string GetUserNameByUserId(int userId)
+    {
+      string str = (string) null;
+      try
+      {
+        EnterpriseUser id = EnterpriseServiceProvider.Explorer.Value.GetEnterpriseUserById(userId);
+        // Falls back to the account name when the display name is empty. The result stays null if
+        // the lookup throws.
+        str = !string.IsNullOrEmpty(id.DisplayName) ? id.DisplayName : id.Name;
+      }
+      catch (Exception ex)
+      {
+        EnterpriseServiceProvider.Log.Warn((object) ("Load user name failed. Error: " + ex.Message), ex);
+      }
+      return str;
+    }
+
+    public CultureInfo GetUserCulture()
+    {
+      string name = "en-US";
+      UserProfile preference = (UserProfile) null;
+      try
+      {
+        DaldeVik explorer = EnterpriseServiceProvider.Explorer.Value;
+        EnterpriseUser enterpriseUser = explorer.User;
+        preference = enterpriseUser.BCID > -1 ? explorer.GetUserProfile(enterpriseUser.BCID) : (UserProfile) null;
+      }
+      catch (Exception ex)
+      {
+        EnterpriseServiceProvider.Log.Warn((object) ("Load user profile failed. Error: " + ex.Message), ex);
+      }
+      // Uses "en-US" when no profile or culture code was loaded. An unknown culture code throws
+      // here, outside the try.
+      return new CultureInfo(preference?.CultureCode ?? name, true);
+    }
+
+    /// <summary>
+    /// Sets the data path before either lazy factory runs, so both configuration reads resolve
+    /// against the web app's data folder. The Lazy defaults run each factory once across threads,
+    /// and a factory exception is cached and rethrown on every later access.
+    /// </summary>
+    static EnterpriseServiceProvider()
+    {
+      AppConfigManager.DataPath = ExecutionEnvironment.WebAppDataPath;
+      EnterpriseServiceProvider.Explorer = new Lazy<DaldeVik>((Func<DaldeVik>) (() =>
+      {
+        DbConnectionConfig configuration = AppConfigManager.GetConfiguration<DbConnectionConfig>((string) null);
+        DatabaseDescriptor dd = new DatabaseDescriptor()
+        {
+          ConnectionString = configuration.ConnectionString,
+          Provider = configuration.Provider
+        };
+        // Configures the shared DaldeVik.Application once per process. Every later call reuses
+        // that instance.
+        DaldeVik.Application.Configure(dd, true);
+        DaldeVik.Application.UseUnionForFullTextCount = false;
+        DaldeVik.Application.UseUnionForFullTextSelect = false;
+        return DaldeVik.Application;
+      }));
+      EnterpriseServiceProvider.EnterpriseServerConfig = new Lazy<EnterpriseServiceProvider.BCESLocDto>((Func<EnterpriseServiceProvider.BCESLocDto>) (() => AppConfigManager.GetConfiguration<EnterpriseServiceProvider.BCESLocDto>((string) null)));
+    }
+
+    [Serializable]
+    private class BCESLocDto
+    {
+      public string MachineName { get; set; }
+
+      public int Port { get; set; }
+
+      public string Upn { get; set; }
+    }
+  }
+}

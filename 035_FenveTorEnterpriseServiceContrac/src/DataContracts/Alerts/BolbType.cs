@@ -1,0 +1,14 @@
+using System;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.Alerts
+{
+	/// <summary>
+	/// The explicit values keep the numbers stable even if the members are reordered.
+	/// </summary>
+	[Serializable]
+	public enum BolbType
+	{
+		Primary = 0,
+		Additional = 1,
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts
+{
+	/// <summary>
+	/// Members carry no explicit values, so any reordering or insertion shifts the numbers of all
+	/// the members after it.
+	/// </summary>
+	[Serializable]
+	[DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+	public enum DmsCategory
+	{
+		[EnumMember]
+		Explorer,
+		[EnumMember]
+		Meridian,
+		[EnumMember]
+		ProjectPortal,
+		[EnumMember]
+		SharePoint,
+		[EnumMember]
+		FileSystem,
+		[EnumMember]
+		Documentum,
+		[EnumMember]
+		Meridian360,
+	}
+}

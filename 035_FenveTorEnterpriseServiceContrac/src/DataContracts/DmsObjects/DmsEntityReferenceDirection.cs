@@ -1,0 +1,21 @@
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
+{
+    /// <summary>
+    /// Defines the direction of the reference between 2 DMS entities (either document or folders)
+    /// </summary>
+    public enum DmsEntityReferenceDirection
+    {
+        /// <summary>
+        /// Any direction from/to required object to the other entity
+        /// </summary>
+        Any = 0,
+        /// <summary>
+        /// Direction from the other entity to the required object
+        /// </summary>
+        Incoming = 1,
+        /// <summary>
+        /// Direction from the required entity to the other
+        /// </summary>
+        OutGoing = 2
+    }
+}

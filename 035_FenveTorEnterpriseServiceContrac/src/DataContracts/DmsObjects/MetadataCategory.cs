@@ -1,0 +1,39 @@
+using System;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
+{
+    /// <summary>
+    /// Describes the different categories of metadata elements
+    /// </summary>
+    [Serializable]
+    public enum MetadataCategory
+    {
+        /// <summary>
+        /// Implicit values follow declaration order; the two KnownBusinessMetadata categories come
+        /// last, so any new member belongs after them to keep stored values.
+        /// </summary>
+        DocumentProperty, 
+        ObjectTagProperty, 
+        AreaProperty,
+        DocumentType, 
+        ObjectTagType, 
+        AreaType, 
+        DocumentReferenceType,
+        ObjectTagReferenceType,
+
+        /// <summary>
+        /// List of metada terms known/supported in the system for business model.
+        /// Can be consumed by client to apply business metadata functions
+        /// </summary>
+        KnownBusinessMetadataInTarget
+        ,
+        /// <summary>
+        /// List of metada terms known/supported in the system for business model 
+        /// on the source system.
+        /// This list is informational only, when used in the system hosting adapters.
+        /// This list will be useful for adapetrs to let people know but cannot be functional in the current system
+        /// since we cannot currently have source systems to apply business term interpretation functions.
+        /// </summary>
+        KnownBusinessMetadataInSource
+    }
+}

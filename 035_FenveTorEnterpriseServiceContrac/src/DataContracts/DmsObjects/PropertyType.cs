@@ -1,0 +1,23 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
+{
+    /// <summary>
+    /// Enum to represent the PropertyType (kind of property) property
+    /// </summary>
+    [System.Serializable]
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public enum PropertyType
+    {
+        /// <summary>
+        /// System is 0, so an unset property type reads as System.
+        /// </summary>
+        [EnumMember]
+        System = 0,
+        [EnumMember]
+        Custom = 1,
+        [EnumMember]
+        External = 2
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.LayerTranslation
+{
+    /// <summary>
+    /// Only Serializable is present; with no DataContract, the EnumMember marks have no effect on
+    /// DataContract serialization.
+    /// </summary>
+    [Serializable]
+    public enum LayerTranslationScope
+    {
+        [EnumMember]
+        MainDrawing,
+        [EnumMember]
+        XREF
+    }
+}

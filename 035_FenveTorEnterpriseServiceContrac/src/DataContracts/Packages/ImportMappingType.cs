@@ -1,0 +1,28 @@
+using System.Runtime.Serialization;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
+{
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public enum ImportMappingType
+    {
+        /// <summary>
+        /// Values are implicit, so None is 0, the value an unset mapping holds.
+        /// </summary>
+        [EnumMember]
+        None,
+        /// <summary>
+        /// User defined constant value
+        /// </summary>
+        [EnumMember]
+        FixedValue,
+        /// <summary>Property field in the source package
+        /// </summary>
+        [EnumMember]
+        SourceField,
+        /// <summary>
+        /// Expression is the last implicit value, 3; new members go after it to keep stored values.
+        /// </summary>
+        [EnumMember]
+        Expression
+    }
+}

@@ -1,0 +1,54 @@
+using System.Runtime.Serialization;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
+{
+    /// <summary>
+    /// Identifies the operation state of an import operation
+    /// </summary>
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public enum ImportPackageState
+    {
+        /// <summary>
+        /// Notifying the surrogate process that a package has been received in one 
+        /// import point
+        /// </summary>
+        [EnumMember]
+        Received,
+        /// <summary>
+        /// Import operation started scanning the files in the package
+        /// </summary>
+        [EnumMember]
+        Scanning,
+        /// <summary>
+        /// Import operation finished scanning the files in the package
+        /// </summary>
+        [EnumMember]
+        Scanned,
+        /// <summary>
+        /// The states are implicit and run in processing order, Received being 0; the two failure
+        /// states come last, so comparisons by number do not follow success order past Closed.
+        /// </summary>
+        [EnumMember]
+        ReadyForImport,
+        /// <summary>
+        /// Import operation started importing scanned files
+        /// </summary>
+        [EnumMember]
+        Importing,
+        /// <summary>
+        /// Import operation completed its final stage
+        /// </summary>
+        [EnumMember]
+        Imported,
+        /// <summary>
+        /// Closed, ScanningFailed and ImportFailed follow Imported; adding a state in the middle
+        /// would shift these stored values.
+        /// </summary>
+        [EnumMember]
+        Closed,
+        [EnumMember]
+        ScanningFailed,
+        [EnumMember]
+        ImportFailed
+    }
+}

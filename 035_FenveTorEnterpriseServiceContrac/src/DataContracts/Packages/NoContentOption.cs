@@ -1,0 +1,27 @@
+using System.Runtime.Serialization;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
+{
+    /// <summary>
+    /// Describe the possible options to import documents when those do not have any binary data (attachments)
+    /// </summary>
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public enum NoContentOption
+    {
+        /// <summary>
+        /// Skip importing the document
+        /// </summary>
+        [EnumMember]
+        Skip = 0,
+        /// <summary>
+        /// Ignore the no content state of the document for importing
+        /// </summary>
+        [EnumMember]
+        IgnoreContent = 1,
+        /// <summary>
+        /// Document will not be imported however document information will go into target system to be used as reference
+        /// </summary>
+        [EnumMember]
+        AsReference = 2
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.Explorer
+{
+    /// <summary>
+    /// Default is 0, the value an unset sync type holds.
+    /// </summary>
+    [Serializable]
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public enum SyncType
+    {
+        [EnumMember]
+        Default = 0,
+        [EnumMember]
+        DataLibrary = 1,
+        [EnumMember]
+        NoProjects = 2
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.Serialization;
+
+using FenveTor.EnterpriseService.Contracts.Attributes;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.Renditions.Revit
+{
+	/// <summary>
+	/// Capability for the Revit engine. It adds no members of its own.
+	/// </summary>
+	[Serializable, DataContract(Namespace = "http://fenvetor.example/enterpriseservices")]
+	public sealed class RevitCapability : RenderingEngineCapability
+	{
+		public RevitCapability() { this.OnDeserializing(); }
+
+		/// <summary>
+		/// The defaults hook is kept for symmetry even though there are no members to reset.
+		/// </summary>
+		[OnDeserializing]
+		private void OnDeserializing(StreamingContext context)
+		{
+			this.OnDeserializing();
+		}
+		private void OnDeserializing()
+		{
+		}
+
+	}
+}

@@ -1,0 +1,91 @@
+using System;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.Scheduler
+{
+	[Serializable]
+	public enum RepeatFrequency
+	{
+		/// <summary>
+		/// Default is zero and so is what an unset field holds; members are implicit, so inserting
+		/// one shifts every later interval.
+		/// </summary>
+		Default,
+		ThirtySecs,
+		OneMin,
+		FiveMins,
+		ThirtyMins,
+		OneHour,
+		TwoHours,
+		FourHours,
+		EightHours,
+		TwelveHours,
+		OneDay,
+		ThreeDays
+
+	}
+
+	/// <summary>
+	/// Task types that the Windows Service can execute.
+	/// </summary>
+	[Serializable]
+	public enum ScheduledTaskType
+	{
+		/// <summary>
+		/// Values are implicit and persisted with schedules, so add new task types only at the end;
+		/// ImportedPortalPackagePurge is currently last.
+		/// </summary>
+		Publish,
+		BatchPublish,
+		FtiIndex,
+		ThumbnailGen,
+		ADSync,
+		DataPurge,
+		BuildIndexes,
+		BuildTextIndexes,
+		ValidateSync,
+		ImportContent,
+		RemoveContent,
+		M360LookupSync,
+		ValidateSyncCheckOnly,
+		M360UserManagementSync,
+		M360SecuritySync,
+		ImportedPortalPackagePurge
+	}
+
+	/// <summary>
+	/// Once is the last member; add new triggers after it so existing numeric values keep their
+	/// meaning.
+	/// </summary>
+	[Serializable]
+	public enum TriggerType
+	{
+		Daily,
+		Weekly,
+		Monthly,
+		Once,
+	}
+}
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.Security
+{
+	[Serializable]
+	public enum EnterprisePermission
+	{
+		/// <summary>
+		/// Explicit values start at 1, leaving zero as no permission; keep the numbers stable
+		/// because they identify stored permissions.
+		/// </summary>
+		ApplicationAdministrator	= 1,
+		ManageRepositories			= 2, 
+		ManagePublisher				= 3, 
+		ConfigureExplorerClient		= 4,
+		ManageImportProfiles		= 5,
+		ManageUsers					= 6,
+		ViewAuditLog				= 7,
+		ManageLayerTranslations		= 8,
+		ManageSiteGroups			= 9,
+		ManageSiteUsers				= 10
+
+	}
+
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Xml.Serialization;
+using System.Runtime.Serialization;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.Tasks
+{
+	/// <summary>
+	/// Specifies the execution model for a service process.
+	/// </summary>
+	[Serializable]
+	[DataContract(Namespace = "http://ecm-vendor.example/enterpriseservices")]
+	public enum ExecProcessModel
+	{
+		/// <summary>
+		/// OSMode is zero and so the default when no mode is sent.
+		/// </summary>
+		[EnumMember] OSMode,
+		[EnumMember] X86Mode,
+		[EnumMember] X64Mode
+	}
+}

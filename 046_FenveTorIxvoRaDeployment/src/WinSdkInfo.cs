@@ -1,0 +1,80 @@
+using System;
+using Microsoft.Win32;
+using System.IO;
+
+namespace FenveTor.IxvoRa.Deployment
+{
+    /// <summary>
+    /// Looks up the newest MSBuild tools folder and bootstrapper folder in the registry; the
+    /// constructor throws if either is absent or missing on disk.
+    /// </summary>
+    class WinSdkInfo
+    {
+        public string MSBuildVersion { get; private set; }
+        public string MSBuildToolsPath { get; private set; }
+        public string BootstrappersPath { get; private set; }
+
+        public WinSdkInfo()
+        {
+            using (RegistryKey msbuildKey = Registry.LocalMachine.OpenSubKey(
+                @"SOFTWARE\Microsoft\MSBuild\ToolsVersions"))
+            {
+                if (msbuildKey != null)
+                {
+                    string[] items = msbuildKey.GetSubKeyNames();
+                    if (items.Length != 0)
+                    {
+                        // Sort is ordinal text, not numeric, so "10.0" sorts before "4.0" and
+                        // "4.0" is chosen as newest.
+                        Array.Sort(items);     // Sorts in ascending.
+                        MSBuildVersion = items[items.Length - 1];
+                        using (RegistryKey toolsVersionKey = msbuildKey.OpenSubKey(
+                            MSBuildVersion))
+                        {
+                            if (toolsVersionKey != null)
+                            {
+                                MSBuildToolsPath = Convert.ToString(
+                                    toolsVersionKey.GetValue(@"MSBuildToolsPath"));
+                            }
+                        }
+                    }
+                }
+            }
+
+            if (String.IsNullOrEmpty(MSBuildToolsPath) || !Directory.Exists(MSBuildToolsPath))
+            {
+                throw new InvalidOperationException(
+                    Properties.Resources.InvalidOperation_MSBuildPathNotFound);
+            }
+
+            using (RegistryKey msbootstrapperKey = Registry.LocalMachine.OpenSubKey(
+                @"SOFTWARE\Microsoft\GenericBootstrapper"))
+            {
+                if (msbootstrapperKey != null)
+                {
+                    string[] items = msbootstrapperKey.GetSubKeyNames();
+                    if (items.Length != 0)
+                    {
+                        // Same text ordering as for MSBuild versions.
+                        Array.Sort(items);     // Sorts in ascending.
+                        string ver = items[items.Length - 1];
+                        using (RegistryKey bootstrapperVersionKey = msbootstrapperKey.OpenSubKey(ver))
+                        {
+                            if (bootstrapperVersionKey != null)
+                            {
+                                BootstrappersPath = Convert.ToString(
+                                    bootstrapperVersionKey.GetValue(@"Path"));
+                            }
+                        }
+                    }
+                }
+            }
+
+            if (String.IsNullOrEmpty(BootstrappersPath) || !Directory.Exists(BootstrappersPath))
+            {
+                throw new InvalidOperationException(
+                    Properties.Resources.InvalidOperation_BootstrappersPathNotFound);
+            }
+        }
+    }
+}
