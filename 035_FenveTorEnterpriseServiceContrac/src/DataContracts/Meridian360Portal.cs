@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
-using FenveTor.EnterpriseService.Contracts.TransferObject;
 
 namespace FenveTor.EnterpriseService.Contracts.DataContracts
 {

@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Directory;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 
 namespace FenveTor.EnterpriseService.Contracts.Dms

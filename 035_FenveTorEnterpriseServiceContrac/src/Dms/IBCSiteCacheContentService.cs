@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ServiceModel;
-using FenveTor.EnterpriseService.Contracts.DataContracts.ContentsToCache;
 
 namespace FenveTor.EnterpriseService.Contracts.Dms
 {

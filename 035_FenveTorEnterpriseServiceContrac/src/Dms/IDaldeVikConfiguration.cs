@@ -7,8 +7,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings.DbIndexRepair;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings.Export;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings.IFilterCrawler;
-using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings.Synchronization;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Filters.PathParts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Scheduler;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using FenveTor.EnterpriseService.Contracts.DataContracts.RenditionRequests;
 
 namespace FenveTor.EnterpriseService.Contracts.DataContracts.Renditions.Acme
 {

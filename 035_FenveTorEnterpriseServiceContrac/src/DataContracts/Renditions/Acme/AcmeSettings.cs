@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using FenveTor.EnterpriseService.Contracts.DataContracts.RenditionRequests;
 
 namespace FenveTor.EnterpriseService.Contracts.DataContracts.Renditions.Acme
 {

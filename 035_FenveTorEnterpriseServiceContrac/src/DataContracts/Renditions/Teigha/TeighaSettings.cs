@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 
-using FenveTor.EnterpriseService.Contracts.Attributes;
 
 namespace FenveTor.EnterpriseService.Contracts.DataContracts.Renditions.Teigha
 {

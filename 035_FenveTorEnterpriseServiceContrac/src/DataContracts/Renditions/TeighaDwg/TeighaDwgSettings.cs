@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using System.Collections.ObjectModel;
 
-using FenveTor.EnterpriseService.Contracts.Attributes;
 
 namespace FenveTor.EnterpriseService.Contracts.DataContracts.Renditions.TeighaDwg
 {
