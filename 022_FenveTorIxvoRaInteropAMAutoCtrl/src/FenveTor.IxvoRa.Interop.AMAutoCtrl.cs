@@ -429,7 +429,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
+			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null); // C# cannot call Finalize() directly (CS0245)
 			GC.SuppressFinalize((object)this);
 		}
 	}
@@ -454,7 +454,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 	[Guid("108BB0B0-6B51-46DF-B2C2-3D90B41B1C4D")]
 	[ComSourceInterfaces("FenveTor.IxvoRa.Interop.AMAutoCtrl._IAMTeldavioAutoControlsEvents\0\0")]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class AMComboBoxClass : IAMComboBox, AMComboBox, _IAMTeldavioAutoControlsEvents_Event
+	public partial class AMComboBoxClass : IAMComboBox, AMComboBox, _IAMTeldavioAutoControlsEvents_Event
 	{
 		/// <summary>
 		/// InternalCall externs have no managed body, and each call goes straight to the native
@@ -597,7 +597,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 	[Guid("65CB4E21-877B-426E-AA39-984B2E9E6CCB")]
 	[ComImport]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class AMCurrencyEditClass : IAMCurrencyEdit, AMCurrencyEdit, _IAMTeldavioAutoControlsEvents_Event
+	public partial class AMCurrencyEditClass : IAMCurrencyEdit, AMCurrencyEdit, _IAMTeldavioAutoControlsEvents_Event
 	{
 		[DispId(4)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
@@ -617,7 +617,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 	[ComSourceInterfaces("FenveTor.IxvoRa.Interop.AMAutoCtrl._IAMTeldavioAutoControlsEvents\0\0")]
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class AMDateTimePickerClass : IAMDateTimePicker, AMDateTimePicker, _IAMTeldavioAutoControlsEvents_Event
+	public partial class AMDateTimePickerClass : IAMDateTimePicker, AMDateTimePicker, _IAMTeldavioAutoControlsEvents_Event
 	{
 		/// <summary>
 		/// DateTime arguments are marshaled to the control as COM DATE values.
@@ -635,7 +635,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComImport]
-	public class AMRTFMemoClass : IAMRTFMemo, AMRTFMemo, _IAMTeldavioAutoControlsEvents_Event
+	public partial class AMRTFMemoClass : IAMRTFMemo, AMRTFMemo, _IAMTeldavioAutoControlsEvents_Event
 	{
 		/// <summary>
 		/// The misspelled name stays as it is, because the member is bound through DispId 6 in the

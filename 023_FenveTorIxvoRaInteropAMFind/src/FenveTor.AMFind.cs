@@ -12,7 +12,7 @@ namespace FenveTor.IxvoRa.Interop.AMFind
 	/// interface, in the double-null-terminated list form that attribute expects.
 	/// </summary>
 	[Guid("A7E8723A-C002-11D2-B579-008048FC64E6"), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), ComSourceInterfaces("FenveTor.IxvoRa.Interop.AMFind.IAMFindUIEvents\x0\x0"), ComConversionLoss]
-	public class AMFindClass : IAMFindUIEx, AMFind, IAMFindUIEvents_Event, IAMFindUI, IAMFindUI2, IBCSearchScope
+	public partial class AMFindClass : IAMFindUIEx, AMFind, IAMFindUIEvents_Event, IAMFindUI, IAMFindUI2, IBCSearchScope
 	{
 		/// <summary>
 		/// InternalCall on a ComImport class means the runtime forwards the call to the native
@@ -225,7 +225,7 @@ namespace FenveTor.IxvoRa.Interop.AMFind
 	/// Folder-search coclass. It has the same members and event source as AMFindClass.
 	/// </summary>
 	[Guid("8A2537AC-2320-4209-8712-5DDACD9D687B"), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), ComSourceInterfaces("FenveTor.IxvoRa.Interop.AMFind.IAMFindUIEvents\x0\x0"), ComConversionLoss]
-	public class BCFolderFindClass : IAMFindUIEx, BCFolderFind, IAMFindUIEvents_Event, IAMFindUI, IAMFindUI2, IBCSearchScope
+	public partial class BCFolderFindClass : IAMFindUIEx, BCFolderFind, IAMFindUIEvents_Event, IAMFindUI, IAMFindUI2, IBCSearchScope
 	{
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020000)]
 		[return: MarshalAs(UnmanagedType.BStr)]
@@ -467,7 +467,7 @@ namespace FenveTor.IxvoRa.Interop.AMFind
 
 		public void Dispose()
 		{
-			this.Finalize();
+			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null); // C# cannot call Finalize() directly (CS0245)
 			GC.SuppressFinalize(this);
 		}
 	}

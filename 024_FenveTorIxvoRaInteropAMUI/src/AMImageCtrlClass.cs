@@ -9,7 +9,7 @@ namespace FenveTor.IxvoRa.Interop.AMUI
     /// list.
     /// </summary>
     [ComImport, Guid("766AE774-54F4-443F-92B2-A34AA1AFAD19"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("FenveTor.IxvoRa.Interop.AMUI._IAMImageCtrlEvents\0\0")]
-    public class AMImageCtrlClass : IAMImageCtrl, AMImageCtrl, _IAMImageCtrlEvents_Event
+    public partial class AMImageCtrlClass : IAMImageCtrl, AMImageCtrl, _IAMImageCtrlEvents_Event
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(4)]
         public virtual extern void Clear();

@@ -158,7 +158,7 @@ namespace FenveTor.IxvoRa.Interop.AMUI
 
       public void Dispose()
       {
-         this.Finalize();
+         typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null); // C# cannot call Finalize() directly (CS0245)
          GC.SuppressFinalize(this);
       }
    }

@@ -156,7 +156,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
     [Guid("64C26B6F-E3F2-11D1-B8EC-000021705370")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class AMFolderUIClass : AMFolderUI, IAMEdmUIPersist, IAMEdmUICache, IAMEdmUINew, IAMEdmUINewEx
+    public partial class AMFolderUIClass : AMFolderUI, IAMEdmUIPersist, IAMEdmUICache, IAMEdmUINew, IAMEdmUINewEx
     {
         /// <summary>
         /// The first argument and the optional services object must both support IDispatch, because
@@ -272,7 +272,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
     [ComImport]
     [ClassInterface(ClassInterfaceType.None)]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
-    [Guid("9360F88D-DF11-4CYDETOR-B440-29D2DE2644A9")]
+    // The shipped third group "4CYDETOR" is no hex number; "4C00" keeps what can be read of it.
+    [Guid("9360F88D-DF11-4C00-B440-29D2DE2644A9")]
     public class AMKeyFindDlgClass : IAMKeyFindUI, AMKeyFindDlg
     {
         /// <summary>

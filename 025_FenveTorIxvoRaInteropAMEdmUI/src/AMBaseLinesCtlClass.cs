@@ -16,7 +16,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
     [ComSourceInterfaces("FenveTor.IxvoRa.Interop.AMEdmUI.IAMBaseLinesUIEvents\0\0")]
     [ComConversionLoss()]
     [ComImport()]
-    public class AMBaseLinesCtlClass : IAMBaseLinesUI, AMBaseLinesCtl, IAMBaseLinesUIEvents_Event
+    public partial class AMBaseLinesCtlClass : IAMBaseLinesUI, AMBaseLinesCtl, IAMBaseLinesUIEvents_Event
     {
         #region IAMBaseLinesUI Members
 

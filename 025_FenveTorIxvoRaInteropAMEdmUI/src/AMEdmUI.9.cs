@@ -1,5 +1,9 @@
 namespace FenveTor.IxvoRa.Interop.AMEdmUI
 {
+    // Left out of the build: these 16 enums repeat, under their type-library tag names, the enums
+    // built in AMEdmUI.2.cs, AMEdmUI.3.cs, 011_AMEdmUIInterop.cs, FenveTor.AMEdmUI.cs and
+    // FenveTor.AMEdmUI.2.cs. The six after them stand only here and carry the names the code uses.
+#if AMEDMUI_TAG_NAMED_REPEATS
     public enum _AMEDMITEMS_COMSTATUS
     {
         AMICS_DISABLED = 1,
@@ -412,7 +416,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         AMSELUI_FILTER_DYNAMIC = 2,
     }
 
-    public enum _AMUICACHESYNCTYPES
+#endif
+    public enum AMUICACHESYNCTYPES
     {
         AMUICACHE_DEFAULT = 0,
         AMUICACHE_DONOTHING = 1,
@@ -430,7 +435,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         AMUICACHE_PENDINGOWNER = 10,
     }
 
-    public enum _AMUINEWDLGTYPES
+    public enum AMUINEWDLGTYPES
     {
         AMEDMUI_NODLG = 0,
         AMEDMUI_WIZARDDLG = 1,
@@ -451,13 +456,13 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         AMEDMUI_CREATESUBMITTALDLG = 19,
     }
 
-    public enum _AMVERSCTL_EVENTDISPIDS
+    public enum AMVERSCTL_EVENTDISPIDS
     {
         AMVERSCTL_EDID_ONOBJECTCHANGED = 1,
         AMVERSCTL_EDID_ONGOTODOCUMENT = 2,
     }
 
-    public enum _AM_TITLE_BLOCK_UPDATE_FLAGS
+    public enum AM_TITLE_BLOCK_UPDATE_FLAGS
     {
         AMTBUF_READTB_CHECKED_IN_WEBACCESS = 1,
         AMTBUF_WRITETB_DWF_DIF_STATE = 2,
@@ -472,15 +477,19 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         /// -1 sets every bit, so it matches every other flag in this enum.
         /// </summary>
         AMTBUF_WRITETB_ALWAYS = -1,
+        /// <summary>
+        /// The name 044 uses for every flag; the same value as AMTBUF_WRITETB_ALWAYS.
+        /// </summary>
+        AM_TITLE_BOCK_UPDATE_FLAG_ALL = -1,
     }
 
-    public enum _COPYEXTENDER_OPTIONS
+    public enum COPYEXTENDER_OPTIONS
     {
         COPYOPTION_NONE = 0,
         COPYOPTION_COPYHOTSPOTS = 1,
     }
 
-    public enum _IMPORTOPTIONS_OverwriteFlags
+    public enum IMPORTOPTIONS_OverwriteFlags
     {
         /// <summary>
         /// Zero is the default and has no bit, so it is selected only when none of the other flags

@@ -330,7 +330,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         
         public void Dispose()
         {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             // Stops the runtime from calling the finalizer again for this object after the call
             // above has run.
             System.GC.SuppressFinalize(this);
@@ -630,7 +630,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         
         public void Dispose()
         {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             // Keeps the runtime from finalizing this object again after the call above.
             System.GC.SuppressFinalize(this);
         }
@@ -1192,7 +1192,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         
         public void Dispose()
         {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             // Keeps the runtime from finalizing this object again after the call above.
             System.GC.SuppressFinalize(this);
         }

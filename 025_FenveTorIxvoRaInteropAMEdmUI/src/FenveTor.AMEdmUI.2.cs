@@ -17,6 +17,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         bool SelectObjectDlg([In, ComAliasName("FenveTor.IxvoRa.Interop.AMEdmUI.AMOB_DLGTYPES")] AMOB_DLGTYPES DlgType, [DefaultParameterValue(0), In, Optional] int lContainerWnd);
     }
 
+    // Left out of the build: a repeat of IAMObjectBrowser2 in AMEdmUI_net.cs (IID 73BB3D5C, based on
+    // IAMObjectBrowser), which is the one the callers (015) use and AMObjectBrowserClass implements.
+#if AMOBJECTBROWSER2_A9909EC1
     [ComImport, Guid("A9909EC1-A81B-11D6-BA14-0000E8D96871"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IAMObjectBrowser2 : AMObjectBrowser
     {
@@ -64,6 +67,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         [DispId(0x3e), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void SetSelectedItemID([In] [MarshalAs(UnmanagedType.BStr)] string Val);
     }
+#endif
 
     /// <summary>
     /// Creating this class with `new` activates the COM object registered under this CLSID. Its

@@ -293,6 +293,11 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         void DebugAssert([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Message);
+
+        /// <summary>
+        /// The metadata object (IDispatch); the callers (016, 036) read it through this interface.
+        /// </summary>
+        object MetaData { [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)] get; }
     }
 
     /// <summary>

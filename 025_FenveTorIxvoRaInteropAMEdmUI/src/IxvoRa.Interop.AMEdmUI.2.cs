@@ -12,7 +12,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI {
     [ClassInterface(ClassInterfaceType.None)]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [Guid("64C26B6D-E3F2-11D1-B8EC-000021705370")]
-    public class AMDocumentUIClass : AMDocumentUI, IAMEdmUIPersist, IAMUIStorage, IAMEdmUIEdit, IAMEdmUICache, IAMEdmUICache2, IAMEdmUICache3, IAMDocumentUI, IAMDocumentUI2, IAMDocumentUI3, IAMDocumentUI4, IAMDocumentUI5, IAMDocumentUIText {
+    public partial class AMDocumentUIClass : AMDocumentUI, IAMEdmUIPersist, IAMUIStorage, IAMEdmUIEdit, IAMEdmUICache, IAMEdmUICache2, IAMEdmUICache3, IAMDocumentUI, IAMDocumentUI2, IAMDocumentUI3, IAMDocumentUI4, IAMDocumentUI5, IAMDocumentUIText {
         
         /// <summary>
         /// Every member of this class is extern with a runtime-provided body, so calls go straight
@@ -50,14 +50,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI {
         public extern virtual void SaveToFile([In()] [MarshalAs(UnmanagedType.BStr)] string bstrDstFile, [In()] [Optional()] [MarshalAs(UnmanagedType.Interface)] IAMCallBack CallBack);
         
         /// <summary>
-        /// This is a property getter written as a method. SpecialName lets languages show it as a
-        /// Storage property. The result is a raw IUnknown and must be cast to the wanted interface
+        /// The Storage property. The result is a raw IUnknown and must be cast to the wanted interface
         /// by the caller.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName()]
+        public extern virtual object Storage { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.IUnknown)]
-        public extern virtual object get_Storage();
+        get; }
         
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public extern virtual void Clean();
@@ -69,13 +67,11 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         extern bool IAMUIStorage.IsEmpty();
         
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName()]
-        public extern virtual int get_Options();
+        public extern virtual int Options { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        get;
         
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName()]
-        public extern virtual void set_Options([In()] int Options);
+        [param: In()] set; }
         
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public extern virtual void Run([In()] int hContainerWnd);

@@ -255,7 +255,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 	[ComSourceInterfaces("FenveTor.IxvoRa.Interop.AMOm.IAMPropertyEvents\0\0")]
 	[Guid("68CB6CD4-B4AD-11D0-A75C-002018345407")]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class AMPropertyCollectionClass : DAMPropertyCollection, AMPropertyCollection, IAMPropertyEvents_Event, System.Collections.IEnumerable
+	public partial class AMPropertyCollectionClass : DAMPropertyCollection, AMPropertyCollection, IAMPropertyEvents_Event, System.Collections.IEnumerable
 	{
 		//All implementations are internal.
 

@@ -209,7 +209,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 	/// when editing.
 	/// </summary>
 	[ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("68CB6CC0-B4AD-11D1-A75C-102018345407"), System.Reflection.DefaultMember("Name")]
-	public interface DAMPropertyDef2 : DAMPropertyDef
+	public partial interface DAMPropertyDef2 : DAMPropertyDef
 	{
 		[DispId(0x60020000)]
 		string ID { [DispId(0x60020000), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }

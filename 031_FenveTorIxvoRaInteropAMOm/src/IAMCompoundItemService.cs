@@ -43,12 +43,10 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     /// The indexer takes two arguments, so it is addressed as SequenceNumber from languages that
     /// use named indexed properties.
     /// </summary>
-    [IndexerName("SequenceNumber")]
+    // C# has no by-ref indexer: the getter of SequenceNumber, as a method.
     [DispId(1610678278)]
-    int this[[In] ref GUIDVB SequenceID, [In, MarshalAs(UnmanagedType.BStr)] string SequenceName] {
-      [MethodImpl(MethodImplOptions.InternalCall)]
-      get;
-    }
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    int get_SequenceNumber([In] ref GUIDVB SequenceID, [In, MarshalAs(UnmanagedType.BStr)] string SequenceName);
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     int get_NextSequenceNumber([In] ref GUIDVB SequenceID, [In, MarshalAs(UnmanagedType.BStr)] string SequenceName);

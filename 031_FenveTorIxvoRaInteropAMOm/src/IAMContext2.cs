@@ -12,7 +12,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     /// layout.
     /// </summary>
     [ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("77CB6B11-B4AD-21D1-A75C-002018345407")]
-    public interface IAMContext2 : IAMContext
+    public partial interface IAMContext2 : IAMContext
     {
         /// <summary>
         /// Name is DispId 0, the default member, so late-bound callers that use the object as a

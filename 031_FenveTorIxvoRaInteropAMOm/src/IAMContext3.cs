@@ -13,7 +13,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [Guid("77CB6B11-B4AD-21D2-A75C-002018345407")]
     [ComImport]
-    public interface IAMContext3 : IAMContext2
+    public partial interface IAMContext3 : IAMContext2
     {
         /// <summary>
         /// DispId 0 is kept here so that this interface's default member stays Name.

@@ -10,7 +10,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm {
     [Guid("EE070F63-20EB-47D5-90B4-852836A3301A")]
     [ComImport()]
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
-    public interface IAMContext4 : IAMContext3 {
+    public partial interface IAMContext4 : IAMContext3 {
         [DispId(0)]
         string Name {
             [DispId(0)]

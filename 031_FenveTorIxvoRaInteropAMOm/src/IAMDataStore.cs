@@ -10,7 +10,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm {
     [ComImport()]
     [DefaultMember("Name")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAMDataStore {
+    public partial interface IAMDataStore {
         [DispId(0)]
         string Name {
             [return: MarshalAs(UnmanagedType.BStr)]
@@ -70,7 +70,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm {
     [DefaultMember("Name")]
     [TypeLibType(TypeLibTypeFlags.FOleAutomation)]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAMDataStore2 : IAMDataStore {
+    public partial interface IAMDataStore2 : IAMDataStore {
         [DispId(0)]
         string Name {
             [return: MarshalAs(UnmanagedType.BStr)]
@@ -129,7 +129,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm {
     [DefaultMember("Name")]
     [TypeLibType(TypeLibTypeFlags.FOleAutomation)]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAMDataStore3 : IAMDataStore2 {
+    public partial interface IAMDataStore3 : IAMDataStore2 {
         [DispId(0)]
         string Name {
             [return: MarshalAs(UnmanagedType.BStr)]
@@ -202,7 +202,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm {
     [DefaultMember("Name")]
     [TypeLibType(TypeLibTypeFlags.FOleAutomation)]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAMDataStore4 : IAMDataStore3 {
+    public partial interface IAMDataStore4 : IAMDataStore3 {
         [DispId(0)]
         string Name {
             [return: MarshalAs(UnmanagedType.BStr)]

@@ -10,7 +10,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     [ComImport]
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [Guid("67CB6C96-B4AD-21D0-A75C-002018345407")]
-    public interface IAMMetaStore2 : IAMMetaStore
+    public partial interface IAMMetaStore2 : IAMMetaStore
     {
         /// <summary>
         /// The DispId matches the one in IAMMetaStore, so late-bound callers reach the same member

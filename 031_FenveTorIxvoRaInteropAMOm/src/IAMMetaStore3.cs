@@ -14,7 +14,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     [ComImport]
     [Guid("14B27EAF-C3D0-4A79-80A9-E72639925625")]
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
-    public interface IAMMetaStore3 : IAMMetaStore2
+    public partial interface IAMMetaStore3 : IAMMetaStore2
     {
         [DispId(1610743809)]
         [return: MarshalAs(UnmanagedType.Interface)]

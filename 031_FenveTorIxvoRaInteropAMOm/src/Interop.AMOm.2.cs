@@ -29,7 +29,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm {
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.ComSourceInterfaces("FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollectionEvents\0\0")]
     [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
-    public class AMTableViewCollectionClass : AMOm.IAMTableViewCollection, AMOm.AMTableViewCollection, AMOm.IAMTableViewCollectionEvents_Event, AMOm.IAMTableView, System.Collections.IEnumerable {
+    public partial class AMTableViewCollectionClass : AMOm.IAMTableViewCollection, AMOm.AMTableViewCollection, AMOm.IAMTableViewCollectionEvents_Event, AMOm.IAMTableView, System.Collections.IEnumerable {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(1610743808)]

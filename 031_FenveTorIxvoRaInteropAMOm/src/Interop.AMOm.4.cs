@@ -1,6 +1,6 @@
 namespace FenveTor.IxvoRa.Interop.AMOm
 {
-    using Bdm;
+    // using Bdm;  -- nothing here uses the Bdm type library, which is not available (left as a comment)
     using System;
     using System.CodeDom.Compiler;
     using System.ComponentModel;
@@ -142,8 +142,8 @@ namespace FenveTor.IxvoRa.Interop.AMOm
         /// IndexerName keeps the COM name IsMemberOfSet for the indexer. It returns an int flag
         /// rather than a bool, and nonzero means true.
         /// </summary>
-        [DispId(0x60010011), IndexerName("IsMemberOfSet")]
-        int this[[In] ref GUIDVB ItemID] { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+        [DispId(0x60010011), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] // C# has no by-ref indexer: its getter, as a method.
+        int get_IsMemberOfSet([In] ref GUIDVB ItemID);
 
         /// <summary>
         /// lNumCtx gives how many context IDs are passed, starting at pCtxIDs.
@@ -208,8 +208,8 @@ namespace FenveTor.IxvoRa.Interop.AMOm
         /// Exposed to COM as CustomAccessRights. Rights are read per role, unlike
         /// ObjectAccessRights, which takes no role.
         /// </summary>
-        [DispId(0x60010005), IndexerName("CustomAccessRights")]
-        AMACCESSRIGHTS this[[In] ref GUIDVB Role] { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+        [DispId(0x60010005), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] // C# has no by-ref indexer: its getter, as a method.
+        AMACCESSRIGHTS get_CustomAccessRights([In] ref GUIDVB Role);
 
         [SpecialName, MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void set_InheritanceSecurityData([In] ref GUIDVB Role, [In, MarshalAs(UnmanagedType.Struct)] ref object InheritanceSecurityData);

@@ -526,7 +526,7 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                 | (TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FRestricted)))]
     [ComSourceInterfaces(typeof(IAMDataSourceEvents))]
     [ClassInterface(ClassInterfaceType.None)]
-    public class AMDataSourceClass : IAMDataSource3, AMDataSource, IAMDataSourceEvents_Event, IAMDataSource2, IAMDataSource, IAMExtensionHost2, IAMExtensionHost, IAMExtensionHostWrite {
+    public partial class AMDataSourceClass : IAMDataSource3, AMDataSource, IAMDataSourceEvents_Event, IAMDataSource2, IAMDataSource, IAMExtensionHost2, IAMExtensionHost, IAMExtensionHostWrite {
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)]
         public virtual extern object get_PropertyValue([In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string PropertyName);
 

@@ -1064,7 +1064,7 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI
 
         public void Dispose()
         {
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null); // C# cannot call Finalize() directly (CS0245)
             // Comes after the cleanup call, so the runtime will not finalize this object later.
             GC.SuppressFinalize(this);
         }

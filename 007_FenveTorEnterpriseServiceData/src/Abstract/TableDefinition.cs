@@ -57,7 +57,7 @@ namespace FenveTor.EnterpriseService.Data.Abstract
             return Columns.Values.ToArray();
         }
 
-        public string[] GetColumnNames(ColumnDefinition[] exclude)
+        public string[] GetColumnNames(ColumnDefinition[] exclude = null)
         {
             return (from p in GetColumns(exclude) select p.Name).ToArray();
         }

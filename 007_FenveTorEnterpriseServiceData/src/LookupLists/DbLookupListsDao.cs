@@ -12,7 +12,7 @@ using System.Text;
 
 namespace FenveTor.EnterpriseService.Data.LookupLists
 {
-    public abstract class DbLookupListsDao : DbBaseDao
+    public abstract partial class DbLookupListsDao : DbBaseDao
     {
         public class MergeLookupListItem
         {

@@ -18,7 +18,7 @@ namespace FenveTor.EnterpriseService.Data.Publishing
     /// <summary>
     /// The dao class for persisting the <see cref="T:PublishingConfiguration"/>.
     /// </summary>
-    public abstract class DbPublishDao : DbBaseDao
+    public abstract partial class DbPublishDao : DbBaseDao
     {
         /// <summary>
         /// Saves the publishing configuration to the database.

@@ -5,7 +5,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
   using System;
   using System.Xml.Serialization;
 
-  using FenveTor.EnterpriseService.Contracts.Common;
+  using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
 
   #endregion
   [Serializable]

@@ -34,7 +34,33 @@ namespace FenveTor.Explorer.Common.BusinessObjects
     /// <summary>
     /// Represents an action which was requested, but is still waiting to be processed (not allowed to assign/checkout/checkin classifications)
     /// </summary>
-    PendingAction = 4
+    PendingAction = 4,
+
+    /// <summary>
+    /// A project copy that is no longer active.
+    /// </summary>
+    InactiveCopy = 5,
+
+    /// <summary>
+    /// A project copy whose project was given up.
+    /// </summary>
+    Abandoned = 6,
+
+    /// <summary>
+    /// The state of a copy has not changed since it was read.
+    /// </summary>
+    Unchanged = 7,
+
+    /// <summary>
+    /// A copy that has just been made from its master.
+    /// </summary>
+    InitiallyCopied = 8,
+
+    // Other names used by the callers, with the value of the member they mean.
+    Master = IsMasterDocument,
+    NoCopy = IsMasterDocument,
+    Active = ActiveProjectCopy,
+    IsCopy = ActiveProjectCopy
   }
 
   /// <summary>

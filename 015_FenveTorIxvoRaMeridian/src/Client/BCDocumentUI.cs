@@ -3,6 +3,8 @@ using FenveTor.IxvoRa.Meridian.Server;
  
 namespace FenveTor.IxvoRa.Meridian.Client
 { 
+    using Interop = FenveTor.IxvoRa.Interop;
+
     /// <summary>
     /// Desktop-side wrapper over the document UI COM object for one BCDocument. Every member
     /// reaches COM through TheDocument, so each one throws once this wrapper is disposed.

@@ -3,6 +3,8 @@ using FenveTor.IxvoRa.Meridian.Server;
 
 namespace FenveTor.IxvoRa.Meridian.Client
 {
+  using Interop = FenveTor.IxvoRa.Interop;
+
   public class BCReportsDialog : BCCommonDialog
   {
     public BCReportsDialog(BCRepository repository)

@@ -8,6 +8,6 @@ namespace FenveTor.IxvoRa.Meridian.Factory
     /// <summary>
     /// Hides the untyped overload so typed callers get T without a cast.
     /// </summary>
-    new T CreateInstance(object[] parameters);
+    new T CreateInstance(params object[] parameters);
   }
 }

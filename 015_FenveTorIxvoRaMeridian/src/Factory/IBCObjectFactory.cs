@@ -11,6 +11,6 @@ namespace FenveTor.IxvoRa.Meridian.Factory
         /// Parameters are passed positionally as an object array, so callers must match the order
         /// the concrete factory expects.
         /// </summary>
-        object CreateInstance(object[] parameters);
+        object CreateInstance(params object[] parameters);
     }
 }

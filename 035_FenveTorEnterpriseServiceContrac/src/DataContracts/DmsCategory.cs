@@ -25,5 +25,12 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		Documentum,
 		[EnumMember]
 		Meridian360,
+		[EnumMember]
+		LocalFileSystem,
+		// Names used by 007 (data layer).
+		Document,
+		ProjectPlace,
+		Andromeda,
+		MAX
 	}
 }

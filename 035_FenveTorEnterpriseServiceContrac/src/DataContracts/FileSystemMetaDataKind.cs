@@ -16,5 +16,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		OleDb = 3,
 		[EnumMember]
 		PackageManifest = 4,
+		// Names used by 007 (data layer).
+		MetaDataOfAccessDatabase = 5
 	}
 }

@@ -20,5 +20,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		/// </summary>
 		[EnumMember]
 		MsOnline,
+		// Names used by 007 (data layer).
+		None
 	}
 }

@@ -1,4 +1,4 @@
-using FenveTor.EnterpriseService.Data.Oracle.Support;
+using FenveTor.EnterpriseService.Data.Oracle.Supports;
 using FenveTor.EnterpriseService.Data.Publishing;
 using System;
 using System.Data;

@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Text;
 using FenveTor.EnterpriseService.Common.Supports;
+using FenveTor.Supports;
 using FenveTor.EnterpriseService.Data.Publishing;
 
 namespace FenveTor.EnterpriseService.Data.Sql.Publishing

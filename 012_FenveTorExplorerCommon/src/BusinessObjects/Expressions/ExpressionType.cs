@@ -162,6 +162,50 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Expressions
         /// Enum ContainsAll.
         /// </summary>
         [OperatorDescription("~~")]
-        ContainsAll
+        ContainsAll,
+
+        /// <summary>
+        /// Negation of ContainsAll.
+        /// </summary>
+        NotContainsAll,
+
+        /// <summary>
+        /// Negation of AreaAncestor: the item does not lie in the area or below it.
+        /// </summary>
+        NotAncestor,
+
+        /// <summary>
+        /// Text search on a property.
+        /// </summary>
+        Search,
+
+        // Other names of the members above, as the SQL and Oracle translations and the web
+        // parts call them; each has the value of the member it names.
+        EqualTo = Equal,
+        NotEqualTo = NotEqual,
+        GreaterEqual = GreaterThanOrEqual,
+        LessEqual = LessThanOrEqual,
+        BeginWith = StartsWith,
+        Begins = StartsWith,
+        NotBeginWith = NotStartsWith,
+        NotBegins = NotStartsWith,
+        DoesNotStartWith = NotStartsWith,
+        EndWith = EndsWith,
+        Ends = EndsWith,
+        NotEndWith = NotEndsWith,
+        NotEnds = NotEndsWith,
+        DoesNotEndWith = NotEndsWith,
+        Contain = Contains,
+        NotContain = NotContains,
+        DoesNotContain = NotContains,
+        Like = Wildcard,
+        WildCard = Wildcard,
+        NotLike = NotWildcard,
+        DoesNotMatchWildcard = NotWildcard,
+        In = ContainsIn,
+        NotIn = NotContainsIn,
+        BelongsTo = AreaAncestor,
+        IsMemberOf = AreaAncestor,
+        AncestorPath = AreaAncestor
     }
 }

@@ -1,6 +1,5 @@
 using System;
 
-using FenveTor.Explorer.Common.BusinessObjects.Layouts.Actions;
 
 namespace FenveTor.Explorer.Common.BusinessObjects.Layouts
 {

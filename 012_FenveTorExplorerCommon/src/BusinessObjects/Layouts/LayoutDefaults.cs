@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using FenveTor.Explorer.Common.BusinessObjects.Layouts.Mapping;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts.PropertyPages;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;

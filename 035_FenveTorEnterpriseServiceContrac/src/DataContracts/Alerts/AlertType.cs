@@ -27,5 +27,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Alerts
 		/// Log details of completed task sent to UI.
 		/// </summary>
 		LogTaskDetailsExported = 4,
+		// Used by 007 (default alert type).
+		Info = 0
 	}
 }

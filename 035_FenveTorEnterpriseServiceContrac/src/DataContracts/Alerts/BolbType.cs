@@ -10,5 +10,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Alerts
 	{
 		Primary = 0,
 		Additional = 1,
+		// Names used by 007 (data layer).
+		Other = 2
 	}
 }

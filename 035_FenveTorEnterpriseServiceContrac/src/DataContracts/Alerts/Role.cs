@@ -12,6 +12,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Alerts
 		Producer = 0,
 		PrimaryRecipient = 1,
 		CopyRecipient = 2,
-		BlindCopyRecipient = 3
+		BlindCopyRecipient = 3,
+		// Names used by 007 (data layer).
+		Recipient = 4
 	}
 }

@@ -42,5 +42,20 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Common
         /// </summary>
         [EnumMember]
         InSetOfInt = 50,
+        // Names used by 007 (data layer).
+        EqualsTo = Equal,
+        Equals = Equal,
+        NotEqualsTo = NotEqual,
+        NotEquals = NotEqual,
+        LessThanOrEqual = LessThanEqual,
+        GreaterThanOrEqual = GreaterThanEqual,
+        LIKE = Like,
+        Contain = Contains,
+        NotContain = NotContains,
+        IsNull = NullOrEmpty,
+        IsNotNull = NotNullOrEmpty,
+        In = InSetOfInt,
+        StartWith = 12,
+        NotStartWith = 13
     }
 }

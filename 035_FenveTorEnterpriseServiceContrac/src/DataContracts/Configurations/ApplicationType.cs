@@ -19,6 +19,15 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Configurations
         /// <summary>
         /// WCF service application attached to a cluster
         /// </summary>
-        WcfCluster
+        WcfCluster,
+        // Names other parts use for the same applications.
+        Enterprise = Wcf,
+        EnterpriseWcfServer = Wcf,
+        ClientAccess = Hyperion,
+        Explorer = Hyperion,
+        ClusterService = WcfCluster,
+        MetadataManagement,
+        OnlinePortal,
+        ECMEdmUIPortal
     }
 }

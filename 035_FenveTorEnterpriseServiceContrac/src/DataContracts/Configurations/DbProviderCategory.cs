@@ -15,6 +15,17 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Configurations
         /// </summary>
         Sql, 
         Oracle,
-        Unknown
+        Unknown,
+        // 007's names: Generic is its SQL Server facade; OpenSource stores booleans as integers.
+        Generic = Sql,
+        OpenSource,
+        // 012's name.
+        SqlServer = Sql,
+        // Names other parts use for the same providers.
+        SQLServer = Sql,
+        MicrosoftSql = Sql,
+        SqlDatabase = Sql,
+        OracleNET = Oracle,
+        Invalid = Unknown
     }
 }

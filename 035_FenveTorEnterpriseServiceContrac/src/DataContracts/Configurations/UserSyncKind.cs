@@ -16,6 +16,13 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Configurations
         [EnumMember]
         PrimaryOnly,
         [EnumMember]
-        Never
+        Never,
+        // Modes other parts use.
+        [EnumMember]
+        GroupOnlyOnInsert,
+        [EnumMember]
+        SynchronizeAndControl,
+        [EnumMember]
+        SynchronizeControlDomainUsers
     }
 }

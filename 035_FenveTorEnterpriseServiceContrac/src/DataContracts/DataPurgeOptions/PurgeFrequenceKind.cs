@@ -17,6 +17,10 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DataPurgeOptions
         [EnumMember]
         Older,
         [EnumMember]
-        LimitExceeding
+        LimitExceeding,
+        // Names used by 007 (data layer).
+        Automatic,
+        Daily,
+        IntervalPurge
     }
 }

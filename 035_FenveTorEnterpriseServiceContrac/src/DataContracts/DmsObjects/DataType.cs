@@ -33,6 +33,12 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         [EnumMember]
         Double = 10,
         [EnumMember]
-        UserName = 11
+        UserName = 11,
+        // 012's names (Explorer property definitions).
+        [EnumMember]
+        BinaryLargeObject = 12,
+        AnsiString = String,
+        Float = Double,
+        Date = DateTime
     }
 }

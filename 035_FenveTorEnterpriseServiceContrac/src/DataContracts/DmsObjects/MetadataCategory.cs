@@ -34,6 +34,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         /// This list will be useful for adapetrs to let people know but cannot be functional in the current system
         /// since we cannot currently have source systems to apply business term interpretation functions.
         /// </summary>
-        KnownBusinessMetadataInSource
+        KnownBusinessMetadataInSource,
+        // Names used by 007 (data layer).
+        Active
     }
 }

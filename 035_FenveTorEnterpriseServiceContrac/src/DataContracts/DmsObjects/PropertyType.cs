@@ -18,6 +18,11 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         [EnumMember]
         Custom = 1,
         [EnumMember]
-        External = 2
+        External = 2,
+        // 012's names (Explorer property definitions).
+        [EnumMember]
+        Native = 3,
+        [EnumMember]
+        Cloned = 4
     }
 }

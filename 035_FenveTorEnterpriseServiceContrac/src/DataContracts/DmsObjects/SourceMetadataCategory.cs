@@ -12,6 +12,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         /// Simple is 0, the value an unset field holds.
         /// </summary>
         Simple, 
-        Complex
+        Complex,
+        // Names used by 007 (data layer).
+        Active,
+        Custom
     }
 }

@@ -17,6 +17,13 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings
         /// <summary>
         /// Signa the Hyperion service to where to reset the in-memory cache
         /// </summary>
-        HyperionToWcf
+        HyperionToWcf,
+        // Names other parts use.
+        WebToService = HyperionToWcf,
+        Local,
+        ToPrimaryES,
+        InboundOnly,
+        Publisher,
+        SystemSettingsChanged
     }
 }

@@ -45,6 +45,20 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Identity
         /// User is logically locked by system
         /// </summary>
         [EnumMember]
-        Locked = 16
+        Locked = 16,
+
+        /// <summary>
+        /// User is not locked
+        /// </summary>
+        [EnumMember]
+        Unlocked = 32,
+
+        // Names other parts use: synchronized users are the external ones (BCUser.ExtUser = 1).
+        Synced = External,
+        NoSynced = Internal,
+        ExtUser = External,
+        NotExtUser = Internal,
+        ActiveMask = Active | Inactive,
+        ExtUserMask = External | Internal
     }
 }

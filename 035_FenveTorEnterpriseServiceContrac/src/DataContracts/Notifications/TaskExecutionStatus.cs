@@ -47,6 +47,21 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Notifications
 		Failed,
 
         [EnumMember]
-        PartiallyFailed
+        PartiallyFailed,
+
+		// Of the other version (TaskExecutionStatus.2.cs): the task has been started but is still running.
+		[EnumMember]
+		Started,
+
+		// Names other parts use for the same states.
+		Succeeded = Finished,
+		Success = Finished,
+
+		// States of the persistent request queue, stored by name in BCREQUESTQUEUE.ItemState.
+		PENDING,
+		EXECUTING,
+		PAUSED,
+		ABORTING,
+		DEAD
 	}
 }

@@ -19,6 +19,14 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Notifications
         /// <summary>
         /// The item cannot be processed correctly
         /// </summary>
-        Failed
+        Failed,
+        // Names used by 007 (data layer).
+        OK,
+        Fail,
+        Running,
+        Skip,
+        Skipped,
+        Success,
+        Error
     }
 }

@@ -91,6 +91,13 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         /// does not collide with any action number.
         /// </summary>
         [EnumMember]
-        ImportFailed = 100
+        ImportFailed = 100,
+        // Names used by 007 (data layer).
+        New = 11,
+        Update = 12,
+        NoAction = 13,
+        ImportLower = 14,
+        ImportHybridLatest = 15,
+        New_KeepExisting = 16
     }
 }

@@ -23,6 +23,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         /// Expression is the last implicit value, 3; new members go after it to keep stored values.
         /// </summary>
         [EnumMember]
-        Expression
+        Expression,
+        // Names used by 007 (data layer).
+        Package
     }
 }

@@ -1,6 +1,7 @@
 using System.Runtime.Serialization;
 using System.Collections.Generic;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
 using System;
 
 namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages

@@ -49,6 +49,11 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         [EnumMember]
         ScanningFailed,
         [EnumMember]
-        ImportFailed
+        ImportFailed,
+        // Names used by 007 (data layer).
+        Uploading,
+        UploadFailed,
+        ScanningPending,
+        ImportCompleted
     }
 }

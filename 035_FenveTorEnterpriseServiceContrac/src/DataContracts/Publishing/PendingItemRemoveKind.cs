@@ -21,6 +21,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         [EnumMember]
         Cancel,
         [EnumMember]
-        Purge
+        Purge,
+        // Names used by 007 (data layer).
+        Remove = Purge
     }
 }

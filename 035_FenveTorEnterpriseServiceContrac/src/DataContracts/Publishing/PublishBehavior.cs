@@ -49,6 +49,14 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         [EnumMember]
         UpdateContent = 5,
 
+        /// <summary>
+        /// No particular behavior: the same as Default.
+        /// </summary>
+        None = Default,
+        // Names used by 007 (data layer).
+        Undefined = Default,
+        Explorer = 6
+
 
     }
 }

@@ -27,6 +27,10 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         [EnumMember]
         GreaterThanEqual = 5,
         [EnumMember]
-        Like = 6
+        Like = 6,
+        // Names used by 007 (data layer).
+        LessThanOrEqual = LessThanEqual,
+        GreaterThanOrEqual = GreaterThanEqual,
+        Contains = 7
     }
 }

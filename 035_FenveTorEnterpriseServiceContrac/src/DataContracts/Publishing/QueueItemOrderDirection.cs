@@ -11,6 +11,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         [EnumMember]
         Asc = 0,
         [EnumMember]
-        Desc = 1
+        Desc = 1,
+        // Names used by 007 (data layer).
+        Ascending = Asc,
+        Descending = Desc
     }
 }

@@ -21,5 +21,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         Obsolete = 3,
         [EnumMember]
         Pending = 4,
+        // Names used by 007 (data layer).
+        AwaitingProcessing = 5,
+        AwaitingPublishing = 6,
+        Success = 7
     }
 }

@@ -16,6 +16,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Tasks
 		/// </summary>
 		[EnumMember] OSMode,
 		[EnumMember] X86Mode,
-		[EnumMember] X64Mode
+		[EnumMember] X64Mode,
+		// Names used by 007 (data layer).
+		Isolated
 	}
 }

@@ -38,7 +38,14 @@ namespace FenveTor.EnterpriseService.Contracts.Discovery.Data
         {
             foreach (var op in endpoint.Contract.Operations)
             {
-                op.Behaviors.Find<DataContractSerializerOperationBehavior>().DataContractResolver = new SharedTypeResolver();
+                var behavior = op.Behaviors.Find<DataContractSerializerOperationBehavior>();
+                if (behavior == null)
+                {
+                    // Mono's System.ServiceModel does not give operations this behavior by default.
+                    behavior = new DataContractSerializerOperationBehavior(op);
+                    op.Behaviors.Add(behavior);
+                }
+                behavior.DataContractResolver = new SharedTypeResolver();
             }
         }
     }

@@ -81,7 +81,7 @@ namespace FenveTor.EnterpriseService.Data.Sql.Publishing.Incremental
 					for (int cursor = 0; cursor < items.Count; cursor += batchSize)
 					{
 						var sb = new StringBuilder();
-						using (var dboCommand = CreateDbCommand(connect, trans, commandTimeout: 120))
+						using (var dboCommand = CreateDbCommand(connect, trans, timeout: 120))
 						{
 							sb.AppendLine("BEGIN");
 

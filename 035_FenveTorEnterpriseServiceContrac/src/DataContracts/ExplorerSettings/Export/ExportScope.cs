@@ -13,6 +13,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings.Ex
         /// Selection is 0, the value an unset scope holds.
         /// </summary>
         Selection,
-        FullDataSet
+        FullDataSet,
+        SelectedObjects = Selection
     }
 }

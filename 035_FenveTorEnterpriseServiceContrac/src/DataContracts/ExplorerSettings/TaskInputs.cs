@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
+
+namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings
+{
+    /// <summary>
+    /// Input of the repository configuration export and import tasks.
+    /// </summary>
+    [Serializable]
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public class RepositoryConfigurationTaskInput : TaskInputBase
+    {
+        [DataMember]
+        public string RepositoryName { get; set; }
+
+        /// <summary>The package file written by export or read by import.</summary>
+        [DataMember]
+        public string Path { get; set; }
+
+        /// <summary>Key of an uploaded package, used by import instead of Path.</summary>
+        [DataMember]
+        public string ImportKey { get; set; }
+    }
+
+    /// <summary>
+    /// Input of the user groups export and import tasks.
+    /// </summary>
+    [Serializable]
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public class UserGroupsTaskInput : TaskInputBase
+    {
+        [DataMember]
+        public string RepositoryName { get; set; }
+
+        [DataMember]
+        public string Path { get; set; }
+
+        [DataMember]
+        public string ImportKey { get; set; }
+    }
+
+    /// <summary>
+    /// Result of the synchronization validation task.
+    /// </summary>
+    [Serializable]
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public class SyncValidationTaskOutput
+    {
+        [DataMember]
+        public bool Succeeded { get; set; }
+
+        [DataMember]
+        public List<string> Report { get; set; }
+
+        [DataMember]
+        public int MissingItemsCount { get; set; }
+
+        [DataMember]
+        public int OutOfScopeDocumentCount { get; set; }
+
+        [DataMember]
+        public int OutOfScopeObjectTagCount { get; set; }
+
+        [DataMember]
+        public int OutOfScopeProjectCount { get; set; }
+    }
+
+    /// <summary>
+    /// Result of a repository database creation or upgrade.
+    /// </summary>
+    [Serializable]
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public class DatabaseCreationResponse
+    {
+        [DataMember]
+        public bool Succeed { get; set; }
+
+        [DataMember]
+        public string ConnectionString { get; set; }
+
+        [DataMember]
+        public string ErrorMessage { get; set; }
+    }
+}
