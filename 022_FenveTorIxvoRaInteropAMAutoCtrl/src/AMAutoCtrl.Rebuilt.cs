@@ -7,32 +7,33 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 {
     // Coclass interface of AMComboBoxClass: IID of its default interface IAMComboBox.
     [ComImport, Guid("E80ADE0A-CD3F-492E-8349-5A48F3D73CCF"), CoClass(typeof(AMComboBoxClass))]
-    public interface AMComboBox : IAMComboBox, _IAMTeldavioAutoControlsEvents_Event
+    public partial interface AMComboBox : IAMComboBox, _IAMTeldavioAutoControlsEvents_Event
     {
     }
 
     // Coclass interface of AMCurrencyEditClass: IID of its default interface IAMCurrencyEdit.
     [ComImport, Guid("71E9E10E-6937-4430-B48A-FA51D0C28D43"), CoClass(typeof(AMCurrencyEditClass))]
-    public interface AMCurrencyEdit : IAMCurrencyEdit, _IAMTeldavioAutoControlsEvents_Event
+    public partial interface AMCurrencyEdit : IAMCurrencyEdit, _IAMTeldavioAutoControlsEvents_Event
     {
     }
 
     // Coclass interface of AMDateTimePickerClass: IID of its default interface IAMDateTimePicker.
     [ComImport, Guid("9A158761-C772-4414-9128-CB13766AD878"), CoClass(typeof(AMDateTimePickerClass))]
-    public interface AMDateTimePicker : IAMDateTimePicker, _IAMTeldavioAutoControlsEvents_Event
+    public partial interface AMDateTimePicker : IAMDateTimePicker, _IAMTeldavioAutoControlsEvents_Event
     {
     }
 
     // Coclass interface of AMRTFMemoClass: IID of its default interface IAMRTFMemo.
     [ComImport, Guid("363656F6-CF41-4539-8628-159E11C6D26F"), CoClass(typeof(AMRTFMemoClass))]
-    public interface AMRTFMemo : IAMRTFMemo, _IAMTeldavioAutoControlsEvents_Event
+    public partial interface AMRTFMemo : IAMRTFMemo, _IAMTeldavioAutoControlsEvents_Event
     {
     }
 
     // Rebuilt from _IAMTeldavioAutoControlsEvents_EventProvider, with add_/remove_ methods: the form that provider
     // implements them in; its IID and DispIds are not known, so it carries none.
     [ComVisible(false)]
-    public interface _IAMTeldavioAutoControlsEvents_Event
+    [ComEventInterface(typeof(_IAMTeldavioAutoControlsEvents), typeof(_IAMTeldavioAutoControlsEvents_EventProvider))]
+    public partial interface _IAMTeldavioAutoControlsEvents_Event
     {
         void add_OnChange(_IAMTeldavioAutoControlsEvents_OnChangeEventHandler handler);
         void remove_OnChange(_IAMTeldavioAutoControlsEvents_OnChangeEventHandler handler);

@@ -8,36 +8,36 @@ namespace FenveTor.IxvoRa.Interop.AMFind
 {
     // Coclass interface of AMFindClass: IID of its default interface IAMFindUIEx.
     [ComImport, Guid("0B0B6CF1-4305-4B34-9CDD-EEF5C219976E"), CoClass(typeof(AMFindClass))]
-    public interface AMFind : IAMFindUIEx, IAMFindUIEvents_Event
+    public partial interface AMFind : IAMFindUIEx, IAMFindUIEvents_Event
     {
     }
 
     // Coclass interface of AMFindCriteriaUIClass, rebuilt from its interface list; the IID of IAMSearchQueryUI is not known, so it carries none.
     [CoClass(typeof(AMFindCriteriaUIClass))]
-    public interface AMFindCriteriaUI : IAMSearchQueryUI
+    public partial interface AMFindCriteriaUI : IAMSearchQueryUI
     {
     }
 
     // Coclass interface of AMPropertyFiltersUIClass, rebuilt from its interface list; the IID of IAMPropertyFiltersUI is not known, so it carries none.
     [CoClass(typeof(AMPropertyFiltersUIClass))]
-    public interface AMPropertyFiltersUI : IAMPropertyFiltersUI
+    public partial interface AMPropertyFiltersUI : IAMPropertyFiltersUI
     {
     }
 
     // Coclass interface of BCFolderFindClass: IID of its default interface IAMFindUIEx.
     [ComImport, Guid("0B0B6CF1-4305-4B34-9CDD-EEF5C219976E"), CoClass(typeof(BCFolderFindClass))]
-    public interface BCFolderFind : IAMFindUIEx, IAMFindUIEvents_Event
+    public partial interface BCFolderFind : IAMFindUIEx, IAMFindUIEvents_Event
     {
     }
 
     // Rebuilt from the interface list of AMPropertyFiltersUIClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMPropertyFiltersUI
+    public partial interface IAMPropertyFiltersUI
     {
         void Init([In, MarshalAs(UnmanagedType.IDispatch)] object PropFilters, [In, MarshalAs(UnmanagedType.IDispatch)] object Services);
     }
 
     // Rebuilt from the interface list of AMFindCriteriaUIClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMSearchQueryUI
+    public partial interface IAMSearchQueryUI
     {
         void UpdateFolderSearchQuery([In, Out, MarshalAs(UnmanagedType.Interface)] ref IAMFolderSearchQuery2 ppSQ, [In, Optional, MarshalAs(UnmanagedType.Interface)] AMDocumentRepository Repository);
         void set_Repository([In, MarshalAs(UnmanagedType.IDispatch)] object newVal, bool p1);
@@ -55,13 +55,14 @@ namespace FenveTor.IxvoRa.Interop.AMFind
     }
 
     // Rebuilt from the interface lists of AMFindClass, AMFindCriteriaUIClass, BCFolderFindClass; its IID and DispIds are not known, so it carries none.
-    public interface IBCSearchScope
+    public partial interface IBCSearchScope
     {
     }
 
     // Rebuilt from IAMFindUIEvents_EventProvider; its IID and DispIds are not known, so it carries none.
     [ComVisible(false)]
-    public interface IAMFindUIEvents_Event
+    [ComEventInterface(typeof(IAMFindUIEvents), typeof(IAMFindUIEvents_EventProvider))]
+    public partial interface IAMFindUIEvents_Event
     {
         event IAMFindUIEvents_OnQueryReadyEventHandler OnQueryReady;
         event IAMFindUIEvents_OnCommandEventHandler OnCommand;

@@ -7,50 +7,51 @@ namespace FenveTor.IxvoRa.Interop.AMUI
 {
     // Coclass interface of AMDataObjectClass, rebuilt from its interface list; the IID of DAMDataObject is not known, so it carries none.
     [CoClass(typeof(AMDataObjectClass))]
-    public interface AMDataObject : DAMDataObject
+    public partial interface AMDataObject : DAMDataObject
     {
     }
 
     // Coclass interface of AMServiceProviderClass, rebuilt from its interface list; the IID of DAMServiceProvider is not known, so it carries none.
     [CoClass(typeof(AMServiceProviderClass))]
-    public interface AMServiceProvider : DAMServiceProvider
+    public partial interface AMServiceProvider : DAMServiceProvider
     {
     }
 
     // Coclass interface of AMSecurityEditorClass: IID of its default interface IAMSecurityEditor.
     [ComImport, Guid("08076A3D-E2CF-11D3-8310-00E02944A7CD"), CoClass(typeof(AMSecurityEditorClass))]
-    public interface AMSecurityEditor : IAMSecurityEditor
+    public partial interface AMSecurityEditor : IAMSecurityEditor
     {
     }
 
     // Coclass interface of AMImageCtrlClass: IID of its default interface IAMImageCtrl.
     [ComImport, Guid("9AD9429B-3CCD-4966-B0C2-12DCE8F4F4FA"), CoClass(typeof(AMImageCtrlClass))]
-    public interface AMImageCtrl : IAMImageCtrl, _IAMImageCtrlEvents_Event
+    public partial interface AMImageCtrl : IAMImageCtrl, _IAMImageCtrlEvents_Event
     {
     }
 
     // Coclass interface of AMErrObjectClass: IID of its default interface IAMErrObject.
     [ComImport, Guid("3601A081-06BB-11D2-9F31-008048EC4CE4"), CoClass(typeof(AMErrObjectClass))]
-    public interface AMErrObject : IAMErrObject
+    public partial interface AMErrObject : IAMErrObject
     {
     }
 
     // Coclass interface of AMClipboardClass, rebuilt from its interface list; the IID of DAMClipboard is not known, so it carries none.
     [CoClass(typeof(AMClipboardClass))]
-    public interface AMClipboard : DAMClipboard
+    public partial interface AMClipboard : DAMClipboard
     {
     }
 
     // Coclass interface of AMClientCollectionClass, rebuilt from its interface list; the IID of IAMClientCollection is not known, so it carries none.
     [CoClass(typeof(AMClientCollectionClass))]
-    public interface AMClientCollection : IAMClientCollection
+    public partial interface AMClientCollection : IAMClientCollection
     {
     }
 
     // Rebuilt from _IAMImageCtrlEvents_EventProvider, with add_/remove_ methods: the form that provider
     // implements them in; its IID and DispIds are not known, so it carries none.
     [ComVisible(false)]
-    public interface _IAMImageCtrlEvents_Event
+    [ComEventInterface(typeof(_IAMImageCtrlEvents), typeof(_IAMImageCtrlEvents_EventProvider))]
+    public partial interface _IAMImageCtrlEvents_Event
     {
         void add_OnDblClick(_IAMImageCtrlEvents_OnDblClickEventHandler handler);
         void remove_OnDblClick(_IAMImageCtrlEvents_OnDblClickEventHandler handler);

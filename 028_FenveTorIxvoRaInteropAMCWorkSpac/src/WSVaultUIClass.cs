@@ -10,7 +10,7 @@ namespace FenveTor.IxvoRa.Interop.AMCWorkSpaceUI
     /// class.
     /// </summary>
     [ComImport(), Guid("2A48658C-F514-412A-8BB6-5E40937BB504"), ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FCanCreate)]
-    public class WSVaultUIClass : IICVaultUI, WSVaultUI, IWSLocationInit
+    public partial class WSVaultUIClass : IICVaultUI, WSVaultUI, IWSLocationInit
     {
 
         /// <summary>

@@ -178,7 +178,7 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void Dispose()
         {
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null); // C# cannot call Finalize() directly (CS0245)
             GC.SuppressFinalize(this);
         }
     }
@@ -328,7 +328,7 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void Dispose()
         {
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null); // C# cannot call Finalize() directly (CS0245)
             GC.SuppressFinalize(this);
         }
     }
@@ -715,7 +715,7 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void Dispose()
         {
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null); // C# cannot call Finalize() directly (CS0245)
             GC.SuppressFinalize(this);
         }
     }
@@ -744,7 +744,7 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
     [ComSourceInterfaces("FenveTor.IxvoRa.Interop.AMScriptEditor._IAMFontPickerEvents\0\0")]
     [Guid("0948AF41-20CC-440B-B3C5-96CEBF09FABC")]
     [ClassInterface(ClassInterfaceType.None)]
-    public class AMFontPickerClass : IAMFontPicker, AMFontPicker, _IAMFontPickerEvents_Event
+    public partial class AMFontPickerClass : IAMFontPicker, AMFontPicker, _IAMFontPickerEvents_Event
     {
         /// <summary>
         /// The bold, italic and fSysColor arguments are passed as int, while EnableControl takes a

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using VBA;
 
 namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 {

@@ -7,7 +7,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm {
     [System.Runtime.InteropServices.Guid("67CB6C18-B4AD-11D0-A75C-002018345407")]
     [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class AMContextClass :
+    public partial class AMContextClass :
         FenveTor.IxvoRa.Interop.AMOm.IAMContext,
         FenveTor.IxvoRa.Interop.AMOm.AMContext,
         FenveTor.IxvoRa.Interop.AMOm.IAMContext2,

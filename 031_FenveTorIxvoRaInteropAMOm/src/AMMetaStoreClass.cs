@@ -13,7 +13,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
   [ClassInterface(ClassInterfaceType.None)]
   [Guid("67CB6C95-B4AD-11D0-A75C-002018345407")]
   [ComImport]
-  public class AMMetaStoreClass : IAMMetaStore, AMMetaStore, IAMMetaStore2, IAMMetaStore3, IAMRoleBasedSecurityDefinition, IAMMetaStore4, IAMMetaStore5
+  public partial class AMMetaStoreClass : IAMMetaStore, AMMetaStore, IAMMetaStore2, IAMMetaStore3, IAMRoleBasedSecurityDefinition, IAMMetaStore4, IAMMetaStore5
   {
     /// <summary>
     /// The DispId values on the public members are the dispatch ids late-bound callers use.

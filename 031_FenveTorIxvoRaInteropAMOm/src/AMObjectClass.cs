@@ -9,7 +9,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     [global::System.Runtime.InteropServices.ComImport()]
     [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
     [global::System.Runtime.InteropServices.Guid("67CB6C80-B4AD-11D0-A75C-002018345407")]
-    public class AMObjectClass : DAMObject, AMObject, DAMObject2, IAMObject, IAMObject2, IAMRoleBasedEnclosure, IAMRoleBasedSecuredObject, IAMRoleBasedSecuredObject2, IAMRoleBasedSecuredObject3, IAMExtendedObject
+    public partial class AMObjectClass : DAMObject, AMObject, DAMObject2, IAMObject, IAMObject2, IAMRoleBasedEnclosure, IAMRoleBasedSecuredObject, IAMRoleBasedSecuredObject2, IAMRoleBasedSecuredObject3, IAMExtendedObject
     {
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace FenveTor.IxvoRa.Interop.AMOm
@@ -192,5 +193,42 @@ namespace FenveTor.IxvoRa.Interop.AMOm
         public virtual extern event IAMTableViewCollectionEvents_BeforeRemoveEventHandler BeforeRemove;
         public virtual extern event IAMTableViewCollectionEvents_AfterRemoveEventHandler AfterRemove;
         public virtual extern event IAMTableViewCollectionEvents_ItemMovedEventHandler ItemMoved;
+    }
+
+    // The IAMTableView members the collection classes did not declare.
+    public partial class AMTableViewROCollectionClass
+    {
+        public virtual extern int RowCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int ColumnCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern bool CacheResults { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+    }
+
+    public partial class AMTableViewCollectionClass
+    {
+        public virtual extern int RowCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int ColumnCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern bool CacheResults { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+    }
+
+    // Members of IAMRoleBasedEnclosure, IAMRoleBasedSecuredObject2 and IAMRoleBasedSecurityDefinition that
+    // 015 calls and these classes did not declare.
+    public partial class AMObjectClass
+    {
+        public virtual extern AMTableViewCollection Assignments { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern bool InheritFromParent { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        extern IAMObject IAMRoleBasedSecuredObject2.EnclosureObject { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    }
+
+    public partial class AMContextClass
+    {
+        public virtual extern AMTableViewCollection Assignments { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern bool InheritFromParent { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+    }
+
+    public partial class AMMetaStoreClass
+    {
+        extern AMTableViewCollection IAMRoleBasedSecurityDefinition.Privileges { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        extern AMTableViewCollection IAMRoleBasedSecurityDefinition.UserRoles { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        extern AMPrivilege IAMRoleBasedSecurityDefinition.RequiredChangePrivilege { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: MarshalAs(UnmanagedType.Interface)] set; }
     }
 }

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 namespace FenveTor.IxvoRa.Interop.AMOm
 {
     // Rebuilt from the interface list of AMObjectClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMObject
+    public partial interface IAMObject
     {
         AMClass Class { get; }
         object LaunchedLogicExtensions { get; }
@@ -34,10 +34,91 @@ namespace FenveTor.IxvoRa.Interop.AMOm
         void BeginNewStorageVersion([MarshalAs(UnmanagedType.Interface), In()] AMStorage lpAMStorage);
         void CompressStream([MarshalAs(UnmanagedType.Interface), In()] AMStorage Storage, [In()] bool Compress);
         bool IsStreamCompressed([MarshalAs(UnmanagedType.Interface), In()] AMStorage Storage);
+        void DBLockWithTimeOut([In()] int TimeOut);
+        void AddRelation([MarshalAs(UnmanagedType.Interface), In()] IAMObject LinkObject, [MarshalAs(UnmanagedType.Interface), In()] IAMObject ChildObject, [In()] ref GUIDVB Role, [In()] int fOwning = 1);
+        void AddRelationByID([In()] ref GUIDVB LinkObjectID, [In()] ref GUIDVB ChildObjectID, [In()] ref GUIDVB Role, [In()] int fOwning = 1);
+        void DeleteRelation([MarshalAs(UnmanagedType.Interface), In()] IAMObject ChildObject, [In()] ref GUIDVB Role);
+        void DeleteRelationByID([In()] ref GUIDVB ChildObjectID, [In()] ref GUIDVB Role);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IEnumAMLINK GetChildren([In()] ref GUIDVB Role);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IEnumAMLINK GetParents([In()] ref GUIDVB Role);
+        [return: MarshalAs(UnmanagedType.IUnknown)]
+        object GetStream([MarshalAs(UnmanagedType.Interface), In()] AMStorage AMStorage, [In()] uint grfMode, [In()] ref System.Guid riidStream);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject GetUniqueParent([In()] ref GUIDVB rroleid);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject GetUniqueChild([In()] ref GUIDVB rroleid);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject GetUniqueParentLink([In()] ref GUIDVB rroleid);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject GetUniqueChildLink([In()] ref GUIDVB rroleid);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject GetLinkParent([In()] ref GUIDVB rroleid);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject GetLinkChild([In()] ref GUIDVB rroleid);
+        uint GetParentCount([In()] ref GUIDVB rroleid);
+        uint GetChildCount([In()] ref GUIDVB rroleid);
+        int IsLinkObject([In()] ref GUIDVB rroleid);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject CreateCopyInSection([MarshalAs(UnmanagedType.Interface), In()] IAMSection lpAMSection);
+        void EndNewVersion([In()] int fAbort);
+        void RestoreVersion([MarshalAs(UnmanagedType.Interface), In()] IAMObject lpVersionObject);
+        void CopyDataOf([MarshalAs(UnmanagedType.Interface), In()] IAMObject lpAMObject);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject GetChildWithAttribute([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string bstrAttrName, [MarshalAs(UnmanagedType.Struct), In()] ref object lpValue);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject GetChildWithName([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string Name);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject GetChildWithDisplayName([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string DisplayName);
+        int HasChildWithAttribute([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string bstrAttrName, [MarshalAs(UnmanagedType.Struct), In()] ref object lpValue, [In(), Optional(), DefaultParameterValue(0)] int fContextIndependent, [In(), Optional()] ref GUIDVB lpIgnoreChildID);
+        int HasChildWithName([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string Name, [In(), Optional(), DefaultParameterValue(0)] int fContextIndependent, [In(), Optional()] ref GUIDVB lpIgnoreChildID);
+        int HasChildWithDisplayName([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string DisplayName, [In(), Optional(), DefaultParameterValue(0)] int fContextIndependent, [In(), Optional()] ref GUIDVB lpIgnoreChildID);
+        int IsChild([MarshalAs(UnmanagedType.Interface), In()] IAMObject lpAMObject, [In()] ref GUIDVB rroleid);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMTableViewCollection GetChildCollection([In()] ref GUIDVB Role, [In()] ref GUIDVB SortingRole, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMTableViewROCollection GetChildROCollection([In()] ref GUIDVB Role, [In()] ref GUIDVB SortingRole, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMTableViewCollection GetParentCollection([In()] ref GUIDVB Role, [In()] ref GUIDVB SortingRole, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMTableViewROCollection GetParentROCollection([In()] ref GUIDVB Role, [In()] ref GUIDVB SortingRole, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMTableViewCollection GetCombinedChildrenCollection([In()] uint ulNumCollections, [In()] ref GUIDVB Role, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMTableViewROCollection GetCombinedChildrenROCollection([In()] uint ulNumCollections, [In()] ref GUIDVB Role, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMTableViewCollection GetCombinedParentsCollection([In()] uint ulNumCollections, [In()] ref GUIDVB Role, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMTableViewROCollection GetCombinedParentsROCollection([In()] uint ulNumCollections, [In()] ref GUIDVB Role, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string GetUniqueChildName([In()] ref GUIDVB Role, [MarshalAs(UnmanagedType.BStr), In()] string Name);
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string GetUniqueChildDisplayName([In()] ref GUIDVB Role, [MarshalAs(UnmanagedType.BStr), In()] string bstrFullDisplayName, [MarshalAs(UnmanagedType.BStr), In()] string bstrPartialDisplayName = "");
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IEnumAMLINK GetDeletedChildren([In()] ref GUIDVB Role);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject GetDeletedChildObject([In()] ref AMLINK lpamDeletedLink);
+        void UnDeleteChild([In()] ref GUIDVB Role, [MarshalAs(UnmanagedType.Interface), In()] IAMObject lpAMDeletedChildObject);
+        void EndNewStorageVersion([MarshalAs(UnmanagedType.Interface), In()] AMStorage lpAMStorage, [In()] int fAbort);
+        void DeleteLinkRelation([MarshalAs(UnmanagedType.Interface), In()] IAMObject LinkObject, [MarshalAs(UnmanagedType.Interface), In()] IAMObject ChildObject, [In()] ref GUIDVB Role);
+        void RemoveUniqueChild([In()] ref GUIDVB rroleid);
+        void DisconnectFromUniqueParent([In()] ref GUIDVB rroleid);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject CreateCopyWithNonOwningLinks();
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IAMObject GetFirstParent([In()] ref GUIDVB rroleid);
+        void ChangeClass([MarshalAs(UnmanagedType.Interface), In()] AMClass lpNewClass);
+        [return: MarshalAs(UnmanagedType.IUnknown)]
+        object GetWritableStream([MarshalAs(UnmanagedType.Interface), In()] AMStorage AMStorage, [In()] ref System.Guid riidStream, [MarshalAs(UnmanagedType.BStr), In()] string bstrPassWord);
+        void EndNewVersionEx([In()] int fAbort, [In()] int fIsolate);
+        void CheckStorageSecurity([MarshalAs(UnmanagedType.Interface), In()] AMStorage lpAMStorage, [In()] int fNeedWriteAccess);
+        int get_NextSequenceNumber([MarshalAs(UnmanagedType.BStr), In()] string SequenceName);
+
     }
 
     // Rebuilt from the interface list of AMObjectClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMExtendedObject
+    public partial interface IAMExtendedObject
     {
         string LongID { get; }
         GUIDVB ShortID { get; }
@@ -140,7 +221,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from the interface list of AMObjectClass; its IID and DispIds are not known, so it carries none.
-    public interface DAMObject2 : DAMObject
+    public partial interface DAMObject2 : DAMObject
     {
         string ObjectID { get; }
         AMClass Class { get; }
@@ -230,36 +311,36 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 
     // Coclass interface of AMObjectClass, rebuilt from its interface list; the IID of DAMObject is not known, so it carries none.
     [CoClass(typeof(AMObjectClass))]
-    public interface AMObject : DAMObject
+    public partial interface AMObject : DAMObject
     {
     }
 
     // Coclass interface of AMContextClass: IID of its default interface IAMContext.
     [ComImport, Guid("77CB6B11-B4AD-21D0-A75C-002018345407"), CoClass(typeof(AMContextClass))]
-    public interface AMContext : IAMContext
+    public partial interface AMContext : IAMContext
     {
     }
 
     // Coclass interface of AMTableViewROCollectionClass, rebuilt from its interface list; the IID of IAMTableViewROCollection is not known, so it carries none.
     [CoClass(typeof(AMTableViewROCollectionClass))]
-    public interface AMTableViewROCollection : IAMTableViewROCollection
+    public partial interface AMTableViewROCollection : IAMTableViewROCollection
     {
     }
 
     // Coclass interface of AMTableViewCollectionClass, rebuilt from its interface list; the IID of IAMTableViewCollection is not known, so it carries none.
     [CoClass(typeof(AMTableViewCollectionClass))]
-    public interface AMTableViewCollection : IAMTableViewCollection, IAMTableViewCollectionEvents_Event
+    public partial interface AMTableViewCollection : IAMTableViewCollection, IAMTableViewCollectionEvents_Event
     {
     }
 
     // Coclass interface of AMComRefClass: IID of its default interface IAMComRef.
     [ComImport, Guid("68CB6CCE-B4AD-11D0-A75C-002018345407"), CoClass(typeof(AMComRefClass))]
-    public interface AMComRef : IAMComRef
+    public partial interface AMComRef : IAMComRef
     {
     }
 
     // Rebuilt from the interface list of AMMetaStoreClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMMetaStore5 : IAMMetaStore4
+    public partial interface IAMMetaStore5 : IAMMetaStore4
     {
         [return: MarshalAs(UnmanagedType.Interface)]
         AMClass NewClass([MarshalAs(UnmanagedType.BStr), In] string Name);
@@ -305,7 +386,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from the interface list of AMMetaStoreClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMMetaStore4 : IAMMetaStore3
+    public partial interface IAMMetaStore4 : IAMMetaStore3
     {
         [return: MarshalAs(UnmanagedType.Interface)]
         AMClass NewClass([MarshalAs(UnmanagedType.BStr), In] string Name);
@@ -350,59 +431,72 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 
     // Coclass interface of AMComplexLookupListLevelClass: IID of its default interface IAMComplexLookupListLevel.
     [ComImport, Guid("77CB6D0D-B4AD-11D1-A75C-002018345407"), CoClass(typeof(AMComplexLookupListLevelClass))]
-    public interface AMComplexLookupListLevel : IAMComplexLookupListLevel
+    public partial interface AMComplexLookupListLevel : IAMComplexLookupListLevel
     {
     }
 
     // Coclass interface of AMObjectQueryClass: IID of its default interface DAMObjectQuery.
     [ComImport, Guid("B34AA9B1-B4A7-41D6-A75B-002018345407"), CoClass(typeof(AMObjectQueryClass))]
-    public interface AMObjectQuery : DAMObjectQuery
+    public partial interface AMObjectQuery : DAMObjectQuery
     {
     }
 
     // Coclass interface of AMMetaStoreClass: IID of its default interface IAMMetaStore.
     [ComImport, Guid("67CB6C96-B4AD-11D0-A75C-002018345407"), CoClass(typeof(AMMetaStoreClass))]
-    public interface AMMetaStore : IAMMetaStore
+    public partial interface AMMetaStore : IAMMetaStore
     {
     }
 
     // Coclass interface of AMComplexLookupListBranchClass: IID of its default interface IAMComplexLookupListBranch.
     [ComImport, Guid("77CB6D0E-B4AD-11D1-A75C-002018345407"), CoClass(typeof(AMComplexLookupListBranchClass))]
-    public interface AMComplexLookupListBranch : IAMComplexLookupListBranch
+    public partial interface AMComplexLookupListBranch : IAMComplexLookupListBranch
     {
     }
 
     // Coclass interface of AMPropertySetClass, rebuilt from its interface list; the IID of IAMPropertySet is not known, so it carries none.
     [CoClass(typeof(AMPropertySetClass))]
-    public interface AMPropertySet : IAMPropertySet
+    public partial interface AMPropertySet : IAMPropertySet
     {
     }
 
     // Coclass interface of AMPropertyDefClass: IID of its default interface DAMPropertyDef.
     [ComImport, Guid("68CB6CC0-B4AD-11D1-A75C-002018345407"), CoClass(typeof(AMPropertyDefClass))]
-    public interface AMPropertyDef : DAMPropertyDef
+    public partial interface AMPropertyDef : DAMPropertyDef
     {
     }
 
     // Coclass interface of AMPropertyClass: IID of its default interface DAMProperty.
     [ComImport, Guid("68CB6CC1-B4AD-11D0-A75C-002018345407"), CoClass(typeof(AMPropertyClass))]
-    public interface AMProperty : DAMProperty
+    public partial interface AMProperty : DAMProperty
     {
     }
 
     // Coclass interface of AMPropertyCollectionClass: IID of its default interface DAMPropertyCollection.
     [ComImport, Guid("68CB6CC4-B4AD-11D0-A75C-002018345407"), CoClass(typeof(AMPropertyCollectionClass))]
-    public interface AMPropertyCollection : DAMPropertyCollection, IAMPropertyEvents_Event
+    public partial interface AMPropertyCollection : DAMPropertyCollection, IAMPropertyEvents_Event
     {
     }
 
     // Rebuilt from the interface lists of AMTableViewCollectionClass, AMTableViewROCollectionClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMTableView
+    public partial interface IAMTableView
     {
+        // The row accessors the collection classes declare without DispIds (vtable only), and the
+        // counts and cache switch that 015's table view reads.
+        int RowCount { get; }
+        int ColumnCount { get; }
+        bool CacheResults { get; set; }
+        [return: MarshalAs(UnmanagedType.Struct)]
+        object GetRowColumn([In] int row, [In] int column);
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string GetRowAMID([In] int row);
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string GetRowClassID([In] int row);
+        [return: MarshalAs(UnmanagedType.Struct)]
+        object GetMultipleRowColumns([In] int StartRow, [In] int NumberOfRows);
     }
 
     // Rebuilt from the interface list of AMPropertySetClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMPropertySet3 : IAMPropertySet2
+    public partial interface IAMPropertySet3 : IAMPropertySet2
     {
         string Name { get; }
         string DisplayName { get; set; }
@@ -420,12 +514,12 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 
     // Coclass interface of AMComplexLookupListClass: IID of its default interface IAMComplexLookupList.
     [ComImport, Guid("77CB6D0C-B4AD-11D2-A75C-002018345407"), CoClass(typeof(AMComplexLookupListClass))]
-    public interface AMComplexLookupList : IAMComplexLookupList
+    public partial interface AMComplexLookupList : IAMComplexLookupList
     {
     }
 
     // Rebuilt from the interface list of AMPropertySetClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMPropertySet2 : IAMPropertySet
+    public partial interface IAMPropertySet2 : IAMPropertySet
     {
         string Name { get; }
         string DisplayName { get; set; }
@@ -440,43 +534,53 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from the interface list of AMObjectClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMRoleBasedSecuredObject3 : IAMRoleBasedSecuredObject2
+    public partial interface IAMRoleBasedSecuredObject3 : IAMRoleBasedSecuredObject2
     {
         bool HasPrivilege([MarshalAs(UnmanagedType.BStr), In()] string PrivilegeName);
         AMTableViewROCollection Privileges { get; }
         bool UserHasPrivilege([MarshalAs(UnmanagedType.BStr), In()] string UserName, [MarshalAs(UnmanagedType.BStr), In()] string PrivilegeName);
         bool UserHasRole([MarshalAs(UnmanagedType.BStr), In()] string UserName, [MarshalAs(UnmanagedType.BStr), In()] string RoleName);
         IAMObject EnclosureObject { get; }
+
+        bool IsPrivilegeGrantedToUser([MarshalAs(UnmanagedType.BStr), In()] string PrivilegeName, [MarshalAs(UnmanagedType.BStr), In()] string UserName = "", [In()] int lFlags = 0);
     }
 
     // Rebuilt from the interface list of AMObjectClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMRoleBasedSecuredObject2 : IAMRoleBasedSecuredObject
+    public partial interface IAMRoleBasedSecuredObject2 : IAMRoleBasedSecuredObject
     {
         bool HasPrivilege([MarshalAs(UnmanagedType.BStr), In()] string PrivilegeName);
         AMTableViewROCollection Privileges { get; }
         bool UserHasPrivilege([MarshalAs(UnmanagedType.BStr), In()] string UserName, [MarshalAs(UnmanagedType.BStr), In()] string PrivilegeName);
         bool UserHasRole([MarshalAs(UnmanagedType.BStr), In()] string UserName, [MarshalAs(UnmanagedType.BStr), In()] string RoleName);
+        IAMObject EnclosureObject { get; }
+
     }
 
     // Coclass interface of AMUserRoleClass, rebuilt from its interface list; the IID of IAMUserRole is not known, so it carries none.
     [CoClass(typeof(AMUserRoleClass))]
-    public interface AMUserRole : IAMUserRole
+    public partial interface AMUserRole : IAMUserRole
     {
     }
 
     // Coclass interface of AMSafePropertyClass: IID of its default interface DAMSafeProperty.
     [ComImport, Guid("68CB6CC2-B4AD-11D0-A75C-002018345407"), CoClass(typeof(AMSafePropertyClass))]
-    public interface AMSafeProperty : DAMSafeProperty
+    public partial interface AMSafeProperty : DAMSafeProperty
     {
     }
 
     // Rebuilt from the interface lists of AMContextClass, AMObjectClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMRoleBasedEnclosure
+    public partial interface IAMRoleBasedEnclosure
     {
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMUserRoleAssignment NewAssignment([MarshalAs(UnmanagedType.BStr), In()] string UserOrUsergroup, [MarshalAs(UnmanagedType.Interface), In()] AMUserRole UserRole);
+        void ReplaceAssignments([MarshalAs(UnmanagedType.Interface), In()] IAMRoleBasedEnclosure Enclosure);
+        void PropagateAssignments();
+        AMTableViewCollection Assignments { get; }
+        bool InheritFromParent { get; set; }
     }
 
     // Rebuilt from the interface list of AMObjectClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMObject2 : IAMObject
+    public partial interface IAMObject2 : IAMObject
     {
         void DBLockWithTimeOut([In()] int TimeOut);
         object LockedBy { get; }
@@ -485,18 +589,18 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 
     // Coclass interface of AMPrivilegeClass, rebuilt from its interface list; the IID of IAMPrivilege is not known, so it carries none.
     [CoClass(typeof(AMPrivilegeClass))]
-    public interface AMPrivilege : IAMPrivilege
+    public partial interface AMPrivilege : IAMPrivilege
     {
     }
 
     // Coclass interface of AMDataStoreClass: IID of its default interface DAMDataStore.
     [ComImport, Guid("67CB6C01-B4AD-21D1-A75C-002018345407"), CoClass(typeof(AMDataStoreClass))]
-    public interface AMDataStore : DAMDataStore
+    public partial interface AMDataStore : DAMDataStore
     {
     }
 
     // Rebuilt from the interface list of ICUserDBHostClass; its IID and DispIds are not known, so it carries none.
-    public interface IICUserDB
+    public partial interface IICUserDB
     {
         [return: MarshalAs(UnmanagedType.Interface)]
         IICUser CreateUser([In][MarshalAs(UnmanagedType.BStr)] string WorkList);
@@ -530,7 +634,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from the interface list of AMUserRoleClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMUserRole
+    public partial interface IAMUserRole
     {
         [return: MarshalAs(UnmanagedType.Interface)]
         AMOm.IAMCompoundItemQuery GetDependentsList();
@@ -538,18 +642,18 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from the interface list of AMPrivilegeClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMPrivilege
+    public partial interface IAMPrivilege
     {
     }
 
     // Coclass interface of ICUserDBHostClass, rebuilt from its interface list; the IID of IICUserDB is not known, so it carries none.
     [CoClass(typeof(ICUserDBHostClass))]
-    public interface ICUserDBHost : IICUserDB
+    public partial interface ICUserDBHost : IICUserDB
     {
     }
 
     // Rebuilt from the interface list of AMTableViewROCollectionClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMTableViewROCollection
+    public partial interface IAMTableViewROCollection
     {
         int Count();
         [return: MarshalAs(UnmanagedType.Struct)]
@@ -558,18 +662,10 @@ namespace FenveTor.IxvoRa.Interop.AMOm
         IEnumerator GetEnumerator();
         [return: MarshalAs(UnmanagedType.Struct)]
         object get_Tag([In, MarshalAs(UnmanagedType.Struct)] ref object Key);
-        [return: MarshalAs(UnmanagedType.Struct)]
-        object GetRowColumn([In] int row, [In] int column);
-        [return: MarshalAs(UnmanagedType.BStr)]
-        string GetRowAMID([In] int row);
-        [return: MarshalAs(UnmanagedType.BStr)]
-        string GetRowClassID([In] int row);
-        [return: MarshalAs(UnmanagedType.Struct)]
-        object GetMultipleRowColumns([In] int StartRow, [In] int NumberOfRows);
     }
 
     // Rebuilt from the interface list of AMTableViewCollectionClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMTableViewCollection
+    public partial interface IAMTableViewCollection
     {
         int Count();
         [return: MarshalAs(UnmanagedType.Struct)]
@@ -582,28 +678,35 @@ namespace FenveTor.IxvoRa.Interop.AMOm
         object get_Tag([InAttribute()] [MarshalAs(UnmanagedType.Struct)] ref object Key);
         void set_Tag([InAttribute()] [MarshalAs(UnmanagedType.Struct)] ref object Key, [InAttribute()] [MarshalAs(UnmanagedType.Struct)] ref object Tag);
         void Move([InAttribute()] [MarshalAs(UnmanagedType.Struct)] ref object Key, [InAttribute()] int PositionShift);
-        [return: MarshalAs(UnmanagedType.Struct)]
-        object GetRowColumn([InAttribute()] int row, [InAttribute()] int column);
-        [return: MarshalAs(UnmanagedType.BStr)]
-        string GetRowAMID([InAttribute()] int row);
-        [return: MarshalAs(UnmanagedType.BStr)]
-        string GetRowClassID([InAttribute()] int row);
-        [return: MarshalAs(UnmanagedType.Struct)]
-        object GetMultipleRowColumns([InAttribute()] int StartRow, [InAttribute()] int NumberOfRows);
     }
 
     // Rebuilt from the interface list of AMMetaStoreClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMRoleBasedSecurityDefinition
+    public partial interface IAMRoleBasedSecurityDefinition
     {
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMPrivilege NewPrivilege([MarshalAs(UnmanagedType.BStr), In] string Name, [MarshalAs(UnmanagedType.BStr), In] string DisplayName);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMPrivilege GetPrivilegeWithName([MarshalAs(UnmanagedType.BStr), In] string Name);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMUserRole NewUserRole([MarshalAs(UnmanagedType.BStr), In] string Name, [MarshalAs(UnmanagedType.BStr), In] string DisplayName);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        AMUserRole GetUserRoleWithName([MarshalAs(UnmanagedType.BStr), In] string Name);
+        void RemoveAssignments([MarshalAs(UnmanagedType.BStr), In] string UserOrUsergroup);
+        AMTableViewCollection Privileges { get; }
+        AMTableViewCollection UserRoles { get; }
+        AMPrivilege RequiredChangePrivilege { get; set; }
     }
 
     // Rebuilt from the interface list of AMObjectClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMRoleBasedSecuredObject
+    public partial interface IAMRoleBasedSecuredObject
     {
+        bool HasPrivilege([MarshalAs(UnmanagedType.BStr), In()] string PrivilegeName);
+        bool UserHasPrivilege([MarshalAs(UnmanagedType.BStr), In()] string UserName, [MarshalAs(UnmanagedType.BStr), In()] string PrivilegeName);
+        bool UserHasRole([MarshalAs(UnmanagedType.BStr), In()] string UserName, [MarshalAs(UnmanagedType.BStr), In()] string RoleName);
     }
 
     // Rebuilt from the interface list of AMPropertySetClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMPropertySet
+    public partial interface IAMPropertySet
     {
         [return: MarshalAs(UnmanagedType.Interface)]
         AMPropertyDef GetPropertyDefWithName([In, MarshalAs(UnmanagedType.BStr)] string Name);
@@ -616,7 +719,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from the interface list of AMObjectClass; its IID and DispIds are not known, so it carries none.
-    public interface DAMObject
+    public partial interface DAMObject
     {
         [return: MarshalAs(UnmanagedType.Interface)]
         AMPropertyCollection LoadProperties([MarshalAs(UnmanagedType.Interface), In()] AMPropertySet PropertySet);
@@ -686,95 +789,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
         bool IsStreamCompressed([MarshalAs(UnmanagedType.Interface), In()] AMStorage Storage);
         void RemoveUniqueChild([MarshalAs(UnmanagedType.BStr), In()] string Role);
         void DisconnectFromUniqueParent([MarshalAs(UnmanagedType.BStr), In()] string Role);
-        void DBLockWithTimeOut([In()] int TimeOut);
-        void AddRelation([MarshalAs(UnmanagedType.Interface), In()] IAMObject LinkObject, [MarshalAs(UnmanagedType.Interface), In()] IAMObject ChildObject, [In()] ref GUIDVB Role, [In()] int fOwning = 1);
-        void AddRelationByID([In()] ref GUIDVB LinkObjectID, [In()] ref GUIDVB ChildObjectID, [In()] ref GUIDVB Role, [In()] int fOwning = 1);
-        void DeleteRelation([MarshalAs(UnmanagedType.Interface), In()] IAMObject ChildObject, [In()] ref GUIDVB Role);
-        void DeleteRelationByID([In()] ref GUIDVB ChildObjectID, [In()] ref GUIDVB Role);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IEnumAMLINK GetChildren([In()] ref GUIDVB Role);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IEnumAMLINK GetParents([In()] ref GUIDVB Role);
-        [return: MarshalAs(UnmanagedType.IUnknown)]
-        object GetStream([MarshalAs(UnmanagedType.Interface), In()] AMStorage AMStorage, [In()] uint grfMode, [In()] ref System.Guid riidStream);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject GetUniqueParent([In()] ref GUIDVB rroleid);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject GetUniqueChild([In()] ref GUIDVB rroleid);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject GetUniqueParentLink([In()] ref GUIDVB rroleid);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject GetUniqueChildLink([In()] ref GUIDVB rroleid);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject GetLinkParent([In()] ref GUIDVB rroleid);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject GetLinkChild([In()] ref GUIDVB rroleid);
-        uint GetParentCount([In()] ref GUIDVB rroleid);
-        uint GetChildCount([In()] ref GUIDVB rroleid);
-        int IsLinkObject([In()] ref GUIDVB rroleid);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject CreateCopyInSection([MarshalAs(UnmanagedType.Interface), In()] IAMSection lpAMSection);
-        void EndNewVersion([In()] int fAbort);
-        void RestoreVersion([MarshalAs(UnmanagedType.Interface), In()] IAMObject lpVersionObject);
-        void CopyDataOf([MarshalAs(UnmanagedType.Interface), In()] IAMObject lpAMObject);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject GetChildWithAttribute([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string bstrAttrName, [MarshalAs(UnmanagedType.Struct), In()] ref object lpValue);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject GetChildWithName([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string Name);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject GetChildWithDisplayName([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string DisplayName);
-        int HasChildWithAttribute([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string bstrAttrName, [MarshalAs(UnmanagedType.Struct), In()] ref object lpValue, [In(), Optional(), DefaultParameterValue(0)] int fContextIndependent, [In(), Optional()] ref GUIDVB lpIgnoreChildID);
-        int HasChildWithName([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string Name, [In(), Optional(), DefaultParameterValue(0)] int fContextIndependent, [In(), Optional()] ref GUIDVB lpIgnoreChildID);
-        int HasChildWithDisplayName([In()] ref GUIDVB rroleid, [MarshalAs(UnmanagedType.BStr), In()] string DisplayName, [In(), Optional(), DefaultParameterValue(0)] int fContextIndependent, [In(), Optional()] ref GUIDVB lpIgnoreChildID);
-        int IsChild([MarshalAs(UnmanagedType.Interface), In()] IAMObject lpAMObject, [In()] ref GUIDVB rroleid);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        AMTableViewCollection GetChildCollection([In()] ref GUIDVB Role, [In()] ref GUIDVB SortingRole, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        AMTableViewROCollection GetChildROCollection([In()] ref GUIDVB Role, [In()] ref GUIDVB SortingRole, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        AMTableViewCollection GetParentCollection([In()] ref GUIDVB Role, [In()] ref GUIDVB SortingRole, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        AMTableViewROCollection GetParentROCollection([In()] ref GUIDVB Role, [In()] ref GUIDVB SortingRole, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        AMTableViewCollection GetCombinedChildrenCollection([In()] uint ulNumCollections, [In()] ref GUIDVB Role, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        AMTableViewROCollection GetCombinedChildrenROCollection([In()] uint ulNumCollections, [In()] ref GUIDVB Role, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        AMTableViewCollection GetCombinedParentsCollection([In()] uint ulNumCollections, [In()] ref GUIDVB Role, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        AMTableViewROCollection GetCombinedParentsROCollection([In()] uint ulNumCollections, [In()] ref GUIDVB Role, [In()] ref System.Guid iid, [In(), Optional(), DefaultParameterValue(1)] int fOwning, [In(), Optional()][MarshalAs(UnmanagedType.IDispatch)][global::System.Runtime.CompilerServices.IDispatchConstant] object PropertyDefCollection, [In()] int SortOn = -1);
-        [return: MarshalAs(UnmanagedType.BStr)]
-        string GetUniqueChildName([In()] ref GUIDVB Role, [MarshalAs(UnmanagedType.BStr), In()] string Name);
-        [return: MarshalAs(UnmanagedType.BStr)]
-        string GetUniqueChildDisplayName([In()] ref GUIDVB Role, [MarshalAs(UnmanagedType.BStr), In()] string bstrFullDisplayName, [MarshalAs(UnmanagedType.BStr), In()] string bstrPartialDisplayName = "");
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IEnumAMLINK GetDeletedChildren([In()] ref GUIDVB Role);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject GetDeletedChildObject([In()] ref AMLINK lpamDeletedLink);
-        void UnDeleteChild([In()] ref GUIDVB Role, [MarshalAs(UnmanagedType.Interface), In()] IAMObject lpAMDeletedChildObject);
-        void EndNewStorageVersion([MarshalAs(UnmanagedType.Interface), In()] AMStorage lpAMStorage, [In()] int fAbort);
-        void DeleteLinkRelation([MarshalAs(UnmanagedType.Interface), In()] IAMObject LinkObject, [MarshalAs(UnmanagedType.Interface), In()] IAMObject ChildObject, [In()] ref GUIDVB Role);
-        void RemoveUniqueChild([In()] ref GUIDVB rroleid);
-        void DisconnectFromUniqueParent([In()] ref GUIDVB rroleid);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject CreateCopyWithNonOwningLinks();
-        [return: MarshalAs(UnmanagedType.Interface)]
-        IAMObject GetFirstParent([In()] ref GUIDVB rroleid);
-        void ChangeClass([MarshalAs(UnmanagedType.Interface), In()] AMClass lpNewClass);
-        [return: MarshalAs(UnmanagedType.IUnknown)]
-        object GetWritableStream([MarshalAs(UnmanagedType.Interface), In()] AMStorage AMStorage, [In()] ref System.Guid riidStream, [MarshalAs(UnmanagedType.BStr), In()] string bstrPassWord);
-        void EndNewVersionEx([In()] int fAbort, [In()] int fIsolate);
-        void CheckStorageSecurity([MarshalAs(UnmanagedType.Interface), In()] AMStorage lpAMStorage, [In()] int fNeedWriteAccess);
-        int get_NextSequenceNumber([MarshalAs(UnmanagedType.BStr), In()] string SequenceName);
         void ResetSequence([MarshalAs(UnmanagedType.BStr), In()] string SequenceName, [In()] int lNewSequenceNumber);
-        [return: MarshalAs(UnmanagedType.Interface)]
-        AMUserRoleAssignment NewAssignment([MarshalAs(UnmanagedType.BStr), In()] string UserOrUsergroup, [MarshalAs(UnmanagedType.Interface), In()] AMUserRole UserRole);
-        void ReplaceAssignments([MarshalAs(UnmanagedType.Interface), In()] IAMRoleBasedEnclosure Enclosure);
-        void PropagateAssignments();
-        bool HasPrivilege([MarshalAs(UnmanagedType.BStr), In()] string PrivilegeName);
-        bool UserHasPrivilege([MarshalAs(UnmanagedType.BStr), In()] string UserName, [MarshalAs(UnmanagedType.BStr), In()] string PrivilegeName);
-        bool UserHasRole([MarshalAs(UnmanagedType.BStr), In()] string UserName, [MarshalAs(UnmanagedType.BStr), In()] string RoleName);
-        bool IsPrivilegeGrantedToUser([MarshalAs(UnmanagedType.BStr), In()] string PrivilegeName, [MarshalAs(UnmanagedType.BStr), In()] string UserName = "", [In()] int lFlags = 0);
         void CreateRemoteParent([MarshalAs(UnmanagedType.Interface), In()] IAMObject ParentObject, [MarshalAs(UnmanagedType.Interface), In()] IAMObject LinkObject, [MarshalAs(UnmanagedType.BStr), In()] string Role);
         [return: MarshalAs(UnmanagedType.Struct)]
         object GetAttribute([MarshalAs(UnmanagedType.BStr), In()] string AttributeName);
@@ -802,23 +817,23 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 
     // Coclass interface of AMSafePropertyCollectionClass: IID of its default interface DAMSafePropertyCollection.
     [ComImport, Guid("68CB6CC3-B4AD-11D0-A75C-002018345407"), CoClass(typeof(AMSafePropertyCollectionClass))]
-    public interface AMSafePropertyCollection : DAMSafePropertyCollection
+    public partial interface AMSafePropertyCollection : DAMSafePropertyCollection
     {
     }
 
     // Coclass interface of AMOracleEngineParametersClass: IID of its default interface IAMOracleEngineParameters.
     [ComImport, Guid("77CB6B1E-B4AD-21D0-A75C-002018345407"), CoClass(typeof(AMOracleEngineParametersClass))]
-    public interface AMOracleEngineParameters : IAMOracleEngineParameters
+    public partial interface AMOracleEngineParameters : IAMOracleEngineParameters
     {
     }
 
     // Coclass interface of AMCollectionClass: IID of its default interface IAMCollection.
     [ComImport, Guid("67CB6C8F-B4AD-11D0-A75C-002018345407"), CoClass(typeof(AMCollectionClass))]
-    public interface AMCollection : IAMCollection
+    public partial interface AMCollection : IAMCollection
     {
     }
     // Rebuilt from the members IAMExtendedSection redeclares with new (IDisposable: callers dispose it); its IID and DispIds are not known, so it carries none.
-    public interface IAMSection : IDisposable
+    public partial interface IAMSection : IDisposable
     {
         void Revoke();
         void Commit();
@@ -870,7 +885,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from the members IICUser3 repeats; its IID and DispIds are not known, so it carries none.
-    public interface IICUser
+    public partial interface IICUser
     {
         int ID { get; }
         string WorkList { get; set; }
@@ -900,7 +915,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from the members IICUser3 repeats; its IID and DispIds are not known, so it carries none.
-    public interface IICUser2 : IICUser
+    public partial interface IICUser2 : IICUser
     {
         bool External { get; set; }
         string ExternalKey { get; set; }
@@ -916,24 +931,24 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from its implementer User (036); its IID and DispIds are not known, so it carries none.
-    public interface IICUser4 : IICUser3
+    public partial interface IICUser4 : IICUser3
     {
         bool Locked { get; set; }
     }
 
     // Rebuilt from its implementer UserManager (036); its IID and DispIds are not known, so it carries none.
-    public interface IICUserDB6
+    public partial interface IICUserDB6
     {
 
     }
 
     // Rebuilt from its callers; its IID and DispIds are not known, so it carries none.
-    public interface IAMServer
+    public partial interface IAMServer
     {
     }
 
     // Rebuilt from its callers (015's server wrapper); its IID and DispIds are not known, so it carries none.
-    public interface IAMServer7 : IAMServer
+    public partial interface IAMServer7 : IAMServer
     {
         string AMFSSharePath { get; }
         string AMTaskServerMachine { get; set; }
@@ -960,7 +975,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from its callers (015's server wrapper); its IID and DispIds are not known, so it carries none.
-    public interface IAMServer8 : IAMServer7
+    public partial interface IAMServer8 : IAMServer7
     {
         void GetUserDBConnectionString(out ICUDB_OPEN_CONN ConnectionKind, [MarshalAs(UnmanagedType.BStr)] out string ConnectionString);
         void GetUserDBUserIDPassword([MarshalAs(UnmanagedType.BStr)] out string UserID, [MarshalAs(UnmanagedType.BStr)] out string Password);
@@ -971,7 +986,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from its callers (015's server wrapper); its IID and DispIds are not known, so it carries none.
-    public interface IAMServer9 : IAMServer8
+    public partial interface IAMServer9 : IAMServer8
     {
         void ChangeEnableAudit([MarshalAs(UnmanagedType.BStr)] string DataStoreName, bool Enabled, [MarshalAs(UnmanagedType.BStr)] string ConnectionString, [MarshalAs(UnmanagedType.BStr)] string TableName = null);
         string get_AuditConnectionString([MarshalAs(UnmanagedType.BStr)] string DataStoreName);
@@ -980,30 +995,30 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Rebuilt from its callers (036); its IID and DispIds are not known, so it carries none.
-    public interface IAMServer11 : IAMServer9
+    public partial interface IAMServer11 : IAMServer9
     {
         string EnterpriseServerAddress { get; }
     }
 
     // Rebuilt from its callers (009); its IID and DispIds are not known, so it carries none.
-    public interface IAMServer15 : IAMServer11
+    public partial interface IAMServer15 : IAMServer11
     {
         void ResetUserGroupsCache();
     }
 
     // Rebuilt from its callers (036); its IID and DispIds are not known, so it carries none.
-    public interface IAMServer17 : IAMServer15
+    public partial interface IAMServer17 : IAMServer15
     {
         string get_MailServerParamsEx([MarshalAs(UnmanagedType.BStr)] string DataStoreName);
     }
 
     // Rebuilt from its callers; its IID and DispIds are not known, so it carries none.
-    public interface IAMDataServer
+    public partial interface IAMDataServer
     {
     }
 
     // Rebuilt from its callers (015, 016, 034); its IID and DispIds are not known, so it carries none.
-    public interface IAMClass
+    public partial interface IAMClass
     {
         string Name { get; }
         string DisplayName { get; set; }
@@ -1018,38 +1033,38 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     }
 
     // Coclass interface of the class object; rebuilt from its callers, its IID is not known, so it carries none.
-    public interface AMClass : IAMClass
+    public partial interface AMClass : IAMClass
     {
     }
 
     // Coclass interface of the section; rebuilt from its callers, its IID is that of DAMSection.
     [ComImport, Guid("67CB6C11-B4AD-21D0-A75C-002018345407")]
-    public interface AMSection : DAMSection
+    public partial interface AMSection : DAMSection
     {
     }
 
     // Rebuilt from its callers (a stream storage of a class); its IID and DispIds are not known, so it carries none.
-    public interface AMStorage
+    public partial interface AMStorage
     {
     }
 
     // Rebuilt from its callers (an enumerator of objects or links); its IID and DispIds are not known, so it carries none.
-    public interface AMEnumerator
+    public partial interface AMEnumerator
     {
     }
 
     // Rebuilt from its callers; its IID and DispIds are not known, so it carries none.
-    public interface AMLookupList
+    public partial interface AMLookupList
     {
     }
 
     // Rebuilt from its callers (the link of a deleted child); its IID and DispIds are not known, so it carries none.
-    public interface AMLinkInfo
+    public partial interface AMLinkInfo
     {
     }
 
     // Rebuilt from its callers (an assignment of a user role); its IID and DispIds are not known, so it carries none.
-    public interface AMUserRoleAssignment
+    public partial interface AMUserRoleAssignment
     {
     }
 
@@ -1073,7 +1088,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 
     // Rebuilt from the delegates IAMPropertyEvents_*EventHandler; its IID and DispIds are not known, so it carries none.
     [ComVisible(false)]
-    public interface IAMPropertyEvents_Event
+    public partial interface IAMPropertyEvents_Event
     {
         event IAMPropertyEvents_PropertyAccessedEventHandler PropertyAccessed;
         event IAMPropertyEvents_PropertyChangedEventHandler PropertyChanged;
@@ -1082,7 +1097,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 
     // Rebuilt from the delegates IAMTableViewCollectionEvents_*EventHandler; its IID and DispIds are not known, so it carries none.
     [ComVisible(false)]
-    public interface IAMTableViewCollectionEvents_Event
+    public partial interface IAMTableViewCollectionEvents_Event
     {
         event IAMTableViewCollectionEvents_BeforeAddEventHandler BeforeAdd;
         event IAMTableViewCollectionEvents_AfterAddEventHandler AfterAdd;

@@ -75,7 +75,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 	/// hand it to DAMObjectQuery to be filled.
 	/// </summary>
 	[TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("67CB6C16-B4AD-11D0-A75C-002018345407"), ClassInterface(ClassInterfaceType.None), ComImport]
-	public class AMTableViewROCollectionClass : IAMTableViewROCollection, AMTableViewROCollection, IAMTableView, IEnumerable
+	public partial class AMTableViewROCollectionClass : IAMTableViewROCollection, AMTableViewROCollection, IAMTableView, IEnumerable
 	{
 		[DispId(0x60020000), MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern int Count();

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 namespace FenveTor.IxvoRa.Interop.AMOmlUI
 {
     // Rebuilt from the interface list of AMDataSourceClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMDataSource3 : IAMDataSource2
+    public partial interface IAMDataSource3 : IAMDataSource2
     {
         [return: MarshalAs(UnmanagedType.Struct)]
         object get_PropertyValue([In()] [MarshalAs(UnmanagedType.BStr)] string PropertyName);
@@ -23,20 +23,12 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI
 
     // Coclass interface of AMDataSourceClass, rebuilt from its interface list; the IID of IAMDataSource3 is not known, so it carries none.
     [CoClass(typeof(AMDataSourceClass))]
-    public interface AMDataSource : IAMDataSource3, IAMDataSourceEvents_Event
+    public partial interface AMDataSource : IAMDataSource3, IAMDataSourceEvents_Event
     {
     }
 
     // Rebuilt from the interface list of AMDataSourceClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMDataSource2 : IAMDataSource
-    {
-        object this[[In()] [MarshalAs(UnmanagedType.BStr)] string PropertySetName] { get; }
-        void ApplyPropertyValues();
-        void RefreshPropertyValues();
-    }
-
-    // Rebuilt from the interface list of AMDataSourceClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMDataSource
+    public partial interface IAMDataSource2 : IAMDataSource
     {
         object this[[In()] [MarshalAs(UnmanagedType.BStr)] string PropertySetName] { get; }
         void ApplyPropertyValues();
@@ -44,12 +36,20 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI
     }
 
     // Rebuilt from the interface list of AMDataSourceClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMExtensionHost2 : IAMExtensionHost
+    public partial interface IAMDataSource
+    {
+        object this[[In()] [MarshalAs(UnmanagedType.BStr)] string PropertySetName] { get; }
+        void ApplyPropertyValues();
+        void RefreshPropertyValues();
+    }
+
+    // Rebuilt from the interface list of AMDataSourceClass; its IID and DispIds are not known, so it carries none.
+    public partial interface IAMExtensionHost2 : IAMExtensionHost
     {
     }
 
     // Rebuilt from the interface list of AMDataSourceClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMExtensionHost
+    public partial interface IAMExtensionHost
     {
         object CurrentObject { get; }
         int hWnd { get; }
@@ -57,14 +57,14 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI
     }
 
     // Rebuilt from the interface list of AMDataSourceClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMExtensionHostWrite
+    public partial interface IAMExtensionHostWrite
     {
         // Rebuilt from its caller (015's data source): the object the host is bound to.
         object Object { set; }
     }
 
     // Rebuilt from the interface list of AMExtensionInstallerClass; its IID and DispIds are not known, so it carries none.
-    public interface IAMExtensionInstaller
+    public partial interface IAMExtensionInstaller
     {
         void Init([In()] int hParentWnd, [In()] [MarshalAs(UnmanagedType.Interface)] FenveTor.IxvoRa.Interop.AMOm.AMSection AMSection, [In()] [MarshalAs(UnmanagedType.BStr)] string PortableExecutable);
         void RegisterExtensions([In()] int hParentWnd, [In()] [MarshalAs(UnmanagedType.Interface)] FenveTor.IxvoRa.Interop.AMOm.AMSection AMSection, [In()] int Indx);
@@ -72,20 +72,21 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI
 
     // Coclass interface of AMExtensionInstallerClass, rebuilt from its interface list; the IID of IAMExtensionInstaller is not known, so it carries none.
     [CoClass(typeof(AMExtensionInstallerClass))]
-    public interface AMExtensionInstaller : IAMExtensionInstaller
+    public partial interface AMExtensionInstaller : IAMExtensionInstaller
     {
     }
 
     // Coclass interface of AMLoadObjectClass: IID of its default interface IAMLoadObject.
     [ComImport, Guid("B86700D2-3846-11D3-9A9E-00104B42477D"), CoClass(typeof(AMLoadObjectClass))]
-    public interface AMLoadObject : IAMLoadObject
+    public partial interface AMLoadObject : IAMLoadObject
     {
     }
 
     // Rebuilt from IAMPropertySheetCtlEvents_EventProvider, with add_/remove_ methods: the form that provider
     // implements them in. Its IID and DispIds are not known, so it carries none.
     [ComVisible(false)]
-    public interface IAMPropertySheetCtlEvents_Event
+    [ComEventInterface(typeof(IAMPropertySheetCtlEvents), typeof(IAMPropertySheetCtlEvents_EventProvider))]
+    public partial interface IAMPropertySheetCtlEvents_Event
     {
         void add_OnOK(IAMPropertySheetCtlEvents_OnOKEventHandler handler);
         void remove_OnOK(IAMPropertySheetCtlEvents_OnOKEventHandler handler);
@@ -122,7 +123,7 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI
     // Source interface, rebuilt from IAMPropertyWizardUIEvents_SinkHelper; its IID is the one IAMPropertyWizardUIEvents_EventProvider looks the
     // connection point up by. Its DispIds are not known, so its members carry none.
     [ComImport, Guid("E0650CE1-3DDF-11D3-AD10-008048EEF2AA"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IAMPropertyWizardUIEvents
+    public partial interface IAMPropertyWizardUIEvents
     {
         void OnFinish();
         void OnCancel();
@@ -132,7 +133,8 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI
 
     // Rebuilt from IAMPropertyWizardUIEvents_EventProvider; its IID and DispIds are not known, so it carries none.
     [ComVisible(false)]
-    public interface IAMPropertyWizardUIEvents_Event
+    [ComEventInterface(typeof(IAMPropertyWizardUIEvents), typeof(IAMPropertyWizardUIEvents_EventProvider))]
+    public partial interface IAMPropertyWizardUIEvents_Event
     {
         event IAMPropertyWizardUIEvents_OnFinishEventHandler OnFinish;
         event IAMPropertyWizardUIEvents_OnCancelEventHandler OnCancel;
@@ -159,7 +161,7 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI
     // Source interface, rebuilt from IAMDataSourceEvents_SinkHelper; its IID is the one IAMDataSourceEvents_EventProvider looks the
     // connection point up by. Its DispIds are not known, so its members carry none.
     [ComImport, Guid("2CD9137D-B540-4E42-9D12-ACC364441989"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IAMDataSourceEvents
+    public partial interface IAMDataSourceEvents
     {
         void OnPropertyChanging(string bstrPropertyName, int lFlag);
         void OnApplied();
@@ -167,7 +169,8 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI
 
     // Rebuilt from IAMDataSourceEvents_EventProvider; its IID and DispIds are not known, so it carries none.
     [ComVisible(false)]
-    public interface IAMDataSourceEvents_Event
+    [ComEventInterface(typeof(IAMDataSourceEvents), typeof(IAMDataSourceEvents_EventProvider))]
+    public partial interface IAMDataSourceEvents_Event
     {
         event IAMDataSourceEvents_OnPropertyChangingEventHandler OnPropertyChanging;
         event IAMDataSourceEvents_OnAppliedEventHandler OnApplied;
@@ -183,7 +186,7 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI
 
 
     // Rebuilt from its callers (015's extension host); its IID and DispIds are not known, so it carries none.
-    public interface IAMExtensionHost4 : IAMExtensionHost2
+    public partial interface IAMExtensionHost4 : IAMExtensionHost2
     {
         IAMDataSource DataSource { get; }
     }

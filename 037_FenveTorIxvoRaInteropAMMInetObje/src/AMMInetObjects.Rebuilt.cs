@@ -5,17 +5,17 @@ using System.Runtime.InteropServices;
 namespace FenveTor.IxvoRa.Interop.AMMInetObjects
 {
     // Rebuilt from its callers (015 wraps every server and object of this library as one); its IID is not known, so it carries none.
-    public interface IAMXObject
+    public partial interface IAMXObject
     {
     }
 
     // Rebuilt from its callers (015's object wrapper queries it); its IID and DispIds are not known, so it carries none.
-    public interface IAMXObject2 : IAMXObject
+    public partial interface IAMXObject2 : IAMXObject
     {
     }
 
     // Rebuilt from the members IAMXServer2 redeclares with new; its IID is not known, so it carries none.
-    public interface IAMXServer : IAMXObject
+    public partial interface IAMXServer : IAMXObject
     {
         void StartSession([In, MarshalAs(UnmanagedType.BStr)] string ProductCode, [MarshalAs(UnmanagedType.BStr)] out string Warning, [MarshalAs(UnmanagedType.BStr)] out string ServerVersion);
         void EndSession();
@@ -32,7 +32,7 @@ namespace FenveTor.IxvoRa.Interop.AMMInetObjects
     }
 
     // Rebuilt from the members IAMXInternal3 redeclares with new; its IID and DispIds are not known, so it carries none.
-    public interface IAMXInternal2
+    public partial interface IAMXInternal2
     {
         void CollectAllInfo([In, MarshalAs(UnmanagedType.IDispatch)] object XmlDoc);
         void New([In, MarshalAs(UnmanagedType.BStr)] string FileName, [In, MarshalAs(UnmanagedType.BStr)] string DocTypeID, [In] int Options, [MarshalAs(UnmanagedType.BStr)] out string WizardURL, [Optional, In, MarshalAs(UnmanagedType.BStr)] string BatchID);

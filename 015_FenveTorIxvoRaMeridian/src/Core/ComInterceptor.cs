@@ -90,7 +90,8 @@ namespace FenveTor.IxvoRa.Meridian
 
         bool IRemotingTypeInfo.CanCastTo(Type fromType, object o)
         {
-            return fromType.IsInstanceOfType(_target);
+            // The proxy is disposable itself: disposing it releases the COM object.
+            return fromType == typeof(IDisposable) || fromType.IsInstanceOfType(_target);
         }
 
         public override IMessage Invoke(IMessage msg)
@@ -101,6 +102,11 @@ namespace FenveTor.IxvoRa.Meridian
             try
             {
                 object result;
+                if (method.DeclaringType == typeof(IDisposable))
+                {
+                    Dispose();
+                    return new ReturnMessage(null, args, args.Length, call.LogicalCallContext, call);
+                }
                 if (method.DeclaringType == typeof(object) && method.Name == "GetType")
                     result = _target.GetType();
                 else

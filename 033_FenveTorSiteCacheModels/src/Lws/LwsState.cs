@@ -8,6 +8,7 @@ namespace FenveTor.SiteCache.Models.Lws
     {
         Unknown,
         ReadOnly,
-        ReadWrite
+        ReadWrite,
+        Active
     }
 }

@@ -1,31 +1,8 @@
 // Stand-in for the vault server's COM type library AMEdm (interop assembly FenveTor.IxvoRa.Interop.AMEdm): misc.
 namespace FenveTor.IxvoRa.Interop.AMEdm
 {
-    public partial interface IAMCommandSetInitialize
-    {
-    }
-
-    public partial interface IAMExtensionMapping
-    {
-    }
-
-    public partial interface IAMFSObject
-    {
-    }
-
-    public partial interface IAMPropertySource
-    {
-    }
-
-    public partial interface IAMReport
-    {
-    }
-
-    public partial interface IAMStoredPropertyDefCollection
-    {
-    }
-
-    public partial interface _IAMTask
+    /// <summary>Coclass interface of AMExtensionMappingClass.</summary>
+    public partial interface AMExtensionMapping : IAMExtensionMapping
     {
     }
 
@@ -33,11 +10,59 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     public partial interface AMStoredPropertyDefCollection : IAMStoredPropertyDefCollection
     {
     }
-}
 
-namespace FenveTor.IxvoRa.Interop.AMEdm
-{
-    /// <summary>The task interface that a task object implements for the task server.</summary>
+    /// <summary>Coclass interface of ConstantsClass.</summary>
+    public partial interface Constants
+    {
+    }
+
+    public partial interface IAMCommandSetInitialize
+    {
+    }
+
+    public partial interface IAMExtensionMapping
+    {
+        string DisplayName { get; set; }
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection DocumentTypes { get; }
+        string ID { get; }
+        string Name { get; }
+    }
+
+    public partial interface IAMFSObject
+    {
+        IAMFSObject Copy(IAMFolder4 p1);
+        void Dispose();
+        void Move(IAMFolder4 p1);
+        bool Archive { get; set; }
+        bool CanDelete { get; }
+        System.DateTime Created { get; }
+        string CreatedBy { get; }
+        string DisplayName { get; set; }
+        string FileType { get; set; }
+        string ID { get; }
+        string ImportedFrom { get; set; }
+        bool IsFolder { get; }
+        System.DateTime Modified { get; set; }
+        string ModifiedBy { get; set; }
+        string Name { get; }
+        object ParentFolder { get; }
+        string Path { get; }
+        int Size { get; set; }
+    }
+
+    public partial interface IAMPropertySource
+    {
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AvailableProperties { get; }
+    }
+
+    public partial interface IAMStoredPropertyDefCollection
+    {
+        string DisplayName { get; set; }
+        string ID { get; }
+        string Name { get; }
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection PropertyDefs { get; }
+    }
+
     public partial interface _IAMTask
     {
     }

@@ -127,4 +127,21 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Configurations
         [DataMember]
         public bool Enable { get; set; }
     }
+
+    /// <summary>
+    /// Result of a repository database creation or upgrade.
+    /// </summary>
+    [Serializable]
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public class DatabaseCreationResponse
+    {
+        [DataMember]
+        public bool Succeed { get; set; }
+
+        [DataMember]
+        public string ConnectionString { get; set; }
+
+        [DataMember]
+        public string ErrorMessage { get; set; }
+    }
 }

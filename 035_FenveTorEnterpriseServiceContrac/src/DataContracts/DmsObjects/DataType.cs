@@ -39,6 +39,14 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         BinaryLargeObject = 12,
         AnsiString = String,
         Float = Double,
-        Date = DateTime
+        Date = DateTime,
+        // 038's names (mapping expressions).
+        [EnumMember]
+        List = 13,
+        [EnumMember]
+        LongText = 14,
+        [EnumMember]
+        Text = 15,
+        Long = LongInteger
     }
 }

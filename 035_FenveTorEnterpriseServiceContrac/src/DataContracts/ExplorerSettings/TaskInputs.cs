@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
 
 namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings
@@ -68,19 +69,27 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings
     }
 
     /// <summary>
-    /// Result of a repository database creation or upgrade.
+    /// The content of a user groups package: the groups with their members.
     /// </summary>
     [Serializable]
     [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
-    public class DatabaseCreationResponse
+    public class ESUserGroupsDefinition
     {
-        [DataMember]
-        public bool Succeed { get; set; }
+        /// <summary>Name of the definition file inside a user groups package.</summary>
+        public const string FileNameToSerialize = "UserGroups.xml";
+
+        public ESUserGroupsDefinition()
+        {
+            OnDeserializing(default(StreamingContext));
+        }
+
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            Groups = new List<ESUserGroup>();
+        }
 
         [DataMember]
-        public string ConnectionString { get; set; }
-
-        [DataMember]
-        public string ErrorMessage { get; set; }
+        public List<ESUserGroup> Groups { get; set; }
     }
 }

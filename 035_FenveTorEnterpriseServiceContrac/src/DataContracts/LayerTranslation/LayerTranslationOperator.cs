@@ -24,6 +24,12 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.LayerTranslation
         [EnumMember]
         WildCard,
         [EnumMember]
-        RegExp
+        RegExp,
+        // 038's names (PDF layer translation).
+        [EnumMember]
+        EndsWith,
+        Equals = Equal,
+        Regex = RegExp,
+        WildCards = WildCard
     }
 }

@@ -13,6 +13,11 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.LayerTranslation
         [EnumMember]
         MainDrawing,
         [EnumMember]
-        XREF
+        XREF,
+        // 038's names (PDF layer translation).
+        [EnumMember]
+        CatalogLayerNameOnly,
+        [EnumMember]
+        CatalogPartLayerNameOnly
     }
 }

@@ -27,6 +27,10 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings.Ex
         [DataMember]
         public byte[] Filter { get; set; }
 
+        /// <summary>The scope (area) the search is limited to.</summary>
+        [DataMember]
+        public string ScopeID { get; set; }
+
         [DataMember]
         public string FullTextSearchKey { get; set; }
 

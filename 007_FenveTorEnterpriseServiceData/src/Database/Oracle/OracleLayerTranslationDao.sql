@@ -1,0 +1,2 @@
+-- Schema of OracleLayerTranslationDao: the tables its SQL reads and writes. Run at every start, so each step is skipped when done.
+-- No tables: nothing in the program reads this DAO yet.

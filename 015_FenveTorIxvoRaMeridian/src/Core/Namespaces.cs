@@ -1,0 +1,8 @@
+// Namespaces that files of this library import. Their members live with the classes that use
+// them; the declarations keep the imports valid where nothing of the namespace is needed.
+namespace FenveTor.IxvoRa.Meridian.Internal { }
+namespace FenveTor.IxvoRa.Meridian.Helpers { }
+namespace FenveTor.IxvoRa.Meridian.ClientApi { }
+namespace FenveTor.IxvoRa.Meridian.Constants { }
+namespace FenveTor.IxvoRa.Meridian.Interface { }
+namespace FenveTor.IxvoRa.Controls { }

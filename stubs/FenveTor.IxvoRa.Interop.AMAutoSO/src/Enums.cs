@@ -1,0 +1,27 @@
+// Stand-in for the vault's scripting-object COM type library AMAutoSO (interop assembly FenveTor.IxvoRa.Interop.AMAutoSO): enums.
+namespace FenveTor.IxvoRa.Interop.AMAutoSO
+{
+    public enum AS_CALLREMOTE_FLAGSS
+    {
+    }
+
+    public enum AS_CONFIRM_ACTION
+    {
+    }
+
+    public enum AS_WF_STATE
+    {
+    }
+
+    public enum AS_EXPORTPACKAGE_CONTENTINCLUDED_VALUES
+    {
+    }
+
+    public enum AS_EXPORTPACKAGE_STATUS_VALUES
+    {
+    }
+
+    public enum AS_IMPORTPACKAGE_STATUS_VALUES
+    {
+    }
+}
