@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.OracleClient;
 using System.Data.SqlClient;
 using System.Threading;
-using FenveTor.EnterpriseService.AdminBLL;
 using FenveTor.EnterpriseService.Common;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.Data.Abstract;

@@ -10,7 +10,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink
   /// the runtime, so member order and DispIds must match the server's type library.
   /// </summary>
   [ComImport, ClassInterface(ClassInterfaceType.None), Guid("C5A63CE2-2CD4-43E6-BB97-6FBF23D7CBA7")]
-  public class AMLinkObjectCollectionClass : AMLinkObjectCollection, IAMLinkObjectCollection, IEnumerable
+  public partial class AMLinkObjectCollectionClass : AMLinkObjectCollection, IAMLinkObjectCollection, IEnumerable
   {
     /// <summary>
     /// DispId -4 is the standard DISPID_NEWENUM; the custom marshaler turns the returned

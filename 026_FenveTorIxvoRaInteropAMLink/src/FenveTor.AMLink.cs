@@ -103,7 +103,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink
     }
 
     [ComImport, Guid("A260DAE1-E86A-45B8-9E87-FECE252305E4"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
-    public interface IAMLinkReference : IAMLinkObject
+    public partial interface IAMLinkReference : IAMLinkObject
     {
         [DispId(0x10), MethodImpl(MethodImplOptions.InternalCall)]
         void ReplaceTarget();
@@ -208,7 +208,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink
     }
 
     [ComImport, Guid("80BAFEE4-9FF4-4208-BFB3-21A07147DD45"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
-    public interface IAMLinkWorkSpace : IAMLinkObject
+    public partial interface IAMLinkWorkSpace : IAMLinkObject
     {
         /// <summary>
         /// Both arguments and the result are passed as BSTRs. A null string crosses the boundary as

@@ -9,7 +9,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink
   /// sequence, and a renumbering breaks late-bound callers.
   /// </summary>
   [ComImport, Guid("9C7D30CA-C968-4E31-82A7-A228CFC4ABAD"), TypeLibType((TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual))]
-  public interface IAMLinkDocument : IAMLinkObject
+  public partial interface IAMLinkDocument : IAMLinkObject
   {
     [DispId(15), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
     bool CreateWorkingCopy();

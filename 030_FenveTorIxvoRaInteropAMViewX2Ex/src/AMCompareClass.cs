@@ -42,7 +42,7 @@ namespace FenveTor.IxvoRa.Interop.AMViewX2Ex
     [ ComImport, ComConversionLoss, 
       Guid( "F8A86685-98C9-11D2-AE8E-008048EC3E75" ), TypeLibType( TypeLibTypeFlags.FCanCreate ), 
       ClassInterface( ClassInterfaceType.None ), ComSourceInterfaces( typeof(FenveTor.IxvoRa.Interop.AMViewX2Ex._IAMCompareEvents) ) ]
-    public class AMCompareClass : ICompareControlEx, FenveTor.IxvoRa.Interop.AMViewX2Ex.AMCompare, FenveTor.IxvoRa.Interop.AMViewX2Ex._IAMCompareEvents_Event
+    public partial class AMCompareClass : ICompareControlEx, FenveTor.IxvoRa.Interop.AMViewX2Ex.AMCompare, FenveTor.IxvoRa.Interop.AMViewX2Ex._IAMCompareEvents_Event
     {
         /// <summary>
         /// InternalCall externs have no managed body. The runtime forwards each call to the COM

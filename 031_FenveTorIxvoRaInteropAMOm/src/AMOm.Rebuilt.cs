@@ -1053,9 +1053,28 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     {
     }
 
-    // Rebuilt from its callers; its IID and DispIds are not known, so it carries none.
-    public partial interface AMLookupList
+    // Coclass interface of a lookup list, rebuilt from its callers; its IID is not known, so it carries none.
+    public partial interface AMLookupList : IAMLookupList
     {
+    }
+
+    // Rebuilt from its callers (015's lookup list); its IID and DispIds are not known, so it carries none.
+    public partial interface IAMLookupList
+    {
+        string Name { get; set; }
+        string DisplayName { get; set; }
+        string ID { get; }
+        void AddValue([In, MarshalAs(UnmanagedType.Struct)] ref object Value);
+        void RemoveValue([In, MarshalAs(UnmanagedType.Struct)] ref object Value);
+        void ClearLookupList();
+        object Values { get; }
+    }
+
+    // Rebuilt from its callers (015's lookup list); its IID and DispIds are not known, so it carries none.
+    public partial interface IAMLookupList2 : IAMLookupList
+    {
+        bool get_CanEdit([In, MarshalAs(UnmanagedType.Interface)] IAMRoleBasedSecuredObject SecuredObject);
+        bool get_CanEnterUnlistedValue([In, MarshalAs(UnmanagedType.Interface)] IAMRoleBasedSecuredObject SecuredObject);
     }
 
     // Rebuilt from its callers (the link of a deleted child); its IID and DispIds are not known, so it carries none.
@@ -1063,9 +1082,17 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     {
     }
 
-    // Rebuilt from its callers (an assignment of a user role); its IID and DispIds are not known, so it carries none.
-    public partial interface AMUserRoleAssignment
+    // Coclass interface of an assignment of a user role, rebuilt from its callers; its IID is not known, so it carries none.
+    public partial interface AMUserRoleAssignment : IAMUserRoleAssignment
     {
+    }
+
+    // Rebuilt from its callers (015's user role assignment); its IID and DispIds are not known, so it carries none.
+    public partial interface IAMUserRoleAssignment
+    {
+        string Name { get; }
+        IAMRoleBasedEnclosure Enclosure { get; }
+        AMUserRole UserRole { get; }
     }
 
     // Rebuilt from its callers (access-right flags); the values of the type library are not known.

@@ -6,7 +6,6 @@ using System.Text;
 
 using FenveTor.EnterpriseService.Contracts.DataContracts.Alerts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
-using FenveTor.EnterpriseService.Contracts.Supports;
 using FenveTor.EnterpriseService.Data.Abstract;
 using FenveTor.EnterpriseService.Common;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DataPurgeOptions;

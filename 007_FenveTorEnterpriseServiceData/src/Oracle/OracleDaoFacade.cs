@@ -1,4 +1,3 @@
-using FenveTor.EnterpriseService.Common.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.Data.Abstract;

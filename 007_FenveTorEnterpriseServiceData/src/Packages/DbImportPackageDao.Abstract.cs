@@ -6,22 +6,12 @@ namespace FenveTor.EnterpriseService.Data.Packages
     using System.Linq;
     using System.Security.Cryptography;
     using FenveTor.EnterpriseService.Contracts.DataContracts;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Commands;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.ContentSource;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Documents;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Packages;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Profiles;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Query;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Security;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Sessions;
-    using FenveTor.EnterpriseService.Contracts.Interfaces;
     using FenveTor.EnterpriseService.Data.Abstract;
-    using FenveTor.EnterpriseService.Data.Query;
     using FenveTor.EnterpriseService.Data.Supports;
     using FenveTor.Logging;
-    using FenveTor.Utilities;
-    using FenveTor.Utilities.XmlSerialization;
     using Polly;
 
     /// <summary>
@@ -308,7 +298,7 @@ namespace FenveTor.EnterpriseService.Data.Packages
                         this.UpdateInputFileCore(scope, newPackage.ID, inputFile);
                     }
                     else
-                        LogFacade.WriteWarning("UpdateInputFile: Package " + newPackage.Name + " has invalid state (must be Received|Scanned|ScanningFailed): " + newPackage.Status.ToString());
+                        FenveTor.LogFacade.WriteWarning("UpdateInputFile: Package " + newPackage.Name + " has invalid state (must be Received|Scanned|ScanningFailed): " + newPackage.Status.ToString());
                 }
             });
         }

@@ -3,7 +3,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Packages;
 using FenveTor.EnterpriseService.Data.Abstract;
-using FenveTor.EnterpriseService.Data.DmsObjects;
 using FenveTor.EnterpriseService.Data.Supports;
 using Polly;
 using System;

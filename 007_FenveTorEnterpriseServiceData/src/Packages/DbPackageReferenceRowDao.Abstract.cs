@@ -3,14 +3,9 @@ namespace FenveTor.EnterpriseService.Data.Packages
     using System.Collections.Generic;
     using System.Linq;
     using FenveTor.EnterpriseService.Contracts.DataContracts;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Commands;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Metadata;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Packages;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Profiles;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Security;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Sessions;
-    using FenveTor.EnterpriseService.Contracts.Interfaces;
     using FenveTor.EnterpriseService.Data.Abstract;
     using FenveTor.EnterpriseService.Data.Supports;
     using FenveTor.Logging;

@@ -7,7 +7,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
 using FenveTor.EnterpriseService.Data.Abstract;
 using FenveTor.Logging;
 using FenveTor.Supports;
-using FenveTor.EnterpriseService.Data.Providers.MSSQL;
 
 namespace FenveTor.EnterpriseService.Data.Publishing
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.IO;
-using FenveTor.EnterpriseService.AdminBLL;
 using FenveTor.EnterpriseService.Common.Supports;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.EnterpriseService.Data.Abstract;

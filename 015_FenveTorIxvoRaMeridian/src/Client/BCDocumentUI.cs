@@ -222,19 +222,19 @@ namespace FenveTor.IxvoRa.Meridian.Client
             {
                 // The lock ID is read but discarded. Only the lock kind is returned.
                 string lockID;
-                return theEdmUICache.GetLockInfo(out lockID);
+                return (LockKind)theEdmUICache.GetLockInfo(out lockID);
             }
         }
 
         [Obsolete("This property might be removed from future versions. Use the \"LockStatus\", \"Document.LockID\" properties.")]
         public LockKind GetLockInfo(out string lockID)
         {
-            return theEdmUICache.GetLockInfo(out lockID);
+            return (LockKind)theEdmUICache.GetLockInfo(out lockID);
         }
         public void SetLock(LockKind lockType)
         {
             // The second argument is always 0 from this wrapper.
-            theEdmUICache.SetLock(lockType, 0);
+            theEdmUICache.SetLock((FenveTor.IxvoRa.Interop.AMEdmUI.AMLOCKTYPE)lockType, 0);
         }
         public void ShowStatus(System.Windows.Forms.IWin32Window owner)
         {
@@ -409,7 +409,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
         {
             get
             {
-                return this.theDocumentUI4.RenditionStatus;
+                return (RenditionStatusKind)this.theDocumentUI4.RenditionStatus;
             }
         }
         /// <summary>

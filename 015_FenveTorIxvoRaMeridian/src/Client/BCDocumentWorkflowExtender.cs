@@ -488,7 +488,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
 		/// <param name="todoUserName">Name of the to do user.</param>
 		public void ChangeState(DocumentWorkflowFlags state, string message, string todoUserName)
 		{
-			this.TheSDWFExtender.ChangeState(state, message, todoUserName);
+			this.TheSDWFExtender.ChangeState((FenveTor.IxvoRa.Interop.AMEdm.DWF_STATES)state, message, todoUserName);
 		}
 
 		/// <summary>
@@ -633,7 +633,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
 		{
 			// The equivalence kind is cast straight to the COM enum, so both enums must keep the
 			// same numeric values.
-			AMEdm.AMWorkflowTransition trn = this.TheCWFExtender.GetEquivalentTransition(workflowDefID, transitionID, (AMEdm.AMWorkflowTransitionEquivalenceKind)equivalenceType, equivalenceData);
+			AMEdm.AMWorkflowTransition trn = this.TheCWFExtender.GetEquivalentTransition(workflowDefID, transitionID, (FenveTor.IxvoRa.Interop.AMEdm.WORKFLOW_TRANSITION_EQUIVALENCE)(AMEdm.AMWorkflowTransitionEquivalenceKind)equivalenceType, equivalenceData);
 			// A null result is returned as null rather than wrapped.
 			if (trn == null)
 				return null;

@@ -121,7 +121,7 @@ namespace FenveTor.IxvoRa.Meridian.Client {
         }
 
         public void UpdateDocumentFromPath(string filePath, CacheSyncKind syncType) {
-            TheNameSpace.UpdateDocumentFromPath(filePath, syncType);
+            TheNameSpace.UpdateDocumentFromPath(filePath, (FenveTor.IxvoRa.Interop.AMEdmUI.AMUICACHESYNCTYPES)syncType);
         }
 
         public string WorkspaceRoot {

@@ -155,9 +155,9 @@ namespace FenveTor.IxvoRa.Meridian.Client {
             // not passed.
             IAMObjectBrowser2 ob2 = Utils.QueryInterface<IAMObjectBrowser2>(this.TheBrowser, false);
             if(ob2 != null) {
-                return ob2.SelectObjectDlgEx(this.DialogType, Utils.GetOwnerHandle(owner), _services == null ? null : _services.TheServiceProvider);
+                return ob2.SelectObjectDlgEx((FenveTor.IxvoRa.Interop.AMEdmUI.AMOB_DLGTYPES)this.DialogType, Utils.GetOwnerHandle(owner), _services == null ? null : _services.TheServiceProvider);
             } else {
-                return this.TheBrowser.SelectObjectDlg(this.DialogType, Utils.GetOwnerHandle(owner));
+                return this.TheBrowser.SelectObjectDlg((FenveTor.IxvoRa.Interop.AMEdmUI.AMOB_DLGTYPES)this.DialogType, Utils.GetOwnerHandle(owner));
             }
         }
     }

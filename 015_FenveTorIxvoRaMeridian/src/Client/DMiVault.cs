@@ -235,6 +235,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
     [Flags]
     public enum NewDocFlags
     {
+        None = 0,
         AMNEWDOC_FORALL = 8,
         AMNEWDOC_INBATCH = 4,
         AMNEWDOC_MOVED = 1,

@@ -438,7 +438,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
 		{
 			// The index is narrowed to short. In an unchecked context an index above 32767 wraps,
 			// for example 40000 becomes -25536.
-			return TheEdmItemsUIMenu.get_CommandID((short)index);
+			return (ItemCommand)TheEdmItemsUIMenu.get_CommandID((short)index);
 		}
 
 		/// <summary>
@@ -471,7 +471,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
 		/// <returns>System.String object that represents command string.</returns>
 		public string CommandString(int index, ItemCommandKind type)
 		{
-			return TheEdmItemsUIMenu.get_CommandString((short)index, type);
+			return TheEdmItemsUIMenu.get_CommandString((short)index, (FenveTor.IxvoRa.Interop.AMEdmUI.AMEDMITEMS_COMTYPES)type);
 		}
 
 		/// <summary>
@@ -556,7 +556,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
 		///<param name="todoUserName">(optional) Indicates who will be set as next user to be notified about the activity in this document.</param>
 		public void ChangeWFState(IWin32Window owner, string caption, DocumentWorkflowFlags state, string comment, string todoUserName)
 		{
-			theEdmItemsUICommands.ChangeWFState(Utils.GetOwnerHandle(owner), caption, state, comment, todoUserName);
+			theEdmItemsUICommands.ChangeWFState(Utils.GetOwnerHandle(owner), caption, (FenveTor.IxvoRa.Interop.AMEdm.DWF_STATES)state, comment, todoUserName);
 		}
 
 		/// <summary>
@@ -926,7 +926,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
 			object type = typeIDOrName;
 			object template = templateIDorWinName;
 			int actualFlags;
-			object document = theEdmUINew.NewDocument(Utils.GetOwnerHandle(owner), name, ref type, ref template, filePath, dialogType, dialogTitle, out actualFlags);
+			object document = theEdmUINew.NewDocument(Utils.GetOwnerHandle(owner), name, ref type, ref template, filePath, (FenveTor.IxvoRa.Interop.AMEdmUI.AMUINEWDLGTYPES)dialogType, dialogTitle, out actualFlags);
 			// flags is only assigned after the COM call returns. If that call throws, the
 			// exception propagates and no document is wrapped.
 			flags = (NewDocFlags)actualFlags;

@@ -29,14 +29,14 @@ namespace FenveTor.IxvoRa.Meridian
             get { return _underlyingObject; }
         }
 
-        public bool IsDisposed
+        public virtual bool IsDisposed
         {
             get { return _isDisposed; }
         }
 
         protected void ThrowIfDisposed()
         {
-            if (_isDisposed)
+            if (IsDisposed)
                 throw new ObjectDisposedException(GetType().FullName);
         }
 

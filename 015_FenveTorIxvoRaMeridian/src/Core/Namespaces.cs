@@ -6,3 +6,7 @@ namespace FenveTor.IxvoRa.Meridian.ClientApi { }
 namespace FenveTor.IxvoRa.Meridian.Constants { }
 namespace FenveTor.IxvoRa.Meridian.Interface { }
 namespace FenveTor.IxvoRa.Controls { }
+// Type libraries of the vault server that files import while using none of their members.
+namespace FenveTor.IxvoRa.Interop.AMPersistEnv { }
+namespace FenveTor.IxvoRa.Interop.AMItemObj { }
+namespace FenveTor.IxvoRa.Interop.AMOMObj { }

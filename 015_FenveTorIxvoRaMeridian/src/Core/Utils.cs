@@ -25,7 +25,7 @@ namespace FenveTor.IxvoRa.Meridian
         /// Gets the interface T of a COM object. An object that lacks it raises a
         /// MeridianException, or gives null when throwIfNotSupported is false.
         /// </summary>
-        public static T QueryInterface<T>(object anObject, bool throwIfNotSupported = true) where T : class
+        public static T QueryInterface<T>(this object anObject, bool throwIfNotSupported = true) where T : class
         {
             if (anObject == null)
                 return null;

@@ -1981,7 +1981,7 @@ namespace FenveTor.IxvoRa.Meridian.Extensions
 			ref string person,
 			ref bool abort)
         {
-            abort = !Extension.OnWorkflowStateChanging((BCDocument)ExtensionHost.CurrentObject, source, target, ref person, ref comment);
+            abort = !Extension.OnWorkflowStateChanging((BCDocument)ExtensionHost.CurrentObject, (FenveTor.IxvoRa.Meridian.Server.DocumentWorkflowFlags)source, (FenveTor.IxvoRa.Meridian.Server.DocumentWorkflowFlags)target, ref person, ref comment);
         }
 		
         void FenveTor.IxvoRa.Meridian.Interop._IAMSDWFExtension.AfterChangeWFState(
@@ -1989,7 +1989,7 @@ namespace FenveTor.IxvoRa.Meridian.Extensions
             FenveTor.IxvoRa.Interop.AMEdm.DWF_STATES target,
 			string person)
         {
-            Extension.OnWorkflowStateChanged((BCDocument)ExtensionHost.CurrentObject, source, target, person);
+            Extension.OnWorkflowStateChanged((BCDocument)ExtensionHost.CurrentObject, (FenveTor.IxvoRa.Meridian.Server.DocumentWorkflowFlags)source, (FenveTor.IxvoRa.Meridian.Server.DocumentWorkflowFlags)target, person);
         }
 
         void FenveTor.IxvoRa.Meridian.Interop._IAMSDWFExtension.BeforeChangeWFPerson(ref string person, ref string comment, ref bool abort)

@@ -74,12 +74,12 @@ namespace FenveTor.IxvoRa.Meridian.Extensions
 
 		public ImportFlags Type
 		{
-			get { return TheImportHost.Type; }
+			get { return (FenveTor.IxvoRa.Meridian.Client.ImportFlags)TheImportHost.Type; }
 		}
 
 		public ImportDetailsFlags Details
 		{
-			get { return TheImportHost.Details; }
+			get { return (FenveTor.IxvoRa.Meridian.Client.ImportDetailsFlags)TheImportHost.Details; }
 		}
 		#endregion Properties
 	}

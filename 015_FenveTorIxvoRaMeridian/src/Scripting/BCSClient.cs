@@ -77,12 +77,12 @@ namespace FenveTor.IxvoRa.Meridian.Scripting {
         /// <see cref="IASClient2.ImportDetails"/>
         public SImportDetailsFlags ImportDetails {
             // Like CurrentScope, import details need IASClient2 and are queried on every read.
-            get { return Utils.QueryInterface<IASClient2>(TheClient).ImportDetails; }
+            get { return (SImportDetailsFlags)Utils.QueryInterface<IASClient2>(TheClient).ImportDetails; }
         }
 
         /// <see cref="IASClient2.ImportType"/>
         public SImportFlags ImportType {
-            get { return Utils.QueryInterface<IASClient2>(TheClient).ImportType; }
+            get { return (SImportFlags)Utils.QueryInterface<IASClient2>(TheClient).ImportType; }
         }
         
         /// <see cref="IASClient2.NewMailMessage"/>
@@ -100,7 +100,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting {
 
         /// <see cref="IASClient.Refresh"/>
         public void Refresh(SRefreshFlags flags) {
-            TheClient.Refresh(flags);
+            TheClient.Refresh((int)flags);
         }
 
         /// <see cref="IASClient.Type"/>
@@ -221,10 +221,10 @@ namespace FenveTor.IxvoRa.Meridian.Scripting {
             /// </summary>
             public bool this[SConfirmActionKind action] {
                 get {
-                    return _client.TheClient.get_Confirmation(action);
+                    return _client.TheClient.get_Confirmation((int)action);
                 }
                 set {
-                    _client.TheClient.set_Confirmation(action, value);
+                    _client.TheClient.set_Confirmation((int)action, value);
                 }
             }
         }

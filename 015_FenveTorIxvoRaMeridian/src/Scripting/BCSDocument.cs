@@ -164,7 +164,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
 		/// </summary>
 		public void ChangeWorkflowState(SDocumentWorkflowFlags state, string comment, string todoUserName)
 		{
-			TheDocument.ChangeWorkflowState(state, comment, todoUserName);
+			TheDocument.ChangeWorkflowState((int)state, comment, todoUserName);
 		}
 
 		public void ClearRedlines()
@@ -270,7 +270,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
 			if (transition == null)
 				throw new ArgumentNullException("transition");
 
-			return TheDocument.GetExpectedTransitionResult(transition.TheWorkflowTransition);
+			return (SWorkflowTransitionResult)TheDocument.GetExpectedTransitionResult(transition.TheWorkflowTransition);
 		}
 
 		public string GlobalID
@@ -318,7 +318,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
 		{
 			get
 			{
-				return TheDocument.ImportType;
+				return (SImportFlags)TheDocument.ImportType;
 			}
 		}
 
@@ -644,7 +644,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
 		{
 			get
 			{
-				return TheDocument.WorkFlowState;
+				return (SDocumentWorkflowFlags)TheDocument.WorkFlowState;
 			}
 		}
 

@@ -44,8 +44,8 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
 
         public SMailMessageRecipientKind Type
         {
-            get { return TheMailRecipient.Type; }
-            set { TheMailRecipient.Type = value; }
+            get { return (SMailMessageRecipientKind)TheMailRecipient.Type; }
+            set { TheMailRecipient.Type = (int)value; }
         }
     }
 
@@ -112,7 +112,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
 
         public BCSMailRecipient Add(string address, SMailMessageRecipientKind type, string name)
         {
-            IASMailRecipient recipient = TheRecipientCollection.Add(address, type, name);
+            IASMailRecipient recipient = TheRecipientCollection.Add(address, (int)type, name);
             return ObjectFactory.CreateInstance(recipient);
         }
 
@@ -405,7 +405,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
 
         public SQueryKind Type
         {
-            get { return TheQuery.Type; }
+            get { return (SQueryKind)TheQuery.Type; }
         }
     }
 
@@ -652,7 +652,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
         {
             // A null enclosure is passed as null, which asks about the privilege without a
             // containing object. Otherwise the wrapped COM object is unwrapped first.
-            return TheUser.get_HasPrivilege(type, enclosure != null ? enclosure.UnderlyingObject : null);
+            return TheUser.get_HasPrivilege((int)type, enclosure != null ? enclosure.UnderlyingObject : null);
         }
 
         public bool HasPrivilege(string privilegeName)
@@ -741,7 +741,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
             // report the error.
             if (anObject == null) throw new ArgumentNullException("anObject");
 
-            return TheVault.ComposeURL(anObject.UnderlyingObject, mode);
+            return TheVault.ComposeURL(anObject.UnderlyingObject, (int)mode);
         }
 
         /// <summary>

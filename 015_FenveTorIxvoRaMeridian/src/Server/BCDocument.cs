@@ -28,7 +28,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 
         public override AccessRightFlags AccessRights
         {
-            get { return TheDocument.AccessRights; }
+            get { return (AccessRightFlags)TheDocument.AccessRights; }
         }
 
         public void BeginNewRedlineVersion()
@@ -399,7 +399,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 
         public AccessRightFlags RedlineAccessRights
         {
-            get { return TheDocument.RedlineAccessRights; }
+            get { return (AccessRightFlags)TheDocument.RedlineAccessRights; }
         }
 
         public BCDocument Replace(BCFolder destFolder)

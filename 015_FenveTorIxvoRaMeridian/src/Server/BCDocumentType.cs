@@ -82,10 +82,10 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		/// <summary>Specifies document type availability for the Intellisource import utility.</summary>
 		public DocumentTypeAvailability Availability {
 			get {
-				return TheDocumentType.Availability;
+				return (DocumentTypeAvailability)TheDocumentType.Availability;
 			}
 			set {
-				TheDocumentType.Availability = value;
+				TheDocumentType.Availability = (int)value;
 			}
 		}
 
@@ -112,10 +112,10 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		/// </remarks>
 		public DuplicationRule DefaultDuplicationRule {
 			get {
-				return TheDocumentType.DefaultDuplicationRule;
+				return (DuplicationRule)TheDocumentType.DefaultDuplicationRule;
 			}
 			set {
-				TheDocumentType.DefaultDuplicationRule = value;
+				TheDocumentType.DefaultDuplicationRule = (int)value;
 			}
 		}
 
@@ -235,10 +235,10 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		/// <summary>Defines workflow state (released, published, WIP etc.) for derived and replaced documents.</summary>
 		public DocumentWorkflowFlags InitialWFStateAfterDerive {
 			get {
-				return TheDocumentType.InitialWFStateAfterDerive;
+				return (DocumentWorkflowFlags)TheDocumentType.InitialWFStateAfterDerive;
 			}
 			set {
-				TheDocumentType.InitialWFStateAfterDerive = value;
+				TheDocumentType.InitialWFStateAfterDerive = (FenveTor.IxvoRa.Interop.AMEdm.DWF_STATES)value;
 			}
 		}
 
@@ -418,10 +418,10 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		/// <summary>Determines when the version for a new document will be created.</summary>
 		public VersioningMoment VersioningNumberingMoment {
 			get {
-				return TheDocumentType.VersioningNumberingMoment;
+				return (VersioningMoment)TheDocumentType.VersioningNumberingMoment;
 			}
 			set {
-				TheDocumentType.VersioningNumberingMoment = value;
+				TheDocumentType.VersioningNumberingMoment = (int)value;
 			}
 		}
 
@@ -429,10 +429,10 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		/// <summary>Determines the Versioning System used for the Document Type.</summary>
 		public VersioningSystem VersioningNumberingSystem {
 			get {
-				return TheDocumentType.VersioningNumberingSystem;
+				return (VersioningSystem)TheDocumentType.VersioningNumberingSystem;
 			}
 			set {
-				TheDocumentType.VersioningNumberingSystem = value;
+				TheDocumentType.VersioningNumberingSystem = (int)value;
 			}
 		}
 		
@@ -508,7 +508,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		public bool IsBlankFirstVersion(VersioningLevel level) {
 			// A COM property with a parameter shows up as get_/set_ methods, so the getter and
 			// setter here are split into IsBlankFirstVersion and BlankFirstVersion.
-			return TheDocumentType.get_BlankFirstVersion(level);
+			return TheDocumentType.get_BlankFirstVersion((int)level);
 		}
 
 		// ========================================================================
@@ -516,7 +516,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		/// <param name="level">Allow setting for revision or version.</param>
 		/// <param name="isBlank">First version blank.</param>
 		public void BlankFirstVersion(VersioningLevel level, bool isBlank) {
-			TheDocumentType.set_BlankFirstVersion(level, isBlank);
+			TheDocumentType.set_BlankFirstVersion((int)level, isBlank);
 		}
 
 		// ========================================================================
@@ -528,7 +528,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		public VersioningKind GetVersioningNumbering(VersioningLevel level) {
 			// This is kept per VersioningLevel, so revision and version numbering are read and
 			// written on their own through the indexed get_/set_ pair.
-			return TheDocumentType.get_VersioningNumbering(level);
+			return TheDocumentType.get_VersioningNumbering((int)level);
 		}
 
 		// ========================================================================
@@ -538,7 +538,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		/// <param name="level">The versioning level, see <see cref="VersioningLevel"/>.</param>
 		/// <param name="kind">Value of <see cref="VersioningKind"/>.</param>
 		public void SetVersioningNumbering(VersioningLevel level, VersioningKind kind) {
-			TheDocumentType.set_VersioningNumbering(level, kind);
+			TheDocumentType.set_VersioningNumbering((int)level, (int)kind);
 		}
 	}
 }

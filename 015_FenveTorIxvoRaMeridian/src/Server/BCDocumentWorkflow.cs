@@ -103,7 +103,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <param name="todoUserName">The user name of the to-do person.</param>
         public void ChangeState(DocumentWorkflowFlags state, string message, string todoUserName)
         {
-            TheDocumentWorkflow.ChangeState(state, message, todoUserName);
+            TheDocumentWorkflow.ChangeState((FenveTor.IxvoRa.Interop.AMEdm.DWF_STATES)state, message, todoUserName);
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         {
             // The returned variant is cast directly, so a null result from the server is passed on
             // as null here, unlike the three-argument overload.
-            return (Array) TheDocumentWorkflow.GetPossibleStateUsers(state);
+            return (Array) TheDocumentWorkflow.GetPossibleStateUsers((FenveTor.IxvoRa.Interop.AMEdm.DWF_STATES)state);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <param name="managerUserName">The user name of the manager.</param>
         public void InitState(DocumentWorkflowFlags state, string todoUserName, string managerUserName)
         {
-            TheDocumentWorkflow.InitState(state, todoUserName, managerUserName);
+            TheDocumentWorkflow.InitState((FenveTor.IxvoRa.Interop.AMEdm.DWF_STATES)state, todoUserName, managerUserName);
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// </summary>
         public DocumentWorkflowFlags Status
         {
-            get { return TheDocumentWorkflow.Status; }
+            get { return (DocumentWorkflowFlags)TheDocumentWorkflow.Status; }
         }
 
         /// <summary>
@@ -543,7 +543,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             }
             // Validation happens here because the cast of a null transition would otherwise fail
             // with a less specific exception.
-            return TheDocumentConfigurableWorkflow.get_ExpectedTransitionResult((AMWorkflowTransition) transition.TheWorkflowTransition);
+            return (WorkflowTransitionResult)TheDocumentConfigurableWorkflow.get_ExpectedTransitionResult((AMWorkflowTransition) transition.TheWorkflowTransition);
         }
     }
 }

@@ -142,7 +142,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             if (propertyDef == null) throw new ArgumentNullException("propertyDef");
             AMFieldPathLevel level = TheFieldPathDefinition.MapFolder(folder.TheFolder,
                                                                       propertyDef.ThePropertyDef,
-                                                                      type);
+                                                                      (int)type);
             return Repository.GetWrapper<BCFieldPathLevel>(level);
         }
 

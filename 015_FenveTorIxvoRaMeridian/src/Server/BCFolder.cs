@@ -38,7 +38,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
         ///   Note that this access rights are a combination of all the roles that match both the user
         ///   and the folder as well as the MOT settings for that type.</remarks>
         public override AccessRightFlags AccessRights {
-            get { return TheFolder.AccessRights; }
+            get { return (AccessRightFlags)TheFolder.AccessRights; }
         }
 
         /// <exclude/>
@@ -89,13 +89,13 @@ namespace FenveTor.IxvoRa.Meridian.Server {
         ///   copied together with the <see cref="AccessRights"/>, <see cref="DefaultRedliningAccessRights"/>,
         ///   and <see cref="LifeCycle"/> of the folder.</remarks>
         public AccessRightFlags DefaultDocumentAccessRights {
-            get { return TheFolder.DefaultDocumentAccessRights; }
+            get { return (AccessRightFlags)TheFolder.DefaultDocumentAccessRights; }
         }
 
         /// <summary>
         ///   Gets the folder's default access rights for redlines on all documents in the folder.</summary>
         public AccessRightFlags DefaultRedliningAccessRights {
-            get { return TheFolder.DefaultRedliningAccessRights; }
+            get { return (AccessRightFlags)TheFolder.DefaultRedliningAccessRights; }
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
             // The COM call fills this by reference with a variant array of strings, which is then
             // converted into a managed array.
             object theNames = null;
-            TheFolder.GetChildPossibleNames(mode, ref theNames);
+            TheFolder.GetChildPossibleNames((int)mode, ref theNames);
             return Utils.ConvertObjectStringsToArray(theNames);
         }
 
@@ -560,7 +560,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
             AMEdm.IAMFolder4 nativeObject = TheFolder;
             // A null propertyDefs becomes a null COM argument, which asks for no extrinsic
             // properties.
-            return new BCCollection<BCFSObject>(nativeObject.get_Elements(objectType,
+            return new BCCollection<BCFSObject>(nativeObject.get_Elements((int)objectType,
                     (propertyDefs == null ? null : propertyDefs.TheCollectionBase), (int) sortOn), Repository.GetWrapperFactory<BCFSObject>());
         }
 
@@ -584,14 +584,14 @@ namespace FenveTor.IxvoRa.Meridian.Server {
             object propertyIds = propertyDefIDsOrFullNames == null ? emptyVar : Utils.ConvertCollectionToArray(propertyDefIDsOrFullNames);
             // A direct cast is used, so a folder without IAMFolder6 throws InvalidCastException
             // rather than whatever Utils.QueryInterface raises.
-            return new BCCollection<BCFSObject>(((Interop.AMEdm.IAMFolder6) TheFolder).get_ElementsEx(objectType, ref propertyIds, (int) flags, (int) sortOn), Repository.GetWrapperFactory<BCFSObject>());
+            return new BCCollection<BCFSObject>(((Interop.AMEdm.IAMFolder6) TheFolder).get_ElementsEx((int)objectType, ref propertyIds, (int) flags, (int) sortOn), Repository.GetWrapperFactory<BCFSObject>());
         }
 
         /// <summary>
         ///   Gets the <see cref="BCFSObject"/> with the specified type and display name.</summary>
         /// <category> Folder Object </category>
         public BCFSObject FSObjectWithDisplayName(FSObjectKind objectType, string displayName) {
-            AMEdm.IAMFSObject fsObject = TheFolder.get_FSObjectWithDisplayName(objectType, displayName);
+            AMEdm.IAMFSObject fsObject = TheFolder.get_FSObjectWithDisplayName((int)objectType, displayName);
             return Repository.GetWrapper<BCFSObject>(fsObject);
         }
 

@@ -101,8 +101,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <value>The default quick search op.</value>
         public OperatorKind DefaultQuickSearchOp
         {
-            get { return TheGlobalSearchQuery.DefaultQuickSearchOp; }
-            set { TheGlobalSearchQuery.DefaultQuickSearchOp = value; }
+            get { return (OperatorKind)TheGlobalSearchQuery.DefaultQuickSearchOp; }
+            set { TheGlobalSearchQuery.DefaultQuickSearchOp = (int)value; }
         }
 
         /// <summary>

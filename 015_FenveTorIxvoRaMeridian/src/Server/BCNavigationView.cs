@@ -250,7 +250,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <param name="folderPath">The folder path.</param>
         public void LimitSearchArea(SearchAreaKind areaType, string folderPath)
         {
-            theSearchArea.LimitSearchArea(areaType, folderPath);
+            theSearchArea.LimitSearchArea((int)areaType, folderPath);
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <value>The search area limit.</value>
         public SearchAreaKind SearchAreaLimit
         {
-            get { return theSearchArea.SearchAreaLimit; }
+            get { return (SearchAreaKind)theSearchArea.SearchAreaLimit; }
         }
 
         /// <summary>

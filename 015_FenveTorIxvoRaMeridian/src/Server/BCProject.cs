@@ -78,7 +78,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             // this wrapper.
             return TheProject.CheckWorkflowInterlock(
                 name, 
-                location, 
+                (int)location, 
                 defaultValue);
         }
 

@@ -256,7 +256,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 		public BCWorkflowInterlock NewWorkflowInterlock(WorkflowInterlockKind type, string name)
 		{
 			return Repository.GetWrapper<BCWorkflowInterlock>(
-				TheProjectDefinition.NewWorkflowInterlock(type, name));
+				TheProjectDefinition.NewWorkflowInterlock((int)type, name));
 		}
 		#endregion
 	}

@@ -229,7 +229,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         public ProjectWorkflowFlags Status
         {
             // Returned directly as the flags enum, with no conversion.
-            get { return this.TheProjectWorkflow.Status; }
+            get { return (ProjectWorkflowFlags)this.TheProjectWorkflow.Status; }
         }
         /// <summary>
         /// Gets the current status display for the status that the project is currently in, 
@@ -291,7 +291,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             if (transition == null)
                 throw new System.ArgumentNullException("transition");
             return
-                this.TheProjectWorkflow.get_ExpectedTransitionResult(
+                (WorkflowTransitionResult)this.TheProjectWorkflow.get_ExpectedTransitionResult(
                     transition.TheProjectWorkflowTransition);
         }
         /// <summary>

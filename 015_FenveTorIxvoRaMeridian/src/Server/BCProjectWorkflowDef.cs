@@ -60,8 +60,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
 		/// Gets or sets a value indicating how manager roles are assigned when a project is created.
 		/// </summary>
 		public WorkflowManagerOption ManagerOption {
-			get { return TheProjectWorkflowDef.ManagerOption; }
-			set { TheProjectWorkflowDef.ManagerOption = value; }
+			get { return (WorkflowManagerOption)TheProjectWorkflowDef.ManagerOption; }
+			set { TheProjectWorkflowDef.ManagerOption = (int)value; }
 		}
 		
 		/// <summary>
@@ -94,7 +94,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 		public BCProjectWorkflowState NewWorkflowState(string name, WorkflowStateKind type)
 		{
 			return Repository.GetWrapper<BCProjectWorkflowState>(
-				TheProjectWorkflowDef.NewWorkflowState(name, type));
+				TheProjectWorkflowDef.NewWorkflowState(name, (int)type));
 		}
 
 		#endregion

@@ -109,8 +109,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
 		/// ToDo tasks regarding this project.
 		/// </summary>
 		public WorkflowManagerToDoFlags ManagerAndToDoPerson {
-			get { return TheProjectWorkflowState.ManagerAndToDoPerson; }
-			set { TheProjectWorkflowState.ManagerAndToDoPerson = value; }
+			get { return (WorkflowManagerToDoFlags)TheProjectWorkflowState.ManagerAndToDoPerson; }
+			set { TheProjectWorkflowState.ManagerAndToDoPerson = (int)value; }
 		}
 		
 		/// <summary>
@@ -142,7 +142,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 		/// <summary>
 		/// Gets a value that indicates the type of this workflow state.
 		/// </summary>
-		public WorkflowStateKind Type { get { return TheProjectWorkflowState.Type; } }
+		public WorkflowStateKind Type { get { return (WorkflowStateKind)TheProjectWorkflowState.Type; } }
 
 		/// <summary>
 		/// Generates a unique display name for a transition using the specified name hint if it is valid (not in use).
@@ -188,7 +188,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 			// The indexed COM property is reached through get_WorkflowTransitions because C#
 			// cannot call parameterized COM properties directly.
 			return new BCReadOnlyCollection<BCProjectWorkflowTransition>(
-				TheProjectWorkflowState.get_WorkflowTransitions(direction),
+				TheProjectWorkflowState.get_WorkflowTransitions((int)direction),
 				Repository.GetWrapperFactory<BCProjectWorkflowTransition>());
 		}
 		#endregion

@@ -93,8 +93,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// </summary>
         public WorkflowTransitionEquivalenceKind EquivalenceType
         {
-            get { return TheProjectWorkflowTransition.EquivalenceType; }
-            set { TheProjectWorkflowTransition.EquivalenceType = value; }
+            get { return (WorkflowTransitionEquivalenceKind)TheProjectWorkflowTransition.EquivalenceType; }
+            set { TheProjectWorkflowTransition.EquivalenceType = (int)value; }
         }
 
         /// <summary>
@@ -361,7 +361,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             // defaults and all end here.
             ICWorkflowInterlockCondition newCondition = theWorkflowInterlockFilter.NewWorkflowInterlockCondition(
                 name, 
-                location, 
+                (int)location, 
                 defaultResult, 
                 index);
             return Repository.GetWrapper<BCWorkflowInterlockCondition>(newCondition);

@@ -63,7 +63,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
         /// <summary>
         ///   Gets or sets type of effectivity for the property definition.</summary>
         public PropertyEffectivityKind PropertyEffectivityType {
-            get { return ThePropertyDef.PropertyEffectivityType; }
+            get { return (PropertyEffectivityKind)ThePropertyDef.PropertyEffectivityType; }
             set { ThePropertyDef.PropertyEffectivityType = value; }
         }
 
@@ -96,8 +96,8 @@ namespace FenveTor.IxvoRa.Meridian.Server {
         /// <summary>
         ///   Gets or sets value type for values associated with the property definition.</summary>
         public PropertyValueKind Type {
-            get { return ThePropertyDef.Type; }
-            set { ThePropertyDef.Type = value; }
+            get { return (PropertyValueKind)ThePropertyDef.Type; }
+            set { ThePropertyDef.Type = (FenveTor.IxvoRa.Interop.AMOm.AMPROPERTYTYPES)value; }
         }
 
         /// <summary>

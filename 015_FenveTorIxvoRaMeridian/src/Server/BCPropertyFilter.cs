@@ -25,8 +25,8 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		public string Name { get { return ThePropertyFilter.Name; } }
 
 		public OperatorKind Operator {
-			get { return ThePropertyFilter.Operator; }
-			set { ThePropertyFilter.Operator = value; }
+			get { return (OperatorKind)ThePropertyFilter.Operator; }
+			set { ThePropertyFilter.Operator = (int)value; }
 		}
 
 		public BCPropertyDef Property {

@@ -50,7 +50,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
         ///   The specified property definition name is not unique.</exception>
         public BCPropertyDef NewPropertyDef(string name, PropertyEffectivityKind effectivityKind) {
             // Name uniqueness is enforced by the server, not checked here.
-            return Repository.GetWrapper<BCPropertyDef>(ThePropertySet.NewPropertyDef(name, effectivityKind));
+            return Repository.GetWrapper<BCPropertyDef>(ThePropertySet.NewPropertyDef(name, (FenveTor.IxvoRa.Interop.AMOm.AMPROPERTYEFFECTIVITYTYPES)effectivityKind));
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
         /// <exception cref="T:System:InvalidOperationException">
         ///   The specified property definition name is not unique.</exception>
         public BCPropertyDef NewPropertyDef(string name, PropertyEffectivityKind effectivityKind, PropertyValueKind type) {
-            return Repository.GetWrapper<BCPropertyDef>(ThePropertySet.NewPropertyDefEx(name, effectivityKind, type));
+            return Repository.GetWrapper<BCPropertyDef>(ThePropertySet.NewPropertyDefEx(name, (FenveTor.IxvoRa.Interop.AMOm.AMPROPERTYEFFECTIVITYTYPES)effectivityKind, (FenveTor.IxvoRa.Interop.AMOm.AMPROPERTYTYPES)type));
         }
 
         /// <summary>

@@ -51,8 +51,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
 		/// Gets or sets a value that indicates which document property values can be displayed on the report.
 		/// </summary>
 		public CalculatedPropertyFlags CalculatedColumns {
-			get { return TheReport.CalculatedColumns; }
-			set { TheReport.CalculatedColumns = value; }
+			get { return (CalculatedPropertyFlags)TheReport.CalculatedColumns; }
+			set { TheReport.CalculatedColumns = (int)value; }
 		}
 		
 		/// <summary>

@@ -736,7 +736,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
                 TheRepository.ExecuteMultiContextQuery2(
                     searchQuery.TheSearchQuery,
                     waNameFilter,
-                    waNameFilterOperator,
+                    (int)waNameFilterOperator,
                     includeAllWorkLists,
                     propertyDefs == null ? null : propertyDefs.TheCollectionBase,
                     (int)sortOn);
@@ -1089,7 +1089,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 					TheRepository.ImportDocument(
 						(parentFolder == null) ? null : (Interop.AMEdm.IAMFolder)parentFolder.TheFolder,
 						(type == null) ? null : (Interop.AMEdm.AMDocumentType)type.TheDocumentType,
-						initialState,
+						(FenveTor.IxvoRa.Interop.AMEdm.DWF_STATES)initialState,
 						(template == null) ? null : (Interop.AMEdm.AMDocumentTemplate)template.TheDocumentTemplate)
 					);
 		}
@@ -1372,7 +1372,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 
 		public AccessRightFlags OtherWLAccessRights
 		{
-			get { return TheRepository.OtherWLAccessRights; }
+			get { return (AccessRightFlags)TheRepository.OtherWLAccessRights; }
 		}
 
         public string PatchCode
@@ -1784,8 +1784,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
 		#region Interop.AMEdm.IAMWorkIsolationMode2 members
 		public DocumentImportWorkflowKind OnImportDocument
 		{
-			get { return theIsolationMode.OnImportDocument; }
-			set { theIsolationMode.OnImportDocument = value; }
+			get { return (DocumentImportWorkflowKind)theIsolationMode.OnImportDocument; }
+			set { theIsolationMode.OnImportDocument = (int)value; }
 		}
 
 		public bool WorkIsolationMode

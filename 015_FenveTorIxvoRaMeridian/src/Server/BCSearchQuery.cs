@@ -65,8 +65,8 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		}
 
 		public RefDirectionKind DocRefDirection {
-            get { return theDocRefView.DocRefDirection; }
-            set { theDocRefView.DocRefDirection = value; }
+            get { return (RefDirectionKind)theDocRefView.DocRefDirection; }
+            set { theDocRefView.DocRefDirection = (int)value; }
         }
 
 		public BCDocRefType DocRefType {
@@ -81,8 +81,8 @@ namespace FenveTor.IxvoRa.Meridian.Server {
         }
 
 		public RefInclusionKind IncludeReferenced {
-            get { return theDocRefView.IncludeReferenced; }
-            set { theDocRefView.IncludeReferenced = value; }
+            get { return (RefInclusionKind)theDocRefView.IncludeReferenced; }
+            set { theDocRefView.IncludeReferenced = (int)value; }
         }
 
 		public BCReadOnlyCollection<BCPropertyDef> AvailableProperties { get {
@@ -99,10 +99,10 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		/// through SearchAreaLimit and SearchFolderPath.
 		/// </summary>
 		public void LimitSearchArea(SearchAreaKind areaType, string folderPath) {
-            theSearchArea.LimitSearchArea(areaType, folderPath);
+            theSearchArea.LimitSearchArea((int)areaType, folderPath);
         }
 
-		public SearchAreaKind SearchAreaLimit { get { return theSearchArea.SearchAreaLimit; } }
+		public SearchAreaKind SearchAreaLimit { get { return (SearchAreaKind)theSearchArea.SearchAreaLimit; } }
 
         public string SearchFolderPath { get { return theSearchArea.SearchFolderPath; } }
 

@@ -89,7 +89,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 			// IAMServer8 is queried on each call; the user database members need it as well as
 			// IAMServer7.
 			Utils.QueryInterface<IAMServer8>(TheServer).GetUserDBConnectionString(out connectionKind, out connectionString);
-			type = connectionKind;
+			type = (UserDBConnectionKind)connectionKind;
 		}
 
 		public void GetUserDBUserIDPassword(out string userID, out string password) {
@@ -128,7 +128,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		public DateTime ServerTime { get { return TheServer.ServerTime; } }
 
 		public void SetUserDBConnectionString(UserDBConnectionKind type, string connectionString) {
-			Utils.QueryInterface<IAMServer8>(TheServer).SetUserDBConnectionString(type, connectionString);
+			Utils.QueryInterface<IAMServer8>(TheServer).SetUserDBConnectionString((FenveTor.IxvoRa.Interop.AMOm.ICUDB_OPEN_CONN)type, connectionString);
 		}
 
 		public void SetUserDBUserIDPassword(string userID, string password) {

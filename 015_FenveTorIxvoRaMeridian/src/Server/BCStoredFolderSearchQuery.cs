@@ -95,7 +95,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
     public void LimitSearchArea(SearchAreaKind areaType, string folderPath) {
       // The area kind decides how folderPath is read: from the root, as exactly that folder, or as
       // any folder containing it. The path is passed through unchanged.
-      theSearchArea.LimitSearchArea(areaType, folderPath);
+      theSearchArea.LimitSearchArea((int)areaType, folderPath);
     }
 
     /// <summary>
@@ -105,7 +105,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
     public SearchAreaKind SearchAreaLimit {
       // This reports the limit currently set on the query. It changes only through
       // LimitSearchArea.
-      get { return theSearchArea.SearchAreaLimit; }
+      get { return (SearchAreaKind)theSearchArea.SearchAreaLimit; }
     }
 
     /// <summary>Folder path from which the search will be run.</summary>

@@ -160,7 +160,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         public void SubmitTask(string progID, object[,] args, DateTime? startAt, int priority, string currentObjectID, string machineName, string vaultOrDataStoreName, string workAreaID, string userName)
         {
             // Null args become Missing.Value, so COM sees the optional parameter as omitted.
-            object argsObject = args ?? Missing.Value;
+            object argsObject = (object)args ?? Missing.Value;
             string vaultName;
             string dataStoreName;
             using (BCServer bcServer = new BCServer(machineName))

@@ -32,7 +32,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 			_theWorkPackage = Utils.QueryInterface<IAMWorkPackage2>(objectToWrap);
 		}
 
-		public AccessRightFlags AccessRights { get { return TheWorkPackage.AccessRights; } }
+		public AccessRightFlags AccessRights { get { return (AccessRightFlags)TheWorkPackage.AccessRights; } }
 
 		public void AddDocument(BCDocument document) {
 			if(document == null) { throw new ArgumentNullException("document"); }
@@ -215,8 +215,8 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		}
 
 		public DocumentImportWorkflowKind OnImportDocument {
-            get { return theIsolationMode.OnImportDocument; }
-            set { theIsolationMode.OnImportDocument = value; }
+            get { return (DocumentImportWorkflowKind)theIsolationMode.OnImportDocument; }
+            set { theIsolationMode.OnImportDocument = (int)value; }
         }
 
         public bool WorkIsolationMode {

@@ -30,14 +30,14 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <summary>
         /// Gets the access rights of the current user for the package state. 
         /// </summary>
-        public AccessRightFlags AccessRights { get { return TheWorkPackageSate.AccessRights; } }
+        public AccessRightFlags AccessRights { get { return (AccessRightFlags)TheWorkPackageSate.AccessRights; } }
         /// <summary>
         /// These four rights are read-only on the wrapper; they can only be inspected here.
         /// </summary>
-        public AccessRightFlags AllowIndividualCancelNoReassignRights { get { return TheWorkPackageSate.AllowIndividualCancelNoReassignRights; } }
-        public AccessRightFlags AllowIndividualCancelWithReassignRights { get { return TheWorkPackageSate.AllowIndividualCancelWithReassignRights; } }
-        public AccessRightFlags AllowIndividualReleaseNoReassignRights { get { return TheWorkPackageSate.AllowIndividualReleaseNoReassignRights; } }
-        public AccessRightFlags AllowIndividualReleaseWithReassignRights { get { return TheWorkPackageSate.AllowIndividualReleaseWithReassignRights; } }
+        public AccessRightFlags AllowIndividualCancelNoReassignRights { get { return (AccessRightFlags)TheWorkPackageSate.AllowIndividualCancelNoReassignRights; } }
+        public AccessRightFlags AllowIndividualCancelWithReassignRights { get { return (AccessRightFlags)TheWorkPackageSate.AllowIndividualCancelWithReassignRights; } }
+        public AccessRightFlags AllowIndividualReleaseNoReassignRights { get { return (AccessRightFlags)TheWorkPackageSate.AllowIndividualReleaseNoReassignRights; } }
+        public AccessRightFlags AllowIndividualReleaseWithReassignRights { get { return (AccessRightFlags)TheWorkPackageSate.AllowIndividualReleaseWithReassignRights; } }
         /// <summary>
         /// Gets or sets the display name of the package state. 
         /// </summary>
@@ -83,7 +83,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <summary>
         /// Gets the type of the package state.
         /// </summary>
-        public WorkPackageState StateFlags { get { return TheWorkPackageSate.StateFlags; } set { TheWorkPackageSate.StateFlags = value; } }
+        public WorkPackageState StateFlags { get { return (WorkPackageState)TheWorkPackageSate.StateFlags; } set { TheWorkPackageSate.StateFlags = (int)value; } }
         /// <summary>
         /// Selects the transitions that are outgoing from this state. 
         /// </summary>

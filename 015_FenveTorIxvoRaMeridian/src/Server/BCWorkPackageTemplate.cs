@@ -38,7 +38,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <summary>
         /// Gets the access rights of the current user for the package template. 
         /// </summary>
-        public AccessRightFlags AccessRights { get { return TheWorkPackageTemplate.AccessRights; } }
+        public AccessRightFlags AccessRights { get { return (AccessRightFlags)TheWorkPackageTemplate.AccessRights; } }
         /// <summary>
         /// Checks the consistency of the package template.
         /// </summary>
@@ -153,7 +153,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <summary>
         /// Gets or sets the direction by which the documents are navigated. 
         /// </summary>
-        public RefDirectionKind DocRefDirection { get { return theDocRefView.DocRefDirection; } set { theDocRefView.DocRefDirection = value; } }
+        public RefDirectionKind DocRefDirection { get { return (RefDirectionKind)theDocRefView.DocRefDirection; } set { theDocRefView.DocRefDirection = (int)value; } }
         /// <summary>
         /// Gets or sets the set of document referencing relationships along 
         /// which documents to be swept are navigated.
@@ -171,7 +171,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// Gets or sets the referenced object, such as documents, 
         /// also be included when sweeping documents with HilitSelBySweeping.
         /// </summary>
-        public RefInclusionKind IncludeReferenced { get { return theDocRefView.IncludeReferenced; } set { theDocRefView.IncludeReferenced = value; } }
+        public RefInclusionKind IncludeReferenced { get { return (RefInclusionKind)theDocRefView.IncludeReferenced; } set { theDocRefView.IncludeReferenced = (int)value; } }
         /// <summary>
         /// Like the document reference view, this secondary interface is queried on each use rather
         /// than stored.
@@ -180,6 +180,6 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <summary>
         /// Gets or sets the action taken when documents are imported to the vault.
         /// </summary>
-        public DocumentImportWorkflowKind OnImportDocument { get { return theIsolationMode.OnImportDocument; } set { theIsolationMode.OnImportDocument = value; } }
+        public DocumentImportWorkflowKind OnImportDocument { get { return (DocumentImportWorkflowKind)theIsolationMode.OnImportDocument; } set { theIsolationMode.OnImportDocument = (int)value; } }
     }
 }

@@ -23,17 +23,17 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <summary>
         /// Gets the access rights of the current user for the package transition. 
         /// </summary>
-        public AccessRightFlags AccessRights { get { return TheWorkPackageTransition.AccessRights; } }
+        public AccessRightFlags AccessRights { get { return (AccessRightFlags)TheWorkPackageTransition.AccessRights; } }
         /// <summary> 
         /// Gets or sets the action to be performed for documents that are 
         /// changed in the package.
         /// </summary>
-        public WorkPackageAction ActionForChangedDocs { get { return TheWorkPackageTransition.ActionForChangedDocs; } set { TheWorkPackageTransition.ActionForChangedDocs = value; } }
+        public WorkPackageAction ActionForChangedDocs { get { return (WorkPackageAction)TheWorkPackageTransition.ActionForChangedDocs; } set { TheWorkPackageTransition.ActionForChangedDocs = (int)value; } }
         /// <summary>
         /// Gets or sets the action to be performed for documents that are not 
         /// changed in the package.
         /// </summary>
-        public WorkPackageAction ActionForUnchangedDocs { get { return TheWorkPackageTransition.ActionForUnchangedDocs; } set { TheWorkPackageTransition.ActionForUnchangedDocs = value; } }
+        public WorkPackageAction ActionForUnchangedDocs { get { return (WorkPackageAction)TheWorkPackageTransition.ActionForUnchangedDocs; } set { TheWorkPackageTransition.ActionForUnchangedDocs = (int)value; } }
         /// <summary>
         /// Checks if the transition can be executed.
         /// </summary>

@@ -92,8 +92,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         public OperatorKind Operator
         {
             // The operator enum is passed without validation.
-            get { return TheWorkflowCondition.Operator; }
-            set { TheWorkflowCondition.Operator = value; }
+            get { return (OperatorKind)TheWorkflowCondition.Operator; }
+            set { TheWorkflowCondition.Operator = (int)value; }
         }
 
         /// <summary>
@@ -120,8 +120,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         public WorkflowConditionScope Scope
         {
             // Passed straight to and from COM.
-            get { return TheWorkflowCondition.Scope; }
-            set { TheWorkflowCondition.Scope = value; }
+            get { return (WorkflowConditionScope)TheWorkflowCondition.Scope; }
+            set { TheWorkflowCondition.Scope = (int)value; }
         }
 
         /// <summary>

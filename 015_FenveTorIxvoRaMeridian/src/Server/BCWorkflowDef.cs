@@ -66,7 +66,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <summary>
         /// Gets or sets the workflow manager option. 
         /// </summary>
-        public WorkflowManagerOption ManagerOption { get { return TheWorkflowDef.ManagerOption; } set { TheWorkflowDef.ManagerOption = value; } }
+        public WorkflowManagerOption ManagerOption { get { return (WorkflowManagerOption)TheWorkflowDef.ManagerOption; } set { TheWorkflowDef.ManagerOption = (int)value; } }
         /// <summary>
         /// Gets or sets the (unique) object name of the workflow. 
         /// </summary>
@@ -100,7 +100,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <returns>
         /// [retval] New workflow state.
         /// </returns>
-        public BCWorkflowState NewWorkflowState(string name, WorkflowStateKind type) { return Repository.GetWrapper<BCWorkflowState>(TheWorkflowDef.NewWorkflowState(name, type)); }
+        public BCWorkflowState NewWorkflowState(string name, WorkflowStateKind type) { return Repository.GetWrapper<BCWorkflowState>(TheWorkflowDef.NewWorkflowState(name, (int)type)); }
         /// <summary>
         /// Creates a new workflow transition and adds it to the workflow definition.
         /// </summary>

@@ -79,7 +79,7 @@ using System.Diagnostics.CodeAnalysis;
         {
             // Kept for compatibility; the runtime type of the wrapper already tells the interlock
             // kind.
-            get { return TheWorkflowInterlock.InterlockType; }
+            get { return (WorkflowInterlockKind)TheWorkflowInterlock.InterlockType; }
         }
         
         /// <summary>
@@ -92,7 +92,7 @@ using System.Diagnostics.CodeAnalysis;
         {
             // Read-only here; the scope is changed only together with the sources through
             // SetSourceObjectsWithLogicalScope.
-            get { return TheWorkflowInterlock.LogicalScope; }
+            get { return (WorkflowInterlockScope)TheWorkflowInterlock.LogicalScope; }
         }
         
         /// <summary>
@@ -133,7 +133,7 @@ using System.Diagnostics.CodeAnalysis;
         public void SetSourceObjectsWithLogicalScope(WorkflowInterlockSource source, WorkflowInterlockScope scope)
         {
             // Source flags and scope are set in one call, so the two always change together.
-            TheWorkflowInterlock.SetSourceObjectsWithLogicalScope(source, scope);
+            TheWorkflowInterlock.SetSourceObjectsWithLogicalScope((int)source, (int)scope);
         }
         
         /// <summary>
@@ -147,7 +147,7 @@ using System.Diagnostics.CodeAnalysis;
         public WorkflowInterlockSource SourceObjects
         {
             // A flags value; several sources may be combined.
-            get { return TheWorkflowInterlock.SourceObjects; }
+            get { return (WorkflowInterlockSource)TheWorkflowInterlock.SourceObjects; }
         }
         
         /// <summary>

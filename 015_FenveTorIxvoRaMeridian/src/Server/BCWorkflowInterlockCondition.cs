@@ -50,11 +50,11 @@ namespace FenveTor.IxvoRa.Meridian.Server
         {
             get
             {
-                return TheWorkflowInterlockCondition.InterlockLocation;
+                return (WorkflowInterlockLocation)TheWorkflowInterlockCondition.InterlockLocation;
             }
             set
             {
-                TheWorkflowInterlockCondition.InterlockLocation = value;
+                TheWorkflowInterlockCondition.InterlockLocation = (int)value;
             }
         }
 

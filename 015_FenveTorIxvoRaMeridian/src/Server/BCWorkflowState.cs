@@ -80,11 +80,11 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <summary>
         /// Gets the type of access to document data.
         /// </summary>
-        public WorkflowAccessKind IntendedAccessToDocumentData { get { return TheWorkflowState.IntendedAccessToDocumentData; } }
+        public WorkflowAccessKind IntendedAccessToDocumentData { get { return (WorkflowAccessKind)TheWorkflowState.IntendedAccessToDocumentData; } }
         /// <summary>
         /// Gets or sets the manager and To Do Person properties.
         /// </summary>
-        public WorkflowManagerToDoFlags ManagerAndToDoPerson { get { return TheWorkflowState.ManagerAndToDoPerson; } set { TheWorkflowState.ManagerAndToDoPerson = value; } }
+        public WorkflowManagerToDoFlags ManagerAndToDoPerson { get { return (WorkflowManagerToDoFlags)TheWorkflowState.ManagerAndToDoPerson; } set { TheWorkflowState.ManagerAndToDoPerson = (int)value; } }
         /// <summary>
         /// Gets or sets the object name of the workflow state.
         /// </summary>
@@ -92,7 +92,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <summary>
         /// Gets or sets the type of revision numbering.
         /// </summary>
-        public WorkflowVersioningKind NewRevisionNumbering { get { return TheWorkflowState.NewRevisionNumbering; } set { TheWorkflowState.NewRevisionNumbering = value; } }
+        public WorkflowVersioningKind NewRevisionNumbering { get { return (WorkflowVersioningKind)TheWorkflowState.NewRevisionNumbering; } set { TheWorkflowState.NewRevisionNumbering = (int)value; } }
         /// <summary>
         /// Gets or sets whether the revisions should be retained after the workflow has ended.
         /// </summary>
@@ -106,7 +106,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <param name="allowMultipleToDoPersons">
         /// [in] Allow multiple To Do Person-
         /// </param>
-        public void SetAccessToDocumentData(WorkflowAccessKind intendedAccessToDocumentData, bool allowMultipleToDoPersons) { TheWorkflowState.SetAccessToDocumentData(intendedAccessToDocumentData, allowMultipleToDoPersons); }
+        public void SetAccessToDocumentData(WorkflowAccessKind intendedAccessToDocumentData, bool allowMultipleToDoPersons) { TheWorkflowState.SetAccessToDocumentData((int)intendedAccessToDocumentData, allowMultipleToDoPersons); }
         /// <summary>
         /// Gets a collection containing additional privileges of the To Do Person.
         /// </summary>
@@ -114,7 +114,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <summary>
         /// Gets the type of workflow state.
         /// </summary>
-        public WorkflowStateKind Type { get { return TheWorkflowState.Type; } }
+        public WorkflowStateKind Type { get { return (WorkflowStateKind)TheWorkflowState.Type; } }
         /// <summary>
         /// Modifies the display name of the workflow transition to be unique within 
         /// the workflow state.
@@ -150,7 +150,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// direction.
         /// </returns>
         public BCReadOnlyCollection<BCWorkflowTransition> WorkflowTransitions(WorkflowTransitionDirection direction)
-        { return new BCReadOnlyCollection<BCWorkflowTransition>(TheWorkflowState.get_WorkflowTransitions(direction), Repository.GetWrapperFactory<BCWorkflowTransition>()); }
+        { return new BCReadOnlyCollection<BCWorkflowTransition>(TheWorkflowState.get_WorkflowTransitions((int)direction), Repository.GetWrapperFactory<BCWorkflowTransition>()); }
 
         /// <summary>
         /// Queried on each access through UnderlyingObject, so it skips the disposal check the

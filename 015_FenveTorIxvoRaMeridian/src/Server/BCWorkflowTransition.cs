@@ -104,8 +104,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
 		/// Gets or sets the equivalence type for this workflow transition.
 		/// </summary>
 		public WorkflowTransitionEquivalenceKind EquivalenceType {
-			get { return TheWorkflowTransition.EquivalenceType; }
-			set { TheWorkflowTransition.EquivalenceType = value; }
+			get { return (WorkflowTransitionEquivalenceKind)TheWorkflowTransition.EquivalenceType; }
+			set { TheWorkflowTransition.EquivalenceType = (int)value; }
 		}
 		
 		/// <summary>
@@ -150,8 +150,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
 		/// Gets or sets what version is numbered when a new revision is created.
 		/// </summary>
 		public WorkflowVersioningKind NewRevisionNumbering {
-			get { return TheWorkflowTransition.NewRevisionNumbering; }
-			set { TheWorkflowTransition.NewRevisionNumbering = value; }
+			get { return (WorkflowVersioningKind)TheWorkflowTransition.NewRevisionNumbering; }
+			set { TheWorkflowTransition.NewRevisionNumbering = (int)value; }
 		}
 
 		/// <summary>
@@ -413,7 +413,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 			// All interlock overloads end up here, so any change to the defaults must be made in
 			// the shorter overloads.
 			ICWorkflowInterlockCondition iCWorkflowInterlockCondition = 
-				theWorkflowInterlockFilter.NewWorkflowInterlockCondition(name, location, defaultResult, index);
+				theWorkflowInterlockFilter.NewWorkflowInterlockCondition(name, (int)location, defaultResult, index);
 			return Repository.GetWrapper<BCWorkflowInterlockCondition>(iCWorkflowInterlockCondition);
 		}
 

@@ -3,6 +3,18 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
 {
     public partial interface IAEDbPool
     {
+        void AlterTable(string Name, ref object DeleteColumns, ref object AppendColumnsInfo);
+        void BackupDefaultDB(string ToFile);
+        void CreateTable(string Name, ref object ColumnsInfo);
+        void DeleteDefaultDB();
+        object ExecProc(string Connection, string Procedure, ref object ArgNames, ref object ArgValues, ref object FieldsInfo);
+        object ExecSQL(string Connection, string Query, ref object Parameters, ref object FieldsInfo);
+        object GetColumnsInfo(string Connection, string Table);
+        object GetParamsInfo(string Connection, string Procedure);
+        void RenameTable(string Name, string NewName);
+        void RestoreDefaultDB(string FromFile);
+        object get_DBConnection(string ConnectionString);
+        string DefaultDB { get; set; }
     }
 
     /// <summary>Coclass interface of AEDbPoolClass.</summary>
@@ -12,14 +24,17 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
 
     public partial interface IAELookupListDesigner
     {
+        void AlterColumns(ref object p1, ref object p2);
     }
 
     public partial interface IAEMetaData2
     {
+        object EvaluateExp(string p1, int p2);
     }
 
     public partial interface IAEMetaData5 : IAEMetaData2
     {
+        object GetWFDef(string p1, bool p2);
     }
 
     public partial interface IAEMetaData6 : IAEMetaData5
@@ -32,26 +47,39 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
 
     public partial interface IAEMetaData9 : IAEMetaData8
     {
+        IAENotification GetNotification(string p1, bool p2);
     }
 
     public partial interface IAENotification
     {
+        IAENotificationProfile GetProfile(AE_EMN_PROFILE p1);
+        int EnableProfiles { get; }
+        int BehaviorFlags { get; }
     }
 
     public partial interface IAENotificationProfile
     {
+        int IncludeLinks { get; }
+        object Format { get; }
+        string Subject { get; }
+        string Message { get; }
     }
 
     public partial interface IAENotificationProfile2 : IAENotificationProfile
     {
+        string ItemScript { get; }
     }
 
     public partial interface IAEProperty
     {
+        string Source { get; }
+        object Name { get; }
     }
 
     public partial interface IAEWFDefDesigner
     {
+        object GetWFState(string p1, bool p2);
+        object GetWFTransition(string p1, bool p2);
     }
 
     public partial interface IAEWFDefDesigner2 : IAEWFDefDesigner
@@ -60,6 +88,9 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
 
     public partial interface IAEWFTransition4
     {
+        object ToDoPersonsOptions { get; }
+        bool EnableESignature { get; }
+        object WizardPages { get; }
     }
 
     public partial interface IAEWFTransitionDesigner7

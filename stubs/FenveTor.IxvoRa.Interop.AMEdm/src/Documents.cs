@@ -40,6 +40,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     public partial interface IAMDocument
     {
         string ID { get; }
+        object DocumentType { get; }
         string ModifiedBy { get; set; }
     }
 
@@ -79,18 +80,17 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         bool get_HasRedlineData(bool p1);
         object get_NavigationPath(IAMNavigationView2 p1);
         object Repository { get; }
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
+        object AccessRights { get; }
         bool CanEditContent { get; }
         bool CanEditRedlines { get; }
         bool CanViewContent { get; }
         bool CanViewRedlines { get; }
-        object DocumentType { get; }
         string DocumentTypeDisplayName { get; }
         string DocumentTypeName { get; }
         string GlobalID { get; set; }
         bool HasRedlines { get; }
         string LockID { get; set; }
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS RedlineAccessRights { get; }
+        object RedlineAccessRights { get; }
         string Status { get; }
         System.DateTime ThumbnailUpdated { get; set; }
         string ViewerData { get; set; }
@@ -107,6 +107,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocument14 : IAMDocument12
     {
+        string GetStreamInfo(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool p2, bool p3, ref bool p4, bool p5, ref int p6, ref int p7);
+        string GetStreamPath(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool p2);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 p1, bool p2, ref object p3);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 p1, bool p2, ref object p3);
     }
 
     public partial interface IAMDocumentTemplate

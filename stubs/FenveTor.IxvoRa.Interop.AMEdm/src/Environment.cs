@@ -87,20 +87,31 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMEDMEnvironment10 : IAMEDMEnvironment9
     {
+        object GetFolderType(string p1);
+        object NewFolderType(string p1);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllFolderProperties { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllUnassignedProperties { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllowedInFieldPathProperties { get; }
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection FolderTypes { get; }
     }
 
     public partial interface IAMEDMEnvironment11 : IAMEDMEnvironment10
     {
+        object GetICProjectDefinition(string p1);
+        object NewICProjectDefinition(string p1);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection ICProjectDefinitions { get; }
     }
 
     public partial interface IAMEDMEnvironment12 : IAMEDMEnvironment11
     {
+        bool EnableRenditions { get; set; }
     }
 
     public partial interface IAMEDMEnvironment13 : IAMEDMEnvironment12
     {
+        object GetStoredFolderSearchQuery(string p1);
+        object NewStoredFolderSearchQuery(string p1);
+        object FolderSearchPropertyDefCollection { get; }
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection StoredFolderSearchQueries { get; }
     }
 }

@@ -64,6 +64,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         AMFieldPathBranch ParentBranch { get; }
         FenveTor.IxvoRa.Interop.AMOm.DAMPropertyDef2 Property { get; set; }
         bool Required { get; set; }
+        bool IsBranchPoint { get; }
     }
 
     public partial interface IAMFieldPathNamePart

@@ -18,6 +18,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMFieldPathControlledFolder
     {
+        AMFieldPathLevel FieldPathLevel { get; }
     }
 
     public partial interface IAMFolder
@@ -36,15 +37,16 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         void UnDeleteFSObject(IAMFSObject p1, bool p2);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection get_Elements(int p1, object p2, int p3);
         IAMFSObject get_FSObjectWithDisplayName(int p1, string p2);
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS DefaultDocumentAccessRights { get; }
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS DefaultRedliningAccessRights { get; }
+        object AccessRights { get; }
+        object DefaultDocumentAccessRights { get; }
+        object DefaultRedliningAccessRights { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection DeletedFSObjects { get; }
     }
 
     public partial interface IAMFolder5 : IAMFolder4
     {
         string CreateGlobalID();
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypes(out bool p1);
         AMConfigurableFolder NewConfigurableFolder(AMFolderType p1, string p2);
         string FolderTypeDisplayName { get; }
         string FolderTypeName { get; }
@@ -59,6 +61,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         object ConvertToConfigurableFolder(AMFolderType p1);
         object ConvertToProjectFolder(ICProjectDefinition p1);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypesEx(out bool p1, bool p2, bool p3);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableProjects();
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetDepthFirstProjects(bool p1);
+        int GetFolderCount(int p1);
         string GetMasterProjectScope();
         IAMFolder6 GetParentProject();
         object GetTopmostProject();
@@ -75,6 +80,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMFolder8 : IAMFolder7
     {
+        string ParentProjectID { get; }
     }
 
     public partial interface IAMFolderSearchQuery
@@ -109,7 +115,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         FenveTor.IxvoRa.Interop.AMOm.AMClass AMClass { get; }
     }
 
-    public partial interface IAMStoredFolderSearchQuery
+    public partial interface IAMStoredFolderSearchQuery : IAMFolderSearchQuery
     {
         string DisplayName { get; set; }
         string ID { get; }

@@ -18,6 +18,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMCommandSetInitialize
     {
+        void InitializeCommandSet(AMDocumentRepository Repository);
     }
 
     public partial interface IAMExtensionMapping
@@ -61,9 +62,5 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string ID { get; }
         string Name { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection PropertyDefs { get; }
-    }
-
-    public partial interface _IAMTask
-    {
     }
 }

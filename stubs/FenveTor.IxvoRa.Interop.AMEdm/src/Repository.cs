@@ -6,11 +6,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     {
     }
 
-    /// <summary>Coclass interface of AMDocumentRepositoryClassClass.</summary>
-    public partial interface AMDocumentRepositoryClass
-    {
-    }
-
     public partial interface IAMDocumentRepository
     {
         void CloseRepository(bool p1);
@@ -21,6 +16,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocumentRepository2 : IAMDocumentRepository
     {
+        void OpenRepositoryEx(string p1, string p2, ref object p3, ref object p4, bool p5, object p6, FenveTor.IxvoRa.Interop.AMOm.TRANSACTIONMODE p7, object p8);
     }
 
     public partial interface IAMDocumentRepository14 : IAMDocumentRepository2
@@ -84,7 +80,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection MainWorkPackages { get; }
         object Moment { get; }
         System.DateTime MomentDate { get; }
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS OtherWLAccessRights { get; }
+        object OtherWLAccessRights { get; }
         string PatchCode { get; }
         bool RequireChangeThroughSubWP { get; set; }
         object Root { get; }
@@ -103,10 +99,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocumentRepository15 : IAMDocumentRepository14
     {
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypes(IAMFolder p1, out bool p2);
     }
 
     public partial interface IAMDocumentRepository16 : IAMDocumentRepository15
     {
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableProjects(IAMFolder p1);
         object NewProjectFolder(IAMFolder p1, ICProjectDefinition p2, string p3);
     }
 
@@ -123,10 +121,16 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocumentRepository19 : IAMDocumentRepository18
     {
+        bool DetectChangedDocuments { get; set; }
     }
 
     public partial interface IAMDocumentRepository20 : IAMDocumentRepository19
     {
+        object AuditTrail { get; }
+        bool DisableWorkAreas { get; set; }
+        bool APWFEnabled { get; set; }
+        bool CheckCredentials { get; set; }
+        bool UseESignOnTransitions { get; set; }
     }
 
     public partial interface IAMDocumentRepository21 : IAMDocumentRepository20
@@ -138,6 +142,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     {
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery2(IAMFolderSearchQuery p1, ref object p2, int p3, int p4, object p5);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery2(IAMSearchQuery p1, ref object p2, int p3, int p4, object p5);
+        FenveTor.IxvoRa.Interop.AMOm.IAMObjectQuery GetDeletedObjects(double p1, double p2);
+        bool IsFQDNSSupported();
     }
 
     public partial interface IAMDocumentRepository27 : IAMDocumentRepository22
@@ -149,5 +155,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocumentRepository29 : IAMDocumentRepository27
     {
+        object GetDistinctValues2(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, bool p2, int p3);
     }
 }

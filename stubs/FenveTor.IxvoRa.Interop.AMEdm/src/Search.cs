@@ -25,7 +25,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         bool LogicalOR { get; set; }
     }
 
-    public partial interface IAMGlobalSearchQuery
+    public partial interface IAMGlobalSearchQuery : IAMStoredSearchQuery
     {
         bool CanEditPropertyFilters { get; set; }
         string CaptionString { get; set; }
@@ -124,7 +124,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     public partial interface IAMSearchArea
     {
         void LimitSearchArea(int p1, string p2);
-        int SearchAreaLimit { get; }
+        object SearchAreaLimit { get; }
         string SearchFolderPath { get; }
     }
 
@@ -149,7 +149,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string Name { get; }
     }
 
-    public partial interface IAMStoredSearchQuery
+    public partial interface IAMStoredSearchQuery : IAMSearchQuery
     {
         string DisplayName { get; set; }
         string ID { get; }

@@ -29,6 +29,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMWorkList
     {
+        string ID { get; }
     }
 
     public partial interface IAMWorkList4 : IAMWorkList
@@ -38,7 +39,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         void RemoveDocument(AMDocument p1);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection get_Documents(object p1, int p2);
         string EmailAddress { get; set; }
-        string ID { get; }
         string Initials { get; set; }
         string User { get; }
         string UserFullName { get; }
@@ -64,7 +64,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         void RemoveDocument(IAMDocument10 p1, bool p2);
         void RemoveSubWorkPackage(IAMWorkPackage2 p1);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection get_Documents(object p1, int p2);
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
+        object AccessRights { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection Baselines { get; }
         object ColumnPropertyDefCollection { get; }
         System.DateTime CreationDate { get; }
@@ -87,11 +87,11 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         object GetTransition(string p1);
         object GetWorkPackageTemplate(string p1);
         string UniqueTransitionDisplayName(string p1);
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AllowIndividualCancelNoReassignRights { get; }
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AllowIndividualCancelWithReassignRights { get; }
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AllowIndividualReleaseNoReassignRights { get; }
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AllowIndividualReleaseWithReassignRights { get; }
+        object AccessRights { get; }
+        object AllowIndividualCancelNoReassignRights { get; }
+        object AllowIndividualCancelWithReassignRights { get; }
+        object AllowIndividualReleaseNoReassignRights { get; }
+        object AllowIndividualReleaseWithReassignRights { get; }
         string DisplayName { get; set; }
         string ID { get; }
         string Name { get; }
@@ -114,7 +114,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         object NewState(string p1);
         object NewTransition(string p1);
         FenveTor.IxvoRa.Interop.AMOm.AMClass AMClass { get; }
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
+        object AccessRights { get; }
         object ColumnPropertyDefCollection { get; }
         string Description { get; set; }
         string DisplayName { get; set; }
@@ -136,7 +136,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMWorkPackageTransition2 : IAMWorkPackageTransition
     {
-        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
+        object AccessRights { get; }
         int ActionForChangedDocs { get; set; }
         int ActionForUnchangedDocs { get; set; }
         bool CanExecute { get; }

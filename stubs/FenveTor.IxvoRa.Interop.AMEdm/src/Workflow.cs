@@ -26,7 +26,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         void RerouteToState(AMWorkflowState p1, string p2, ref object p3);
         void RevokeWorkflow(string p1);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection get_AvailableTransitions(AMWorkflowDef p1);
-        int get_ExpectedTransitionResult(AMWorkflowTransition p1);
+        object get_ExpectedTransitionResult(AMWorkflowTransition p1);
+        object Managers { get; }
         object ToDoPersons { get; }
         object WorkflowDef { get; }
         object WorkflowState { get; }
@@ -54,7 +55,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string Log { get; }
         string Manager { get; set; }
         object PossibleNextStates { get; }
-        DWF_STATES Status { get; }
+        object Status { get; }
         string StatusText { get; }
         string TodoAction { get; }
         string TodoPerson { get; set; }
@@ -103,12 +104,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string Description { get; set; }
         string DisplayName { get; set; }
         string ID { get; }
-        int InterlockType { get; }
-        int LogicalScope { get; }
+        object InterlockType { get; }
+        object LogicalScope { get; }
         string Name { get; }
         string ChangeName { get; set; }
         object ProjectDefinition { get; }
-        int SourceObjects { get; }
+        object SourceObjects { get; }
     }
 
     public partial interface IAMWorkflowState
@@ -126,14 +127,14 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string DocumentStatusText { get; set; }
         string DocumentToDoAction { get; set; }
         string ID { get; }
-        int IntendedAccessToDocumentData { get; }
+        object IntendedAccessToDocumentData { get; }
         int ManagerAndToDoPerson { get; set; }
         string Name { get; }
         string ChangeName { get; set; }
         int NewRevisionNumbering { get; set; }
         bool RetainRevisionsAfterWorkflowEnds { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection ToDoPersonAdditionalPrivileges { get; }
-        int Type { get; }
+        object Type { get; }
         object WorkflowDef { get; }
     }
 
@@ -202,10 +203,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         void AssignManagers(ref object p1, string p2);
         void ExecuteTransition(IICProjectWorkflowTransition p1, string p2, ref object p3);
         void Migrate(IICProjectWorkflowState p1, string p2, ref object p3);
-        int get_ExpectedTransitionResult(IICProjectWorkflowTransition p1);
+        object get_ExpectedTransitionResult(IICProjectWorkflowTransition p1);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AvailableTransitions { get; }
         object Managers { get; }
-        int Status { get; }
+        object Status { get; }
         string StatusText { get; }
         string TodoAction { get; }
         object WorkflowDef { get; }
@@ -249,7 +250,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string ChangeName { get; set; }
         string ProjectStatusText { get; set; }
         string ProjectToDoAction { get; set; }
-        int Type { get; }
+        object Type { get; }
         object WorkflowDef { get; }
     }
 

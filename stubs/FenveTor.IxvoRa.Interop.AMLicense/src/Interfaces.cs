@@ -3,6 +3,14 @@ namespace FenveTor.IxvoRa.Interop.AMLicense
 {
     public partial interface IAMLicense
     {
+        bool ClaimWebUser(string p1);
+        bool Valid { get; }
+        string Description { get; }
+        string ViolationMessage { get; }
+        int EnforcementLevel { get; }
+        int RegisterPeriod { get; }
+        int TrialPeriod { get; }
+        string GetPatchCode { get; }
     }
 
     public partial interface IAMPoolMgr
@@ -11,6 +19,8 @@ namespace FenveTor.IxvoRa.Interop.AMLicense
 
     public partial interface IAMPoolMgr2 : IAMPoolMgr
     {
+        void ClaimLicense(string p1, string p2, string p3, out object p4);
+        void ClaimReservedLicense(string p1, string p2, string p3, out object p4);
     }
 
     /// <summary>Coclass interface of AMLicenseServerClass.</summary>

@@ -3,6 +3,24 @@ namespace FenveTor.IxvoRa.Interop.AMVault
 {
     public partial interface IAmVaultLink
     {
+        object CreateVault(object p1);
+        void LoadFromFile(string p1);
+        void SaveToFile(string p1);
+        string get_DateTimeAsText(bool p1);
+        string BaseLineDisplayName { get; set; }
+        string BaseLineID { get; set; }
+        string DataStoreName { get; set; }
+        System.DateTime? DateTimeUTC { get; set; }
+        bool IsBaseline { get; }
+        bool IsWorkMode { get; }
+        bool IsWorkPackage { get; }
+        string MachineName { get; set; }
+        string SectionAddress { get; set; }
+        string VaultDisplayName { get; set; }
+        string VaultName { get; set; }
+        bool WorkMode { get; set; }
+        string WorkPackageDisplayName { get; set; }
+        string WorkPackageID { get; set; }
     }
 
     /// <summary>Coclass interface of AmVaultLinkClass.</summary>
@@ -12,6 +30,11 @@ namespace FenveTor.IxvoRa.Interop.AMVault
 
     public partial interface IAMOpenVaultDlg
     {
+        bool Show(int p1);
+        string Caption { get; set; }
+        AmVaultLink SelectedVault { get; set; }
+        bool ShowDateTime { get; set; }
+        bool ShowWorkPackages { get; set; }
     }
 
     /// <summary>Coclass interface of AMOpenVaultClass.</summary>
@@ -21,6 +44,10 @@ namespace FenveTor.IxvoRa.Interop.AMVault
 
     public partial interface IAmContextDlg
     {
+        bool ShowDateTimeDlg(int p1);
+        bool ShowWorkAreaDlg(int p1);
+        string Caption { get; set; }
+        AmVaultLink SelectedVault { get; set; }
     }
 
     /// <summary>Coclass interface of AmContextDlgClass.</summary>

@@ -1,7 +1,5 @@
 namespace FenveTor.EnterpriseService.Data.Oracle.AuditTrail
 {
-    using Contracts.Files;
-    using Contracts.Schema;
 
     /// <summary>
     /// Audit trail queries for Oracle. Callers fill {0} with a complete filter expression and {1}

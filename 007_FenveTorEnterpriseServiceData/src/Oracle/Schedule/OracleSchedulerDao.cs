@@ -1,4 +1,3 @@
-using FenveTor.EnterpriseService.Contracts.DataContracts.ScheduledTasks;
 using FenveTor.EnterpriseService.Data.Schedule;
 
 namespace FenveTor.EnterpriseService.Data.Oracle.Schedule

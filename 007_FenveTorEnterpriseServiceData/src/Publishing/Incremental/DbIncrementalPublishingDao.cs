@@ -57,7 +57,7 @@ namespace FenveTor.EnterpriseService.Data.Publishing.Incremental
 			}
 			catch (Exception ex)
 			{
-				this.LogFacade.WriteError(ex, LogCategory.Database);
+				LogFacade.WriteError(ex, LogCategory.Database);
 
 				// Failed to read job
 				throw new InvalidOperationException("Failed to read Job details.", ex);
@@ -77,7 +77,7 @@ namespace FenveTor.EnterpriseService.Data.Publishing.Incremental
 			}
 			catch (Exception ex)
 			{
-				this.LogFacade.WriteError(ex, LogCategory.Database);
+				LogFacade.WriteError(ex, LogCategory.Database);
 
 				// Failed to read job
 				throw new InvalidOperationException("Failed to read Job details.", ex);

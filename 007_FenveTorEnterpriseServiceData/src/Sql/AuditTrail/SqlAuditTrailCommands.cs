@@ -1,7 +1,5 @@
 namespace FenveTor.EnterpriseService.Data.Sql.AuditTrail
 {
-    using Contracts.Files;
-    using Contracts.Schema;
 
     /// <summary>
     /// Audit trail queries for SQL Server. {0} is the filter and {1} is the ORDER BY list.

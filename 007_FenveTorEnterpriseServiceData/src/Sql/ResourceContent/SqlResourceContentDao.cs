@@ -1,8 +1,6 @@
 using System;
 using FenveTor.EnterpriseService.Common.Supports;
-using FenveTor.EnterpriseService.Contracts.DataContracts.BusinessProcess;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ResourceContents;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Search;
 using FenveTor.EnterpriseService.Data.ResourceContent;
 using System.Data;
 using FenveTor.Afx.Extensions;

@@ -1,12 +1,7 @@
-using FenveTor.EnterpriseService.Contracts.DataContracts.ProcessMonitor;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Schedule;
 using FenveTor.EnterpriseService.Data.Schedule;
 using FenveTor.EnterpriseService.Data.Supports;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Diagnostics;
 using FenveTor.EnterpriseService.Data.Supports.Expressions;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Enums;
 using FenveTor.EnterpriseService.Data.Supports.Expressions.SQL;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Forms;
 
 namespace FenveTor.EnterpriseService.Data.Sql.Schedule
 {

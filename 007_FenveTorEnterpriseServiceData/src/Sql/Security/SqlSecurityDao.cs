@@ -4,7 +4,6 @@ using System.Data.OracleClient;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Content;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.EnterpriseService.Data.Security;
 using FenveTor.EnterpriseService.Data.Supports;

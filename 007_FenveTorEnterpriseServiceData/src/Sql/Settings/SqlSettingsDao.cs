@@ -1,5 +1,4 @@
 using System.Data.OracleClient;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Content;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.EnterpriseService.Data.Security;
 using FenveTor.EnterpriseService.Data.Settings;

@@ -3,13 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Content;
-using FenveTor.EnterpriseService.Contracts.DataContracts.ContentView;
-using FenveTor.EnterpriseService.Contracts.DataContracts.DataQuery;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Documents;
-using FenveTor.EnterpriseService.Contracts.DataContracts.FileRepository;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Structure;
-using FenveTor.EnterpriseService.Contracts.Supports;
 using FenveTor.EnterpriseService.Data.Supports.Expressions;
 using FenveTor.EnterpriseService.Data.Supports.Expressions.SQL;
 

@@ -37,18 +37,20 @@ namespace FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Discovery
         /// <summary>
         /// Call to discover all available enterprise services
         /// </summary>
-        public IEnumerable<Type> DiscoverServices()
+        public List<Type> DiscoverServices()
         {
             // Discovery runs only while the cache is empty; if it finds nothing it is retried on
             // every call.
             if (_serviceCache.Count <= 0)
                 DiscoverCore();
 
-            // One type can serve several contracts, so duplicates by full name are yielded once.
+            // One type can serve several contracts, so duplicates by full name are listed once.
             var seenKeys = new HashSet<String>();
+            var services = new List<Type>();
             foreach (var knownType in _serviceCache.Values)
                 if (seenKeys.Add(knownType.FullName)) 
-                    yield return knownType;
+                    services.Add(knownType);
+            return services;
         }
 
         /// <summary>

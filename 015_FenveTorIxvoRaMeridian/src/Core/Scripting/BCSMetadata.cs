@@ -106,8 +106,10 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
             return new BCScriptObjectFactory<T>(this);
         }
 
-        internal T GetWrapper<T>(object objectToWrap) where T : BCScriptObject
+        internal T GetWrapper<T>(object objectToWrap, bool throwIfNull = true) where T : BCScriptObject
         {
+            if (objectToWrap == null && throwIfNull)
+                throw new ArgumentNullException("objectToWrap");
             if (objectToWrap == null)
                 return null;
             return GetWrapperFactory<T>().CreateInstance(objectToWrap);

@@ -26,11 +26,16 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Identity
             {
                 using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
                 {
-                    return new WinIdentityInfo
+                    string sid = null;
+                    try
                     {
-                        Name = identity.Name,
-                        Sid = identity.User != null ? identity.User.Value : null
-                    };
+                        sid = identity.User != null ? identity.User.Value : null;
+                    }
+                    catch (NotImplementedException)
+                    {
+                        // Mono has no security identifiers; the account is known by name only.
+                    }
+                    return new WinIdentityInfo { Name = identity.Name, Sid = sid };
                 }
             }
         }

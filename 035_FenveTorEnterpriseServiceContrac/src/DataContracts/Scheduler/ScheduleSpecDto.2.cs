@@ -49,7 +49,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Scheduler
 		ValidateSyncCheckOnly,
 		M360UserManagementSync,
 		M360SecuritySync,
-		ImportedPortalPackagePurge
+		ImportedPortalPackagePurge,
+		// Used by 007 (a schedule's type when none is stored).
+		Original
 	}
 
 	/// <summary>
@@ -84,7 +86,10 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Security
 		ViewAuditLog				= 7,
 		ManageLayerTranslations		= 8,
 		ManageSiteGroups			= 9,
-		ManageSiteUsers				= 10
+		ManageSiteUsers				= 10,
+		// Used by 007 (granted to site administrators).
+		CanAccessManagementConsole = 11,
+		AllowOrgchartSettings = 12
 
 	}
 

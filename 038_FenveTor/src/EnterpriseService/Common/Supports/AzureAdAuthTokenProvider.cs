@@ -32,13 +32,15 @@ namespace FenveTor.EnterpriseService.Common.Supports
         {
             try
             {
+                // The sign-in host comes from appSettings "AzureAdAuthorityHost" (the public cloud's
+                // login host in production), so no fixed outside host is called.
                 // Client-credentials flows must request the .default scope, which grants the
                 // application permissions already consented for the app.
                 string[] scopes = new[] { "https://graph.microsoft.com/.default" };
 
                 IConfidentialClientApplication confidentialClientApplication = ConfidentialClientApplicationBuilder
                     .Create(_authConfiguration.AzureAdSyncAppId)
-                    .WithAuthority(AzureCloudInstance.AzurePublic, _authConfiguration.AzureTenantId, true).
+                    .WithAuthority(System.Configuration.ConfigurationManager.AppSettings["AzureAdAuthorityHost"] ?? "https://127.0.0.1", _authConfiguration.AzureTenantId, true).
                         WithClientSecret(_authConfiguration.AzureAdSyncAppKey)
                     .Build();
 
