@@ -14,7 +14,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.SiteCache.Models;
 using FenveTor.SiteCache.Models.Administration;
 using FenveTor.SiteCache.Models.Services;
-using FenveTor.EnterpriseService.ServerUtility.Helpers;
 
 namespace FenveTor.EnterpriseServer.SiteCache.Services
 {

@@ -95,6 +95,18 @@ namespace FenveTor.EnterpriseService.ServerUtility.Supports
             if (settingsDirty)
                 siteCacheConfigSettings.PollingEnabled = !pollingDisabled;
 
+            settingsDirty = UpdateSiteCacheServers(siteCacheConfigSettings, settingsDirty, logInfo, pollingDisabled);
+
+            // Settings with no servers are never saved, even when the polling flag changed.
+            if (settingsDirty && siteCacheConfigSettings.SiteCacheServers != null && siteCacheConfigSettings.SiteCacheServers.Count != 0)
+                dao.SaveGlobalSettings<DbSiteCacheSettingsDto>(SITECACHE_GLOBALSETTINGS, null, siteCacheConfigSettings);
+        }
+
+        /// <summary>
+        /// Polls each server of the settings; returns whether the settings changed.
+        /// </summary>
+        internal static bool UpdateSiteCacheServers(DbSiteCacheSettingsDto siteCacheConfigSettings, bool settingsDirty, Action<string> logInfo, bool pollingDisabled)
+        {
             if (siteCacheConfigSettings.SiteCacheServers != null)
             {
                 foreach (var siteCacheServer in siteCacheConfigSettings.SiteCacheServers)
@@ -135,9 +147,7 @@ namespace FenveTor.EnterpriseService.ServerUtility.Supports
                 }
             }
 
-            // Settings with no servers are never saved, even when the polling flag changed.
-            if (settingsDirty && siteCacheConfigSettings.SiteCacheServers != null && siteCacheConfigSettings.SiteCacheServers.Count != 0)
-                dao.SaveGlobalSettings<DbSiteCacheSettingsDto>(SITECACHE_GLOBALSETTINGS, null, siteCacheConfigSettings);
+            return settingsDirty;
         }
     }
 }

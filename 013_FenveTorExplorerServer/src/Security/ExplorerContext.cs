@@ -12,7 +12,7 @@ using FenveTor.ExplorerServer.Business;
 using FenveTor.ExplorerServer.Business.Security;
 using FenveTor.ExplorerServer.Data.DataTransferObjects;
 using FenveTor.Logging;
-using DaldeVik = global::FenveTor.ExplorerServer.Core.DaldeVik;
+using DaldeVik = global::FenveTor.ExplorerServer.DaldeVik;
 using System.Security.Principal;
 using System.Threading;
 using System.Web;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Security.Principal;
 using System.Text;
 using System.Web;
-using FenveTor.EnterpriseService.Common.Supports.Nebula;
 using FenveTor.Explorer.Common.BusinessObjects.Security;
 using FenveTor.Logging;
 using SysExplorerServer = FenveTor.ExplorerServer.Properties.ExplorerServer;

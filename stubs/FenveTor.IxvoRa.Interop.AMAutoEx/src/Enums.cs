@@ -3,13 +3,20 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
 {
     public enum AE_EMN_FORMAT
     {
+        EMFORMAT_HTML,
     }
 
     public enum AE_EMN_PROFILE
     {
+        EMPROFILE_MANAGER,
+        EMPROFILE_OWNER,
+        EMPROFILE_SUBSCRIBER,
     }
 
     public enum AE_TDPF
     {
+        AE_TDPF_NODEFVALUE,
+        AE_TDPF_NOSELECTION,
+        AE_TDPF_TAKEFROM_TRANSITION,
     }
 }

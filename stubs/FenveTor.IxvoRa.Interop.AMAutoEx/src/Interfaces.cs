@@ -24,17 +24,17 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
 
     public partial interface IAELookupListDesigner
     {
-        void AlterColumns(ref object p1, ref object p2);
+        void AlterColumns(ref object safeDeleteColumnNames, ref object safeAppendColumnsInfo);
     }
 
     public partial interface IAEMetaData2
     {
-        object EvaluateExp(string p1, int p2);
+        object EvaluateExp(string itemScript, int p2);
     }
 
     public partial interface IAEMetaData5 : IAEMetaData2
     {
-        object GetWFDef(string p1, bool p2);
+        object GetWFDef(string name, bool p2);
     }
 
     public partial interface IAEMetaData6 : IAEMetaData5
@@ -47,22 +47,22 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
 
     public partial interface IAEMetaData9 : IAEMetaData8
     {
-        IAENotification GetNotification(string p1, bool p2);
+        IAENotification GetNotification(string key, bool p2);
     }
 
     public partial interface IAENotification
     {
-        IAENotificationProfile GetProfile(AE_EMN_PROFILE p1);
-        int EnableProfiles { get; }
+        IAENotificationProfile GetProfile(AE_EMN_PROFILE prf);
         int BehaviorFlags { get; }
+        int EnableProfiles { get; }
     }
 
     public partial interface IAENotificationProfile
     {
-        int IncludeLinks { get; }
         object Format { get; }
-        string Subject { get; }
+        int IncludeLinks { get; }
         string Message { get; }
+        string Subject { get; }
     }
 
     public partial interface IAENotificationProfile2 : IAENotificationProfile
@@ -72,14 +72,14 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
 
     public partial interface IAEProperty
     {
-        string Source { get; }
         object Name { get; }
+        string Source { get; }
     }
 
     public partial interface IAEWFDefDesigner
     {
-        object GetWFState(string p1, bool p2);
-        object GetWFTransition(string p1, bool p2);
+        object GetWFState(string name, bool p2);
+        object GetWFTransition(string name, bool p2);
     }
 
     public partial interface IAEWFDefDesigner2 : IAEWFDefDesigner
@@ -88,8 +88,8 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
 
     public partial interface IAEWFTransition4
     {
-        object ToDoPersonsOptions { get; }
         bool EnableESignature { get; }
+        object ToDoPersonsOptions { get; }
         object WizardPages { get; }
     }
 

@@ -3,10 +3,15 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
 {
     public enum AS_CALLREMOTE_FLAGSS
     {
+        AS_CALLREMOTE_FLAGS_COLLARG,
+        AS_CALLREMOTE_FLAGS_NOARGS,
+        AS_CALLREMOTE_FLAGS_SINGLEARG,
     }
 
     public enum AS_CONFIRM_ACTION
     {
+        AS_CONFIRM_ERROR,
+        AS_CONFIRM_RENDITION_DELETE,
     }
 
     public enum AS_WF_STATE

@@ -7,12 +7,12 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
 
     public partial interface IASBatchOperation2 : IASBatchOperation
     {
-        void Abort(string p1);
-        void AddDocumentToBatch(string p1);
-        void FailCurrent(string p1);
-        void PrintDetails(string p1);
-        object get_Argument(string p1);
-        void set_Argument(string p1, ref object p2);
+        void Abort(string message);
+        void AddDocumentToBatch(string objectID);
+        void FailCurrent(string message);
+        void PrintDetails(string message);
+        object get_Argument(string name);
+        void set_Argument(string name, ref object p2);
         int BatchIndex { get; }
         int BatchSize { get; }
         int CountFailed { get; }
@@ -24,28 +24,28 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
     public partial interface IASBriefCase
     {
         string Archive();
-        void GenerateTransmittalSheet(string p1);
-        object get_Property(string p1);
-        void set_Property(string p1, ref object p2);
-        bool SkipCurrentDocContent { get; set; }
+        void GenerateTransmittalSheet(string templateName);
+        object get_Property(string name);
+        void set_Property(string name, ref object p2);
         object MailMessage { get; }
         string Path { get; set; }
+        bool SkipCurrentDocContent { get; set; }
         string TemplateName { get; set; }
         object Transmittal { get; }
     }
 
     public partial interface IASClient
     {
-        void Goto(string p1);
-        void GotoView(string p1);
-        void GotoWA(string p1);
-        void OpenInApplication(string p1);
+        void Goto(string objectID);
+        void GotoView(string name);
+        void GotoWA(string objectID);
+        void OpenInApplication(string objectID);
         void Refresh(int p1);
-        object get_Argument(string p1);
+        object get_Argument(string name);
         bool get_Confirmation(int p1);
-        void set_Argument(string p1, ref object p2);
+        void set_Argument(string name, ref object p2);
         void set_Confirmation(int p1, bool p2);
-        object ClientID { get; }
+        int ClientID { get; }
         string ClientProductCode { get; }
         string CurrentView { get; }
         string Type { get; }
@@ -56,13 +56,13 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
     {
         object NewMailMessage();
         string CurrentScope { get; set; }
-        object ImportDetails { get; }
-        object ImportType { get; }
+        int ImportDetails { get; }
+        int ImportType { get; }
     }
 
     public partial interface IASCollection : System.Collections.IEnumerable
     {
-        void Remove(ref object p1);
+        void Remove(ref object indexObject);
         void RemoveAll();
         int Count { get; }
     }
@@ -75,42 +75,42 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
     {
         void ApplyPropertyValues();
         void CalculateFileType();
-        object CallRemote(string p1, string p2, string p3, string p4, string p5, ref object p6, int p7);
-        void ChangeDocumentType(ref object p1);
-        void ChangeManager(string p1);
-        void ChangeTodoPerson(string p1, string p2);
-        void ChangeWorkflowState(int p1, string p2, string p3);
+        object CallRemote(string url, string username, string password, string remoteVault, string expression, ref object argument, int p7);
+        void ChangeDocumentType(ref object nameObject);
+        void ChangeManager(string managerUserName);
+        void ChangeTodoPerson(string todoUserName, string comment);
+        void ChangeWorkflowState(int p1, string comment, string todoUserName);
         void ClearRedlines();
         void ConfirmMerged();
         void ConfirmSuperseded();
-        void ExecTransition(ref object p1, ref object p2, ref object p3);
-        object GetExpectedTransitionResult(object p1);
+        void ExecTransition(ref object nameObject, ref object commentArg, ref object todoObject);
+        int GetExpectedTransitionResult(object theWorkflowTransition);
         void LockLWS();
         void LockMasterDocument();
-        void Log(string p1);
-        void Migrate(string p1, ref object p2, ref object p3);
+        void Log(string message);
+        void Migrate(string workflowName, ref object stateArg, ref object commentArg);
         void MoveTo(IASFolder p1, int p2);
-        void ReassignManagers(ref object p1, ref object p2);
-        void ReassignToDoPersons(ref object p1, ref object p2);
+        void ReassignManagers(ref object namesObject, ref object commentArg);
+        void ReassignToDoPersons(ref object namesObject, ref object commentArg);
         void ReleaseChange(string p1);
-        void Reroute(ref object p1, ref object p2, ref object p3);
+        void Reroute(ref object nameObject, ref object commentArg, ref object todoObject);
         void ResetPropertyValues();
         void RevokeChange();
         void RevokeWorkflow();
         void StartChange(string p1);
-        void StartWorkFlow(string p1, ref object p2, ref object p3, ref object p4, ref object p5);
+        void StartWorkFlow(string workflowName, ref object transitionObject, ref object commentArg, ref object todoObject, ref object managerObject);
         void UnlockLWS();
         void UnlockMasterDocument();
-        bool get_CanEditProperty(string p1);
-        bool get_IsUniqueValue(string p1, ref object p2);
-        object get_Property(string p1);
-        void set_Property(string p1, ref object p2);
+        bool get_CanEditProperty(string name);
+        bool get_IsUniqueValue(string propertyDefFullName, ref object p2);
+        object get_Property(string name);
+        void set_Property(string name, ref object p2);
         object Briefcase { get; }
         object CWFManagers { get; }
         object CWFState { get; }
         object CWFTodoPersons { get; }
-        System.DateTime Created { get; }
         object CreatedBy { get; }
+        System.DateTime Created { get; }
         object DocumentType { get; }
         string FileName { get; set; }
         string FileType { get; }
@@ -119,12 +119,12 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
         bool HasOutgoingReferences { get; }
         bool HasRedlines { get; }
         string ID { get; }
-        object ImportType { get; }
+        int ImportType { get; }
         bool IsInCurrentWA { get; }
         bool IsUnderRevision { get; }
         object MasterDocument { get; }
-        System.DateTime Modified { get; }
         object ModifiedBy { get; }
+        System.DateTime Modified { get; }
         object ParentFolder { get; }
         object ParentProject { get; }
         string Path { get; }
@@ -136,7 +136,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
         string VersionID { get; }
         string WorkFlowAction { get; }
         object WorkFlowManager { get; }
-        object WorkFlowState { get; }
+        int WorkFlowState { get; }
         object WorkFlowTodoPerson { get; }
     }
 
@@ -146,9 +146,9 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
 
     public partial interface IASFolder
     {
-        object get_Sequence(string p1);
-        System.DateTime Created { get; }
+        object get_Sequence(string name);
         object CreatedBy { get; }
+        System.DateTime Created { get; }
         string Name { get; set; }
         object ParentFolder { get; }
         string Path { get; }
@@ -157,21 +157,21 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
     public partial interface IASFolder2 : IASFolder
     {
         void ApplyPropertyValues();
-        void ChangeFolderType(string p1);
-        object NewFolder(string p1, string p2, int p3);
+        void ChangeFolderType(string name);
+        object NewFolder(string name, string typeName, int p3);
         void ResetPropertyValues();
-        object get_Property(string p1);
-        void set_Property(string p1, ref object p2);
+        object get_Property(string name);
+        void set_Property(string name, ref object p2);
         string TypeDisplayName { get; }
         string TypeName { get; }
     }
 
     public partial interface IASFolder3 : IASFolder2
     {
-        object GetSubFolder(string p1, string p2, int p3);
+        object GetSubFolder(string name, string typeName, int p3);
         void MoveTo(IASFolder p1, int p2);
-        bool IsProject { get; }
         string ID { get; }
+        bool IsProject { get; }
         object ParentProject { get; }
         string ShareID { get; }
     }
@@ -195,8 +195,8 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
 
     public partial interface IASMailAttachments : IASCollection
     {
-        IASMailAttachment Add(string p1, string p2);
-        IASMailAttachment get_Attachment(ref object p1);
+        IASMailAttachment Add(string filePath, string name);
+        IASMailAttachment get_Attachment(ref object safeIndex);
     }
 
     public partial interface IASMailItem
@@ -223,42 +223,42 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
 
     public partial interface IASMailRecipients : IASCollection
     {
-        IASMailRecipient Add(string p1, int p2, string p3);
-        IASMailRecipient get_Recipient(ref object p1);
+        IASMailRecipient Add(string address, int p2, string name);
+        IASMailRecipient get_Recipient(ref object safeIndex);
     }
 
     public partial interface IASQuery
     {
-        object GetValues(ref object p1, ref object p2, ref object p3, ref object p4, ref object p5, ref object p6);
-        object GetValuesEx(string p1, string p2, string p3, string p4, string p5, ref object p6, ref object p7);
-        string Name { get; }
+        object GetValues(ref object safeMatchColumns, ref object safeMatchValues, ref object safeOutColumns, ref object safeDistinct, ref object safeOrderByColumns, ref object safeFieldsInfo);
+        object GetValuesEx(string selectList, string whereFilter, string groupBy, string having, string orderBy, ref object safeParameters, ref object safeFieldsInfo);
         object DBConnection { get; }
         string DisplayName { get; }
-        object Type { get; }
+        string Name { get; }
+        int Type { get; }
     }
 
     public partial interface IASSequence
     {
-        int SetTo(int p1);
-        int get_Next(int p1);
+        int SetTo(int number);
+        int get_Next(int startAt);
         int Value { get; }
     }
 
     public partial interface IASTable : IASQuery
     {
-        void AddValues(ref object p1, ref object p2);
+        void AddValues(ref object safeColumns, ref object safeValues);
         void Clean();
-        void DeleteValues(ref object p1, ref object p2);
-        void DeleteValuesEx(string p1, ref object p2);
-        void UpdateValues(ref object p1, ref object p2, ref object p3, ref object p4);
-        void UpdateValuesEx(string p1, ref object p2, ref object p3, ref object p4);
+        void DeleteValues(ref object safeMatchColumns, ref object safeMatchValues);
+        void DeleteValuesEx(string whereFilter, ref object safeParameters);
+        void UpdateValues(ref object safeMatchColumns, ref object safeMatchValues, ref object safeSetColumns, ref object safeSetValues);
+        void UpdateValuesEx(string whereFilter, ref object safeParameters, ref object setColumns, ref object setValues);
         object ColumnsInfo { get; }
     }
 
     public partial interface IASUser
     {
-        bool get_HasPrivilege(int p1, object p2);
-        bool get_HasRole(string p1, object p2);
+        bool get_HasPrivilege(string privilegeName, object p2);
+        bool get_HasRole(string name, object p2);
         object AllEMails { get; }
         string EmailAddress { get; set; }
         string FullName { get; }
@@ -268,18 +268,18 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
 
     public partial interface IASVault
     {
-        object CallRemote(string p1, string p2, string p3, string p4, string p5, ref object p6, int p7);
-        string ComposeURL(object p1, int p2);
-        object ExecSQL(string p1, string p2, ref object p3);
-        object GetGroups(int p1, string p2);
-        IASWorkArea GetSubWorkArea(string p1);
-        object GetUsers(int p1, string p2);
-        object get_Argument(string p1);
-        object get_Query(string p1);
-        object get_Sequence(string p1);
-        object get_Table(string p1);
-        object get_User(string p1);
-        void set_Argument(string p1, ref object p2);
+        object CallRemote(string url, string username, string password, string remoteVault, string expression, ref object safeArgs, int p7);
+        string ComposeURL(object underlyingObject, int p2);
+        object ExecSQL(string connectionString, string query, ref object safeParameters);
+        object GetGroups(int p1, string userName);
+        IASWorkArea GetSubWorkArea(string name);
+        object GetUsers(int p1, string groupName);
+        object get_Argument(string name);
+        object get_Query(string name);
+        object get_Sequence(string name);
+        object get_Table(string name);
+        object get_User(string name);
+        void set_Argument(string name, ref object p2);
         IASWorkArea CurrentWorkArea { get; }
         object Moment { get; }
         string Name { get; }
@@ -299,10 +299,10 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
 
     public partial interface IASWorkArea
     {
-        bool CanExecuteTransition(string p1);
-        void ExecuteTransition(string p1);
-        object GetSubWorkArea(string p1);
-        object get_Sequence(string p1);
+        bool CanExecuteTransition(string name);
+        void ExecuteTransition(string name);
+        object GetSubWorkArea(string name);
+        object get_Sequence(string name);
         System.DateTime Created { get; }
         string CurrentState { get; }
         int Depth { get; }
@@ -313,7 +313,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
         object ParentWorkArea { get; }
         string Path { get; }
         bool RetainsHistory { get; }
-        object StateFlags { get; }
+        int StateFlags { get; }
         string TemplateName { get; }
         bool WorkIsolationMode { get; }
     }

@@ -7,7 +7,7 @@ namespace FenveTor.IxvoRa.Interop.AMBot
     {
         private readonly StandInState State = new StandInState("AMShareTakerClass");
 
-        public object GetSharedObject(string p1)
+        public object GetSharedObject(string shareID)
         {
             throw State.NotKept("GetSharedObject");
         }

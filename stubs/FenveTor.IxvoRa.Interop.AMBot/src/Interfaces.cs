@@ -4,6 +4,6 @@ namespace FenveTor.IxvoRa.Interop.AMBot
     /// <summary>Coclass interface of AMShareTakerClass.</summary>
     public partial interface AMShareTaker
     {
-        object GetSharedObject(string p1);
+        object GetSharedObject(string shareID);
     }
 }

@@ -12,39 +12,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<object>("AMServer"); }
         }
 
-        public void CloseRepository(bool p1)
+        public string AMFSSharePath
         {
-            throw State.NotKept("CloseRepository");
-        }
-
-        public bool IsOpen
-        {
-            get { return State.Get<bool>("IsOpen"); }
-        }
-
-        public string Name
-        {
-            get { return State.Get<string>("Name"); }
-        }
-
-        public void OpenRepositoryEx(string p1, string p2, ref object p3, ref object p4, bool p5, object p6, FenveTor.IxvoRa.Interop.AMOm.TRANSACTIONMODE p7, object p8)
-        {
-            throw State.NotKept("OpenRepositoryEx");
-        }
-
-        public IAMFSObject GetFSObject(string p1)
-        {
-            throw State.NotKept("GetFSObject");
-        }
-
-        public string IDToPath(string p1)
-        {
-            throw State.NotKept("IDToPath");
-        }
-
-        public object AMLicense
-        {
-            get { return State.Get<object>("AMLicense"); }
+            get { return State.Get<string>("AMFSSharePath"); }
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection Baselines
@@ -55,21 +25,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public string ContextPath
         {
             get { return State.Get<string>("ContextPath"); }
-        }
-
-        public string AMFSSharePath
-        {
-            get { return State.Get<string>("AMFSSharePath"); }
-        }
-
-        public string get_Path(bool p1)
-        {
-            throw State.NotKept("get_Path");
-        }
-
-        public System.DateTime CreationDate
-        {
-            get { return State.Get<System.DateTime>("CreationDate"); }
         }
 
         public AMWorkList CurrentWorkList
@@ -88,102 +43,82 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             set { State.Set("DisplayName", value); }
         }
 
-        public int DocumentCount
-        {
-            get { return State.Get<int>("DocumentCount"); }
-        }
-
         public string EDMServerVersion
         {
             get { return State.Get<string>("EDMServerVersion"); }
         }
 
-        public object Environment
-        {
-            get { return State.Get<object>("Environment"); }
-        }
-
-        public IAMMultiContextQueryResult ExecuteMultiContextQuery(IAMSearchQuery p1, object p2, int p3)
-        {
-            throw State.NotKept("ExecuteMultiContextQuery");
-        }
-
-        public IAMMultiContextQueryResult ExecuteMultiContextQuery2(IAMSearchQuery p1, string p2, int p3, bool p4, object p5, int p6)
+        public IAMMultiContextQueryResult ExecuteMultiContextQuery2(IAMSearchQuery theSearchQuery, string waNameFilter, int p3, bool includeAllWorkLists, object p5, int p6)
         {
             throw State.NotKept("ExecuteMultiContextQuery2");
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery(IAMSearchQuery p1, object p2, int p3, object p4)
+        public IAMMultiContextQueryResult ExecuteMultiContextQuery(IAMSearchQuery theSearchQuery, object p2, int p3)
+        {
+            throw State.NotKept("ExecuteMultiContextQuery");
+        }
+
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery(IAMSearchQuery searchQuery, object propertyDefs, int sortOn, object scope)
         {
             throw State.NotKept("ExecuteQuery");
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteReport(ref object p1, ref object p2, bool p3)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteReport(ref object objectIDObj, ref object scope, bool recursive)
         {
             throw State.NotKept("ExecuteReport");
         }
 
-        public object GetAnyWorkPackage(string p1)
+        public object GetAnyWorkPackage(string objectID)
         {
             throw State.NotKept("GetAnyWorkPackage");
         }
 
-        public object GetBaseline(string p1)
+        public object GetBaseline(string objectID)
         {
             throw State.NotKept("GetBaseline");
         }
 
-        public void GetDBDriverVersionInfo(out string p1, out string p2, out string p3)
+        public void GetDBDriverVersionInfo(out string fileNameTemp, out string versionTemp, out string descriptionTemp)
         {
             throw State.NotKept("GetDBDriverVersionInfo");
         }
 
-        public object GetDistinctValues(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, int p2)
+        public object GetDistinctValues(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, int maxValues)
         {
             throw State.NotKept("GetDistinctValues");
         }
 
-        public string GetDocumentIDWithGlobalID(string p1)
+        public string GetDocumentIDWithGlobalID(string globalID)
         {
             throw State.NotKept("GetDocumentIDWithGlobalID");
         }
 
-        public string GetFSObjectIDWithVersionID(string p1)
+        public string GetFSObjectIDWithVersionID(string versionID)
         {
             throw State.NotKept("GetFSObjectIDWithVersionID");
         }
 
-        public string GetFullUserName(string p1, bool p2)
-        {
-            throw State.NotKept("GetFullUserName");
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableView GetNavigationItems(AMNavigationView p1, ref object p2, object p3, int p4)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableView GetNavigationItems(AMNavigationView p1, ref object objNavigationPath, object p3, int p4)
         {
             throw State.NotKept("GetNavigationItems");
         }
 
-        public object GetSelection(string p1)
+        public object GetSelection(string objectID)
         {
             throw State.NotKept("GetSelection");
         }
 
-        public object GetSubWorkPackage(string p1)
+        public object GetSubWorkPackage(string objectID)
         {
             throw State.NotKept("GetSubWorkPackage");
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableView GetUserPrivileges(string p1, ref object p2, int p3)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableView GetUserPrivileges(string userName, ref object enclosureIDObj, int p3)
         {
             throw State.NotKept("GetUserPrivileges");
         }
 
-        public bool HasPrivilege(string p1, ref object p2, ref object p3, ref object p4, ref object p5, int p6)
-        {
-            throw State.NotKept("HasPrivilege");
-        }
-
-        public object GetWorkList(string p1)
+        public object GetWorkList(string objectID)
         {
             throw State.NotKept("GetWorkList");
         }
@@ -193,14 +128,14 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("GetWorklistFromMainArea");
         }
 
+        public bool HasPrivilege(string userName, ref object enclosureIDObj, ref object privilegeIDObj, ref object privilegeNameObj, ref object privilegeNameListObj, int p6)
+        {
+            throw State.NotKept("HasPrivilege");
+        }
+
         public object ImportDocument(IAMFolder p1, AMDocumentType p2, DWF_STATES p3, AMDocumentTemplate p4)
         {
             throw State.NotKept("ImportDocument");
-        }
-
-        public void Invalidate()
-        {
-            throw State.NotKept("Invalidate");
         }
 
         public bool IsRevoked
@@ -208,24 +143,19 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<bool>("IsRevoked"); }
         }
 
-        public bool IsUserMode
-        {
-            get { return State.Get<bool>("IsUserMode"); }
-        }
-
         public bool IsWorkIsolationMode
         {
             get { return State.Get<bool>("IsWorkIsolationMode"); }
         }
 
-        public object LoadPropertyValues(object p1, ref object p2, ref int p3)
-        {
-            throw State.NotKept("LoadPropertyValues");
-        }
-
-        public object LoadPropertyValuesEx(object p1, ref object p2, int p3)
+        public object LoadPropertyValuesEx(object underlyingObject, ref object propIDsOrNames, int p3)
         {
             throw State.NotKept("LoadPropertyValuesEx");
+        }
+
+        public object LoadPropertyValues(object underlyingObject, ref object propertyDefsObj, ref int errorIndex)
+        {
+            throw State.NotKept("LoadPropertyValues");
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection MainWorkPackages
@@ -238,11 +168,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("MakeSelection");
         }
 
-        public object Moment
-        {
-            get { return State.Get<object>("Moment"); }
-        }
-
         public System.DateTime MomentDate
         {
             get { return State.Get<System.DateTime>("MomentDate"); }
@@ -251,16 +176,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public object NewBaseline()
         {
             throw State.NotKept("NewBaseline");
-        }
-
-        public AMDocument NewDocument(IAMFolder p1, AMDocumentType p2, AMDocumentTemplate p3)
-        {
-            throw State.NotKept("NewDocument");
-        }
-
-        public IAMFolder NewFolder(IAMFolder p1)
-        {
-            throw State.NotKept("NewFolder");
         }
 
         public object NewSearchQuery()
@@ -278,9 +193,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("NewSubWorkPackage");
         }
 
-        public object OtherWLAccessRights
+        public FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS OtherWLAccessRights
         {
-            get { return State.Get<object>("OtherWLAccessRights"); }
+            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS>("OtherWLAccessRights"); }
         }
 
         public string PatchCode
@@ -288,19 +203,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<string>("PatchCode"); }
         }
 
-        public string PathToID(string p1)
-        {
-            throw State.NotKept("PathToID");
-        }
-
-        public void PurgeDocumentWithID(string p1)
+        public void PurgeDocumentWithID(string objectID)
         {
             throw State.NotKept("PurgeDocumentWithID");
-        }
-
-        public void Refresh()
-        {
-            throw State.NotKept("Refresh");
         }
 
         public void RemoveSubWorkPackage(AMWorkPackage p1)
@@ -314,34 +219,24 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             set { State.Set("RequireChangeThroughSubWP", value); }
         }
 
-        public void ResetSequence(string p1, int p2)
+        public void ResetSequence(string name, int newNumber)
         {
             throw State.NotKept("ResetSequence");
         }
 
-        public object Root
-        {
-            get { return State.Get<object>("Root"); }
-        }
-
-        public void SavePropertyValues(object p1, ref object p2, ref object p3)
-        {
-            throw State.NotKept("SavePropertyValues");
-        }
-
-        public void SavePropertyValuesEx(object p1, ref object p2, int p3, ref object p4)
+        public void SavePropertyValuesEx(object underlyingObject, ref object propDefs, int p3, ref object propValues)
         {
             throw State.NotKept("SavePropertyValuesEx");
+        }
+
+        public void SavePropertyValues(object underlyingObject, ref object propertySetIDobj, ref object propValues)
+        {
+            throw State.NotKept("SavePropertyValues");
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection Selections
         {
             get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection>("Selections"); }
-        }
-
-        public System.DateTime ServerTime
-        {
-            get { return State.Get<System.DateTime>("ServerTime"); }
         }
 
         public string SessionIdentification
@@ -359,11 +254,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         {
             get { return State.Get<bool>("UseObjectContext"); }
             set { State.Set("UseObjectContext", value); }
-        }
-
-        public string User
-        {
-            get { return State.Get<string>("User"); }
         }
 
         public bool UsesExternalEnvironment
@@ -394,22 +284,27 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection>("WorkLists"); }
         }
 
-        public bool get_IsUniqueValue(ref object p1, ref object p2, IAMDocument10 p3)
+        public bool get_IsUniqueValue(ref object propNameObj, ref object p2, IAMDocument10 p3)
         {
             throw State.NotKept("get_IsUniqueValue");
         }
 
-        public int get_NextSequenceNumber(string p1)
+        public int get_NextSequenceNumber(string name)
         {
             throw State.NotKept("get_NextSequenceNumber");
         }
 
-        public int get_SequenceNumber(string p1)
+        public string get_Path(bool amfsPath)
+        {
+            throw State.NotKept("get_Path");
+        }
+
+        public int get_SequenceNumber(string name)
         {
             throw State.NotKept("get_SequenceNumber");
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypes(IAMFolder p1, out bool p2)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypes(IAMFolder p1, out bool allowNoType)
         {
             throw State.NotKept("GetCreatableFolderTypes");
         }
@@ -419,24 +314,24 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("GetCreatableProjects");
         }
 
-        public object NewProjectFolder(IAMFolder p1, ICProjectDefinition p2, string p3)
+        public object NewProjectFolder(IAMFolder p1, ICProjectDefinition p2, string name)
         {
             throw State.NotKept("NewProjectFolder");
         }
 
-        public void RemoveAndPurgeSelection(ref object p1)
+        public void RemoveAndPurgeSelection(ref object id)
         {
             throw State.NotKept("RemoveAndPurgeSelection");
+        }
+
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery(IAMFolderSearchQuery searchQuery, object propertyDefs, int sortOn, object scope)
+        {
+            throw State.NotKept("ExecuteFolderQuery");
         }
 
         public object NewFolderSearchQuery()
         {
             throw State.NotKept("NewFolderSearchQuery");
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery(IAMFolderSearchQuery p1, object p2, int p3, object p4)
-        {
-            throw State.NotKept("ExecuteFolderQuery");
         }
 
         public bool DetectChangedDocuments
@@ -445,21 +340,15 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             set { State.Set("DetectChangedDocuments", value); }
         }
 
-        public object AuditTrail
-        {
-            get { return State.Get<object>("AuditTrail"); }
-        }
-
-        public bool DisableWorkAreas
-        {
-            get { return State.Get<bool>("DisableWorkAreas"); }
-            set { State.Set("DisableWorkAreas", value); }
-        }
-
         public bool APWFEnabled
         {
             get { return State.Get<bool>("APWFEnabled"); }
             set { State.Set("APWFEnabled", value); }
+        }
+
+        public object AuditTrail
+        {
+            get { return State.Get<object>("AuditTrail"); }
         }
 
         public bool CheckCredentials
@@ -468,30 +357,31 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             set { State.Set("CheckCredentials", value); }
         }
 
+        public bool DisableWorkAreas
+        {
+            get { return State.Get<bool>("DisableWorkAreas"); }
+            set { State.Set("DisableWorkAreas", value); }
+        }
+
         public bool UseESignOnTransitions
         {
             get { return State.Get<bool>("UseESignOnTransitions"); }
             set { State.Set("UseESignOnTransitions", value); }
         }
 
-        public bool get_IsUniqueValueForFolders(ref object p1, ref object p2, IAMFolder4 p3)
+        public bool get_IsUniqueValueForFolders(ref object propNameObj, ref object p2, IAMFolder4 p3)
         {
             throw State.NotKept("get_IsUniqueValueForFolders");
         }
 
-        public bool IsFQDNSSupported()
-        {
-            throw State.NotKept("IsFQDNSSupported");
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery2(IAMSearchQuery p1, ref object p2, int p3, int p4, object p5)
-        {
-            throw State.NotKept("ExecuteQuery2");
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery2(IAMFolderSearchQuery p1, ref object p2, int p3, int p4, object p5)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery2(IAMFolderSearchQuery searchQuery, ref object propertyDefsObj, int flags, int sortOn, object scope)
         {
             throw State.NotKept("ExecuteFolderQuery2");
+        }
+
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery2(IAMSearchQuery searchQuery, ref object propDefs, int flags, int sortOn, object scope)
+        {
+            throw State.NotKept("ExecuteQuery2");
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMObjectQuery GetDeletedObjects(double p1, double p2)
@@ -499,14 +389,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("GetDeletedObjects");
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleQuery(IAMSearchQuery p1, ref object p2, int p3, object p4)
+        public bool IsFQDNSSupported()
         {
-            throw State.NotKept("ExecuteSimpleQuery");
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleFolderQuery(IAMFolderSearchQuery p1, ref object p2, int p3, object p4)
-        {
-            throw State.NotKept("ExecuteSimpleFolderQuery");
+            throw State.NotKept("IsFQDNSSupported");
         }
 
         public string AssociatedExplorerRepositoryName
@@ -514,7 +399,17 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<string>("AssociatedExplorerRepositoryName"); }
         }
 
-        public object GetDistinctValues2(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, bool p2, int p3)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleFolderQuery(IAMFolderSearchQuery p1, ref object attribNames, int sortOn, object scope)
+        {
+            throw State.NotKept("ExecuteSimpleFolderQuery");
+        }
+
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleQuery(IAMSearchQuery theSearchQuery, ref object attribNames, int sortOn, object scope)
+        {
+            throw State.NotKept("ExecuteSimpleQuery");
+        }
+
+        public object GetDistinctValues2(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, bool useEffectivity, int p3)
         {
             throw State.NotKept("GetDistinctValues2");
         }

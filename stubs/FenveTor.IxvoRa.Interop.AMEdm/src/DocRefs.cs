@@ -13,12 +13,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocRef
     {
+        object Destination { get; }
         string DisplayName { get; set; }
+        object DocRefType { get; }
         string ID { get; }
         string Name { get; }
-        object DocRefType { get; }
         object Source { get; }
-        object Destination { get; }
     }
 
     public partial interface IAMDocRefType
@@ -27,16 +27,16 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocRefType4 : IAMDocRefType
     {
-        string DisplayName { get; set; }
-        string ID { get; }
         object AMClass { get; }
         bool CopyWithParent { get; set; }
         IAMDocumentType6 DestinationDocumentType { get; set; }
+        string DisplayName { get; set; }
+        string ID { get; }
         bool IsPart { get; set; }
         string Name { get; }
         bool SetByHand { get; set; }
         IAMDocumentType6 SourceDocumentType { get; set; }
-        DRT_TYPE TypeOfRefType { get; set; }
+        int TypeOfRefType { get; set; }
     }
 
     public partial interface IAMDocRefView

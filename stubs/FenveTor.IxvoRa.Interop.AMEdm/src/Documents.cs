@@ -50,7 +50,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocument8 : IAMDocument5
     {
-        object GetStream(object p1, int p2);
+        object GetStream(object renditionStorage, int p2);
         object ContentStorage { get; }
     }
 
@@ -61,26 +61,26 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         void ChangeDocumentType(IAMDocumentType6 p1);
         IAMDocument5 CopyEx(IAMFolder4 p1, int p2);
         string CreateGlobalID();
-        void DeleteOutGoingDocRefWithID(string p1);
+        void DeleteOutGoingDocRefWithID(string docRefID);
         IAMDocument5 DeriveEx(IAMFolder4 p1, int p2);
-        void EndNewRedlineVersion(bool p1);
-        void EndNewThumbnailVersion(bool p1);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetDocReferences(IAMDocRefType4 p1, bool p2, int p3, bool p4);
-        void GetDocumentInfo(int p1, out int p2, out System.DateTime p3, out string p4, out string p5);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetReferencedDocuments(IAMDocRefType4 p1, bool p2, int p3, bool p4);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefs(IAMDocRefType4 p1, bool p2);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocuments(IAMDocRefType4 p1, bool p2);
-        object LoadProperties(string p1);
-        AMDocRef NewDocRef(ref object p1, IAMDocRefType4 p2);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection OutgoingDocRefs(IAMDocRefType4 p1, bool p2);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocuments(IAMDocRefType4 p1, bool p2);
+        void EndNewRedlineVersion(bool abort);
+        void EndNewThumbnailVersion(bool abort);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetDocReferences(IAMDocRefType4 p1, bool recursive, int p3, bool incoming);
+        void GetDocumentInfo(int p1, out int theFlags, out System.DateTime modifiedDate, out string lockID, out string path);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetReferencedDocuments(IAMDocRefType4 p1, bool recursive, int p3, bool incoming);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefs(IAMDocRefType4 p1, bool recursive);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocuments(IAMDocRefType4 p1, bool recursive);
+        object LoadProperties(string propertySetName);
+        AMDocRef NewDocRef(ref object oDestDocumentID, IAMDocRefType4 p2);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection OutgoingDocRefs(IAMDocRefType4 p1, bool recursive);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocuments(IAMDocRefType4 p1, bool recursive);
         object ReplaceEx(IAMFolder4 p1, int p2);
-        void SaveProperties(FenveTor.IxvoRa.Interop.AMOm.AMPropertyCollection p1);
+        void SaveProperties(FenveTor.IxvoRa.Interop.AMOm.AMPropertyCollection theCollection);
         void SetFullTextReindex();
-        bool get_HasRedlineData(bool p1);
-        object get_NavigationPath(IAMNavigationView2 p1);
+        bool get_HasRedlineData(bool updateHasRedlines);
+        object get_NavigationPath(IAMNavigationView2 theNavigationView);
         object Repository { get; }
-        object AccessRights { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
         bool CanEditContent { get; }
         bool CanEditRedlines { get; }
         bool CanViewContent { get; }
@@ -90,7 +90,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string GlobalID { get; set; }
         bool HasRedlines { get; }
         string LockID { get; set; }
-        object RedlineAccessRights { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS RedlineAccessRights { get; }
         string Status { get; }
         System.DateTime ThumbnailUpdated { get; set; }
         string ViewerData { get; set; }
@@ -98,19 +98,19 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocument12 : IAMDocument10
     {
-        FenveTor.IxvoRa.Interop.AMOm.AMStorage RenditionStorage { get; }
+        bool CanEditRenditionRedlines { get; }
         FenveTor.IxvoRa.Interop.AMOm.AMStorage RedlineStorage { get; }
         FenveTor.IxvoRa.Interop.AMOm.AMStorage RenditionRedlinesStorage { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMStorage RenditionStorage { get; }
         FenveTor.IxvoRa.Interop.AMOm.AMStorage ThumbnailStorage { get; }
-        bool CanEditRenditionRedlines { get; }
     }
 
     public partial interface IAMDocument14 : IAMDocument12
     {
-        string GetStreamInfo(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool p2, bool p3, ref bool p4, bool p5, ref int p6, ref int p7);
-        string GetStreamPath(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool p2);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 p1, bool p2, ref object p3);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 p1, bool p2, ref object p3);
+        string GetStreamInfo(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool relativePath, bool p3, ref bool streamExists, bool p5, ref int streamSizeLSW, ref int streamSizeMSW);
+        string GetStreamPath(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool relativePath);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames);
     }
 
     public partial interface IAMDocumentTemplate
@@ -130,8 +130,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocumentTemplateContainer
     {
-        object GetDocumentTemplate(string p1);
-        object NewDocumentTemplate(string p1);
+        object GetDocumentTemplate(string objectID);
+        object NewDocumentTemplate(string name);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection DocumentTemplates { get; }
     }
 
@@ -141,18 +141,18 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocumentType6 : IAMDocumentType
     {
-        object GetDocumentTemplate(string p1);
-        object NewDocumentTemplate(string p1);
+        object GetDocumentTemplate(string templateID);
+        object NewDocumentTemplate(string name);
         bool get_BlankFirstVersion(int p1);
         int get_VersioningNumbering(int p1);
-        void set_BlankFirstVersion(int p1, bool p2);
+        void set_BlankFirstVersion(int p1, bool isBlank);
         void set_VersioningNumbering(int p1, int p2);
         object AMClass { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllPropertySets { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllUIExtensions { get; }
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection LocalUIExtensions { get; }
         int Availability { get; set; }
         string BlankCode { get; set; }
+        string ChangeName { get; set; }
         int DefaultDuplicationRule { get; set; }
         string Description { get; set; }
         string DisplayName { get; set; }
@@ -163,9 +163,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         DWF_STATES InitialWFStateAfterDerive { get; set; }
         bool IsHybrid { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection LocalPropertySets { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMTableViewCollection LocalUIExtensions { get; }
         AMExtensionMapping MainPartExtension { get; set; }
         string Name { get; }
-        string ChangeName { get; set; }
         bool ResetRevisionOnReplacement { get; set; }
         string Separator { get; set; }
         int TitleBlockUpdateFlags { get; set; }
@@ -180,11 +180,11 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMHybridDocument3 : IAMHybridDocument
     {
-        AMDocument AttachPart(string p1);
+        AMDocument AttachPart(string objectID);
         void ConvertToMainPart();
-        AMDocument CreateHybridPart(string p1);
-        void DeletePart(string p1);
-        AMDocument DetachPart(string p1, IAMDocumentType6 p2);
+        AMDocument CreateHybridPart(string displayName);
+        void DeletePart(string objectID);
+        AMDocument DetachPart(string objectID, IAMDocumentType6 p2);
         string GetParentID();
         object get_HybridParts(object p1, int p2);
     }
@@ -194,8 +194,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         System.DateTime ExpirationDate { get; set; }
         bool RemoveLocalCopy { get; set; }
         System.DateTime RestrictedAccessDate { get; set; }
-        System.DateTime RetentionModified { get; }
         string RetentionModifiedBy { get; }
+        System.DateTime RetentionModified { get; }
     }
 
     public partial interface IAMVersionable
@@ -204,11 +204,11 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMVersionable5 : IAMVersionable
     {
-        void BeginDraftVersion(out string p1);
-        void BeginDraftVersionWithComment(string p1, out string p2);
-        void EndDocumentDraftVersion(int p1, string p2);
+        void BeginDraftVersion(out string nextVersionNumber);
+        void BeginDraftVersionWithComment(string message, out string nextVersionNumber);
+        void EndDocumentDraftVersion(int p1, string message);
         void Freeze();
-        void MoveDocumentToWorklist(AMWorkList p1, string p2);
+        void MoveDocumentToWorklist(AMWorkList p1, string message);
         void RestoreVersion(IAMVersionable p1);
         bool CanRevise { get; }
         string ContextPath { get; }
@@ -228,8 +228,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         System.DateTime SubmitReleaseDateTime { get; }
         string SubmitReleasePerson { get; }
         string SubmittedFromWLOf { get; }
-        string UnderRevisionBy { get; }
         bool UnderRevisionByMe { get; }
+        string UnderRevisionBy { get; }
         int VersionCount { get; }
         string VersionID { get; }
         string VersionName { get; set; }

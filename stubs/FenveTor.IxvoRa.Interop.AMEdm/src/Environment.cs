@@ -13,44 +13,44 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     public partial interface IAMEDMEnvironment9 : IAMEDMEnvironment
     {
         void ApplyTmpFieldPathDefinition();
-        void CopyDocumentTypePrivileges(ref object p1, ref object p2);
+        void CopyDocumentTypePrivileges(ref object src, ref object dest);
         void CreateFieldPathDefinition();
         void CreateTmpFieldPathDefinition();
         void DeleteTmpFieldPathDefinition();
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableDocumentTypes(string p1, string p2, ref object p3, int p4);
-        object GetDocRefType(string p1);
-        object GetDocumentType(string p1);
-        object GetExtensionMapping(string p1);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableDocumentTypes(string userName, string extension, ref object enclosureIDAsObject, int p4);
+        object GetDocRefType(string objectID);
+        object GetDocumentType(string objectID);
+        object GetExtensionMapping(string objectID);
         object GetFieldPathDefinition(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1);
         object GetFieldPathLevel(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1);
-        object GetGlobalSearchQuery(string p1);
-        object GetLookupListWithID(string p1);
-        object GetLookupListWithName(string p1);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetMappedDocumentTypes(string p1);
+        object GetGlobalSearchQuery(string objectID);
+        object GetLookupListWithID(string objectID);
+        object GetLookupListWithName(string name);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetMappedDocumentTypes(string extension);
         System.DateTime GetModificationDate();
-        object GetNavigationView(string p1);
-        object GetPropertySet(string p1);
-        object GetReport(string p1);
-        object GetStoredPropertyDefCollection(string p1);
-        object GetStoredSearchQuery(string p1);
-        object GetUIExtensionRef(string p1);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetUIExtensionRefsWithTypeID(string p1);
-        object GetWorkPackageTemplate(string p1);
-        object GetWorkflowDefinition(string p1);
-        object NewDocRefType(string p1);
-        object NewDocumentType(string p1);
-        object NewExtensionMapping(string p1);
-        object NewGlobalSearchQuery(string p1);
-        object NewLookupList(string p1);
-        object NewNavigationView(string p1);
-        object NewPropertySet(string p1);
-        object NewReport(string p1);
-        object NewStoredPropertyDefCollection(string p1);
-        object NewStoredSearchQuery(string p1);
-        object NewUIExtensionRef(string p1);
-        object NewWorkPackageTemplate(string p1);
-        object NewWorkflowDefinition(string p1);
-        void SetUserRolePrivileges(ref object p1, ref object p2, ref object p3, int p4);
+        object GetNavigationView(string objectID);
+        object GetPropertySet(string objectID);
+        object GetReport(string objectID);
+        object GetStoredPropertyDefCollection(string objectID);
+        object GetStoredSearchQuery(string objectID);
+        object GetUIExtensionRef(string objectID);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetUIExtensionRefsWithTypeID(string typeID);
+        object GetWorkPackageTemplate(string objectID);
+        object GetWorkflowDefinition(string objectID);
+        object NewDocRefType(string name);
+        object NewDocumentType(string name);
+        object NewExtensionMapping(string name);
+        object NewGlobalSearchQuery(string name);
+        object NewLookupList(string name);
+        object NewNavigationView(string name);
+        object NewPropertySet(string name);
+        object NewReport(string name);
+        object NewStoredPropertyDefCollection(string name);
+        object NewStoredSearchQuery(string name);
+        object NewUIExtensionRef(string name);
+        object NewWorkPackageTemplate(string name);
+        object NewWorkflowDefinition(string name);
+        void SetUserRolePrivileges(ref object roleNameOrIDAsObject, ref object privilegeNamesToDeleteAsObject, ref object privilegeNamesToAddAsObject, int p4);
         void UpdateModificationDate();
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllDocumentProperties { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AvailableNavigationViews { get; }
@@ -87,8 +87,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMEDMEnvironment10 : IAMEDMEnvironment9
     {
-        object GetFolderType(string p1);
-        object NewFolderType(string p1);
+        object GetFolderType(string objectID);
+        object NewFolderType(string name);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllFolderProperties { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllUnassignedProperties { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllowedInFieldPathProperties { get; }
@@ -97,8 +97,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMEDMEnvironment11 : IAMEDMEnvironment10
     {
-        object GetICProjectDefinition(string p1);
-        object NewICProjectDefinition(string p1);
+        object GetICProjectDefinition(string objectID);
+        object NewICProjectDefinition(string name);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection ICProjectDefinitions { get; }
     }
 
@@ -109,8 +109,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMEDMEnvironment13 : IAMEDMEnvironment12
     {
-        object GetStoredFolderSearchQuery(string p1);
-        object NewStoredFolderSearchQuery(string p1);
+        object GetStoredFolderSearchQuery(string objectID);
+        object NewStoredFolderSearchQuery(string name);
         object FolderSearchPropertyDefCollection { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection StoredFolderSearchQueries { get; }
     }

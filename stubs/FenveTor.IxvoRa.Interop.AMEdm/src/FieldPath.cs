@@ -13,8 +13,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMFieldPathBranch
     {
-        AMFieldPathLevel GetLevelWithName(string p1);
-        AMFieldPathLevel NewLevel(string p1, int p2);
+        AMFieldPathLevel GetLevelWithName(string name);
+        AMFieldPathLevel NewLevel(string name, int index);
         string DisplayName { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection DocumentTypes { get; }
         string ID { get; }
@@ -30,41 +30,41 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMFieldPathDefinition2 : IAMFieldPathDefinition
     {
-        AMFieldPathLevel GetAnyLevelWithID(string p1);
-        AMFieldPathLevel GetLevelWithName(string p1);
-        object GetNamePartWithName(string p1);
-        object LevelValues(string p1, IAMDocumentType6 p2);
-        AMFieldPathLevel MapFolder(IAMFolder4 p1, FenveTor.IxvoRa.Interop.AMOm.DAMPropertyDef2 p2, int p3);
-        AMDocument NewDocument(IAMDocumentType6 p1, string p2, IAMDocumentTemplate2 p3);
-        AMFieldPathLevel NewLevel(string p1, int p2);
-        object NewNamePart(string p1);
+        AMFieldPathLevel GetAnyLevelWithID(string objectID);
+        AMFieldPathLevel GetLevelWithName(string name);
+        object GetNamePartWithName(string name);
+        object LevelValues(string partialPath, IAMDocumentType6 p2);
+        AMFieldPathLevel MapFolder(IAMFolder4 theFolder, FenveTor.IxvoRa.Interop.AMOm.DAMPropertyDef2 thePropertyDef, int p3);
+        AMDocument NewDocument(IAMDocumentType6 theDocumentType, string path, IAMDocumentTemplate2 p3);
+        AMFieldPathLevel NewLevel(string name, int index);
+        object NewNamePart(string name);
         int NextNamePartSequence();
-        void ResetNamePartSequence(int p1);
-        void UnMap(IAMFieldPathLevel p1);
+        void ResetNamePartSequence(int newSequenceNumber);
+        void UnMap(IAMFieldPathLevel theFieldPathLevel);
         string DisplayName { get; set; }
         bool DragDropAllowed { get; set; }
         string ID { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection Levels { get; }
-        string Name { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection NameParts { get; }
+        string Name { get; }
         IAMFolder RootFolder { get; set; }
         bool UserCanChangeDocumentName { get; set; }
     }
 
     public partial interface IAMFieldPathLevel
     {
-        object GetBranchWithName(string p1);
-        object NewBranch(string p1);
+        object GetBranchWithName(string name);
+        object NewBranch(string name);
         AMFieldPathLevel NextLevel();
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection Branches { get; }
         string DisplayName { get; set; }
         string ID { get; }
         int IconIndex { get; set; }
+        bool IsBranchPoint { get; }
         string Name { get; }
         AMFieldPathBranch ParentBranch { get; }
         FenveTor.IxvoRa.Interop.AMOm.DAMPropertyDef2 Property { get; set; }
         bool Required { get; set; }
-        bool IsBranchPoint { get; }
     }
 
     public partial interface IAMFieldPathNamePart

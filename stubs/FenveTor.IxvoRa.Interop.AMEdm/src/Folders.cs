@@ -13,6 +13,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMConfigurableFolder
     {
+        void ChangeFolderType(AMFolderType p1);
+        string Description { get; set; }
         object FolderType { get; }
     }
 
@@ -27,55 +29,55 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMFolder4 : IAMFolder
     {
-        void DeleteFSObjectWithID(string p1);
-        void GetChildPossibleNames(int p1, ref object p2);
+        void DeleteFSObjectWithID(string objectID);
+        void GetChildPossibleNames(int p1, ref object theNames);
         int GetDocumentCount(int p1);
-        bool HasChildWithDisplayName(string p1);
+        bool HasChildWithDisplayName(string displayName);
         AMDocument NewDocument(AMDocumentType p1, AMDocumentTemplate p2);
         object NewFolder();
-        object NewFolderWithName(string p1);
-        void UnDeleteFSObject(IAMFSObject p1, bool p2);
+        object NewFolderWithName(string name);
+        void UnDeleteFSObject(IAMFSObject theFSObject, bool createDraft);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection get_Elements(int p1, object p2, int p3);
-        IAMFSObject get_FSObjectWithDisplayName(int p1, string p2);
-        object AccessRights { get; }
-        object DefaultDocumentAccessRights { get; }
-        object DefaultRedliningAccessRights { get; }
+        IAMFSObject get_FSObjectWithDisplayName(int p1, string displayName);
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS DefaultDocumentAccessRights { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS DefaultRedliningAccessRights { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection DeletedFSObjects { get; }
     }
 
     public partial interface IAMFolder5 : IAMFolder4
     {
         string CreateGlobalID();
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypes(out bool p1);
-        AMConfigurableFolder NewConfigurableFolder(AMFolderType p1, string p2);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypes(out bool allowNoType);
+        AMConfigurableFolder NewConfigurableFolder(AMFolderType p1, string name);
+        AMConfigurableFolder ConfigurableFolder { get; }
         string FolderTypeDisplayName { get; }
         string FolderTypeName { get; }
         string GlobalID { get; set; }
         bool IsConfigurable { get; }
-        AMConfigurableFolder ConfigurableFolder { get; }
     }
 
     public partial interface IAMFolder6 : IAMFolder5
     {
-        bool CheckWorkflowInterlock(string p1, int p2, bool p3);
+        bool CheckWorkflowInterlock(string name, int p2, bool defaultValue);
         object ConvertToConfigurableFolder(AMFolderType p1);
         object ConvertToProjectFolder(ICProjectDefinition p1);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypesEx(out bool p1, bool p2, bool p3);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypesEx(out bool allowNoType, bool projectsOnly, bool p3);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableProjects();
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetDepthFirstProjects(bool p1);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetDepthFirstProjects(bool includeReleased);
         int GetFolderCount(int p1);
         string GetMasterProjectScope();
         IAMFolder6 GetParentProject();
         object GetTopmostProject();
-        object NewProjectFolder(ICProjectDefinition p1, string p2);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection get_ElementsEx(int p1, ref object p2, int p3, int p4);
+        object NewProjectFolder(ICProjectDefinition p1, string name);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection get_ElementsEx(int p1, ref object propertyIds, int p3, int p4);
         bool IsProject { get; }
         object ProjectDefinition { get; }
     }
 
     public partial interface IAMFolder7 : IAMFolder6
     {
-        void PurgeFSObject(IAMFSObject p1, object p2);
+        void PurgeFSObject(IAMFSObject theFSObject, object p2);
     }
 
     public partial interface IAMFolder8 : IAMFolder7
@@ -85,8 +87,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMFolderSearchQuery
     {
-        object GetPropertyFilter(string p1);
-        object NewPropertyFilter(string p1);
+        object GetPropertyFilter(string objectID);
+        object NewPropertyFilter(string name);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection FolderTypeFilters { get; }
         bool LogicalOR { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection PropertyFilters { get; }
@@ -104,15 +106,15 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMFolderType2 : IAMFolderType
     {
+        FenveTor.IxvoRa.Interop.AMOm.AMClass AMClass { get; }
+        string ChangeName { get; set; }
         string Description { get; set; }
         string DisplayName { get; set; }
         string ID { get; }
         int IconIndex { get; set; }
         string Name { get; }
-        string ChangeName { get; set; }
         bool OnlyForProjects { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection PropertySets { get; }
-        FenveTor.IxvoRa.Interop.AMOm.AMClass AMClass { get; }
     }
 
     public partial interface IAMStoredFolderSearchQuery : IAMFolderSearchQuery
@@ -120,5 +122,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string DisplayName { get; set; }
         string ID { get; }
         string Name { get; }
+    }
+
+    public partial interface IAMFilterChangedFolders
+    {
+        System.DateTime OnlyIncludeObjectsChangedSince { get; set; }
     }
 }

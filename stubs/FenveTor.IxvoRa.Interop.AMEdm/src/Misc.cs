@@ -36,15 +36,15 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         void Move(IAMFolder4 p1);
         bool Archive { get; set; }
         bool CanDelete { get; }
-        System.DateTime Created { get; }
         string CreatedBy { get; }
+        System.DateTime Created { get; }
         string DisplayName { get; set; }
         string FileType { get; set; }
         string ID { get; }
         string ImportedFrom { get; set; }
         bool IsFolder { get; }
-        System.DateTime Modified { get; set; }
         string ModifiedBy { get; set; }
+        System.DateTime Modified { get; set; }
         string Name { get; }
         object ParentFolder { get; }
         string Path { get; }

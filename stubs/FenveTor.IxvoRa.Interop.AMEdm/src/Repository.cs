@@ -8,43 +8,44 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocumentRepository
     {
-        void CloseRepository(bool p1);
+        void CloseRepository(bool commit);
         object AMServer { get; }
-        bool IsOpen { get; }
         string Name { get; }
+        bool IsOpen { get; }
     }
 
     public partial interface IAMDocumentRepository2 : IAMDocumentRepository
     {
-        void OpenRepositoryEx(string p1, string p2, ref object p3, ref object p4, bool p5, object p6, FenveTor.IxvoRa.Interop.AMOm.TRANSACTIONMODE p7, object p8);
+        void OpenRepositoryEx(string dataStoreName, string vaultName, ref object moment, ref object nullObject, bool p5, object p6, FenveTor.IxvoRa.Interop.AMOm.TRANSACTIONMODE transactionMode, object p8);
     }
 
     public partial interface IAMDocumentRepository14 : IAMDocumentRepository2
     {
-        IAMMultiContextQueryResult ExecuteMultiContextQuery(IAMSearchQuery p1, object p2, int p3);
-        IAMMultiContextQueryResult ExecuteMultiContextQuery2(IAMSearchQuery p1, string p2, int p3, bool p4, object p5, int p6);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery(IAMSearchQuery p1, object p2, int p3, object p4);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteReport(ref object p1, ref object p2, bool p3);
-        object GetAnyWorkPackage(string p1);
-        object GetBaseline(string p1);
-        void GetDBDriverVersionInfo(out string p1, out string p2, out string p3);
-        object GetDistinctValues(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, int p2);
-        string GetDocumentIDWithGlobalID(string p1);
-        IAMFSObject GetFSObject(string p1);
-        string GetFSObjectIDWithVersionID(string p1);
-        string GetFullUserName(string p1, bool p2);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableView GetNavigationItems(AMNavigationView p1, ref object p2, object p3, int p4);
-        object GetSelection(string p1);
-        object GetSubWorkPackage(string p1);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableView GetUserPrivileges(string p1, ref object p2, int p3);
-        object GetWorkList(string p1);
+        object Clone();
+        IAMMultiContextQueryResult ExecuteMultiContextQuery(IAMSearchQuery theSearchQuery, object p2, int p3);
+        IAMMultiContextQueryResult ExecuteMultiContextQuery2(IAMSearchQuery theSearchQuery, string waNameFilter, int p3, bool includeAllWorkLists, object p5, int p6);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery(IAMSearchQuery searchQuery, object propertyDefs, int sortOn, object scope);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteReport(ref object objectIDObj, ref object scope, bool recursive);
+        object GetAnyWorkPackage(string objectID);
+        object GetBaseline(string objectID);
+        void GetDBDriverVersionInfo(out string fileNameTemp, out string versionTemp, out string descriptionTemp);
+        object GetDistinctValues(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, int maxValues);
+        string GetDocumentIDWithGlobalID(string globalID);
+        IAMFSObject GetFSObject(string objectID);
+        string GetFSObjectIDWithVersionID(string versionID);
+        string GetFullUserName(string userName, bool longFormat);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableView GetNavigationItems(AMNavigationView p1, ref object objNavigationPath, object p3, int p4);
+        object GetSelection(string objectID);
+        object GetSubWorkPackage(string objectID);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableView GetUserPrivileges(string userName, ref object enclosureIDObj, int p3);
+        object GetWorkList(string objectID);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetWorklistFromMainArea();
-        bool HasPrivilege(string p1, ref object p2, ref object p3, ref object p4, ref object p5, int p6);
-        string IDToPath(string p1);
+        bool HasPrivilege(string userName, ref object enclosureIDObj, ref object privilegeIDObj, ref object privilegeNameObj, ref object privilegeNameListObj, int p6);
+        string IDToPath(string objectID);
         object ImportDocument(IAMFolder p1, AMDocumentType p2, DWF_STATES p3, AMDocumentTemplate p4);
         void Invalidate();
-        object LoadPropertyValues(object p1, ref object p2, ref int p3);
-        object LoadPropertyValuesEx(object p1, ref object p2, int p3);
+        object LoadPropertyValues(object underlyingObject, ref object propertyDefsObj, ref int errorIndex);
+        object LoadPropertyValuesEx(object underlyingObject, ref object propIDsOrNames, int p3);
         object MakeSelection(FenveTor.IxvoRa.Interop.AMOm.AMTableViewROCollection p1);
         object NewBaseline();
         AMDocument NewDocument(IAMFolder p1, AMDocumentType p2, AMDocumentTemplate p3);
@@ -52,21 +53,21 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         object NewSearchQuery();
         object NewSelection();
         object NewSubWorkPackage(AMWorkPackageTemplate p1);
-        string PathToID(string p1);
-        void PurgeDocumentWithID(string p1);
+        string PathToID(string objectPath);
+        void PurgeDocumentWithID(string objectID);
         void Refresh();
         void RemoveSubWorkPackage(AMWorkPackage p1);
-        void ResetSequence(string p1, int p2);
-        void SavePropertyValues(object p1, ref object p2, ref object p3);
-        void SavePropertyValuesEx(object p1, ref object p2, int p3, ref object p4);
-        bool get_IsUniqueValue(ref object p1, ref object p2, IAMDocument10 p3);
-        int get_NextSequenceNumber(string p1);
-        string get_Path(bool p1);
-        int get_SequenceNumber(string p1);
+        void ResetSequence(string name, int newNumber);
+        void SavePropertyValues(object underlyingObject, ref object propertySetIDobj, ref object propValues);
+        void SavePropertyValuesEx(object underlyingObject, ref object propDefs, int p3, ref object propValues);
+        bool get_IsUniqueValue(ref object propNameObj, ref object p2, IAMDocument10 p3);
+        int get_NextSequenceNumber(string name);
+        string get_Path(bool amfsPath);
+        int get_SequenceNumber(string name);
+        string AMFSSharePath { get; }
         object AMLicense { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection Baselines { get; }
         string ContextPath { get; }
-        string AMFSSharePath { get; }
         System.DateTime CreationDate { get; }
         AMWorkList CurrentWorkList { get; }
         AMWorkPackage CurrentWorkPackage { get; }
@@ -78,9 +79,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         bool IsUserMode { get; }
         bool IsWorkIsolationMode { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection MainWorkPackages { get; }
-        object Moment { get; }
         System.DateTime MomentDate { get; }
-        object OtherWLAccessRights { get; }
+        object Moment { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS OtherWLAccessRights { get; }
         string PatchCode { get; }
         bool RequireChangeThroughSubWP { get; set; }
         object Root { get; }
@@ -99,23 +100,23 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocumentRepository15 : IAMDocumentRepository14
     {
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypes(IAMFolder p1, out bool p2);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypes(IAMFolder p1, out bool allowNoType);
     }
 
     public partial interface IAMDocumentRepository16 : IAMDocumentRepository15
     {
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableProjects(IAMFolder p1);
-        object NewProjectFolder(IAMFolder p1, ICProjectDefinition p2, string p3);
+        object NewProjectFolder(IAMFolder p1, ICProjectDefinition p2, string name);
     }
 
     public partial interface IAMDocumentRepository17 : IAMDocumentRepository16
     {
-        void RemoveAndPurgeSelection(ref object p1);
+        void RemoveAndPurgeSelection(ref object id);
     }
 
     public partial interface IAMDocumentRepository18 : IAMDocumentRepository17
     {
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery(IAMFolderSearchQuery p1, object p2, int p3, object p4);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery(IAMFolderSearchQuery searchQuery, object propertyDefs, int sortOn, object scope);
         object NewFolderSearchQuery();
     }
 
@@ -126,35 +127,35 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocumentRepository20 : IAMDocumentRepository19
     {
-        object AuditTrail { get; }
-        bool DisableWorkAreas { get; set; }
         bool APWFEnabled { get; set; }
+        object AuditTrail { get; }
         bool CheckCredentials { get; set; }
+        bool DisableWorkAreas { get; set; }
         bool UseESignOnTransitions { get; set; }
     }
 
     public partial interface IAMDocumentRepository21 : IAMDocumentRepository20
     {
-        bool get_IsUniqueValueForFolders(ref object p1, ref object p2, IAMFolder4 p3);
+        bool get_IsUniqueValueForFolders(ref object propNameObj, ref object p2, IAMFolder4 p3);
     }
 
     public partial interface IAMDocumentRepository22 : IAMDocumentRepository21
     {
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery2(IAMFolderSearchQuery p1, ref object p2, int p3, int p4, object p5);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery2(IAMSearchQuery p1, ref object p2, int p3, int p4, object p5);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery2(IAMFolderSearchQuery searchQuery, ref object propertyDefsObj, int flags, int sortOn, object scope);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery2(IAMSearchQuery searchQuery, ref object propDefs, int flags, int sortOn, object scope);
         FenveTor.IxvoRa.Interop.AMOm.IAMObjectQuery GetDeletedObjects(double p1, double p2);
         bool IsFQDNSSupported();
     }
 
     public partial interface IAMDocumentRepository27 : IAMDocumentRepository22
     {
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleFolderQuery(IAMFolderSearchQuery p1, ref object p2, int p3, object p4);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleQuery(IAMSearchQuery p1, ref object p2, int p3, object p4);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleFolderQuery(IAMFolderSearchQuery p1, ref object attribNames, int sortOn, object scope);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleQuery(IAMSearchQuery theSearchQuery, ref object attribNames, int sortOn, object scope);
         string AssociatedExplorerRepositoryName { get; }
     }
 
     public partial interface IAMDocumentRepository29 : IAMDocumentRepository27
     {
-        object GetDistinctValues2(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, bool p2, int p3);
+        object GetDistinctValues2(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, bool useEffectivity, int p3);
     }
 }

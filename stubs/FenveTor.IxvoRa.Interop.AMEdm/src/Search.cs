@@ -29,12 +29,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     {
         bool CanEditPropertyFilters { get; set; }
         string CaptionString { get; set; }
-        string Name { get; }
         string ChangeName { get; set; }
         object ColumnPropertyDefCollection { get; }
         bool ContextGlobal { get; set; }
         int DefaultQuickSearchOp { get; set; }
         bool EnableQuickSearch { get; set; }
+        string Name { get; }
         bool Published { get; set; }
         bool ShowPropertyFilters { get; set; }
         int SortOn { get; set; }
@@ -47,10 +47,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     public partial interface IAMMultiContextQueryResult2 : IAMMultiContextQueryResult
     {
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetAllWorkAreas();
-        object GetDocuments(string p1);
-        object GetDocuments2(string p1);
+        object GetDocuments(string contextID);
+        object GetDocuments2(string contextID);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetRestrictedWorkAreas();
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetWorkAreas(string p1);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetWorkAreas(string parentContextID);
     }
 
     public partial interface IAMNavigationLevel
@@ -71,11 +71,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMNavigationView2 : IAMNavigationView
     {
-        object GetLevel(string p1);
-        object GetPropertyFilter(string p1);
-        object NewLevel(string p1);
-        object NewPropertyFilter(string p1);
+        object GetLevel(string objectID);
+        object GetPropertyFilter(string objectID);
+        object NewLevel(string name);
+        object NewPropertyFilter(string name);
         bool AllowHistoryMode { get; set; }
+        string ChangeName { get; set; }
         object ColumnPropertyDefCollection { get; }
         string DisplayName { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection DocumentTypeFilters { get; }
@@ -83,7 +84,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string ID { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection Levels { get; }
         string Name { get; }
-        string ChangeName { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection PropertyFilters { get; }
         bool ShowOutOfScopeDocs { get; set; }
     }
@@ -106,15 +106,15 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     public partial interface IAMReport
     {
         int CalculatedColumns { get; set; }
+        string ChangeName { get; set; }
         object ColumnPropertyDefCollection { get; }
         AMGlobalSearchQuery DefaultSearchQuery { get; set; }
         string DisplayName { get; set; }
         string FooterExpression { get; set; }
         string HeaderExpression { get; set; }
         string ID { get; }
-        string Name { get; }
-        string ChangeName { get; set; }
         string NameExpression { get; set; }
+        string Name { get; }
         string QuoteChar { get; set; }
         string RowExpression { get; set; }
         string SeparatorChar { get; set; }
@@ -123,15 +123,15 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMSearchArea
     {
-        void LimitSearchArea(int p1, string p2);
-        object SearchAreaLimit { get; }
+        void LimitSearchArea(int p1, string folderPath);
+        int SearchAreaLimit { get; }
         string SearchFolderPath { get; }
     }
 
     public partial interface IAMSearchQuery
     {
-        object GetPropertyFilter(string p1);
-        object NewPropertyFilter(string p1);
+        object GetPropertyFilter(string objectID);
+        object NewPropertyFilter(string name);
         string DisplayNameWildCard { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection DocumentTypeFilters { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection PropertyFilters { get; }
@@ -154,5 +154,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string DisplayName { get; set; }
         string ID { get; }
         string Name { get; }
+    }
+
+    public partial interface IAMFilterChangedDocuments
+    {
+        System.DateTime OnlyIncludeDocumentsChangedSince { get; set; }
     }
 }

@@ -35,13 +35,13 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     public partial interface IAMWorkList4 : IAMWorkList
     {
         void AddDocument(AMDocument p1);
-        void AddDocumentWithComment(string p1, AMDocument p2);
+        void AddDocumentWithComment(string message, AMDocument p2);
         void RemoveDocument(AMDocument p1);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection get_Documents(object p1, int p2);
         string EmailAddress { get; set; }
         string Initials { get; set; }
-        string User { get; }
         string UserFullName { get; }
+        string User { get; }
     }
 
     public partial interface IAMWorkPackage
@@ -50,21 +50,21 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMWorkPackage2 : IAMWorkPackage
     {
-        void AddDocument(IAMDocument10 p1);
-        void ExecuteTransition(IAMWorkPackageTransition2 p1, out AMBaseline p2, out AMBaseline p3);
-        object GetBaseline(string p1);
-        object GetSelection(string p1);
-        object GetSubWorkPackage(string p1);
-        object GetWorkList(string p1);
-        object MakeSelection(FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection p1);
+        void AddDocument(IAMDocument10 theDocument);
+        void ExecuteTransition(IAMWorkPackageTransition2 theWorkPackageTransition, out AMBaseline amBaseline, out AMBaseline amTargetBaseline);
+        object GetBaseline(string objectID);
+        object GetSelection(string objectID);
+        object GetSubWorkPackage(string objectID);
+        object GetWorkList(string objectID);
+        object MakeSelection(FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection theReadOnlyCollection);
         object NewBaseline();
         object NewSelection();
-        IAMWorkPackage NewSubWorkPackage(IAMWorkPackageTemplate3 p1);
-        void ReleaseDocument(IAMDocument10 p1, bool p2);
-        void RemoveDocument(IAMDocument10 p1, bool p2);
-        void RemoveSubWorkPackage(IAMWorkPackage2 p1);
+        IAMWorkPackage NewSubWorkPackage(IAMWorkPackageTemplate3 theWorkPackageTemplate);
+        void ReleaseDocument(IAMDocument10 theDocument, bool reAssign);
+        void RemoveDocument(IAMDocument10 theDocument, bool reAssign);
+        void RemoveSubWorkPackage(IAMWorkPackage2 theWorkPackage);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection get_Documents(object p1, int p2);
-        object AccessRights { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection Baselines { get; }
         object ColumnPropertyDefCollection { get; }
         System.DateTime CreationDate { get; }
@@ -84,14 +84,14 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMWorkPackageState
     {
-        object GetTransition(string p1);
-        object GetWorkPackageTemplate(string p1);
-        string UniqueTransitionDisplayName(string p1);
-        object AccessRights { get; }
-        object AllowIndividualCancelNoReassignRights { get; }
-        object AllowIndividualCancelWithReassignRights { get; }
-        object AllowIndividualReleaseNoReassignRights { get; }
-        object AllowIndividualReleaseWithReassignRights { get; }
+        object GetTransition(string objectID);
+        object GetWorkPackageTemplate(string objectID);
+        string UniqueTransitionDisplayName(string displayName);
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AllowIndividualCancelNoReassignRights { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AllowIndividualCancelWithReassignRights { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AllowIndividualReleaseNoReassignRights { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AllowIndividualReleaseWithReassignRights { get; }
         string DisplayName { get; set; }
         string ID { get; }
         string Name { get; }
@@ -109,12 +109,13 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     public partial interface IAMWorkPackageTemplate3 : IAMWorkPackageTemplate
     {
         void CheckTemplate();
-        object GetState(string p1);
-        object GetTransition(string p1);
-        object NewState(string p1);
-        object NewTransition(string p1);
+        object GetState(string objectID);
+        object GetTransition(string objectID);
+        object NewState(string name);
+        object NewTransition(string name);
         FenveTor.IxvoRa.Interop.AMOm.AMClass AMClass { get; }
-        object AccessRights { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
+        string ChangeName { get; set; }
         object ColumnPropertyDefCollection { get; }
         string Description { get; set; }
         string DisplayName { get; set; }
@@ -122,7 +123,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         object InitialState { get; }
         bool MaintainHistory { get; set; }
         string Name { get; }
-        string ChangeName { get; set; }
         bool RetainHistory { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection States { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection Transitions { get; }
@@ -136,16 +136,16 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMWorkPackageTransition2 : IAMWorkPackageTransition
     {
-        object AccessRights { get; }
+        FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
         int ActionForChangedDocs { get; set; }
         int ActionForUnchangedDocs { get; set; }
         bool CanExecute { get; }
+        string ChangeName { get; set; }
         bool CreateBaseline { get; set; }
         bool CreateTargetBaseline { get; set; }
         string DisplayName { get; set; }
         string ID { get; }
         string Name { get; }
-        string ChangeName { get; set; }
         int PictureIndex { get; set; }
         AMWorkPackageState SourceState { get; set; }
         AMWorkPackageState TargetState { get; set; }

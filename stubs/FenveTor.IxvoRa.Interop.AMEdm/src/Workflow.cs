@@ -18,15 +18,15 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocumentConfigurableWorkflow
     {
-        void AssignManagers(ref object p1, string p2);
-        void AssignToDoPersons(ref object p1, string p2);
-        void CreateNewRevision(string p1);
-        void ExecuteTransition(AMWorkflowTransition p1, string p2, ref object p3, ref object p4);
-        void Migrate(AMWorkflowDef p1, AMWorkflowState p2, string p3);
-        void RerouteToState(AMWorkflowState p1, string p2, ref object p3);
-        void RevokeWorkflow(string p1);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection get_AvailableTransitions(AMWorkflowDef p1);
-        object get_ExpectedTransitionResult(AMWorkflowTransition p1);
+        void AssignManagers(ref object managers, string comment);
+        void AssignToDoPersons(ref object todoUsers, string comment);
+        void CreateNewRevision(string comment);
+        void ExecuteTransition(AMWorkflowTransition p1, string comment, ref object todoUsers, ref object managers);
+        void Migrate(AMWorkflowDef p1, AMWorkflowState p2, string comment);
+        void RerouteToState(AMWorkflowState p1, string comment, ref object todoUsers);
+        void RevokeWorkflow(string comment);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection get_AvailableTransitions(AMWorkflowDef workflowDef);
+        int get_ExpectedTransitionResult(AMWorkflowTransition p1);
         object Managers { get; }
         object ToDoPersons { get; }
         object WorkflowDef { get; }
@@ -39,24 +39,24 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocumentWorkFlow3 : IAMDocumentWorkFlow
     {
-        void AddComment(string p1);
-        void AddToLog(string p1);
-        void AddToLogWithComment(string p1, bool p2);
-        void AddToLogWithTimeStamp(string p1);
+        void AddComment(string comment);
+        void AddToLog(string message);
+        void AddToLogWithComment(string message, bool timeStamp);
+        void AddToLogWithTimeStamp(string message);
         bool CanChangeTodoPerson();
-        void ChangeState(DWF_STATES p1, string p2, string p3);
-        void ChangeTodoPerson(string p1, string p2);
+        void ChangeState(DWF_STATES p1, string message, string todoUserName);
+        void ChangeTodoPerson(string todoUserName, string message);
         void ClearLog();
         object GetPossibleStateUsers(DWF_STATES p1);
-        void InitState(DWF_STATES p1, string p2, string p3);
+        void InitState(DWF_STATES p1, string todoUserName, string managerUserName);
         void Revoke();
-        void SetStateToReleased(string p1);
+        void SetStateToReleased(string message);
         string Comment { get; }
         string Log { get; }
         string Manager { get; set; }
-        object PossibleNextStates { get; }
-        object Status { get; }
+        DWF_STATES PossibleNextStates { get; }
         string StatusText { get; }
+        DWF_STATES Status { get; }
         string TodoAction { get; }
         string TodoPerson { get; set; }
     }
@@ -76,24 +76,24 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMWorkflowDef
     {
-        object GetWorkflowState(string p1);
-        object GetWorkflowTransition(string p1);
-        object NewWorkflowState(string p1, int p2);
-        object NewWorkflowTransition(string p1, AMWorkflowState p2, AMWorkflowState p3);
+        object GetWorkflowState(string objectID);
+        object GetWorkflowTransition(string objectID);
+        object NewWorkflowState(string name, int p2);
+        object NewWorkflowTransition(string name, AMWorkflowState p2, AMWorkflowState p3);
+        string ChangeName { get; set; }
         string Description { get; set; }
         string DisplayName { get; set; }
         string ID { get; }
         int ManagerOption { get; set; }
         string Name { get; }
-        string ChangeName { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection WorkflowStates { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection WorkflowTransitions { get; }
     }
 
     public partial interface IAMWorkflowFilter
     {
-        object GetWorkflowCondition(string p1);
-        object NewWorkflowCondition(string p1);
+        object GetWorkflowCondition(string objectID);
+        object NewWorkflowCondition(string name);
         bool LogicalOR { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection WorkflowConditions { get; }
     }
@@ -101,24 +101,25 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     public partial interface IAMWorkflowInterlock
     {
         void SetSourceObjectsWithLogicalScope(int p1, int p2);
+        string ChangeName { get; set; }
         string Description { get; set; }
         string DisplayName { get; set; }
         string ID { get; }
-        object InterlockType { get; }
-        object LogicalScope { get; }
+        int InterlockType { get; }
+        int LogicalScope { get; }
         string Name { get; }
-        string ChangeName { get; set; }
         object ProjectDefinition { get; }
-        object SourceObjects { get; }
+        int SourceObjects { get; }
     }
 
     public partial interface IAMWorkflowState
     {
-        void SetAccessToDocumentData(int p1, bool p2);
-        string UniqueTransitionDisplayName(string p1);
+        void SetAccessToDocumentData(int p1, bool allowMultipleToDoPersons);
+        string UniqueTransitionDisplayName(string displayName);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection get_WorkflowTransitions(int p1);
         bool AllowManualCreationOfRevisions { get; set; }
         bool AllowSelectMultipleToDoPersons { get; }
+        string ChangeName { get; set; }
         int Color { get; set; }
         IAMWorkflowTransition ConsensusWorkflowTransition { get; set; }
         string Description { get; set; }
@@ -127,19 +128,19 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string DocumentStatusText { get; set; }
         string DocumentToDoAction { get; set; }
         string ID { get; }
-        object IntendedAccessToDocumentData { get; }
+        int IntendedAccessToDocumentData { get; }
         int ManagerAndToDoPerson { get; set; }
         string Name { get; }
-        string ChangeName { get; set; }
         int NewRevisionNumbering { get; set; }
         bool RetainRevisionsAfterWorkflowEnds { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection ToDoPersonAdditionalPrivileges { get; }
-        object Type { get; }
+        int Type { get; }
         object WorkflowDef { get; }
     }
 
     public partial interface IAMWorkflowTransition
     {
+        string ChangeName { get; set; }
         bool CreateNewRevisionWhenExecuted { get; set; }
         string Description { get; set; }
         string DisplayName { get; set; }
@@ -149,7 +150,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string ID { get; }
         int IconIndex { get; set; }
         string Name { get; }
-        string ChangeName { get; set; }
         int NewRevisionNumbering { get; set; }
         bool RetainRevisionsAfterWorkflowEnds { get; set; }
         IAMWorkflowState SourceState { get; }
@@ -184,14 +184,14 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IICProjectDefinition
     {
-        object NewWorkflowInterlock(int p1, string p2);
+        object NewWorkflowInterlock(int iAMType, string name);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllowedAsSubProjectDefs { get; }
+        string ChangeName { get; set; }
         string Description { get; set; }
         string DisplayName { get; set; }
         AMFolderType FolderType { get; set; }
         string ID { get; }
         string Name { get; }
-        string ChangeName { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection SubProjectDefinitions { get; }
         bool TopLevelProjectAllowed { get; set; }
         object WorkflowDefinition { get; }
@@ -200,14 +200,14 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IICProjectWorkflow
     {
-        void AssignManagers(ref object p1, string p2);
-        void ExecuteTransition(IICProjectWorkflowTransition p1, string p2, ref object p3);
-        void Migrate(IICProjectWorkflowState p1, string p2, ref object p3);
-        object get_ExpectedTransitionResult(IICProjectWorkflowTransition p1);
+        void AssignManagers(ref object managerUserNames2, string comment);
+        void ExecuteTransition(IICProjectWorkflowTransition theProjectWorkflowTransition, string comment, ref object myManagerUserNames);
+        void Migrate(IICProjectWorkflowState theProjectWorkflowState, string comment, ref object myManagerUserNames);
+        int get_ExpectedTransitionResult(IICProjectWorkflowTransition theProjectWorkflowTransition);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AvailableTransitions { get; }
         object Managers { get; }
-        object Status { get; }
         string StatusText { get; }
+        int Status { get; }
         string TodoAction { get; }
         object WorkflowDef { get; }
         object WorkflowState { get; }
@@ -215,20 +215,20 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IICProjectWorkflow2 : IICProjectWorkflow
     {
-        void RerouteToState(IICProjectWorkflowState p1, string p2, ref object p3);
+        void RerouteToState(IICProjectWorkflowState theProjectWorkflowState, string comment, ref object myManagerUserNames);
     }
 
     public partial interface IICProjectWorkflow3 : IICProjectWorkflow2
     {
-        void RerouteToState2(IICProjectWorkflowState p1, string p2, ref object p3, bool p4);
+        void RerouteToState2(IICProjectWorkflowState theProjectWorkflowState, string comment, ref object myManagerUserNames, bool ignoreSecurity);
     }
 
     public partial interface IICProjectWorkflowDef
     {
-        object GetWorkflowState(string p1);
-        object GetWorkflowTransition(string p1);
-        object NewWorkflowState(string p1, int p2);
-        object NewWorkflowTransition(string p1, ICProjectWorkflowState p2, ICProjectWorkflowState p3);
+        object GetWorkflowState(string objectID);
+        object GetWorkflowTransition(string objectID);
+        object NewWorkflowState(string name, int p2);
+        object NewWorkflowTransition(string name, ICProjectWorkflowState p2, ICProjectWorkflowState p3);
         int ManagerOption { get; set; }
         object ProjectDefinition { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection WorkflowStates { get; }
@@ -237,9 +237,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IICProjectWorkflowState
     {
-        string UniqueTransitionDisplayName(string p1);
+        string UniqueTransitionDisplayName(string displayName);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection get_WorkflowTransitions(int p1);
         bool AllowSelectMultipleManagers { get; set; }
+        string ChangeName { get; set; }
         int Color { get; set; }
         ICProjectWorkflowTransition ConsensusWorkflowTransition { get; set; }
         string Description { get; set; }
@@ -247,15 +248,15 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string ID { get; }
         int ManagerAndToDoPerson { get; set; }
         string Name { get; }
-        string ChangeName { get; set; }
         string ProjectStatusText { get; set; }
         string ProjectToDoAction { get; set; }
-        object Type { get; }
+        int Type { get; }
         object WorkflowDef { get; }
     }
 
     public partial interface IICProjectWorkflowTransition
     {
+        string ChangeName { get; set; }
         string Description { get; set; }
         string DisplayName { get; set; }
         string EquivalenceTag { get; set; }
@@ -264,7 +265,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string ID { get; }
         int IconIndex { get; set; }
         string Name { get; }
-        string ChangeName { get; set; }
         ICProjectWorkflowState SourceState { get; }
         ICProjectWorkflowState TargetState { get; }
         object WorkflowDef { get; }
@@ -292,15 +292,15 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IICWorkflowInterlockFilter
     {
-        object GetWorkflowInterlockCondition(ref object p1);
-        ICWorkflowInterlockCondition NewWorkflowInterlockCondition(string p1, int p2, bool p3, int p4);
+        object GetWorkflowInterlockCondition(ref object id);
+        ICWorkflowInterlockCondition NewWorkflowInterlockCondition(string name, int p2, bool defaultResult, int index);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection WorkflowInterlockConditions { get; }
     }
 
     public partial interface IICWorkflowPropAssignments
     {
-        object GetWorkflowPropertyAssignment(string p1);
-        ICPropertyAssignment NewWorkflowPropertyAssignment(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, ref object p2, string p3);
+        object GetWorkflowPropertyAssignment(string objectID);
+        ICPropertyAssignment NewWorkflowPropertyAssignment(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, ref object p2, string name);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection WorkflowPropertyAssignments { get; }
     }
 }

@@ -3,14 +3,14 @@ namespace FenveTor.IxvoRa.Interop.AMLicense
 {
     public partial interface IAMLicense
     {
-        bool ClaimWebUser(string p1);
-        bool Valid { get; }
+        bool ClaimWebUser(string userID);
         string Description { get; }
-        string ViolationMessage { get; }
         int EnforcementLevel { get; }
+        string GetPatchCode { get; }
         int RegisterPeriod { get; }
         int TrialPeriod { get; }
-        string GetPatchCode { get; }
+        bool Valid { get; }
+        string ViolationMessage { get; }
     }
 
     public partial interface IAMPoolMgr
@@ -19,8 +19,8 @@ namespace FenveTor.IxvoRa.Interop.AMLicense
 
     public partial interface IAMPoolMgr2 : IAMPoolMgr
     {
-        void ClaimLicense(string p1, string p2, string p3, out object p4);
-        void ClaimReservedLicense(string p1, string p2, string p3, out object p4);
+        void ClaimLicense(string productCode, string domain, string user, out object claimed);
+        void ClaimReservedLicense(string productCode, string domain, string user, out object claimed);
     }
 
     /// <summary>Coclass interface of AMLicenseServerClass.</summary>

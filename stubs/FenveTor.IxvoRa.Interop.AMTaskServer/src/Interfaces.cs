@@ -6,7 +6,7 @@ namespace FenveTor.IxvoRa.Interop.AMTaskServer
         void ClearAll();
         void Pause();
         void Start();
-        void SubmitTask(string p1, ref object p2, System.DateTime p3, int p4, string p5, string p6, string p7, string p8, string p9, string p10);
+        void SubmitTask(string progID, ref object argsObject, System.DateTime p3, int priority, string currentObjectID, string machineName, string dataStoreName, string vaultName, string workAreaID, string userName);
         int Count { get; }
     }
 

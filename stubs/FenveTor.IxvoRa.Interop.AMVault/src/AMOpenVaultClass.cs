@@ -19,11 +19,6 @@ namespace FenveTor.IxvoRa.Interop.AMVault
             set { State.Set("SelectedVault", value); }
         }
 
-        public bool Show(int p1)
-        {
-            throw State.NotKept("Show");
-        }
-
         public bool ShowDateTime
         {
             get { return State.Get<bool>("ShowDateTime"); }
@@ -34,6 +29,11 @@ namespace FenveTor.IxvoRa.Interop.AMVault
         {
             get { return State.Get<bool>("ShowWorkPackages"); }
             set { State.Set("ShowWorkPackages", value); }
+        }
+
+        public bool Show(int p1)
+        {
+            throw State.NotKept("Show");
         }
     }
 }

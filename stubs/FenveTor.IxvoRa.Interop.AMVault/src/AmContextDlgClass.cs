@@ -7,11 +7,6 @@ namespace FenveTor.IxvoRa.Interop.AMVault
     {
         private readonly StandInState State = new StandInState("AmContextDlgClass");
 
-        public bool ShowDateTimeDlg(int p1)
-        {
-            throw State.NotKept("ShowDateTimeDlg");
-        }
-
         public string Caption
         {
             get { return State.Get<string>("Caption"); }
@@ -22,6 +17,11 @@ namespace FenveTor.IxvoRa.Interop.AMVault
         {
             get { return State.Get<AmVaultLink>("SelectedVault"); }
             set { State.Set("SelectedVault", value); }
+        }
+
+        public bool ShowDateTimeDlg(int p1)
+        {
+            throw State.NotKept("ShowDateTimeDlg");
         }
 
         public bool ShowWorkAreaDlg(int p1)

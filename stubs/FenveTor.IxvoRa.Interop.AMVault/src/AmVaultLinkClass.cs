@@ -51,7 +51,7 @@ namespace FenveTor.IxvoRa.Interop.AMVault
             get { return State.Get<bool>("IsWorkPackage"); }
         }
 
-        public void LoadFromFile(string p1)
+        public void LoadFromFile(string fileName)
         {
             throw State.NotKept("LoadFromFile");
         }
@@ -62,7 +62,7 @@ namespace FenveTor.IxvoRa.Interop.AMVault
             set { State.Set("MachineName", value); }
         }
 
-        public void SaveToFile(string p1)
+        public void SaveToFile(string fileName)
         {
             throw State.NotKept("SaveToFile");
         }
@@ -103,7 +103,7 @@ namespace FenveTor.IxvoRa.Interop.AMVault
             set { State.Set("WorkPackageID", value); }
         }
 
-        public string get_DateTimeAsText(bool p1)
+        public string get_DateTimeAsText(bool f4CmdLine)
         {
             throw State.NotKept("get_DateTimeAsText");
         }

@@ -4,9 +4,9 @@ namespace FenveTor.IxvoRa.Interop.AMVault
     public partial interface IAmVaultLink
     {
         object CreateVault(object p1);
-        void LoadFromFile(string p1);
-        void SaveToFile(string p1);
-        string get_DateTimeAsText(bool p1);
+        void LoadFromFile(string fileName);
+        void SaveToFile(string fileName);
+        string get_DateTimeAsText(bool f4CmdLine);
         string BaseLineDisplayName { get; set; }
         string BaseLineID { get; set; }
         string DataStoreName { get; set; }

@@ -24,7 +24,7 @@ namespace FenveTor.IxvoRa.Interop.BCEnterpriseServicesPS
 
     public partial interface IBCAuditTrailer
     {
-        void AddRecord(string p1, ref object p2, ref object p3, ref object p4, ref object p5, ref object p6, ref object p7, ref object p8);
+        void AddRecord(string action, ref object actionArg1, ref object actionArg2, ref object actionArg3, ref object id, ref object name, ref object path, ref object revision);
         void Commit();
         void Init(string ConnectionString, string Table, string Vault, string LoginName, ref object Context, ref object UserFullName);
         void Revoke();

@@ -3,18 +3,18 @@ namespace FenveTor.IxvoRa.Interop.ICImport
 {
     public partial interface IBCPackageImporter
     {
-        object AddHybridPart(object p1, string p2, string p3);
+        object AddHybridPart(object underlyingObject, string partName, string sourceContentFile);
         void Close();
-        object CreateDerivedVersion(string p1, string p2, string p3);
-        object CreateNewDocument(string p1, string p2, string p3);
-        object CreateReplacedVersion(string p1, string p2, string p3);
-        object CreateRevision(string p1, string p2, string p3, bool p4);
-        object CreateVersion(string p1, string p2, string p3);
-        void Init(object p1, ref object p2);
-        void ReadTitleblock(object p1);
-        object ReleaseRevision(string p1);
-        void UpdateDocument(object p1, string p2, string p3, string p4, object p5, string p6, string p7, bool p8);
-        void ValidatePropertyValidationRules(object p1, object p2);
+        object CreateDerivedVersion(string docID, string documentTypeName, string documentName);
+        object CreateNewDocument(string path, string documentTypeName, string documentName);
+        object CreateReplacedVersion(string docID, string documentTypeName, string documentName);
+        object CreateRevision(string docID, string documentTypeName, string documentName, bool forceNewRevision);
+        object CreateVersion(string docID, string documentTypeName, string documentName);
+        void Init(object underlyingObject, ref object importPackageForScripting);
+        void ReadTitleblock(object underlyingObject);
+        object ReleaseRevision(string docID);
+        void UpdateDocument(object underlyingObject, string documentTypeName, string documentName, string revisionNumber, object properties, string sourceContentFile, string renditionContentFile, bool readTitleBlock);
+        void ValidatePropertyValidationRules(object propertiesMapped, object propertiesToBeValidated);
     }
 
     /// <summary>Coclass interface of PackageImporterClass.</summary>

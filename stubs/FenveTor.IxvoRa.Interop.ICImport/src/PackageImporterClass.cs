@@ -7,9 +7,9 @@ namespace FenveTor.IxvoRa.Interop.ICImport
     {
         private readonly StandInState State = new StandInState("PackageImporterClass");
 
-        public void Init(object p1, ref object p2)
+        public object AddHybridPart(object underlyingObject, string partName, string sourceContentFile)
         {
-            throw State.NotKept("Init");
+            throw State.NotKept("AddHybridPart");
         }
 
         public void Close()
@@ -17,54 +17,54 @@ namespace FenveTor.IxvoRa.Interop.ICImport
             throw State.NotKept("Close");
         }
 
-        public object CreateNewDocument(string p1, string p2, string p3)
-        {
-            throw State.NotKept("CreateNewDocument");
-        }
-
-        public object CreateVersion(string p1, string p2, string p3)
-        {
-            throw State.NotKept("CreateVersion");
-        }
-
-        public object CreateDerivedVersion(string p1, string p2, string p3)
+        public object CreateDerivedVersion(string docID, string documentTypeName, string documentName)
         {
             throw State.NotKept("CreateDerivedVersion");
         }
 
-        public object CreateReplacedVersion(string p1, string p2, string p3)
+        public object CreateNewDocument(string path, string documentTypeName, string documentName)
+        {
+            throw State.NotKept("CreateNewDocument");
+        }
+
+        public object CreateReplacedVersion(string docID, string documentTypeName, string documentName)
         {
             throw State.NotKept("CreateReplacedVersion");
         }
 
-        public void UpdateDocument(object p1, string p2, string p3, string p4, object p5, string p6, string p7, bool p8)
-        {
-            throw State.NotKept("UpdateDocument");
-        }
-
-        public object AddHybridPart(object p1, string p2, string p3)
-        {
-            throw State.NotKept("AddHybridPart");
-        }
-
-        public object CreateRevision(string p1, string p2, string p3, bool p4)
+        public object CreateRevision(string docID, string documentTypeName, string documentName, bool forceNewRevision)
         {
             throw State.NotKept("CreateRevision");
         }
 
-        public object ReleaseRevision(string p1)
+        public object CreateVersion(string docID, string documentTypeName, string documentName)
+        {
+            throw State.NotKept("CreateVersion");
+        }
+
+        public void Init(object underlyingObject, ref object importPackageForScripting)
+        {
+            throw State.NotKept("Init");
+        }
+
+        public void ReadTitleblock(object underlyingObject)
+        {
+            throw State.NotKept("ReadTitleblock");
+        }
+
+        public object ReleaseRevision(string docID)
         {
             throw State.NotKept("ReleaseRevision");
         }
 
-        public void ValidatePropertyValidationRules(object p1, object p2)
+        public void UpdateDocument(object underlyingObject, string documentTypeName, string documentName, string revisionNumber, object properties, string sourceContentFile, string renditionContentFile, bool readTitleBlock)
         {
-            throw State.NotKept("ValidatePropertyValidationRules");
+            throw State.NotKept("UpdateDocument");
         }
 
-        public void ReadTitleblock(object p1)
+        public void ValidatePropertyValidationRules(object propertiesMapped, object propertiesToBeValidated)
         {
-            throw State.NotKept("ReadTitleblock");
+            throw State.NotKept("ValidatePropertyValidationRules");
         }
     }
 }

@@ -4,7 +4,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Comments;
-using FenveTor.Explorer.Common.BusinessObjects.View;
 using FenveTor.ExplorerServer.Business.Core;
 using FenveTor.ExplorerServer.Business.Documents;
 using FenveTor.ExplorerServer.Data;

@@ -12,8 +12,6 @@ using FenveTor.ExplorerServer.Properties;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
-using FenveTor.Explorer.Common.BusinessObjects.Expressions.Operators;
-using FenveTor.Explorer.Common.Support;
 using FenveTor.ExplorerServer.Data.Transactions;
 using FenveTor.Explorer.Common.BusinessObjects.Callbacks;
 using FenveTor.EnterpriseService.Contracts.DataContracts;

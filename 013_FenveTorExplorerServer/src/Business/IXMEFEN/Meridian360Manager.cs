@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using FenveTor.ExplorerServer.Business.Core;
 using FenveTor.ExplorerServer.Data;
-using C = FenveTor.ExplorerServer.Common.Constants;
+using C = FenveTor.ExplorerServer.Business.Supports.Constants;
 using M = FenveTor.ExplorerServer.Business.Core;
 using FenveTor.ExplorerServer.Data.Transactions;
 

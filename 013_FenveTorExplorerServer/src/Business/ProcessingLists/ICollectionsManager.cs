@@ -3,7 +3,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
-using FenveTor.Explorer.Common.BusinessObjects.Objects;
 using FenveTor.ExplorerServer.Data.DataTransferObjects;
 
 namespace FenveTor.ExplorerServer.Business.ProcessingLists

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FenveTor.Data;
 using FenveTor.ExplorerServer.Business.Core;
 using FenveTor.ExplorerServer.Data;
 using FenveTor.ExplorerServer.Data.Common;
 using FenveTor.ExplorerServer.Data.DataTransferObjects;
-using FenveTor.ExplorerServer.Data.Search;
 using FenveTor.ExplorerServer.Data.Transactions;
 using FenveTor.ExplorerServer.Data.UserManagement;
 using FenveTor.ExplorerServer.Services.Security;

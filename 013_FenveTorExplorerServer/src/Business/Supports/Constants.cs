@@ -1,4 +1,3 @@
-using FenveTor.ExplorerServer.Data.Criteria;
 
 namespace FenveTor.ExplorerServer.Business.Supports
 {

@@ -17,8 +17,6 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using FenveTor.Afx.Extensions.Caching.GarveTia;
-using FenveTor.Explorer.Common.BusinessObjects.PropertyValueObjects;
-using FenveTor.ExplorerServer.Data.DataMappers;
 
 namespace FenveTor.ExplorerServer.Data.Areas
 {

@@ -8,7 +8,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.ExplorerServer.Data.DataTransferObjects;
 using FenveTor.Explorer.Common;
-using FenveTor.Explorer.Common.Converters;
 using FenveTor.Supports;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.Explorer.Common.BusinessObjects;
@@ -19,7 +18,6 @@ using FenveTor.ExplorerServer.Security;
 using FenveTor.ExplorerServer.Properties;
 using FenveTor.ExplorerServer.Data.Supports;
 using FenveTor.ExplorerServer.Data.Transactions;
-using FenveTor.EnterpriseService.Contracts.DataContracts.RecordsManagement;
 
 namespace FenveTor.ExplorerServer.Data.Common
 {

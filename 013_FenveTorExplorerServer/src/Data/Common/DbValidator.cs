@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FenveTor.ExplorerServer.CommonTypes.Search.Dataset;
 using FenveTor.ExplorerServer.Data.DataTransferObjects;
-using FenveTor.ExplorerServer.Data.DbOperators;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
 using FenveTor.Supports;
 

@@ -14,7 +14,6 @@ using FenveTor.ExplorerServer.Data.Common;
 using FenveTor.ExplorerServer.Data.DataTransferObjects;
 using FenveTor.ExplorerServer.Data.Supports;
 using FenveTor.Explorer.Common.BusinessObjects;
-using FenveTor.Explorer.Common.BusinessObjects.Canvases.Properties;
 using FenveTor.Explorer.Common.BusinessObjects.DatabaseItems;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
 using FenveTor.Explorer.Common.BusinessObjects.Indexes;
@@ -25,7 +24,6 @@ using FenveTor.Supports;
 
 using ConstantExpression = FenveTor.Explorer.Common.BusinessObjects.Expressions.ConstantExpression;
 using Expression = FenveTor.Explorer.Common.BusinessObjects.Expressions.Expression;
-using ExternalPropertySupport = FenveTor.ExplorerServer.Data.DataTransferObjects.ExternalPropertySupport;
 using Properties = FenveTor.ExplorerServer.Properties.ExplorerServer;
 using QueryDefinition = FenveTor.Explorer.Common.BusinessObjects.QueryDefinition;
 using FenveTor.ExplorerServer.Data.Core;

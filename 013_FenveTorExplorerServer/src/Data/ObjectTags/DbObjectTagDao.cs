@@ -95,7 +95,7 @@ namespace FenveTor.ExplorerServer.Data.ObjectTags
         protected abstract string GetPropertyCacheFullTextSearchColumnNameOT();        
 
         #region ctor
-        protected DbObjectTagDao(Data.Core.IDaoFacade facade, ILogger logger, CacheProvider cacheProvider, DbUtil dbUtil,
+        protected DbObjectTagDao(IDaoFacade facade, ILogger logger, CacheProvider cacheProvider, DbUtil dbUtil,
             DbValidator validator, IApplicationConfigurationDao configDao)
             : base(facade, logger, cacheProvider, dbUtil, validator)
         {

@@ -17,7 +17,6 @@ using FenveTor.EnterpriseService.TaskManagement;
 using FenveTor.ExplorerServer.Data.Common;
 using FenveTor.ExplorerServer.Data.Core;
 using FenveTor.ExplorerServer.Data.DataTransferObjects;
-using FenveTor.ExplorerServer.Data.Search;
 using FenveTor.ExplorerServer.Data.UserManagement;
 using FenveTor.ExplorerServer.Security;
 using FenveTor.ExplorerServer.Services;

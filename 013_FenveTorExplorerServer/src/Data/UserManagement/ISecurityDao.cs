@@ -2,7 +2,6 @@ namespace FenveTor.ExplorerServer.Data.UserManagement
 {
 	using System.Collections.Generic;
 	using FenveTor.ExplorerServer.Data.Transactions;
-	using FenveTor.Explorer.Common.BusinessObjects.ExplorerSettings;
 	using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 	using FenveTor.Explorer.Common.BusinessObjects.Security;
 	using FenveTor.ExplorerServer.Services.Security;

@@ -3,7 +3,6 @@ namespace FenveTor.ExplorerServer.Services.Administration
 	using System.ServiceModel;
 	using FenveTor.Explorer.Common.BusinessObjects;
 	using FenveTor.Explorer.Common.BusinessObjects.Expressions;
-	using FenveTor.Explorer.Common.BusinessObjects.ExplorerSettings;
 	using FenveTor.EnterpriseService.Contracts.DataContracts;
 	using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 

@@ -2,7 +2,6 @@ namespace FenveTor.ExplorerServer.Services.Administration
 {
 	using System.Collections.Generic;
 	using System.ServiceModel;
-	using FenveTor.Explorer.Common.BusinessObjects.ExplorerSettings;
 	using FenveTor.Explorer.Common.BusinessObjects.Layouts;
 	
 	using FenveTor.EnterpriseService.Contracts.DataContracts;

@@ -1,24 +1,18 @@
 using FenveTor.ExplorerServer.Data.DataTransferObjects;
-using FenveTor.ExplorerServer.Data.Db;
-using FenveTor.EnterpriseService.Data.Helpers;
-using FenveTor.ExplorerServer.Business.Managers;
 using FenveTor.ExplorerServer.Services.Core;
 
 using FenveTor.Explorer.Common;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
-using FenveTor.Explorer.Common.ServiceContracts;
 using FenveTor.ExplorerServer.Security;
 using FenveTor.Explorer.Common.BusinessObjects;
-using FenveTor.Explorer.Common.BusinessObjects.QuickMail;
 using FenveTor.Logging;
-using FenveTor.Common.Afx.Extensions;
 
 namespace FenveTor.ExplorerServer.Services.Administration
 {
     public class RepositoryAdministrationService
         : ServiceBase, IRepositoryAdministrationService
     {
-        public RepositoryAdministrationService(Services.ServiceFacade sf, Business.BusinessFacade facade, Business.BusinessManagers bl, ILogger logger, bool requiresRepository)
+        public RepositoryAdministrationService(Services.ServiceFacade sf, Business.BusinessFacade facade, BusinessManagers bl, ILogger logger, bool requiresRepository)
             : base(sf, facade, bl, logger, requiresRepository)
         { }
 

@@ -5,7 +5,6 @@ namespace FenveTor.ExplorerServer.Services.Collections
 	using System.ServiceModel;
 	using FenveTor.Explorer.Common.BusinessObjects;
 	using FenveTor.Explorer.Common.BusinessObjects.Collections;
-	using FenveTor.Explorer.Common.BusinessObjects.ExplorerSettings;
 	using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 	using FenveTor.EnterpriseService.Contracts.Dms;
 

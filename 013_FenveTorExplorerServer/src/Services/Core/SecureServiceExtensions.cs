@@ -4,7 +4,7 @@ namespace FenveTor.ExplorerServer.Services.Core
 {
     internal static class SecureServiceExtensions
     {
-        public static TServiceType ToSecureService<TServiceType>( this ServiceBase insecureService ) where TServiceType : ServiceBase
+        public static TServiceType ToSecureService<TServiceType>( this TServiceType insecureService ) where TServiceType : ServiceBase
         {
             var pf = new ProxyFactory();
 

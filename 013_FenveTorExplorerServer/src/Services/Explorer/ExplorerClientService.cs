@@ -6,8 +6,6 @@ using System.Xml.Schema;
 using FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Reporting;
-using FenveTor.ExplorerServer.Bootstrap;
 using FenveTor.Explorer.Common;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Callbacks;
@@ -16,17 +14,10 @@ using FenveTor.Explorer.Common.BusinessObjects.Expressions;
 using FenveTor.Explorer.Common.BusinessObjects.Items;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts.PropertyPages;
-using FenveTor.Explorer.Common.BusinessObjects.QueuedTasks;
-using FenveTor.Explorer.Common.BusinessObjects.Reporting;
-using FenveTor.Explorer.Common.BusinessObjects.Search;
 using FenveTor.Explorer.Common.BusinessObjects.Security;
-using FenveTor.Explorer.Common.BusinessObjects.UDCs;
 using FenveTor.ExplorerServer.Business;
-using FenveTor.ExplorerServer.Configuration;
 using FenveTor.ExplorerServer.Data;
-using FenveTor.ExplorerServer.Data.DataAccessObjects;
 using FenveTor.ExplorerServer.Data.DataTransferObjects;
-using FenveTor.ExplorerServer.Data.Helpers;
 using FenveTor.ExplorerServer.Security;
 using FenveTor.ExplorerServer.Services.Core;
 using FenveTor.Logging;
@@ -637,6 +628,11 @@ namespace FenveTor.ExplorerServer.Services.Explorer
 			Expression filter = null;
 			return DocumentManager.GetDocumentProjectCopies(filter, revisionID, propertyNames,
 					sortDefinition, pageIndex, pageSize, calculateRowCount);
+		}
+
+		public virtual List<DocumentReferenceType> GetReferenceTypes(string repositoryName)
+		{
+			return ConfigurationManager.GetAllDocumentReferenceTypes();
 		}
 
 		public virtual ObjectTagCollection GetObjectTagProjectCopies(

@@ -9,7 +9,6 @@ using FenveTor.Explorer.Common.BusinessObjects.Items;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Policy;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.Explorer;
 using DocumentType=FenveTor.Explorer.Common.BusinessObjects.DocumentType;
 

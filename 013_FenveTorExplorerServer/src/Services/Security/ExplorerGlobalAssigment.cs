@@ -1,3 +1,2 @@
 using System;using FenveTor.Explorer.Common.BusinessObjects.Security;
-using FenveTor.Explorer.Common.DataTransferObjects.Security;
 namespace FenveTor.ExplorerServer.Services.Security{public class ExplorerGlobalAssigment:SecGlobalAssignment{public int UserID{get;set;}public int GroupID{get;set;}public bool Everyone{get;set;}}}

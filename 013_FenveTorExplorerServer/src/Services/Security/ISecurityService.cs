@@ -7,7 +7,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using System;
 using System.ServiceModel;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Policy;
 
 namespace FenveTor.ExplorerServer.Services.Security
 {

@@ -58,7 +58,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Notifications
 		Success = Finished,
 
 		// States of the persistent request queue, stored by name in BCREQUESTQUEUE.ItemState.
-		PENDING,
+		// Numbered after Started: following the aliases above they would repeat Aborted, Failed...
+		PENDING = Started + 1,
 		EXECUTING,
 		PAUSED,
 		ABORTING,

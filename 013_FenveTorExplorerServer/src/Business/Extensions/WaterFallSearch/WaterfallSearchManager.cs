@@ -10,8 +10,6 @@ using FenveTor.ExplorerServer.Properties;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
-using FenveTor.Explorer.Common.BusinessObjects.Expressions.Operators;
-using FenveTor.Explorer.Common.Support;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions.Extensions.WaterFallSearch;
 
 namespace FenveTor.ExplorerServer.Business.Extensions.WaterFallSearch

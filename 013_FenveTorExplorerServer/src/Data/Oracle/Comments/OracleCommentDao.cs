@@ -9,7 +9,6 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Comments
     using FenveTor.ExplorerServer.Data.Comments;
     using FenveTor.ExplorerServer.Data.Core;
     using FenveTor.ExplorerServer.Data.Oracle.Common;
-    using FenveTor.Globalization;
     using FenveTor.Logging;
 
     using global::Oracle.DataAccess.Client;

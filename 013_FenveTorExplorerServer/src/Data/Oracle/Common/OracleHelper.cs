@@ -4,7 +4,6 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Common
 
     using FenveTor.ExplorerServer.Data.Common;
     using FenveTor.ExplorerServer.Data.Core;
-    using FenveTor.Globalization;
     using FenveTor.Logging;
     using global::Oracle.DataAccess.Client;
     using global::Oracle.DataAccess.Types;

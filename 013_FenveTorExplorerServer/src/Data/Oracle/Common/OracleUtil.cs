@@ -9,20 +9,13 @@ using System.Web;
 using Microsoft.SqlServer.Server;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
-using FenveTor.Explorer.Common.Exceptions;
-using FenveTor.Explorer.Common.Expressions;
-using FenveTor.Explorer.Common.Search;
-using FenveTor.Explorer.Common.SecurityService;
-using FenveTor.ExplorerServer.BusinessRules;
 using FenveTor.ExplorerServer.Data.Common;
 using FenveTor.ExplorerServer.Data.Core;
 using FenveTor.ExplorerServer.Data.DataTransferObjects;
 using FenveTor.ExplorerServer.Data.Oracle.Core;
-using FenveTor.ExplorerServer.Data.Oracle.Support;
 using Oracle.DataAccess.Client;
 using FenveTor.Afx;
 using FenveTor.EnterpriseService.Common;
-using FenveTor.EnterpriseService.Contracts.DataContracts.BusinessInfoServices;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Data;
 using FenveTor.EnterpriseService.ServerUtility;
@@ -34,7 +27,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Common
     /// <summary>
     /// Utility class for common ECM services on Oracle
     /// </summary>
-    public sealed class OracleUtil : DbUtil
+    public sealed partial class OracleUtil : DbUtil
     {
         #region Constructors
 

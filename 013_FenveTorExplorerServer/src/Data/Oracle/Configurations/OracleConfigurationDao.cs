@@ -7,7 +7,6 @@ using System.Text;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.Explorer.Common;
 using FenveTor.Explorer.Common.BusinessObjects;
-using FenveTor.Explorer.Common.BusinessObjects.ConstrainerObjects;
 using FenveTor.Explorer.Common.BusinessObjects.DatabaseItems;
 using FenveTor.Explorer.Common.BusinessObjects.Indexes;
 using FenveTor.Explorer.Common.BusinessObjects.Items;

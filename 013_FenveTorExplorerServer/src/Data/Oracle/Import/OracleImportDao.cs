@@ -4,8 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using FenveTor.Explorer.Common.BusinessObjects;
-using FenveTor.Explorer.Common.Collections;
-using FenveTor.Explorer.Common.GenericExceptions;
 using FenveTor.ExplorerServer.Data.Areas;
 using FenveTor.ExplorerServer.Data.Configurations;
 using FenveTor.ExplorerServer.Data.Core;

@@ -22,7 +22,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.ObjectTags
     public sealed class OracleObjectTagDao : DbObjectTagDao
     {
         public OracleObjectTagDao(IDaoFacade facade, ILogger logger, CacheProvider cacheProvider, OracleUtil dbUtil,
-            OracleValidator validator, Configurations.IApplicationConfigurationDao configDao)
+            OracleValidator validator, Data.Configurations.IApplicationConfigurationDao configDao)
             : base(facade, logger, cacheProvider, dbUtil, validator, configDao)
         {
         }

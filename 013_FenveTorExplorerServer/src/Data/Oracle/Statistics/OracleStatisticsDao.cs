@@ -5,7 +5,6 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Statistics
 {
     using FenveTor.Afx.Extensions.Caching.GarveTia;
     using ExplorerServer.Data.Oracle.Common;
-    using ExplorerServer.Services.Statistics;
 
     /// <summary>
     /// Reuses the shared statistics logic with the Oracle utility and validator.

@@ -2,7 +2,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
-using FenveTor.Extensions;
 using FenveTor.ExplorerServer.Data.Configurations;
 using FenveTor.ExplorerServer.Data.Core;
 using FenveTor.ExplorerServer.Data.DataTransferObjects;

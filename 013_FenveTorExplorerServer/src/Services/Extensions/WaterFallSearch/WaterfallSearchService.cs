@@ -1,15 +1,11 @@
 using System.Collections.Generic;
 using FenveTor.ExplorerServer.Business;
-using FenveTor.ExplorerServer.Business.Utility.Security;
 using FenveTor.ExplorerServer.Services.Core;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions.Extensions.WaterFallSearch;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
-using FenveTor.EnterpriseService.Contracts.DataContracts.UtilityService;
-using FenveTor.Data;
-using FenveTor.ExplorerServer.Business.ApplicationManager.WaterFallSearch;
 namespace FenveTor.ExplorerServer.Services.Extensions.WaterFallSearch
 {
     /// <summary>

@@ -3,7 +3,6 @@ using FenveTor.ExplorerServer.Data.Configurations;
 using FenveTor.ExplorerServer.Data.Documents;
 using FenveTor.ExplorerServer.Data.Extentions.WaterfallSearch;
 using FenveTor.ExplorerServer.Data.ObjectTags;
-using FenveTor.Presentation;
 using FenveTor.ExplorerServer.Data.Oracle.Common;
 using Oracle.DataAccess.Client;
 using FenveTor.Afx.Extensions.Caching.GarveTia;

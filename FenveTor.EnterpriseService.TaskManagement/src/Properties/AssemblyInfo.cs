@@ -1,0 +1,5 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+[assembly: AssemblyTitle("FenveTor.EnterpriseService.TaskManagement")]
+[assembly: InternalsVisibleTo("Enterprise.Tests")]

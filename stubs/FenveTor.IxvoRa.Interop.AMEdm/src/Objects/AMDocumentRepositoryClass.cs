@@ -1,0 +1,169 @@
+// Stand-in for the vault server's COM type library AMEdm (interop assembly FenveTor.IxvoRa.Interop.AMEdm): the document repository, a session on an in-memory vault.
+namespace FenveTor.IxvoRa.Interop.AMEdm
+{
+    using System;
+
+    /// <summary>
+    /// A session on a vault of the in-memory server: opening it makes the vault on first use; its
+    /// folders and documents stay for the life of the process. The licence it reports is refused.
+    /// </summary>
+    public partial class AMDocumentRepositoryClass
+    {
+        private VaultStore _store;
+        private bool _userMode;
+        private object _moment;
+        private VaultEnvironment _environment;
+
+        private VaultStore Store
+        {
+            get
+            {
+                if (_store == null)
+                {
+                    throw new System.Runtime.InteropServices.COMException("The repository is not open.", unchecked((int)0x8000FFFF));
+                }
+                return _store;
+            }
+        }
+
+        public void OpenRepositoryEx(string dataStoreName, string vaultName, ref object moment, ref object workArea, bool userMode, object reserved, FenveTor.IxvoRa.Interop.AMOm.TRANSACTIONMODE transactionMode, object options)
+        {
+            if (string.IsNullOrEmpty(vaultName))
+            {
+                throw new ArgumentException("A vault name is required.", "vaultName");
+            }
+            _store = VaultStore.Open(dataStoreName, vaultName);
+            _userMode = userMode;
+            _moment = moment is System.Reflection.Missing ? null : moment;
+        }
+
+        public void CloseRepository(bool commit)
+        {
+            _store = null;
+            _environment = null;
+        }
+
+        public bool IsOpen
+        {
+            get { return _store != null; }
+        }
+
+        public string Name
+        {
+            get { return Store.Name; }
+        }
+
+        public bool IsUserMode
+        {
+            get { return _userMode; }
+        }
+
+        public object Moment
+        {
+            get { return _moment; }
+        }
+
+        public DateTime CreationDate
+        {
+            get { return Store.Created; }
+        }
+
+        public DateTime ServerTime
+        {
+            get { return DateTime.Now; }
+        }
+
+        public string User
+        {
+            get { return System.Environment.UserName; }
+        }
+
+        /// <summary>The full name of a user; the in-memory server knows only the login names.</summary>
+        public string GetFullUserName(string userName, bool reserved)
+        {
+            return userName;
+        }
+
+        public object Root
+        {
+            get { return Store.Root; }
+        }
+
+        public int DocumentCount
+        {
+            get { return Store.DocumentCount; }
+        }
+
+        public object Environment
+        {
+            get { return _environment ?? (_environment = new VaultEnvironment(Store)); }
+        }
+
+        /// <summary>The licence of the vault: there is no licence server, so it is refused.</summary>
+        public object AMLicense
+        {
+            get { return new FenveTor.IxvoRa.Interop.AMLicense.AMLicenseRefused(); }
+        }
+
+        public IAMFolder NewFolder(IAMFolder parent)
+        {
+            VaultFolder folder = parent as VaultFolder ?? Store.Root;
+            return (IAMFolder)folder.NewFolder();
+        }
+
+        public AMDocument NewDocument(IAMFolder folder, AMDocumentType documentType, AMDocumentTemplate template)
+        {
+            VaultFolder parent = folder as VaultFolder;
+            if (parent == null)
+            {
+                throw new ArgumentException("The folder is not a folder of this vault.", "folder");
+            }
+            return parent.NewDocument(documentType, template);
+        }
+
+        public IAMFSObject GetFSObject(string id)
+        {
+            IAMFSObject item = Store.Find(id);
+            if (item == null)
+            {
+                throw VaultStore.NotFound(id);
+            }
+            return item;
+        }
+
+        public string IDToPath(string id)
+        {
+            return GetFSObject(id).Path;
+        }
+
+        public string PathToID(string path)
+        {
+            IAMFSObject item = Store.FindPath(path);
+            if (item == null)
+            {
+                throw VaultStore.NotFound(path);
+            }
+            return item.ID;
+        }
+
+        /// <summary>A second session on the same vault.</summary>
+        public object Clone()
+        {
+            AMDocumentRepositoryClass clone = new AMDocumentRepositoryClass();
+            clone._store = Store;
+            clone._userMode = _userMode;
+            clone._moment = _moment;
+            return clone;
+        }
+
+        /// <summary>Nothing is cached by the in-memory server, so there is nothing to drop.</summary>
+        public void Invalidate()
+        {
+        }
+
+        /// <summary>Nothing is cached by the in-memory server, so there is nothing to reload.</summary>
+        public void Refresh()
+        {
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Reflection;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
+using FenveTor.EnterpriseService.Data.Abstract;
+using FenveTor.EnterpriseService.Data.Packages;
+using FenveTor.EnterpriseService.Data.Sql;
+using Xunit;
+
+namespace Enterprise.Tests.EnterpriseServiceData
+{
+    public class SqlBuildingTests
+    {
+        private static string Where(PropertyFilter filter, SqlCommand command)
+        {
+            var dao = new SqlDaoFacade("Data Source=127.0.0.1").GetDao<DbImportPackageDao>();
+            var build = typeof(DbGenericDao<FenveTor.EnterpriseService.Contracts.DataContracts.Packages.ImportPackage>)
+                .GetMethod("BuildFilterString", BindingFlags.Instance | BindingFlags.NonPublic);
+            return (string)build.Invoke(dao, new object[] { filter, command });
+        }
+
+        /// <summary>
+        /// Filter values become parameters; Contain wraps the value for LIKE; the DAO's property
+        /// names map to its column names.
+        /// </summary>
+        [Fact]
+        public void FilterValuesAreBoundAsParameters()
+        {
+            var command = new SqlCommand();
+            var filter = new PropertyFilter("Name", "x'; DROP", OperatorKind.Contain);
+            filter.AddFilter("ContentFolderOrFile", "c:\\in", OperatorKind.EqualsTo);
+
+            Assert.Equal("WHERE Name LIKE @CP1 AND ContentSourceAddress=@CP2", Where(filter, command));
+            Assert.Equal("%x'; DROP%", command.Parameters["@CP1"].Value);
+            Assert.Equal("c:\\in", command.Parameters["@CP2"].Value);
+        }
+
+        /// <summary>
+        /// An empty IN list matches nothing instead of producing invalid SQL or matching all rows.
+        /// </summary>
+        [Fact]
+        public void EmptyInListMatchesNothing()
+        {
+            var filter = new PropertyFilter("ID", new List<int>(), OperatorKind.In);
+            filter.AddFilter("ProfileID", new List<int> { 3, 4 }, OperatorKind.In);
+
+            Assert.Equal("WHERE 1=0 AND ProfileID IN (3,4)", Where(filter, new SqlCommand()));
+        }
+    }
+}
