@@ -166,13 +166,13 @@ namespace FenveTor.IxvoRa.Interop.AMUI
    /// On this class only Remove is declared, and it takes the service by name.
    /// </summary>
    [ ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), Guid( "4E6D1AC9-4656-11D3-A418-00E0291B82AD" ), ClassInterface(ClassInterfaceType.None) ]
-   public class AMServiceProviderClass : DAMServiceProvider, AMServiceProvider
+   public partial class AMServiceProviderClass : DAMServiceProvider, AMServiceProvider
    {
       [ DispId( 1610743810 ), MethodImpl( MethodImplOptions.InternalCall ) ]
       public virtual extern void Remove([In, MarshalAs( UnmanagedType.BStr )] string bstrService);
    }
    [ ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid( "4E6D1ACA-4656-11D3-A418-00E0291B82AD" ) ]
-   public interface DAMServiceProvider
+   public partial interface DAMServiceProvider
    {
       [ MethodImpl( MethodImplOptions.InternalCall ), DispId( 1610743810 ) ]
       void Remove([In, MarshalAs( UnmanagedType.BStr )] string bstrService);

@@ -132,7 +132,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
     }
 
     [ComImport, Guid("3D9095E9-BC31-5D45-A7FE-262055C78E27"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
-    public interface IAMEdmUICache
+    public partial interface IAMEdmUICache
     {
         void Sync([In()] int SyncType = 0);
         void Empty();

@@ -285,7 +285,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
     }
 
     [ComImport, Guid("16AF388D-9FE2-5DF2-B384-ED81AE84C174"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
-    public interface IAMNameSpace4 : IAMNameSpace
+    public partial interface IAMNameSpace4 : IAMNameSpace
     {
         [DispId(0x60020000), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         DateTime ContextToDate([In, MarshalAs(UnmanagedType.BStr)] string bstrContext);
@@ -312,7 +312,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
     }
 
     [ComImport, Guid("399585C8-5757-5F6B-A15D-D8CD38A35ED0"), ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FCanCreate)]
-    public class AMNameSpaceClass : AMNameSpace, IAMNameSpace4, IAMNameSpace5
+    public partial class AMNameSpaceClass : AMNameSpace, IAMNameSpace4, IAMNameSpace5
     {
         [DispId(0x60020000), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern DateTime ContextToDate([In, MarshalAs(UnmanagedType.BStr)] string bstrContext);

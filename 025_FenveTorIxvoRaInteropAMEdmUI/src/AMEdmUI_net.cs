@@ -100,7 +100,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
     }
 
     [ComImport, Guid("DFC544C3-B9DC-11D3-8396-0000E85CB16F"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
-    public interface IAMObjectBrowser
+    public partial interface IAMObjectBrowser
     {
         /// <summary>
         /// lContainerWnd is a 32-bit int that defaults to 0 when no container window is supplied;

@@ -74,7 +74,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
     /// members forward to the native implementation and have no managed bodies.
     /// </summary>
     [ComImport, Guid("DFC544C4-B9DC-11D3-8396-0000E85CB16F"), ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FCanCreate)]
-    public class AMObjectBrowserClass : IAMObjectBrowser, AMObjectBrowser, IAMObjectBrowser2
+    public partial class AMObjectBrowserClass : IAMObjectBrowser, AMObjectBrowser, IAMObjectBrowser2
     {
         [DispId(9), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool SelectObjectDlg([In, ComAliasName("FenveTor.IxvoRa.Interop.AMEdmUI.AMOB_DLGTYPES")] AMOB_DLGTYPES DlgType, [DefaultParameterValue(0), In, Optional] int lContainerWnd);

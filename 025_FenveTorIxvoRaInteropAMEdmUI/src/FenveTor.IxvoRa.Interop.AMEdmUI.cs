@@ -11,7 +11,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI {
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("64C26B69-E3F2-11D1-B8EC-000021705370")]
-    public class AMDocumentTemplateUIClass : FenveTor.IxvoRa.Interop.AMEdmUI.AMDocumentTemplateUI, FenveTor.IxvoRa.Interop.AMEdmUI.IAMEdmUIPersist, FenveTor.IxvoRa.Interop.AMOmlUI.IAMUIStorage, FenveTor.IxvoRa.Interop.AMEdmUI.IAMEdmUIEdit, FenveTor.IxvoRa.Interop.AMEdmUI.IAMEdmUICache {
+    public partial class AMDocumentTemplateUIClass : FenveTor.IxvoRa.Interop.AMEdmUI.AMDocumentTemplateUI, FenveTor.IxvoRa.Interop.AMEdmUI.IAMEdmUIPersist, FenveTor.IxvoRa.Interop.AMOmlUI.IAMUIStorage, FenveTor.IxvoRa.Interop.AMEdmUI.IAMEdmUIEdit, FenveTor.IxvoRa.Interop.AMEdmUI.IAMEdmUICache {
         /// <summary>
         /// Must be called before other members; lpAMServices is optional and marshalled as
         /// IDispatch, so omitting it sends a dispatch constant rather than a managed null.

@@ -33,5 +33,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
         OP_DATE_MORE = 21,
         OP_DATE_LESS_EQUAL = 22,
         OP_DATE_MORE_EQUAL = 23,
+        eOPLIKE = OP_LIKE,
+        eOPNN = OP_NOT_EMPTY,
     }
 }

@@ -193,7 +193,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 	[DefaultMember("Name")]
 	[Guid("67CB6C31-B4AD-11D0-A75C-002018345407")]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class AMPrivilegeClass : IAMPrivilege, AMPrivilege, IAMPrivilege2
+	public partial class AMPrivilegeClass : IAMPrivilege, AMPrivilege, IAMPrivilege2
 	{
 		//All implementations are internal.
 
@@ -300,7 +300,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 	[DefaultMember("Name")]
 	[Guid("68CB6CD0-B4AD-11D0-A75C-002018345407")]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class AMPropertyDefClass : DAMPropertyDef, AMPropertyDef, DAMPropertyDef2
+	public partial class AMPropertyDefClass : DAMPropertyDef, AMPropertyDef, DAMPropertyDef2
 	{
 		//All implementations are internal.
 

@@ -11,7 +11,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     /// removing members here shifts every later slot and breaks binding, whatever the DispIds say.
     /// </summary>
     [ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("67CB6C11-B4AD-21D0-A75C-002018345407")]
-    public interface DAMSection
+    public partial interface DAMSection
     {
         /// <summary>
         /// Revoke and Commit take no arguments and return nothing. Any failure reaches .NET only as

@@ -11,7 +11,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 	/// every call goes to the COM object.
 	/// </summary>
 	[Guid("67CB6C13-B4AD-11D0-A75C-002018345407"), ComImport, DefaultMember("Name"), ClassInterface(ClassInterfaceType.None)]
-	public class AMPropertySetClass : IAMPropertySet, AMPropertySet, IAMPropertySet2, IAMPropertySet3, System.Collections.IEnumerable
+	public partial class AMPropertySetClass : IAMPropertySet, AMPropertySet, IAMPropertySet2, IAMPropertySet3, System.Collections.IEnumerable
 	{
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020004)]
 		[return: MarshalAs(UnmanagedType.Interface)]

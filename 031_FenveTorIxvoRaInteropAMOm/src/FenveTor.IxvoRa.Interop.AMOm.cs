@@ -9,7 +9,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 	/// object only through the listed interfaces, and the Guid must match the registered COM class.
 	/// </summary>
 	[ComImport, Guid("67CB6C14-B4AD-11D0-A75C-002018345407"), System.Reflection.DefaultMember("Name"), ClassInterface(ClassInterfaceType.None)]
-	public class AMComRefClass : IAMComRef, AMComRef
+	public partial class AMComRefClass : IAMComRef, AMComRef
 	{
 		/// <summary>
 		/// All three strings come back as out BSTRs allocated by the COM side; the interop layer
@@ -20,7 +20,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 	}
 
 	[ComImport, Guid("68CB6CD1-B4AD-11D0-A75C-002018345407"), System.Reflection.DefaultMember("Name"), ClassInterface(ClassInterfaceType.None)]
-	public class AMPropertyClass : DAMProperty, AMProperty
+	public partial class AMPropertyClass : DAMProperty, AMProperty
 	{
 		/// <summary>
 		/// get_DefaultValue and set_DefaultValue share DispId 0x6002000A because COM treats them as
@@ -164,7 +164,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 	/// interop interfaces need every vtable slot listed in order.
 	/// </summary>
 	[ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("68CB6CC1-B4AD-11D0-A75C-002018345407"), System.Reflection.DefaultMember("Name")]
-	public interface DAMProperty : DAMPropertyDef
+	public partial interface DAMProperty : DAMPropertyDef
 	{
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(0x6002000A)] [return: MarshalAs(UnmanagedType.Struct)]
 		object get_DefaultValue();

@@ -123,6 +123,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
         TM_READCOMMITTED = 1,
         TM_READCOMMITTEDCACHED = 2,
         TM_AUTOCOMMIT = 0x1000,
+        eTransactionModeS2C = TM_READCOMMITTED,
     }
 
     [StructLayout(LayoutKind.Sequential, Pack=8)]

@@ -11,7 +11,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     /// access therefore depends on the native object.
     /// </summary>
     [ComImport, Guid("68CB6CCE-B4AD-11D0-A75C-002018345407"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), DefaultMember("Name")]
-    public interface IAMComRef
+    public partial interface IAMComRef
     {
         /// <summary>
         /// All three outputs are returned together in one call rather than through separate

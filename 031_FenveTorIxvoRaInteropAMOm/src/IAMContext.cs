@@ -6,7 +6,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     using System.Runtime.InteropServices;
 
     [ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("77CB6B11-B4AD-21D0-A75C-002018345407")]
-    public interface IAMContext
+    public partial interface IAMContext
     {
         /// <summary>
         /// The getter and setter share DispId 0x6002000b, which makes them one COM property. The

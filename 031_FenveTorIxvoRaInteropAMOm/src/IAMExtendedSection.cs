@@ -15,7 +15,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     [ComConversionLoss]
     [Guid("67CB6CC0-B4AD-41D2-A75C-002018345407")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAMExtendedSection : IAMSection
+    public partial interface IAMExtendedSection : IAMSection
     {
         /// <summary>
         /// The runtime-provided body only forwards to the COM slot. No managed code runs here, so

@@ -11,7 +11,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     [ComImport]
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [Guid("67CB6C96-B4AD-11D0-A75C-002018345407")]
-    public interface IAMMetaStore
+    public partial interface IAMMetaStore
     {
         /// <summary>
         /// The name is sent as a BSTR. The returned AMComRef is a COM reference owned by the

@@ -15,7 +15,7 @@ using System.Runtime.CompilerServices;
 [ClassInterface(ClassInterfaceType.None)]
 [ComImport]
 [TypeLibType(TypeLibTypeFlags.FCanCreate)]
-public class ICUserDBHostClass : IICUserDB, ICUserDBHost, IICUserDB2, IICUserDB3, IICUserDB4, IICUserDB5
+public partial class ICUserDBHostClass : IICUserDB, ICUserDBHost, IICUserDB2, IICUserDB3, IICUserDB4, IICUserDB5
 {
 	/// <summary>
 	/// DispId values are the dispatch identifiers that late-bound callers use. Changing one makes

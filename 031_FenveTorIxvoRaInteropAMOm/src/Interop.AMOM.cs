@@ -12,7 +12,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     /// DefaultMember("Name") makes Name the default member for late-bound callers.
     /// </summary>
     [ComImport, ClassInterface(ClassInterfaceType.None), DefaultMember("Name"), TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("67CB6C03-B4AD-11D0-A75C-002018345407")]
-    public class AMDataStoreClass : DAMDataStore, AMDataStore, IAMDataStore, IAMDataStore2, IAMDataStore3, IAMDataStore4
+    public partial class AMDataStoreClass : DAMDataStore, AMDataStore, IAMDataStore, IAMDataStore2, IAMDataStore3, IAMDataStore4
     {
         /// <summary>
         /// There is no PreserveSig, so a failing HRESULT from the server is thrown as a

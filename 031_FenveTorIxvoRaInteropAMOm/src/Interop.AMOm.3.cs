@@ -10,7 +10,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     /// lands on the wrong native slot.
     /// </summary>
     [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), TypeLibType(TypeLibTypeFlags.FHidden), Guid("275D9381-A064-91D6-8697-00004B2068BC")]
-    public interface IAMCompoundItem
+    public partial interface IAMCompoundItem
     {
         /// <summary>
         /// No PreserveSig is set, so a failing HRESULT from any method here is thrown as a

@@ -15,7 +15,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     /// and DispIds must therefore match the native dual interface exactly.
     /// </summary>
     [ComImport, DefaultMember("Name"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("C47DC6D6-C445-4555-A17E-EB90DC62C35B")]
-    public interface IAMPrivilege2 : IAMPrivilege
+    public partial interface IAMPrivilege2 : IAMPrivilege
     {
         /// <summary>
         /// DispId 0 makes Name the default member, which DefaultMember("Name") on the interface
@@ -53,7 +53,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     /// wrong native method.
     /// </summary>
     [ComImport, Guid("B34AA9B0-B4A7-61D7-A75B-002018345407"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAMObjectQuery
+    public partial interface IAMObjectQuery
     {
         /// <summary>
         /// Each call returns a new query, so calls can be chained. fContextIndependent defaults to

@@ -678,6 +678,8 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
         AMEP_REGULAR = 0,
 
         AMEP_WIZARD = 1,
+
+        AMEP_STYLE_TAB = AMEP_REGULAR,
     }
 
     /// <summary>
@@ -757,5 +759,15 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
         AMECF_SEPARATOR = 8,
 
         AMECF_ALLPAGES = 4096,
+
+        AMFATC_NOFLAGS = 0,
+
+        AMFATC_VISIBLE = AMECF_VISIBLE,
+
+        AMFATC_ENABLED = AMECF_ENABLED,
+
+        AMFATC_CHECKED = AMECF_CHECKED,
+
+        AMFATC_SEPARATOR = AMECF_SEPARATOR,
     }
 }

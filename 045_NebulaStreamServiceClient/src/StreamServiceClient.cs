@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace Nebula.StreamService.Client
@@ -72,7 +73,23 @@ namespace Nebula.StreamService.Client
 			// Type.GetTypeFromProgID returns null for an unregistered name, so
 			// Activator.CreateInstance throws here. If the object exists but lacks this interface,
 			// "as" yields null and the failure only surfaces on the first forwarded call.
-			return new AzureStreamServiceProxy(Activator.CreateInstance(Type.GetTypeFromProgID(progId)) as IAzureStreamService);
+			return new AzureStreamServiceProxy(Activator.CreateInstance(GetTypeFromProgID(progId)) as IAzureStreamService);
+		}
+
+		/// <summary>
+		/// The registered COM server; where the runtime has no COM activation (Mono), the managed
+		/// class carrying that [ProgId] in the assembly named like it. Null when neither is found.
+		/// </summary>
+		private static Type GetTypeFromProgID(string progId)
+		{
+			try { return Type.GetTypeFromProgID(progId); }
+			catch (NotImplementedException) { }
+			try
+			{
+				return System.Reflection.Assembly.Load(progId).GetTypes().FirstOrDefault(t =>
+					t.GetCustomAttributes(typeof(ProgIdAttribute), false).Cast<ProgIdAttribute>().Any(a => a.Value == progId));
+			}
+			catch (System.IO.FileNotFoundException) { return null; }
 		}
 
 		public void OpenConnection(string datastore) { _target.OpenConnection(datastore); }

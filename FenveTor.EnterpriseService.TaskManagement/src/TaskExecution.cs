@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -23,7 +22,6 @@ using FenveTor.EnterpriseService.ServerUtility.Supports;
 using FenveTor.EnterpriseService.TaskManagement.Data;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
 using FenveTor.Logging;
-using FenveTor.Supports;
 using ExecutionContext = FenveTor.EnterpriseService.TaskManagement.Tasks.ExecutionContext;
 
 namespace FenveTor.EnterpriseService.TaskManagement

@@ -1,11 +1,10 @@
 using FenveTor.EnterpriseService.Common.Hosting;
 using FenveTor.EnterpriseService.Contracts;
 using FenveTor.EnterpriseService.Contracts.Discovery;
-using FenveTor.EnterpriseService.ServerUtility.RestSvcUtils;
 using FenveTor.EnterpriseService.ServerUtility.SignalR;
 using FenveTor.EnterpriseService.ServerUtility.Supports;
 using FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Discovery;
-using FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Wcf;
+using static FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Wcf;
 using FenveTor.EnterpriseService.Supports;
 using System;
 using System.Collections.Generic;

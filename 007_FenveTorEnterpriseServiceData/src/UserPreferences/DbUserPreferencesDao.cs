@@ -11,7 +11,7 @@ namespace FenveTor.EnterpriseService.Data.UserPreferences
     /// This stores user and global settings as serialized byte blobs in BCUserSettings, keyed by
     /// UserID and SettingsName.
     /// </summary>
-    public abstract class DbUserPreferencesDao : DbBaseDao
+    public abstract partial class DbUserPreferencesDao : DbBaseDao
     {
         #region Constructor(s)
         protected DbUserPreferencesDao(DaoFacade facade)

@@ -48,6 +48,16 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         /// <summary>
         /// The rendition including its redlines.
         /// </summary>
-        RenditionWithRedlines = 8
+        RenditionWithRedlines = 8,
+        // Names the Explorer server (013) uses.
+        ContentHotspots = HotSpots,
+        GetText = 9,
+        Hotspot = HotSpots,
+        ImportMetaFile = 10,
+        PDFTron = PDFTronXOD,
+        Primary = MainContent,
+        PrimaryFile = MainContent,
+        Rendition = 11,
+        VisualisationMetaData = 12,
     }
 }

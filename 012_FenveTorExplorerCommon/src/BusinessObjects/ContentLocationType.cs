@@ -15,6 +15,12 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         /// <summary>
         /// Content are in the IDOL Media Server Arcihve.
         /// </summary>
-        MeridianStreamFolder = 0x02
+        MeridianStreamFolder = 0x02,
+        // Names the Explorer server (013) uses.
+        Blob = 3,
+        Reference = 4,
+        ReferencedServer = 5,
+        Unc = 6,
+        Unknown = 7,
     }
 }

@@ -23,6 +23,14 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         /// <summary>
         /// Represents a rendition.
         /// </summary>
-        Rendition = 0x00000003
+        Rendition = 0x00000003,
+        // Names the Explorer server (013) uses.
+        Document = 4,
+        ElectronicFile = 5,
+        Native = RevisionContent,
+        NotSpecified = Undefined,
+        Null = Undefined,
+        ProductionModel = 6,
+        RenditionPDF = Rendition,
     }
 }

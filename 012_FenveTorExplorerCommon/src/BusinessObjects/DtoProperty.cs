@@ -65,6 +65,20 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         /// <summary>
         /// Indicates whether is project or not.
         /// </summary>
-        IsProject = 11
+        IsProject = 11,
+        // Names the Explorer server (013) uses.
+        AreaParentID = 12,
+        Created = 13,
+        Id = ID,
+        IsCurrentRevision = 14,
+        IsLatestRev = 15,
+        ItemID = 16,
+        ObjectTagID = 17,
+        ObjectType = 18,
+        ParentFolderID = 19,
+        PrimaryValue = 20,
+        RevisionParentDocumentID = 21,
+        SystemPropertyAffected = 22,
+        TagNumber = 23,
     }
 }

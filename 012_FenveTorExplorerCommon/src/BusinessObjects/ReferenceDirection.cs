@@ -21,6 +21,13 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         /// <summary>
         /// Specifies outgoing references.
         /// </summary>
-        OutGoing = 0x00000002
+        OutGoing = 0x00000002,
+        // Names the Explorer server (013) uses.
+        Backward = Incoming,
+        Both = 4,
+        Directed = OutGoing,
+        ImmediateChildren = OutGoing,
+        ImmediateParents = Incoming,
+        In = Incoming,
     }
 }

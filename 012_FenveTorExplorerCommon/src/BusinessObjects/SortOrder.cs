@@ -22,5 +22,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         /// Order by descending sort direction.
         /// </summary>
         Descending = 1,
+        // Names the Explorer server (013) uses.
+        Asc = Ascending,
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Security.Principal;
 using System.Text;
 using System.Web;
+using static FenveTor.EnterpriseService.Common.Supports.Nebula;
 using FenveTor.Explorer.Common.BusinessObjects.Security;
 using FenveTor.Logging;
 using SysExplorerServer = FenveTor.ExplorerServer.Properties.ExplorerServer;

@@ -140,6 +140,9 @@ namespace FenveTor.IxvoRa.Meridian
 
         private object InvokeTarget(MethodInfo method, object[] args)
         {
+            // The server gets its own objects, not their tracing proxies, as a COM call would.
+            for (int i = 0; i < args.Length; i++)
+                args[i] = Unwrap(args[i]);
             if (method.DeclaringType.IsInstanceOfType(_target))
                 return method.Invoke(_target, args);
 
@@ -159,6 +162,14 @@ namespace FenveTor.IxvoRa.Meridian
             }
             throw new InvalidCastException(string.Format("The object of type {0} does not support {1}.{2}.",
                 targetType.FullName, method.DeclaringType.FullName, method.Name));
+        }
+
+        private static object Unwrap(object value)
+        {
+            if (value == null || !RemotingServices.IsTransparentProxy(value))
+                return value;
+            ComInterceptor interceptor = RemotingServices.GetRealProxy(value) as ComInterceptor;
+            return interceptor == null ? value : interceptor.TargetObject;
         }
 
         /// <summary>

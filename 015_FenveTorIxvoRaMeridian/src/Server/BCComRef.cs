@@ -66,8 +66,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// </summary>
         public ComRefFlags Flags
         {
-            get { return TheComRef.Flags; }
-            set { TheComRef.Flags = value; }
+            get { return (ComRefFlags)TheComRef.Flags; }
+            set { TheComRef.Flags = (int)value; }
         }
 
         /// <summary>

@@ -528,7 +528,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		public VersioningKind GetVersioningNumbering(VersioningLevel level) {
 			// This is kept per VersioningLevel, so revision and version numbering are read and
 			// written on their own through the indexed get_/set_ pair.
-			return TheDocumentType.get_VersioningNumbering((int)level);
+			return (VersioningKind)TheDocumentType.get_VersioningNumbering((int)level);
 		}
 
 		// ========================================================================

@@ -46,7 +46,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// </param>
         public void DeleteAttribute(PropertyLocationKind location, PropertyEffectivityKind effectivityType, string name)
         {
-            TheExtendedObject.DeleteAttribute(location, effectivityType, name);
+            TheExtendedObject.DeleteAttribute((int)location, (int)effectivityType, name);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         public void SetAttribute(PropertyLocationKind location, PropertyEffectivityKind effectivityType, string name, object value)
         {
             // The value is passed by reference only because the COM signature requires it.
-            TheExtendedObject.SetAttribute(location, effectivityType, name, ref value);
+            TheExtendedObject.SetAttribute((int)location, (int)effectivityType, name, ref value);
         }
 
         /// <summary>

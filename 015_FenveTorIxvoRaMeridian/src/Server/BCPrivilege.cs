@@ -60,8 +60,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         public PrivilegeDtsMode IsDTSAware
         {
             // Exposed as the managed enum that the interop property returns directly.
-            get { return ThePrivilege.IsDTSAware; }
-            set { ThePrivilege.IsDTSAware = value; }
+            get { return (PrivilegeDtsMode)ThePrivilege.IsDTSAware; }
+            set { ThePrivilege.IsDTSAware = (int)value; }
         }
         
         
@@ -87,8 +87,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         public PrivilegeGroupKind PrivilegeGroup
         {
             // Passed straight to and from COM with no validation of the enum value.
-            get { return ThePrivilege.PrivilegeGroup; }
-            set { ThePrivilege.PrivilegeGroup = value; }
+            get { return (PrivilegeGroupKind)ThePrivilege.PrivilegeGroup; }
+            set { ThePrivilege.PrivilegeGroup = (int)value; }
         }
         
         /// <summary>
@@ -99,8 +99,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// </value>
         public PrivilegeMode PrivilegeMode
         {
-            get { return ThePrivilege.PrivilegeMode; }
-            set { ThePrivilege.PrivilegeMode = value; }
+            get { return (PrivilegeMode)ThePrivilege.PrivilegeMode; }
+            set { ThePrivilege.PrivilegeMode = (int)value; }
         }
         
         /// <summary>

@@ -57,7 +57,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 		{
 			get
 			{
-				return ((DAMProperty)TheProperty).Value;
+				return ((DAMProperty)TheProperty).get_Value();
 			}
 		}
 	}

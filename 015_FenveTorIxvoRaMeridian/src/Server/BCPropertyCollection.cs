@@ -115,7 +115,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
     public BCProperty NewProperty(string name, PropertyEffectivityKind effectivityKind) {
       // The new property is created by the COM collection and wrapped through the repository. It
       // is not built locally.
-      return Repository.GetWrapper<BCProperty>(TheCollection.NewProperty(name, effectivityKind));
+      return Repository.GetWrapper<BCProperty>(TheCollection.NewProperty(name, (int)effectivityKind));
     }
 
     /// <include file="MeridianExampleCode.xml" path="Docs/DACollection/PropertySet/*"/>

@@ -50,8 +50,8 @@ namespace FenveTor.IxvoRa.Meridian.Server {
         /// <summary>
         ///   Gets or sets the storage location for values associated with the property definition.</summary>
         public PropertyLocationKind Location {
-            get { return ThePropertyDef.Location; }
-            set { ThePropertyDef.Location = value; }
+            get { return (PropertyLocationKind)ThePropertyDef.Location; }
+            set { ThePropertyDef.Location = (int)value; }
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
         public object DefaultValue {
             // The value comes back untyped; its runtime type follows Type, so callers must cast by
             // that.
-            get { return ThePropertyDef.DefaultValue; }
+            get { return ThePropertyDef.get_DefaultValue(); }
         }
     }
 }

@@ -2506,7 +2506,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
                     disposable.Add(csvc);
                     for (int i = 0; i < count; i++)
                     {
-                        var gidvb = q3.get_ItemID(i);
+                        var gidvb = q3[i];
                         var item = csvc.GetItem(ref gidvb);
                         using (item)
                         {

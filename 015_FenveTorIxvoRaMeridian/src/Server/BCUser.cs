@@ -474,7 +474,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         {
             // The "as" conversion yields null when COM returns anything other than a boxed int,
             // for example DBNull for an unset value.
-            get { return TheUser2.AddedByID as int?; }
+            get { return TheUser2.get_AddedByID() as int?; }
         }
 
         /// <summary>
@@ -484,7 +484,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         {
             // The ManagerID comes from IICUser, unlike the other two IDs, but is converted in the
             // same way.
-            get { return TheUser.ManagerID as int?; }
+            get { return TheUser.get_ManagerID() as int?; }
         }
 
         /// <summary>
@@ -492,7 +492,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// </summary>
         public int? ModifiedByID
         {
-            get { return TheUser2.ModifiedByID as int?; }
+            get { return TheUser2.get_ModifiedByID() as int?; }
         }
     }
 }

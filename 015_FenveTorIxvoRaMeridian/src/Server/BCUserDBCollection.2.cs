@@ -264,7 +264,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             // The false argument makes the query return null instead of throwing, so the next
             // interface can be tried.
             var users = Utils.QueryInterface<FenveTor.IxvoRa.Interop.AMOm.IICUsers>(TheCollection, false);
-            if (users != null) return users.get_User(ref indexObj);
+            if (users != null) return users[indexObj];
             var groups = Utils.QueryInterface<FenveTor.IxvoRa.Interop.AMOm.IICGroups>(TheCollection, false);
             if (groups != null) return groups.get_Group(ref indexObj);
             // Only user and group collections are supported; any other kind throws

@@ -31,6 +31,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		Document,
 		ProjectPlace,
 		Andromeda,
-		MAX
+		MAX,
+		// Names the Explorer publishing adapters (008) carry; both adapters work on an Explorer repository.
+		MeridianExplorer = Explorer,
+		DmsExplorer = Explorer
 	}
 }

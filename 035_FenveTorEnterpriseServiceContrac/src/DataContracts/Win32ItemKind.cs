@@ -16,5 +16,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		Drive,
 		Folder,
 		File,
+		// Name used by 006 (the Enterprise Service program).
+		Directory = Folder,
 	}
 }

@@ -22,7 +22,12 @@ namespace FenveTor.EnterpriseService.Contracts.Dms
         /// Like has no fixed wildcard syntax in this enum. The pattern rules belong to whatever
         /// evaluates the filter.
         /// </summary>
-        Like = 6
+        Like = 6,
+        // Names the Explorer server (013) uses.
+        GreaterThanOrEqualTo = GreaterThanEqual,
+        LessThanOrEqualTo = LessThanEqual,
+        NotEquals = NotEqual,
+        Equals = Equal,
     }
 
     /// <summary>
@@ -40,7 +45,9 @@ namespace FenveTor.EnterpriseService.Contracts.Dms
         Description = 2,
         Created = 3,
         JobName = 4,
-        Status = 5
+        Status = 5,
+        // Names the Explorer server (013) uses.
+        ID = 6,
     }
 
     /// <summary>
@@ -83,6 +90,10 @@ namespace FenveTor.EnterpriseService.Contracts.Dms
         Any = 0,
         Package = 1,
         Collection = 2,
-        Both = 3
+        Both = 3,
+        // Names the Explorer server (013) uses.
+        List = 4,
+        Permanent = 5,
+        Unspecified = 6,
     }
 }

@@ -1,4 +1,6 @@
 // Stand-in for the vault's COM type library AMAutoEx (interop assembly FenveTor.IxvoRa.Interop.AMAutoEx): interfaces.
+// Only the members that the program's code uses; the type library's GUIDs and DispIds are not known
+// here, so none are given.
 namespace FenveTor.IxvoRa.Interop.AMAutoEx
 {
     public partial interface IAEDbPool
@@ -59,10 +61,10 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
 
     public partial interface IAENotificationProfile
     {
-        object Format { get; }
         int IncludeLinks { get; }
         string Message { get; }
         string Subject { get; }
+        AE_EMN_FORMAT Format { get; }
     }
 
     public partial interface IAENotificationProfile2 : IAENotificationProfile

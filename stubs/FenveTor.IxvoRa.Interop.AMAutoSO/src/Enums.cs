@@ -1,4 +1,6 @@
 // Stand-in for the vault's scripting-object COM type library AMAutoSO (interop assembly FenveTor.IxvoRa.Interop.AMAutoSO): enums.
+// Only the members that the program's code uses; the type library's GUIDs and DispIds are not known
+// here, so none are given.
 namespace FenveTor.IxvoRa.Interop.AMAutoSO
 {
     public enum AS_CALLREMOTE_FLAGSS

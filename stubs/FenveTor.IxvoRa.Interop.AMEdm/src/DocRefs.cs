@@ -1,4 +1,6 @@
 // Stand-in for the vault server's COM type library AMEdm (interop assembly FenveTor.IxvoRa.Interop.AMEdm): docrefs.
+// Only the members that the program's code uses; the type library's GUIDs and DispIds are not known
+// here, so none are given.
 namespace FenveTor.IxvoRa.Interop.AMEdm
 {
     /// <summary>Coclass interface of AMDocRefClass.</summary>
@@ -36,7 +38,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string Name { get; }
         bool SetByHand { get; set; }
         IAMDocumentType6 SourceDocumentType { get; set; }
-        int TypeOfRefType { get; set; }
+        DRT_TYPE TypeOfRefType { get; set; }
     }
 
     public partial interface IAMDocRefView

@@ -1,4 +1,6 @@
 // Stand-in for the vault server's COM type library AMEdm (interop assembly FenveTor.IxvoRa.Interop.AMEdm): fieldpath.
+// Only the members that the program's code uses; the type library's GUIDs and DispIds are not known
+// here, so none are given.
 namespace FenveTor.IxvoRa.Interop.AMEdm
 {
     /// <summary>Coclass interface of AMFieldPathBranchClass.</summary>

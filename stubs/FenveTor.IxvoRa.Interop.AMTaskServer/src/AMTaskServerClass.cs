@@ -7,29 +7,5 @@ namespace FenveTor.IxvoRa.Interop.AMTaskServer
     {
         private readonly StandInState State = new StandInState("AMTaskServerClass");
 
-        public void ClearAll()
-        {
-            throw State.NotKept("ClearAll");
-        }
-
-        public int Count
-        {
-            get { return State.Get<int>("Count"); }
-        }
-
-        public void Pause()
-        {
-            throw State.NotKept("Pause");
-        }
-
-        public void Start()
-        {
-            throw State.NotKept("Start");
-        }
-
-        public void SubmitTask(string progID, ref object argsObject, System.DateTime p3, int priority, string currentObjectID, string machineName, string dataStoreName, string vaultName, string workAreaID, string userName)
-        {
-            throw State.NotKept("SubmitTask");
-        }
     }
 }

@@ -1,4 +1,6 @@
 // Stand-in for the vault's task-server COM type library AMTaskServer (interop assembly FenveTor.IxvoRa.Interop.AMTaskServer): interfaces.
+// Only the members that the program's code uses; the type library's GUIDs and DispIds are not known
+// here, so none are given.
 namespace FenveTor.IxvoRa.Interop.AMTaskServer
 {
     public partial interface IAMTaskServer

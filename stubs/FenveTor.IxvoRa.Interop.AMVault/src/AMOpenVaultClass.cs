@@ -30,10 +30,5 @@ namespace FenveTor.IxvoRa.Interop.AMVault
             get { return State.Get<bool>("ShowWorkPackages"); }
             set { State.Set("ShowWorkPackages", value); }
         }
-
-        public bool Show(int p1)
-        {
-            throw State.NotKept("Show");
-        }
     }
 }

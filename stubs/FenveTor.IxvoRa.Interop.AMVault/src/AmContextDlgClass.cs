@@ -18,15 +18,5 @@ namespace FenveTor.IxvoRa.Interop.AMVault
             get { return State.Get<AmVaultLink>("SelectedVault"); }
             set { State.Set("SelectedVault", value); }
         }
-
-        public bool ShowDateTimeDlg(int p1)
-        {
-            throw State.NotKept("ShowDateTimeDlg");
-        }
-
-        public bool ShowWorkAreaDlg(int p1)
-        {
-            throw State.NotKept("ShowWorkAreaDlg");
-        }
     }
 }

@@ -19,11 +19,6 @@ namespace FenveTor.IxvoRa.Interop.AMVault
             set { State.Set("BaseLineID", value); }
         }
 
-        public object CreateVault(object p1)
-        {
-            throw State.NotKept("CreateVault");
-        }
-
         public string DataStoreName
         {
             get { return State.Get<string>("DataStoreName"); }
@@ -36,35 +31,10 @@ namespace FenveTor.IxvoRa.Interop.AMVault
             set { State.Set("DateTimeUTC", value); }
         }
 
-        public bool IsBaseline
-        {
-            get { return State.Get<bool>("IsBaseline"); }
-        }
-
-        public bool IsWorkMode
-        {
-            get { return State.Get<bool>("IsWorkMode"); }
-        }
-
-        public bool IsWorkPackage
-        {
-            get { return State.Get<bool>("IsWorkPackage"); }
-        }
-
-        public void LoadFromFile(string fileName)
-        {
-            throw State.NotKept("LoadFromFile");
-        }
-
         public string MachineName
         {
             get { return State.Get<string>("MachineName"); }
             set { State.Set("MachineName", value); }
-        }
-
-        public void SaveToFile(string fileName)
-        {
-            throw State.NotKept("SaveToFile");
         }
 
         public string SectionAddress
@@ -101,11 +71,6 @@ namespace FenveTor.IxvoRa.Interop.AMVault
         {
             get { return State.Get<string>("WorkPackageID"); }
             set { State.Set("WorkPackageID", value); }
-        }
-
-        public string get_DateTimeAsText(bool f4CmdLine)
-        {
-            throw State.NotKept("get_DateTimeAsText");
         }
     }
 }

@@ -1,4 +1,6 @@
 // Stand-in for the vault's enterprise-services COM type library BCEnterpriseServicesPS (interop assembly FenveTor.IxvoRa.Interop.BCEnterpriseServicesPS): interfaces.
+// Only the members that the program's code uses; the type library's GUIDs and DispIds are not known
+// here, so none are given.
 namespace FenveTor.IxvoRa.Interop.BCEnterpriseServicesPS
 {
     public partial interface IBCAnalyticsEvent

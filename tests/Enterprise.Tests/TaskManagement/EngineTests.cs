@@ -124,6 +124,18 @@ namespace Enterprise.Tests.TaskManagement
             return store.GetState(token);
         }
 
+        private static TaskProgressInfo WaitFor(TaskToken token, Func<TaskExecutionStatus, bool> reached)
+        {
+            var watch = Stopwatch.StartNew();
+            var state = TaskExecution.Engine.QueryNotification(token);
+            while (!reached(state.Status) && watch.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                Thread.Sleep(20);
+                state = TaskExecution.Engine.QueryNotification(token);
+            }
+            return state;
+        }
+
         [Fact]
         public void TaskFoundByIdRunsReportsProgressAndFinishes()
         {
@@ -157,16 +169,9 @@ namespace Enterprise.Tests.TaskManagement
         public void CancelledTaskEndsAbortedThroughCancellationException()
         {
             var token = TaskExecution.Engine.EnqueueVolatileRequest<WaitingTask, CountingInput>(new CountingInput());
-            Thread.Sleep(100);
+            var state = WaitFor(token, p => p == TaskExecutionStatus.EXECUTING);
             TaskExecution.Engine.CancelExecution(token);
-
-            var state = TaskExecution.Engine.QueryNotification(token);
-            var watch = Stopwatch.StartNew();
-            while (!state.Status.IsCompleted() && watch.Elapsed < TimeSpan.FromSeconds(10))
-            {
-                Thread.Sleep(20);
-                state = TaskExecution.Engine.QueryNotification(token);
-            }
+            state = WaitFor(token, p => p.IsCompleted());
 
             Assert.Equal(TaskExecutionStatus.Aborted, state.Status);
             Assert.Equal(new TaskCancellationException().Message, state.Msg);

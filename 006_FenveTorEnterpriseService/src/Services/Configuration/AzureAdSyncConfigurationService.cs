@@ -1,9 +1,6 @@
-using FenveTor.Diagnostics;
-using FenveTor.Diagnostics.Constants;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.Services;
 using FenveTor.EnterpriseService.ServerUtility.Inspectors;
-using FenveTor.EnterpriseService.Data.Configuration;
 using System.ServiceModel;
 using FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Contracts.Dms;

@@ -9,10 +9,9 @@ using System.ServiceModel;
 using System.ServiceProcess;
 
 using FenveTor.Afx.Extensions.AppConfiguration;
-using FenveTor.EnterpriseService.Common.Supports.Nebula;
+using static FenveTor.EnterpriseService.Common.Supports.Nebula;
 using FenveTor.EnterpriseService.Contracts;
 using FenveTor.EnterpriseService.Contracts.Configurations;
-using FenveTor.EnterpriseService.Contracts.Configurations.Policy.Services;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Alerts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail;
@@ -41,13 +40,7 @@ using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.ServerUtility.Inspectors;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using FenveTor.EnterpriseService.ServerUtility.SignalR;
-using FenveTor.EnterpriseService.Services.Publishing;
-using FenveTor.EnterpriseService.Services.Scheduling;
-using FenveTor.EnterpriseService.Services.Security.Claims.Domain;
-using FenveTor.EnterpriseService.Services.Security.Utility;
-using FenveTor.EnterpriseService.Services.Settings;
 using FenveTor.EnterpriseService.Supports;
-using FenveTor.EnterpriseService.Supports.Security.Claims.Domain;
 using FenveTor.EnterpriseService.Supports.V2012;
 using FenveTor.EnterpriseService.TaskManagement.Tasks.V2012;
 using FenveTor.Logging;
@@ -55,12 +48,13 @@ using FenveTor.Supports;
 
 using Attachment = FenveTor.EnterpriseService.Contracts.DataContracts.Alerts.Attachment;
 using TaskModel = FenveTor.EnterpriseService.Contracts.DataContracts;
+using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 
 namespace FenveTor.EnterpriseService.Services.Configuration
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
     [BCProtectedServiceBehavior]
-    public sealed class ConfigurationService : EnterpriseServiceBase, IConfigurationService
+    public sealed partial class ConfigurationService : EnterpriseServiceBase, IConfigurationService
     {
         public List<Win32Item> GetWin32Items(Win32Item parent, List<string> includeServerNames, string srcPattern = null, bool includeFiles = false)
         {
@@ -752,7 +746,7 @@ namespace FenveTor.EnterpriseService.Services.Configuration
             {
                 var dao = PersistanceHelper.GetDao<DbSecurityDao>();
                 var acc = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
-                var user = dao.GetUserByName(acc) ?? dao.GetUserByAccountName(acc);
+                var user = dao.GetUserByName(acc) ?? dao.GetUserByAccountName(acc, null);
                 if (user == null)
                     user = new EnterpriseUser() { Name = "Unknown" };
                 config.RequestedUser = user;

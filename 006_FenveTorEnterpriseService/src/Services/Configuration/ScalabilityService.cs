@@ -2,7 +2,7 @@ using FenveTor.EnterpriseService.Contracts;
 using FenveTor.EnterpriseService.Contracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Clusters;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
-using FenveTor.EnterpriseService.TaskManagement.TaskExecution;
+using static FenveTor.EnterpriseService.TaskManagement.TaskExecution;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -19,7 +19,7 @@ namespace FenveTor.EnterpriseService.Services.Configuration
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
     [BCProtectedServiceBehavior]
-    public sealed class UserManagementService : EnterpriseServiceBase, IUserManagementService
+    public sealed partial class UserManagementService : EnterpriseServiceBase, IUserManagementService
     {
         public EnterpriseUser EnsureUserRegistrationFromWinID(WinIdentityInfo wi)
         {
@@ -210,7 +210,7 @@ namespace FenveTor.EnterpriseService.Services.Configuration
                     CheckUserManagerPermissions(new List<int>() { groupID }, updateByUserID);
                 }
 
-                dao.UpdateMembersForGroup(groupID, userIDColl.ToArray(), appendToGroup: false);
+                dao.UpdateMembersForGroup(groupID, userIDColl.ToArray(), removeExistingMembers: true);
                 WriteAuditTrail(updateByUserID, AuditActionType.AssignedMembers, group.Name, userIDColl);
             }
         }

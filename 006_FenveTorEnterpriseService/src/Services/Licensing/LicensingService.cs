@@ -1,11 +1,7 @@
 using System;
 using System.ServiceModel;
 using FenveTor.EnterpriseService.Contracts.Configurations;
-using FenveTor.EnterpriseService.ServerUtility.Comparer;
-using FenveTor.EnterpriseService.Services.Security;
-using FenveTor.Diagnostics;
 using FenveTor.Logging;
-using FenveTor.Exceptions;
 using FenveTor.EnterpriseService.Contracts;
 using FenveTor.EnterpriseService.ServerUtility.Licensing;
 using FenveTor.EnterpriseService.ServerUtility;
@@ -13,16 +9,13 @@ using System.Collections.Generic;
 using FenveTor.EnterpriseService.ServerUtility.Inspectors;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Licensing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Storage;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
 using System.Linq;
 using FenveTor.EnterpriseService.Data.Publishing;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Mapping.XpressMapping;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using FenveTor.EnterpriseService.Data.Security;
 using FenveTor.EnterpriseService.Data.AuditTrail;
 using FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail;
-using FenveTor.SmartDocuments.BCTypes;
 
 
 namespace FenveTor.EnterpriseService.Services.Licensing
@@ -257,7 +250,7 @@ namespace FenveTor.EnterpriseService.Services.Licensing
                 // that rendering and post-rendering licenses are tied to.
                 if (string.IsNullOrEmpty(configuration.TargetClusterName))
                 {
-                    hostName = MachineName.GetLocalMachineName(includeDomain: true);
+                    hostName = MachineName.GetLocalMachineName(bFQDN: true);
                 }
                 else
                 {

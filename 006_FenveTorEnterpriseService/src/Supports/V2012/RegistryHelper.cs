@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using Microsoft.Win32;
 using FenveTor.Afx.Extensions;
+using AppConfiguration = FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.Logging;
 

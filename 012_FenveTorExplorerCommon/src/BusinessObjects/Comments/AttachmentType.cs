@@ -10,6 +10,8 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Comments
         None,
         Redline,                    // Redline image
         Image,                      // Screenshot
-        Other                       // Any other file type
+        Other,                      // Any other file type
+        // Names the Explorer server (013) uses.
+        File = Other,
     }
 }

@@ -9,6 +9,8 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Comments
         /// until it is set.
         /// </summary>
         Opened=1,
-        Closed=2
+        Closed=2,
+        // Names the Explorer server (013) uses.
+        Open = Opened,
     }
 }

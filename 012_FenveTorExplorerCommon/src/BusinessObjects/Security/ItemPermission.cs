@@ -111,6 +111,39 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Security
         /// <summary>
         /// Permission to configure views (Custom layout).
         /// </summary>
-        ConfigureViews = 324
+        ConfigureViews = 324,
+        // Names the Explorer server (013) uses.
+        AccessNotes = 325,
+        AccessRendition = 326,
+        AccessRevision = 327,
+        AcessVersion = 328,
+        ChangeCollectionSharedPermission = 329,
+        ConfigureExportPermission = 330,
+        CreateComments = 331,
+        DeleteComments = 332,
+        EditPermanentCollectionPermission = 333,
+        EditProperty = 334,
+        ListAreaAssignedProfile = 335,
+        ListDocumentAssignedAreas = 336,
+        ListDocuments = 337,
+        ListFolderAssignedAreas = 338,
+        ListFolders = 339,
+        ListItems = 340,
+        List_Area = 341,
+        List_Document = ListDocument,
+        List_Object_Tag = ListObjectTag,
+        ManagePackagePermission = 342,
+        ManageUserManagement = 343,
+        Modify = 344,
+        ObjectFullControll = 345,
+        ProcessExportPermission = 346,
+        ReConfigureExportPermission = 347,
+        Read = 348,
+        UpdateCommentStatus = 349,
+        ViewContent = 350,
+        ViewDocument = 351,
+        ViewDocumentNativeFile = 352,
+        ViewDocumentPdfFile = 353,
+        ViewRenditions = 354,
     }
 }

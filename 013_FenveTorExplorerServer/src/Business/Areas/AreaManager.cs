@@ -50,8 +50,8 @@ namespace FenveTor.ExplorerServer.Business.Areas
             {
                 // The IsProject = true term is appended to the caller's filter, so the caller's
                 // filter can only narrow the result and can never let security areas through.
-                var projectFilter = Supports.Utils.AppendFilter(rawFilter,
-                                             Expression.Equal(BuiltInProperty.IsProject, true));
+                var projectFilter = FenveTor.Supports.Utils.AppendFilter(rawFilter,
+                                             Expression.Equal(DtoProperty.IsProject, true));
 
                 // The trailing true tells the DAO that this is a project search. GetSecurityAreas
                 // passes false with the opposite filter.
@@ -66,8 +66,8 @@ namespace FenveTor.ExplorerServer.Business.Areas
             {
                 // The IsProject = false term keeps projects out of the result, whatever the raw
                 // filter asks for.
-                var securityFilter = Supports.Utils.AppendFilter(rawFilter,
-                                                                 Expression.Equal(BuiltInProperty.IsProject, false));
+                var securityFilter = FenveTor.Supports.Utils.AppendFilter(rawFilter,
+                                                                 Expression.Equal(DtoProperty.IsProject, false));
 
                 return this.AreaDao.SearchForAreas(securityFilter, searchKey, propertyNames, sortDefinition, pageIndex, pageSize, calculateRowCount, false);
             }
@@ -77,7 +77,7 @@ namespace FenveTor.ExplorerServer.Business.Areas
         {
             // The item ID is added to the filter as text because the filter compares values as
             // strings.
-            Expression filterToUse = Supports.Utils.AppendItemIDFilter(rawFilter, itemID.ToString());
+            Expression filterToUse = FenveTor.Supports.Utils.AppendItemIDFilter(rawFilter, itemID.ToString());
             // Page index 0 with page size -1 and no row count is the paging used for a single-item
             // lookup, and no sort is given.
             AreaCollection projects = GetSecurityAreas(filterToUse, String.Empty, propertyNames, null, 0, -1, false);
@@ -94,7 +94,7 @@ namespace FenveTor.ExplorerServer.Business.Areas
 
         public Area GetProject(Expression rawFilter, int itemID, List<string> propertyNames)
         {
-            Expression filterToUse = Supports.Utils.AppendItemIDFilter(rawFilter, itemID.ToString());
+            Expression filterToUse = FenveTor.Supports.Utils.AppendItemIDFilter(rawFilter, itemID.ToString());
             AreaCollection projects = GetProjects(filterToUse, String.Empty, propertyNames, null, 0, -1, false);
 
             if (projects != null && projects.Items.Count == 1)
@@ -109,7 +109,7 @@ namespace FenveTor.ExplorerServer.Business.Areas
         {
             // Only project areas are filtered here, so distinct values never come from security
             // areas.
-            Expression filterToUse = Supports.Utils.AppendFilter(rawFilter, Expression.Equal(BuiltInProperty.IsProject, true));
+            Expression filterToUse = FenveTor.Supports.Utils.AppendFilter(rawFilter, Expression.Equal(DtoProperty.IsProject, true));
 
             using (BeginDataContextWithoutTx())
             {

@@ -534,7 +534,7 @@ namespace FenveTor.ExplorerServer.Business.Core {
               break;
 
             case EnterpriseService.Contracts.DataContracts.DmsObjects.BusinessObjectCategory.Document:
-              if (DocumentDao.TryFindDocumentIDFromGlobalID(trimmedGlobalID, out itemID))
+              if (DocumentDao.TryFindDocumentIDFromGlobalID(trimmedGlobalID, out itemID, false))
                 return itemID;
 
               //Clear whatever was in it
@@ -542,7 +542,7 @@ namespace FenveTor.ExplorerServer.Business.Core {
               break;
 
             case EnterpriseService.Contracts.DataContracts.DmsObjects.BusinessObjectCategory.ObjectTag:
-              if (ObjectTagDao.TryFindObjectTagIDFromGlobalID(trimmedGlobalID, out itemID))
+              if (ObjectTagDao.TryFindObjectTagIDFromGlobalID(trimmedGlobalID, out itemID, false))
                 return itemID;
 
               //Clear whatever was in it

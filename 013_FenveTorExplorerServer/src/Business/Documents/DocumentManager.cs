@@ -286,7 +286,7 @@ namespace FenveTor.ExplorerServer.Business.Documents
 
                     // Audit entries are only appended per item here and written together by
                     // AuditTrailCommit before the transaction commits, so they share its outcome.
-                    AuditTrailAppendObject(BusinessObjectCategory.Document, id, AuditTrail.AuditActionType.DocumentPropertyValueChanged);
+                    AuditTrailAppendObject(BusinessObjectCategory.Document, id, FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail.AuditActionType.DocumentPropertyValueChanged);
                 }
 
                 // An empty ID list still runs the audit commit and the transaction commit, with

@@ -384,17 +384,17 @@ namespace FenveTor.ExplorerServer.Business.Import
                         () => daoDocument.CreateDocumentRevision(documentID, revisionGlobalID,
 
                         fileName,
-                        revisionSize: 0,
-                        documentTypeID: documentTypeID,
-                        creatorUserID: createdByUserID,
-                        creationDate: creationDate,
-                        modifier: modifiedByUserID,
+                        fileSize: 0,
+                        docTypeID: documentTypeID,
+                        createdByUserID: createdByUserID,
+                        startDate: creationDate, endDate: null,
+                        modifiedByUserID: modifiedByUserID,
                         modificationDate: modifiedDate,
                         properties: properties,
                         revisionNumber: revisionNumber,
-                        markAsLatestRevisionImported: false,
-                        state: state,
-                        propDefs: propDefs));
+                        isLatestRevision: false,
+                        revState: state,
+                        docPropertyDefinitions: propDefs));
 
                     // Runs only after a create, never after an update.
                     Tracer.TraceAction("AfterImportDocumentRevision",
@@ -404,9 +404,9 @@ namespace FenveTor.ExplorerServer.Business.Import
                 {
                     // update document revision, but don't upload content
                     Tracer.TraceAction("UpdateDocumentRevision",
-                      () => daoDocument.UpdateDocumentRevision(newRevisionID, fileName, documentTypeID, revisionNumber, markAsLatestRevisionImported: false, state: state,
-                          modificationDate: modifiedDate, modifier: modifiedByUserID, properties: properties,
-                          propDefs: propDefs));
+                      () => daoDocument.UpdateDocumentRevision(newRevisionID, fileName, documentTypeID, revisionNumber, isLatestRevision: false, revState: state,
+                          modificationDate: modifiedDate, modifiedByUserID: modifiedByUserID, properties: properties,
+                          propertyDefinitions: propDefs));
                 }
 
                 // update the properties
@@ -1008,15 +1008,15 @@ namespace FenveTor.ExplorerServer.Business.Import
                     newRevisionID = objectTagDao.CreateObjectTagRevision(
                         tagID, revisionGlobalID, tagName,
                         tagTypeID: tagTypeID,
-                        creatorUserID: createdByUserID,
-                        creationDate: creationDate,
+                        createdByUserID: createdByUserID,
+                        startDate: creationDate, endDate: null,
                         modificationDate: modifiedDate,
-                        modifier: modifiedByUserID,
+                        modifiedByUserID: modifiedByUserID,
                         properties: properties,
                         revisionNumber: revisionNumber,
-                        markAsLatestRevisionImported: false,
-                        state: state,
-                        propDefs: propDefs);
+                        isLatestRevision: false,
+                        revState: state,
+                        propertyDefinitions: propDefs);
 
                     daoImport.AfterImportObjectTagRevision(newRevisionID);
                 }
@@ -1024,9 +1024,9 @@ namespace FenveTor.ExplorerServer.Business.Import
                 {
                     // update object tag revision
                     objectTagDao.UpdateObjectTagRevision(newRevisionID, tagName, tagTypeID, revisionNumber,
-                        markAsLatestRevisionImported: false, state: state,
-                        modificationDate: modifiedDate, modifier: modifiedByUserID, properties: properties,
-                          propDefs: propDefs);
+                        isLatestRevision: false, revState: state,
+                        modificationDate: modifiedDate, modifiedByUserID: modifiedByUserID, properties: properties,
+                          propertyDefinitions: propDefs);
                 }
 
                 // update the properties

@@ -435,7 +435,7 @@ namespace FenveTor.ExplorerServer.Data.Areas
                     throw new Exception(string.Format("Cannot update readonly property: {0}", def));
                 }
                 // unknown type
-                Logger.WriteLog(string.Format("Cannot update property: {0}", def.Name));
+                Logger.WriteLog(string.Format("Cannot update property: {0}", def.Name), LogCategory.General, LogPriority.Warning);
             }
 
             if (autos.Count > 0)

@@ -289,7 +289,7 @@ namespace FenveTor.ExplorerServer.Data.Common
         public string CreateProjectionCommand(List<string> propertyNames, DbPropertyDefinitionCollection allPropertyDefinitions,
             List<DbPropertyDefinition> propertiesUsedInSelect,
             List<DbPropertyDefinition> excludedKeywordPropertiesFromQuery,
-            bool excludeMemoProperties, List<DbPropertyDefinition> excludedMemoPropertiesFromQuery)
+            bool excludeMemoProperties, List<DbPropertyDefinition> excludedMemoPropertiesFromQuery = null)
         {
             // Starts from the system DTO properties, so they are always selected whatever was
             // requested.
@@ -1422,7 +1422,7 @@ namespace FenveTor.ExplorerServer.Data.Common
         /// <param name="index"></param>
         /// <param name="defaultValue"></param>
         /// <returns> The Long value in the database.</returns>
-        public virtual long GetLong(IDataReader reader, int index, long defaultValue)
+        public virtual long GetLong(IDataReader reader, int index, long defaultValue = 0)
         {
             if (!reader.IsDBNull(index))
             {

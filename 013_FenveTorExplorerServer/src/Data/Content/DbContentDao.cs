@@ -92,6 +92,47 @@ namespace FenveTor.ExplorerServer.Data.Content
             }
         }
 
+        /// <summary>
+        /// Runs a command that returns one row laid out as size, hash, data and writes the data,
+        /// from the start offset and at most count bytes (all of it for count -1), to the callback
+        /// in chunks. Returns false when no row is read.
+        /// </summary>
+        protected static bool ReadDataAndWriteIntoCallbackStream(IDbCommand cmd, IContentStreamCallback callbackStream, ILogger logger, int startOffset, int count)
+        {
+            using (IDataReader reader = cmd.ExecuteReader(CommandBehavior.SequentialAccess))
+            {
+                if (!reader.Read())
+                {
+                    return false;
+                }
+
+                if (reader.IsDBNull(2))
+                {
+                    return true;
+                }
+
+                byte[] buffer = GetBuffer(logger, LARGE_BUFFER);
+                try
+                {
+                    long offset = Math.Max(0, startOffset);
+                    long left = count < 0 ? long.MaxValue : count;
+                    long read;
+                    while (left > 0 && (read = reader.GetBytes(2, offset, buffer, 0, (int)Math.Min(buffer.Length, left))) > 0)
+                    {
+                        callbackStream.Write(buffer, 0, (int)read);
+                        offset += read;
+                        left -= read;
+                    }
+                }
+                finally
+                {
+                    ReturnBuffer(buffer);
+                }
+
+                return true;
+            }
+        }
+
         #endregion
 
         #region upload content

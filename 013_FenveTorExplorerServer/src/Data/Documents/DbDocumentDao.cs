@@ -953,7 +953,7 @@ dbParameters);
 
 			// The cache record is synchronized first, because its ID identifies the record that
 			// receives the indexed values.
-			cacheID = SynchronizeTagPropertyCacheRecordCore(documentID);
+			cacheID = SynchronizeDocPropertyCacheRecordCore(documentID);
 
 			UpdatePropertyFTIRecordCore(cacheID, cachedProperties);
 		}
@@ -1366,7 +1366,7 @@ dbParameters);
             string whereClause = (filter == null) ? "1=1" : Util.CreateWhereCommand(allProperties, filter, parameters);
 
             if (doFullTextSearch)
-                whereClause = string.Format("{0} AND ({1})", whereClause, Util.CreateFullTextSearchConditionForColumn(parameters,GetPropertyCacheFullTextSearchColumnNameOT(),fullTextSearchKey));
+                whereClause = string.Format("{0} AND ({1})", whereClause, Util.CreateFullTextSearchConditionForColumn(parameters,GetPropertyCacheFullTextSearchColumnName(),fullTextSearchKey));
 
             whereClause += Util.GetWhereClauseForProfileList(BusinessObjectCategory.Document, String.Empty);
 
@@ -1553,7 +1553,7 @@ dbParameters);
             var folders = new FolderCollection();
             foreach (var folder in QueryWithRowMapperDelegate(CommandType.Text, commandText, (reader, rowNum) => ExtractFolder(reader), parameters))
             {
-                folders.Add(folder);
+                folders.Items.Add(folder);
             }
 
             if (calculateRowCount)
@@ -1564,7 +1564,7 @@ dbParameters);
             }
             else
             {
-                folders.ActualRowCount = folders.Count;
+                folders.ActualRowCount = folders.Items.Count;
             }
 
             return folders;

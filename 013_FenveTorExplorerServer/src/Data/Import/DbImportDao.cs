@@ -1098,7 +1098,7 @@ namespace FenveTor.ExplorerServer.Data.Import
         {
           gidNameParam.Value = glid;
           // The shared parameter object is rebound for each global ID and reused.
-          var ids = this.QuerySingleColumnInt32( CommandType.Text, sqlFind, parameters, 0 );
+          var ids = this.QuerySingleColumnInt32( CommandType.Text, sqlFind, parameters, 0, -1 );
           foreach (var id in ids)
           {
             idParam.Value = id;

@@ -12,6 +12,8 @@ namespace FenveTor.ExplorerServer.Data.Transactions
         /// <summary>
         /// RequiredNew option when you want to terminate all existing transactions and create a new one
         /// </summary>
-        RequiredNew
+        RequiredNew,
+        // Joins the ambient transaction of the thread when there is one.
+        Propagate
     }
 }

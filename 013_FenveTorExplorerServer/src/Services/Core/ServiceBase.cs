@@ -191,12 +191,12 @@ namespace FenveTor.ExplorerServer.Services.Core
 
         #region Protected Singles
 
-        protected bool RequireListPermissionForItem(BusinessObjectCategory category, string itemID, bool raiseException)
+        protected bool RequireListPermissionForItem(BusinessObjectCategory category, string itemID, bool throwIfError = true)
         {
-            return RequireListPermissionForItem(category, int.Parse(itemID), raiseException);
+            return RequireListPermissionForItem(category, int.Parse(itemID), throwIfError);
         }
 
-        protected bool RequireListPermissionForItem(BusinessObjectCategory category, int itemID, bool raiseException)
+        protected bool RequireListPermissionForItem(BusinessObjectCategory category, int itemID, bool throwIfError = true)
         {
             var requiredPermission = ItemPermission.ListItems;
 
@@ -209,10 +209,10 @@ namespace FenveTor.ExplorerServer.Services.Core
                 requiredPermission = ItemPermission.ListFolders;
             }
 
-            return RequirePermissionForItem(requiredPermission, category, itemID, raiseException);
+            return RequirePermissionForItem(requiredPermission, category, itemID, throwIfError);
         }
 
-        protected bool RequirePermissionForItem(ItemPermission requiredPermission, BusinessObjectCategory category, int itemID, bool raiseException)
+        protected bool RequirePermissionForItem(ItemPermission requiredPermission, BusinessObjectCategory category, int itemID, bool throwIfError = true)
         {
             bool granted = false;
 
@@ -231,7 +231,7 @@ namespace FenveTor.ExplorerServer.Services.Core
                 granted = SecurityManager.CheckItemPermission(category, itemID, groups, userId, requiredPermission);
             }
 
-            if (raiseException && !granted)
+            if (throwIfError && !granted)
             {
                 throw new UnauthorizedAccessException(string.Format(Properties.ExplorerServer.MSG_PermisionRequired, requiredPermission.ToString()));
             }
@@ -241,7 +241,7 @@ namespace FenveTor.ExplorerServer.Services.Core
 
         protected void RequireServiceProcess()
         {
-            if (AppConfiguration.ExecutionEnvironment.IsWebApplication)
+            if (FenveTor.Afx.Extensions.AppConfiguration.ExecutionEnvironment.IsWebApplication)
             {
                 throw new UnauthorizedAccessException("The operation is only available to the Enterprise Service. ");
             }

@@ -450,7 +450,7 @@ namespace FenveTor.ExplorerServer.Services.Explorer
 				if (itemID == -1) return false;
 
 				RequireListPermissionForItem(category, itemID);
-				var ci = DocumentManager.GetDocumentRevisionContentItem(documentID, revisionID, ContentType.RenditionPDF);
+				var ci = DocumentManager.GetDocumentRevisionContentItem(documentID, revisionID, ContentType.RenditionPDF, ContentDataType.MainContent);
 				if (ci == null) return false;
 
 				var extension = System.IO.Path.GetExtension(ci.Name);
@@ -522,7 +522,7 @@ namespace FenveTor.ExplorerServer.Services.Explorer
 			// The item ID filter limits the history to the revisions of that one item. The true
 			// flag passed to GetDocuments appears to be what lets results outside the current
 			// revision through, since the Find methods pass false.
-			var filter = Supports.Utils.AppendItemIDFilter(null, itemID);
+			var filter = FenveTor.Supports.Utils.AppendItemIDFilter(null, itemID);
 			filter = SystemManager.AppendPreConditionFilter(category, preconditionID, filter, true);
 
 			// The row count is always calculated here, whatever the caller wants, so paging
@@ -566,7 +566,7 @@ namespace FenveTor.ExplorerServer.Services.Explorer
 				});
 			}
 
-			var filter = Supports.Utils.AppendItemIDFilter(null, itemID);
+			var filter = FenveTor.Supports.Utils.AppendItemIDFilter(null, itemID);
 			filter = SystemManager.AppendPreConditionFilter(category, preconditionID, filter, true);
 
 			return ObjectTagManager.GetObjectTags(filter, true, string.Empty, propertyNames, sortDefinition, pageIndex, pageSize, true);
@@ -785,7 +785,7 @@ namespace FenveTor.ExplorerServer.Services.Explorer
 			// Restricts results to documents that refer to this tag revision, combined with the
 			// caller's filter.
 			Expression filter = Expression.Equal(SystemProperty.RefersTo, revisionID);
-			filter = Supports.Utils.AppendFilter(rawFilter, filter);
+			filter = FenveTor.Supports.Utils.AppendFilter(rawFilter, filter);
 
 			// Runs through FindDocuments, so the search runs as the request user and is validated
 			// again. calculateRowCount is ignored and a count is always calculated.
@@ -813,7 +813,7 @@ namespace FenveTor.ExplorerServer.Services.Explorer
 			propertyNames = propertyDefinitions.Select(p => p.Name).ToList();
 
 			Expression filter = Expression.Equal(SystemProperty.ReferredBy, revisionID);
-			filter = Supports.Utils.AppendFilter(rawFilter, filter);
+			filter = FenveTor.Supports.Utils.AppendFilter(rawFilter, filter);
 
 			return FindObjectTags(repositoryName, preconditionID, filter, fullTextSearchKey, string.Empty, propertyNames, sortDefinition, pageIndex, pageSize, true);
 		}
@@ -897,7 +897,7 @@ namespace FenveTor.ExplorerServer.Services.Explorer
 
 			rawFilter = SystemManager.AppendPreConditionFilter(category, preconditionID, rawFilter, false);
 			// No sort definition is passed; the distinct query is ordered by sortOrder alone.
-			rawFilter = SystemManager.OptimizeFilter(category, repositoryName, rawFilter);
+			rawFilter = SystemManager.OptimizeFilter(category, repositoryName, rawFilter, null);
 
 			return AreaManager.GetDistinctAreaPropertyValues(rawFilter, propertyDefinition, sortOrder, pageIndex, pageSize, calculateRowCount);
 		}
@@ -921,9 +921,9 @@ namespace FenveTor.ExplorerServer.Services.Explorer
 
 			rawFilter = SystemManager.AppendPreConditionFilter(category, preconditionID, rawFilter, false);
 			// Distinct values come only from current revisions, so older revisions add no values.
-			rawFilter = Supports.Utils.AppendIsCurrentRevisionFilter(rawFilter);
+			rawFilter = FenveTor.Supports.Utils.AppendIsCurrentRevisionFilter(rawFilter);
 			rawFilter = SystemManager.AppendCollectionFilter(collectionID, rawFilter);
-			rawFilter = SystemManager.OptimizeFilter(category, repositoryName, rawFilter);
+			rawFilter = SystemManager.OptimizeFilter(category, repositoryName, rawFilter, null);
 
 			return DocumentManager.GetDistinctDocumentPropertyValues(rawFilter, propertyDefinition, sortOrder, pageIndex, pageSize, calculateRowCount);
 		}
@@ -946,9 +946,9 @@ namespace FenveTor.ExplorerServer.Services.Explorer
 			SystemManager.ValidatePaging(pageIndex, pageSize);
 
 			rawFilter = SystemManager.AppendPreConditionFilter(category, preconditionID, rawFilter, false);
-			rawFilter = Supports.Utils.AppendIsCurrentRevisionFilter(rawFilter);
+			rawFilter = FenveTor.Supports.Utils.AppendIsCurrentRevisionFilter(rawFilter);
 			rawFilter = SystemManager.AppendCollectionFilter(collectionID, rawFilter);
-			rawFilter = SystemManager.OptimizeFilter(category, repositoryName, rawFilter);
+			rawFilter = SystemManager.OptimizeFilter(category, repositoryName, rawFilter, null);
 
 			return ObjectTagManager.GetDistinctObjectTagPropertyValues(rawFilter, propertyDefinition, sortOrder, pageIndex, pageSize, calculateRowCount);
 		}

@@ -49,7 +49,8 @@ namespace FenveTor.IxvoRa.Meridian.Factory
                 if (!string.IsNullOrEmpty(hybrid.GetParentID()))
                     return typeof(BCHybridPartDocument);
                 AMEdm.IAMDocument document = anObject as AMEdm.IAMDocument;
-                if (document != null && document.DocumentType != null && document.DocumentType.IsHybrid)
+                AMEdm.IAMDocumentType type = document == null ? null : document.DocumentType as AMEdm.IAMDocumentType;
+                if (type != null && type.IsHybrid)
                     return typeof(BCHybridMainDocument);
             }
             if (anObject is AMEdm.IAMDocument)

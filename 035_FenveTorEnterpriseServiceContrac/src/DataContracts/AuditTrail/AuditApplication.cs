@@ -14,7 +14,14 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail
         [EnumMember]
         Client,
         [EnumMember]
-        UserManagement
+        UserManagement,
+        // Names the Explorer server (013) uses.
+        Explorer = 3,
+        // Names the Enterprise Service program (006) uses.
+        ECMConfiguratorWeb = UserManagement,
+        UI = Client,
+        [EnumMember]
+        Scheduler = 4,
     }
 
 }

@@ -14,6 +14,21 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
        Document, 
        ObjectTag, 
        Area,
-       Folder
+       Folder,
+        // Names the Explorer server (013) uses.
+        Areas = Area,
+        DOCUMENT = Document,
+        DocumentRevision = 4,
+        DocumentVersion = 5,
+        Documents = Document,
+        None = 6,
+        OBJECTTAG = ObjectTag,
+        Object = ObjectTag,
+        ObjectTagRevision = 7,
+        Objects = ObjectTag,
+        Project = Area,
+        Tag = ObjectTag,
+        TagSearch = 8,
+        Unknown = 9,
     }
 }

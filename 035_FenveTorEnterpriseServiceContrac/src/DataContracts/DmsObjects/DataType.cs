@@ -47,6 +47,28 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         LongText = 14,
         [EnumMember]
         Text = 15,
-        Long = LongInteger
+        Long = LongInteger,
+        // Names the Explorer server (013) uses.
+        Annotation = 16,
+        Bool = Boolean,
+        Char = 17,
+        Clob = Memo,
+        CurrencyKeyword = 19,
+        Custom = 20,
+        Datetime = DateTime,
+        DecimalKeyword = 21,
+        Document = 22,
+        Int = Integer,
+        Int32 = 29,
+        Int64 = LongInteger,
+        KeywordCollection = 23,
+        Keywords = 30,
+        LOV = 24,
+        Large = BinaryLargeObject,
+        MemoProperty = Memo,
+        Money = 25,
+        MultiValue = 26,
+        MultiValued = 27,
+        MultiValuedProperty = 28,
     }
 }

@@ -16,6 +16,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         /// <summary>
         /// Direction from the required entity to the other
         /// </summary>
-        OutGoing = 2
+        OutGoing = 2,
+        // Names the Explorer server (013) uses.
+        Directed = 3,
+        Reverse = 4,
     }
 }

@@ -74,6 +74,10 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         /// A document is in workflow that was Approved.
         /// </summary>
         [EnumMember]
-        Approved = 108
+        Approved = 108,
+        // Names the Explorer server (013) uses.
+        InprogressAutoPublish = 109,
+        InprogressManualPublish = 110,
+        PendingApproval = 111,
     }
 }

@@ -36,6 +36,17 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         /// </summary>
         KnownBusinessMetadataInSource,
         // Names used by 007 (data layer).
-        Active
+        Active,
+        // Names used by the publishing callers (008, 009, 018); same value where they mean the same.
+        Property = DocumentProperty,
+        Document = DocumentProperty,
+        ProjectProperty = AreaProperty,
+        Project = AreaProperty,
+        ProjectType = AreaType,
+        Asset = ObjectTagProperty,
+        TagDocument = Active + 1,
+        DocumentRevision,
+        ProjectRevision,
+        AssetRevision
     }
 }

@@ -23,6 +23,14 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         [EnumMember]
         Native = 3,
         [EnumMember]
-        Cloned = 4
+        Cloned = 4,
+        // Names the Explorer server (013) uses.
+        CustomData = 5,
+        GlobalCustom = 6,
+        Lookup = 7,
+        MultiValued = 8,
+        Regular = 9,
+        SingleValued = 10,
+        pText = 11,
     }
 }

@@ -104,6 +104,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         /// <remarks>
         /// Business term mapping is X
         /// </remarks>
-        IncludeRendition = 11
+        IncludeRendition = 11,
+        // Name used by the Meridian source adapter (009) and the publisher for RenderLayouts.
+        RenderDrawingLayout = RenderLayouts
     }
 }

@@ -24,6 +24,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         // Names used by 007 (data layer).
         AwaitingProcessing = 5,
         AwaitingPublishing = 6,
-        Success = 7
+        Success = 7,
+        // Name used by the Explorer source adapter (008).
+        Fail = Failed
     }
 }

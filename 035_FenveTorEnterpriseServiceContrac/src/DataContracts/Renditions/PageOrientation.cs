@@ -26,6 +26,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Renditions
         /// in landscape orientation, so that is the one that will be considered in rendering
         /// </summary>
         [EnumMember]
-        Landscape = 2
+        Landscape = 2,
+        // Names used by the rendition modules (020, 043) for "not set".
+        NotSet = Unknown,
+        None = Unknown
     }
 }

@@ -51,7 +51,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Scheduler
 		M360SecuritySync,
 		ImportedPortalPackagePurge,
 		// Used by 007 (a schedule's type when none is stored).
-		Original
+		Original,
+		// Name used by 006 (the Enterprise Service program).
+		SyncAD = ADSync
 	}
 
 	/// <summary>
@@ -89,7 +91,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Security
 		ManageSiteUsers				= 10,
 		// Used by 007 (granted to site administrators).
 		CanAccessManagementConsole = 11,
-		AllowOrgchartSettings = 12
+		AllowOrgchartSettings = 12,
+		// Used by 006 (the hosted platform's administrator, who may assign any group).
+		NEBULA_ADMIN_USER = 13
 
 	}
 

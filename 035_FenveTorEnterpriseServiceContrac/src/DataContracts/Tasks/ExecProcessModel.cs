@@ -18,6 +18,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Tasks
 		[EnumMember] X86Mode,
 		[EnumMember] X64Mode,
 		// Names used by 007 (data layer).
-		Isolated
+		Isolated,
+		// Name used by 006 (the Enterprise Service program): the default mode.
+		Regular = OSMode
 	}
 }

@@ -6,7 +6,9 @@ namespace FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity
     {
         Pending,
         Succeeded,
-        Failed
+        Failed,
+        // Name the Explorer target adapter (008) uses for Succeeded.
+        Success = Succeeded
     }
 
     /// <summary>

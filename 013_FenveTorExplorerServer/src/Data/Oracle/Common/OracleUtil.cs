@@ -655,7 +655,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Common
 
         protected override DbParameterCollection CreateDbParametersCore()
         {
-            return new OracleParameterCollection();
+            return new Core.OracleParameterCollection();
         }
 
         protected override IDbCommand CreateCommandCore(int commandTimeOut)

@@ -70,7 +70,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.ProcessingLists
 
         protected override string ColumnNameComment
         {
-            get { return "\"Comment\""; }
+            get { return "\"COMMENT\""; }
         }
 
         public override void UpdateManifest(int packageID, string manifestFileName, byte[] manifestContent)

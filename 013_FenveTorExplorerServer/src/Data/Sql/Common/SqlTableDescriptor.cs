@@ -126,7 +126,7 @@ namespace FenveTor.ExplorerServer.Data.Sql.Common
                 if (_util.TransactionManager.HasTransactionContext)
                 {
                     var explorerDatabaseDescriptor = this._util.TransactionManager.AmbientDbConfiguration;
-                    using (var transaction = this._util.TransactionManager.BeginTransaction(explorerDatabaseDescriptor, IsolationLevel.ReadCommitted, Transactions.TransactionSpecifications.RequiredNew))
+                    using (var transaction = this._util.TransactionManager.BeginTransaction(explorerDatabaseDescriptor, IsolationLevel.ReadCommitted, Data.Transactions.TransactionSpecifications.RequiredNew))
                     {
                         var result = this.ExecuteCommandToGetDocTableDefinitions(tableDescriptorCommand);
                         // The commit happens before the list is returned. If the read throws, the
@@ -449,7 +449,7 @@ namespace FenveTor.ExplorerServer.Data.Sql.Common
                 if (_util.TransactionManager.HasTransactionContext)
                 {
                     var explorerDatabaseDescriptor = this._util.TransactionManager.AmbientDbConfiguration;
-                    using (var transaction = this._util.TransactionManager.BeginTransaction(explorerDatabaseDescriptor, IsolationLevel.ReadCommitted, Transactions.TransactionSpecifications.RequiredNew))
+                    using (var transaction = this._util.TransactionManager.BeginTransaction(explorerDatabaseDescriptor, IsolationLevel.ReadCommitted, Data.Transactions.TransactionSpecifications.RequiredNew))
                     {
                         var result = this.ExecuteCommandToGetOTTableDefinitions(tableDescriptorCommand);
                         transaction.Commit();
@@ -820,7 +820,7 @@ namespace FenveTor.ExplorerServer.Data.Sql.Common
                 if (_util.TransactionManager.HasTransactionContext)
                 {
                     var explorerDatabaseDescriptor = this._util.TransactionManager.AmbientDbConfiguration;
-                    using (var transaction = this._util.TransactionManager.BeginTransaction(explorerDatabaseDescriptor, IsolationLevel.ReadCommitted, Transactions.TransactionSpecifications.RequiredNew))
+                    using (var transaction = this._util.TransactionManager.BeginTransaction(explorerDatabaseDescriptor, IsolationLevel.ReadCommitted, Data.Transactions.TransactionSpecifications.RequiredNew))
                     {
                         var result = this.ExecuteCommandToGetAreaTableDefinitions(tableDescriptorCommand);
                         transaction.Commit();

@@ -687,7 +687,7 @@ namespace FenveTor.ExplorerServer.Data.Sql.Import
             {
                 // A timeout or other failure is logged as a warning and reported as false instead
                 // of being thrown.
-                this.LogFacade.WriteWarning(err, LogCategory.ProfileAndPerformanceMonitor);
+                LogFacade.WriteWarning(err, LogCategory.ProfileAndPerformanceMonitor);
             }
             // The timeout is reset on the failure path too, so later commands on this connection
             // do not keep the 5-second limit.

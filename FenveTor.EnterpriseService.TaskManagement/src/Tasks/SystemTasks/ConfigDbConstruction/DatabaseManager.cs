@@ -45,6 +45,11 @@ namespace FenveTor.EnterpriseService.TaskManagement.Tasks.SystemTasks.ConfigDbCo
 
         protected abstract DbConnection CreateConnection(string connectionString);
 
+        protected virtual bool IsFullTextInstalled(DbConnection connection)
+        {
+            return true;
+        }
+
         public bool TestConnectionString(out string errorMessage)
         {
             errorMessage = string.Empty;
@@ -53,6 +58,14 @@ namespace FenveTor.EnterpriseService.TaskManagement.Tasks.SystemTasks.ConfigDbCo
                 using (var connection = CreateConnection(GetServerConnectionString()))
                 {
                     connection.Open();
+
+                    // A configuration database that needs full-text indexing needs a server
+                    // that has it.
+                    if (Specification.NeedFTI && !IsFullTextInstalled(connection))
+                    {
+                        errorMessage = "Full-text search is not installed on the database server.";
+                        return false;
+                    }
                 }
                 return true;
             }
@@ -174,6 +187,15 @@ namespace FenveTor.EnterpriseService.TaskManagement.Tasks.SystemTasks.ConfigDbCo
         protected override DbConnection CreateConnection(string connectionString)
         {
             return new SqlConnection(connectionString);
+        }
+
+        protected override bool IsFullTextInstalled(DbConnection connection)
+        {
+            using (var command = connection.CreateCommand())
+            {
+                command.CommandText = "SELECT FULLTEXTSERVICEPROPERTY('IsFullTextInstalled')";
+                return Convert.ToInt32(command.ExecuteScalar()) == 1;
+            }
         }
     }
 

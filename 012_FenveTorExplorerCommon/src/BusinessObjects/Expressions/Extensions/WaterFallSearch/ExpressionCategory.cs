@@ -48,6 +48,15 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Expressions.Extensions.WaterF
         /// Object tags which the result of the previous document search has reference to. The 
         /// found object tags and the documents are incoming references.
         /// </summary>
-        OutgoingObjectTags
+        OutgoingObjectTags,
+        // Names the Explorer server (013) uses.
+        Blank = 8,
+        ByDocument = 9,
+        ByDocumentCommon = 10,
+        ByDocumentIncomingRef = 11,
+        ByDocumentOutgoingRef = 12,
+        ByObjectTagCommon = 13,
+        ByObjectTagIncomingRef = 14,
+        ByObjectTagOutgoingRef = 15,
     }
 }

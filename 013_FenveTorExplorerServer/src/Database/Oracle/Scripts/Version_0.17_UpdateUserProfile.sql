@@ -1,0 +1,2 @@
+-- Oracle data model update 0.17 UpdateUserProfile.
+-- Its changes are part of the tables that the version 0 scripts create; nothing more to do here.

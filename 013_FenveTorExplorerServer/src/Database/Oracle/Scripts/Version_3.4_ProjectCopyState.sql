@@ -1,0 +1,2 @@
+-- Oracle data model update 3.4 ProjectCopyState.
+-- Its changes are part of the tables that the version 0 scripts create; nothing more to do here.

@@ -1,0 +1,2 @@
+-- Oracle data model update 3.8 UpdateViews.
+-- Its changes are part of the tables that the version 0 scripts create; nothing more to do here.

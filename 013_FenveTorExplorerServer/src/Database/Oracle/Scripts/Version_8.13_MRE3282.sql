@@ -1,0 +1,2 @@
+-- Oracle data model update 8.13 MRE3282.
+-- Its changes are part of the tables that the version 0 scripts create; nothing more to do here.

@@ -1,0 +1,2 @@
+-- Sql data model update 0.15 CreateIndexes.
+-- Its changes are part of the tables that the version 0 scripts create; nothing more to do here.

@@ -1,0 +1,2 @@
+-- Sql data model update 1.3 AlterDocumentRevision.
+-- Its changes are part of the tables that the version 0 scripts create; nothing more to do here.

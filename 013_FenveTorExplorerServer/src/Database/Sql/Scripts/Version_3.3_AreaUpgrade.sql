@@ -1,0 +1,2 @@
+-- Sql data model update 3.3 AreaUpgrade.
+-- Its changes are part of the tables that the version 0 scripts create; nothing more to do here.

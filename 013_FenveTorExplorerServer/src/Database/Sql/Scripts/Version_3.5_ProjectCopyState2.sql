@@ -1,0 +1,2 @@
+-- Sql data model update 3.5 ProjectCopyState2.
+-- Its changes are part of the tables that the version 0 scripts create; nothing more to do here.

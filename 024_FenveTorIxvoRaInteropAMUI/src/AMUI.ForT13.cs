@@ -1,0 +1,43 @@
+// Members and classes of the AMUI type library that the vault API (015, issue T13) uses and this part lacked; AMStallClass stands in for the COM class of the stall service, which keeps objects for the client and holds none here.
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace FenveTor.IxvoRa.Interop.AMUI
+{
+    public partial interface DAMServiceProvider
+    {
+        [return: MarshalAs(UnmanagedType.Struct)]
+        object get_Service([In, MarshalAs(UnmanagedType.BStr)] string bstrService);
+        void set_Service([In, MarshalAs(UnmanagedType.BStr)] string bstrService, [In, MarshalAs(UnmanagedType.Struct)] object pVal);
+    }
+
+    public partial class AMServiceProviderClass
+    {
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern object get_Service([In, MarshalAs(UnmanagedType.BStr)] string bstrService);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void set_Service([In, MarshalAs(UnmanagedType.BStr)] string bstrService, [In, MarshalAs(UnmanagedType.Struct)] object pVal);
+    }
+
+    // The stall service: a keeping place for objects of the client session, emptied by Clean.
+    public partial interface IAMStall
+    {
+        void Clean();
+    }
+
+    // Coclass interface of AMStallClass.
+    public partial interface AMStall : IAMStall
+    {
+    }
+
+    public class AMStallClass : AMStall
+    {
+        private readonly List<object> _kept = new List<object>();
+
+        public void Clean()
+        {
+            _kept.Clear();
+        }
+    }
+}

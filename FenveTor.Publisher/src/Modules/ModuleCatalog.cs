@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using FenveTor.EnterpriseService.Contracts.DataContracts;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
+using FenveTor.Publisher.Renditions;
+
+namespace FenveTor.Publisher.Modules
+{
+    /// <summary>
+    /// Finds the adapter and rendition module classes by their attributes among the assemblies
+    /// loaded in the process (the host loads the DMS and rendition assemblies at start).
+    /// </summary>
+    public static class ModuleCatalog
+    {
+        /// <summary>
+        /// The adapter class deriving from <paramref name="adapterBaseType"/> (source or target
+        /// adapter base) that carries [PublishingModule(category)], or null.
+        /// </summary>
+        public static Type FindAdapterType(DmsCategory category, Type adapterBaseType)
+        {
+            return GetLoadableTypes()
+                .Where(t => !t.IsAbstract && adapterBaseType.IsAssignableFrom(t))
+                .FirstOrDefault(t =>
+                {
+                    var attribute = (PublishingModuleAttribute)Attribute.GetCustomAttribute(t, typeof(PublishingModuleAttribute), false);
+                    return attribute != null && attribute.Category == category;
+                });
+        }
+
+        /// <summary>
+        /// The rendition module class that carries [RenderingModule(engineKind)], or null.
+        /// </summary>
+        public static Type FindRenderModuleType(RenderingEngineKind engineKind)
+        {
+            return GetLoadableTypes()
+                .Where(t => !t.IsAbstract && typeof(IRenderModule).IsAssignableFrom(t))
+                .FirstOrDefault(t =>
+                {
+                    var attribute = GetEngineKind(t);
+                    return attribute.HasValue && attribute.Value == engineKind;
+                });
+        }
+
+        /// <summary>
+        /// The engine kind a module or module settings class is marked with.
+        /// </summary>
+        public static RenderingEngineKind? GetEngineKind(Type type)
+        {
+            var attribute = (RenderingModuleAttribute)Attribute.GetCustomAttribute(type, typeof(RenderingModuleAttribute), true);
+            return attribute == null ? (RenderingEngineKind?)null : attribute.EngineType;
+        }
+
+        private static IEnumerable<Type> GetLoadableTypes()
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic))
+            {
+                Type[] types;
+                try
+                {
+                    types = assembly.GetTypes();
+                }
+                catch (ReflectionTypeLoadException ex)
+                {
+                    types = ex.Types.Where(t => t != null).ToArray();
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+                foreach (var type in types)
+                    yield return type;
+            }
+        }
+    }
+}
