@@ -13,7 +13,7 @@ namespace FenveTor.EnterpriseService
     }
 
     /// <summary>
-    /// Event log that writes under a fixed source name in the "BC Application Events" log.
+    /// Event log that writes under a fixed source name in the log of its base class.
     /// </summary>
     public class WinEnterpriseServiceEventLog : EnterpriseServerEventLog
     {
@@ -30,7 +30,7 @@ namespace FenveTor.EnterpriseService
             // console starts working.
             if (!EventLog.SourceExists(EventLogSourceName))
             {
-                EventLog.CreateEventSource(EventLogSourceName, "BC Application Events");
+                EventLog.CreateEventSource(EventLogSourceName, EventLogName);
             }
         }
 
@@ -42,7 +42,7 @@ namespace FenveTor.EnterpriseService
         {
             get
             {
-                return new EnterpriseServerEventLogInstaller { Log = "BC Application Events", Source = EventLogSourceName };
+                return new EnterpriseServerEventLogInstaller { Log = EventLogName, Source = EventLogSourceName };
             }
         }
     }
@@ -109,7 +109,7 @@ namespace FenveTor.EnterpriseService
             this.StartType = ServiceStartMode.Automatic;
 
             // The base ServiceInstaller may carry its own EventLogInstaller; only the first one
-            // found is removed and replaced with the one writing to "BC Application Events".
+            // found is removed and replaced with the one writing to the server event log.
             EventLogInstaller oldEventLog = null;
             foreach (var o in this.Installers)
             {

@@ -17,6 +17,8 @@ using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Notifications;
 using FenveTor.EnterpriseService.Contracts.Publishing;
+using FenveTor.MeridianServices;
+using FenveTor.EnterpriseService.Services.MicrosoftDirectory;
 
 namespace FenveTor.PortalExportShell
 {

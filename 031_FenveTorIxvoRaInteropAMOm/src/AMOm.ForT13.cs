@@ -62,6 +62,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 
     public partial interface IAMContext
     {
+        string ID { [return: MarshalAs(UnmanagedType.BStr)] get; }
         bool IsUserContext { get; }
         object ParentContext { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
     }
@@ -160,6 +161,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     // The same members on the classes that implement those interfaces.
     public partial class AMContextClass
     {
+        extern string IAMContext.ID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
         extern bool IAMContext.IsUserContext { [MethodImpl(MethodImplOptions.InternalCall)] get; }
         extern object IAMContext.ParentContext { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }

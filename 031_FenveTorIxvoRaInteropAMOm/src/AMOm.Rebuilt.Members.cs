@@ -174,7 +174,7 @@ namespace FenveTor.IxvoRa.Interop.AMOm
     {
         AMPropertySet PropertySet { get; }
         AMPROPERTYTYPES Type { get; set; }
-        AMPROPERTYEFFECTIVITYTYPES PropertyEffectivityType { get; }
+        AMPROPERTYEFFECTIVITYTYPES PropertyEffectivityType { get; set; }
     }
 
     // The events of IAMPropertyEvents_Event, which the class lists but did not declare.

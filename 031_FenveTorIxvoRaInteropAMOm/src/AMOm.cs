@@ -378,14 +378,13 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 			set;
 		}
 
-		/// <summary>
-		/// Only a getter is declared, so the effectivity type cannot be changed through this
-		/// interface after the definition exists.
-		/// </summary>
 		extern AMPROPERTYEFFECTIVITYTYPES DAMPropertyDef2.PropertyEffectivityType
 		{
 			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 			get;
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[param: In]
+			set;
 		}
 
 	}

@@ -13,5 +13,8 @@ namespace FenveTor.Renditions.AutoCADUtils
         AcadDrawingOld      = 0,
         AcadDrawing2013     = 1,
         AcadDrawing2018     = 2,
+        // The name the DWG rendition module uses for the newest version it renders: the 2007
+        // format (AC1021) falls in the old category.
+        eACAD2007           = AcadDrawingOld,
     }
 }

@@ -118,7 +118,7 @@ namespace FenveTor.QuadeLor.Browser
             invkParams.InvokeResult = _InvokeProc(invkParams.InvokeOptions).Result; ;
         }
 
-        public async Task<BrowserResult> InvokeAsync(BrowserOptions options)
+        public async Task<BrowserResult> InvokeAsync(BrowserOptions options, System.Threading.CancellationToken cancellationToken = default)
         {
             // The control needs an STA thread, so the sign-in window is run on a new one instead
             // of the caller's thread.

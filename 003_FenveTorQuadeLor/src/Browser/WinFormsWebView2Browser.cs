@@ -234,7 +234,7 @@ namespace FenveTor.QuadeLor.Browser
         /// <summary>
         /// IBrowser interface implementation - invokes the browser asynchronously.
         /// </summary>
-        public Task<BrowserResult> InvokeAsync(BrowserOptions options)
+        public Task<BrowserResult> InvokeAsync(BrowserOptions options, CancellationToken cancellationToken = default)
         {
             var tcs = new TaskCompletionSource<BrowserResult>();
 

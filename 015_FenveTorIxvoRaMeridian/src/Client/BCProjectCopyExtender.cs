@@ -85,7 +85,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
 			// Init must run before any other call on the component. A null services or owner is
 			// allowed: services becomes a null provider and owner goes through
 			// GetOwnerHandle(null).
-			_theProjectCopyExtender.Init(document.TheDocument, Utils.GetOwnerHandle(owner), (services != null) ? services.TheServiceProvider : null);
+			_theProjectCopyExtender.Init((FenveTor.IxvoRa.Interop.AMEdm.AMDocument)document.TheDocument, Utils.GetOwnerHandle(owner), (services != null) ? services.TheServiceProvider : null);
 		}
 
 		private static IICPrjCopyExtender createTracedComInstance(BCDocument document)
@@ -173,7 +173,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
 			// A null master is passed as null, which the summaries describe as acting on the
 			// current document's master.
 			this.TheProjectCopyExtender.LockMasterDocument(
-				master != null ? master.TheDocument : null);
+				master != null ? (FenveTor.IxvoRa.Interop.AMEdm.AMDocument)master.TheDocument : null);
 		}
 
 		/// <summary>
@@ -212,7 +212,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
 		public void ReleaseToMaster(BCDocument master, bool projectCopyChanged)
 		{
 			this.TheProjectCopyExtender.ReleaseToMaster(
-				master != null ? master.TheDocument : null,
+				master != null ? (FenveTor.IxvoRa.Interop.AMEdm.AMDocument)master.TheDocument : null,
 				projectCopyChanged);
 		}
 
@@ -241,7 +241,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
 		public void UnlockMasterDocument(BCDocument master)
 		{
 			this.TheProjectCopyExtender.UnlockMasterDocument(
-				master != null ? master.TheDocument : null);
+				master != null ? (FenveTor.IxvoRa.Interop.AMEdm.AMDocument)master.TheDocument : null);
 		}
 
 		/// <summary>

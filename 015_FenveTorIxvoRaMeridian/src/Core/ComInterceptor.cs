@@ -141,8 +141,16 @@ namespace FenveTor.IxvoRa.Meridian
         private object InvokeTarget(MethodInfo method, object[] args)
         {
             // The server gets its own objects, not their tracing proxies, as a COM call would.
+            // An omitted optional argument (Missing) reaches an object that is no COM object as
+            // the parameter's default, or null where it has none.
+            bool comTarget = Marshal.IsComObject(_target);
+            ParameterInfo[] parameters = method.GetParameters();
             for (int i = 0; i < args.Length; i++)
+            {
                 args[i] = Unwrap(args[i]);
+                if (!comTarget && args[i] == Missing.Value && i < parameters.Length && !parameters[i].HasDefaultValue)
+                    args[i] = null;
+            }
             if (method.DeclaringType.IsInstanceOfType(_target))
                 return method.Invoke(_target, args);
 

@@ -75,13 +75,13 @@ namespace FenveTor.IxvoRa.Meridian
         /// Converts a sequence to an array for a VARIANT argument: an array of the element type,
         /// or with asVariantArray an array of VARIANTs. A null sequence gives null.
         /// </summary>
-        public static object ConvertCollectionToArray<T>(IEnumerable<T> collection, bool asVariantArray = false)
+        public static object[] ConvertCollectionToArray<T>(IEnumerable<T> collection, bool asVariantArray = false)
         {
             if (collection == null)
                 return null;
-            if (asVariantArray)
+            if (asVariantArray || typeof(T).IsValueType)
                 return collection.Cast<object>().ToArray();
-            return collection.ToArray();
+            return (object[])(object)collection.ToArray();
         }
 
         /// <summary>

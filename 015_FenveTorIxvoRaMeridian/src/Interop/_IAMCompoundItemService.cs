@@ -14,7 +14,7 @@ namespace FenveTor.IxvoRa.Meridian.Interop
     [Guid("275D9383-A062-11D0-8697-00004B2068BC")]
     [ComConversionLoss]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
-    internal interface _IAMCompoundItemService
+    internal interface _IAMCompoundItemService : IDisposable
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]

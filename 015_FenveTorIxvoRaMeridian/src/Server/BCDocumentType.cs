@@ -248,10 +248,10 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 			get {
 				// IAMDocumentType10 is queried on each call, so this property works only where the
 				// COM object supports that interface.
-				return Utils.QueryInterface<IAMDocumentType10>(TheDocumentType).InitialWFStateAfterRestore;
+				return (DocumentWorkflowFlags)Utils.QueryInterface<IAMDocumentType10>(TheDocumentType).InitialWFStateAfterRestore;
 			}
 			set {
-				Utils.QueryInterface<IAMDocumentType10>(TheDocumentType).InitialWFStateAfterRestore = value;
+				Utils.QueryInterface<IAMDocumentType10>(TheDocumentType).InitialWFStateAfterRestore = (int)value;
 			}
 		}
 		
@@ -351,10 +351,10 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 				// Per the remarks, zero means use the earliest pinned available workflow. A
 				// non-zero value picks the first pinned Standard, Manufacturing or Revision
 				// definition of that type.
-				return Utils.QueryInterface<IAMDocumentType10>(TheDocumentType).PreferableWorkflowType;
+				return (WorkflowKind)Utils.QueryInterface<IAMDocumentType10>(TheDocumentType).PreferableWorkflowType;
 			}
 			set {
-				Utils.QueryInterface<IAMDocumentType10>(TheDocumentType).PreferableWorkflowType = value;
+				Utils.QueryInterface<IAMDocumentType10>(TheDocumentType).PreferableWorkflowType = (int)value;
 			}
 		}
 
@@ -377,10 +377,10 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 			get {
 				// The COM member is spelled RevisionBehaviour while this property is
 				// RevisionBehavior. IAMDocumentType7 is queried on each call.
-				return Utils.QueryInterface<IAMDocumentType7>(TheDocumentType).RevisionBehaviourOnReplacement;
+				return (RevisionBehavior)Utils.QueryInterface<IAMDocumentType7>(TheDocumentType).RevisionBehaviourOnReplacement;
 			}
 			set {
-				Utils.QueryInterface<IAMDocumentType7>(TheDocumentType).RevisionBehaviourOnReplacement = value;
+				Utils.QueryInterface<IAMDocumentType7>(TheDocumentType).RevisionBehaviourOnReplacement = (int)value;
 			}
 		}
 
@@ -498,7 +498,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		public BCCollection<BCWorkflowDef> AvailableWorkflowDefinitions(WorkflowDefKind kind) {
 			// The kind goes through the indexed COM getter get_AvailableWorkflowDefinitions. The
 			// result is returned as an editable BCCollection, built fresh on each call.
-			return new BCCollection<BCWorkflowDef>(Utils.QueryInterface<IAMDocumentType10>(TheDocumentType).get_AvailableWorkflowDefinitions(kind), Repository.GetWrapperFactory<BCWorkflowDef>());
+			return new BCCollection<BCWorkflowDef>(Utils.QueryInterface<IAMDocumentType10>(TheDocumentType).get_AvailableWorkflowDefinitions((int)kind), Repository.GetWrapperFactory<BCWorkflowDef>());
 		}
 
 		// ========================================================================

@@ -159,7 +159,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         {
             // Needs the newer workflow interface; a null result from the server becomes an empty
             // object array, so callers can enumerate without a null check.
-            return (Array) Utils.QueryInterface<IAMDocumentWorkFlow4>(TheDocumentWorkflow).GetPossibleStateUsers2(state, userDatabaseUsers, activeUsers) ?? new object[0];
+            return (Array) Utils.QueryInterface<IAMDocumentWorkFlow4>(TheDocumentWorkflow).GetPossibleStateUsers2((int)state, userDatabaseUsers, activeUsers) ?? new object[0];
         }
 
         /// <summary>

@@ -227,7 +227,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 			
 			// The kind of COM interlock created decides which wrapper the repository returns.
 			return Repository.GetWrapper<BCWorkflowInterlock>(
-				TheProjectDefinition.NewWorkflowInterlock(iAMType, name));
+				TheProjectDefinition.NewWorkflowInterlock((int)iAMType, name));
 		}
 
 		/// <summary>

@@ -270,7 +270,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             // A null property definition is passed to the server as null rather than rejected
             // here.
             ICPropertyAssignment newAssignment = theWorkflowPropAssignments.NewWorkflowPropertyAssignment(
-                property == null ? null : property.ThePropertyDef,
+                property == null ? null : (FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef)property.ThePropertyDef,
                 ref value,
                 name);
             return Repository.GetWrapper<BCPropertyAssignment>(newAssignment);

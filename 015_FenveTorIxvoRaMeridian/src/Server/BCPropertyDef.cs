@@ -64,7 +64,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
         ///   Gets or sets type of effectivity for the property definition.</summary>
         public PropertyEffectivityKind PropertyEffectivityType {
             get { return (PropertyEffectivityKind)ThePropertyDef.PropertyEffectivityType; }
-            set { ThePropertyDef.PropertyEffectivityType = value; }
+            set { ThePropertyDef.PropertyEffectivityType = (FenveTor.IxvoRa.Interop.AMOm.AMPROPERTYEFFECTIVITYTYPES)value; }
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 				return Repository.GetWrapper<BCDocRefType>(docRefType);
             }
             // Assigning null clears the reference type filter.
-            set { theDocRefView.DocRefType = (value != null) ? value.TheDocRefType : null; }
+            set { theDocRefView.DocRefType = (value != null) ? (AMDocRefType)value.TheDocRefType : null; }
         }
 
 		public RefInclusionKind IncludeReferenced {

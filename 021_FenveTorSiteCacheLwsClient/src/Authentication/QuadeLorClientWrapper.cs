@@ -29,17 +29,21 @@ namespace FenveTor.SiteCache.LwsClient.Authentication
         /// </summary>
         public QuadeLorClientWrapper()
         {
-            // Create COM instance using late binding (works without compile-time PIA reference)
-            Type comType = Type.GetTypeFromProgID("FenveTor.QuadeLorClient");
+            // Create COM instance using late binding (works without compile-time PIA reference).
+            // CreateObject is the ProgID lookup of COM on Windows; where there is no COM (Mono),
+            // where GetTypeFromProgID throws, it makes the class whose ProgId attribute fits.
+            object comObject;
+            try { comObject = Microsoft.VisualBasic.Interaction.CreateObject("FenveTor.QuadeLorClient"); }
+            catch (Exception) { comObject = null; }
             // A ProgID that is not registered gives null here rather than an exception.
-            if (comType == null)
+            if (comObject == null)
             {
                 throw new InvalidOperationException(
                     "QuadeLorClient COM component is not registered. " +
                     "Please ensure FenveTor.QuadeLor.dll is registered.");
             }
 
-            _comClient = Activator.CreateInstance(comType);
+            _comClient = comObject;
             Program.WriteLog("QuadeLorClient: COM instance created successfully");
         }
 

@@ -7,11 +7,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     {
         private readonly StandInState State = new StandInState("AMDocumentRepositoryClass");
 
-        public object AMServer
-        {
-            get { return State.Get<object>("AMServer"); }
-        }
-
         public string AMFSSharePath
         {
             get { return State.Get<string>("AMFSSharePath"); }
@@ -56,11 +51,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public IAMMultiContextQueryResult ExecuteMultiContextQuery(IAMSearchQuery theSearchQuery, object p2, int p3)
         {
             throw State.NotKept("ExecuteMultiContextQuery");
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery(IAMSearchQuery searchQuery, object propertyDefs, int sortOn, object scope)
-        {
-            throw State.NotKept("ExecuteQuery");
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteReport(ref object objectIDObj, ref object scope, bool recursive)
@@ -148,11 +138,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<bool>("IsWorkIsolationMode"); }
         }
 
-        public object LoadPropertyValuesEx(object underlyingObject, ref object propIDsOrNames, int p3)
-        {
-            throw State.NotKept("LoadPropertyValuesEx");
-        }
-
         public object LoadPropertyValues(object underlyingObject, ref object propertyDefsObj, ref int errorIndex)
         {
             throw State.NotKept("LoadPropertyValues");
@@ -176,11 +161,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public object NewBaseline()
         {
             throw State.NotKept("NewBaseline");
-        }
-
-        public object NewSearchQuery()
-        {
-            throw State.NotKept("NewSearchQuery");
         }
 
         public object NewSelection()
@@ -222,11 +202,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public void ResetSequence(string name, int newNumber)
         {
             throw State.NotKept("ResetSequence");
-        }
-
-        public void SavePropertyValuesEx(object underlyingObject, ref object propDefs, int p3, ref object propValues)
-        {
-            throw State.NotKept("SavePropertyValuesEx");
         }
 
         public void SavePropertyValues(object underlyingObject, ref object propertySetIDobj, ref object propValues)

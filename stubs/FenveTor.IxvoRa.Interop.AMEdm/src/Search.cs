@@ -49,8 +49,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     public partial interface IAMMultiContextQueryResult2 : IAMMultiContextQueryResult
     {
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetAllWorkAreas();
-        object GetDocuments(string contextID);
-        object GetDocuments2(string contextID);
+        FenveTor.IxvoRa.Interop.AMOm.AMTableViewROCollection GetDocuments(string contextID);
+        FenveTor.IxvoRa.Interop.AMOm.AMTableViewROCollection GetDocuments2(string contextID);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetRestrictedWorkAreas();
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetWorkAreas(string parentContextID);
     }

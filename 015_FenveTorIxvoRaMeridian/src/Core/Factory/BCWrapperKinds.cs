@@ -43,18 +43,16 @@ namespace FenveTor.IxvoRa.Meridian.Factory
                 return folder.IsProject ? typeof(BCProject) : typeof(BCFolder);
             if (anObject is AMEdm.IAMFolder)
                 return typeof(BCFolder);
-            AMEdm.IAMHybridDocument3 hybrid = anObject as AMEdm.IAMHybridDocument3;
-            if (hybrid != null)
+            AMEdm.IAMDocument document = anObject as AMEdm.IAMDocument;
+            if (document != null)
             {
-                if (!string.IsNullOrEmpty(hybrid.GetParentID()))
-                    return typeof(BCHybridPartDocument);
-                AMEdm.IAMDocument document = anObject as AMEdm.IAMDocument;
-                AMEdm.IAMDocumentType type = document == null ? null : document.DocumentType as AMEdm.IAMDocumentType;
-                if (type != null && type.IsHybrid)
-                    return typeof(BCHybridMainDocument);
-            }
-            if (anObject is AMEdm.IAMDocument)
+                // A document of a hybrid type is the main document, or a part when it has a parent.
+                AMEdm.IAMDocumentType type = document.DocumentType as AMEdm.IAMDocumentType;
+                AMEdm.IAMHybridDocument3 hybrid = anObject as AMEdm.IAMHybridDocument3;
+                if (type != null && type.IsHybrid && hybrid != null)
+                    return string.IsNullOrEmpty(hybrid.GetParentID()) ? typeof(BCHybridMainDocument) : typeof(BCHybridPartDocument);
                 return typeof(BCDocument);
+            }
             return null;
         }
     }

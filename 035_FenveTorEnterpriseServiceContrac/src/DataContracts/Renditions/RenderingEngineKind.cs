@@ -34,6 +34,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Renditions
         Acme = 9,
         [EnumMember]
         TeighaDwg = 10,
+        // The name the DWG rendition module is marked with; the same engine, so not a second
+        // member on the wire.
+        OdTeighaProcess = TeighaDwg,
         [EnumMember]
         PdfImage = 11,
         [EnumMember]

@@ -11,8 +11,16 @@ namespace FenveTor.EnterpriseService.Common
 		protected EnterpriseServerEventLog(string source)
 			: base(EventLogName, ".", source)
 		{
-			// 20480 KB is a 20 MB cap, the same limit the installer applies on commit.
-			MaximumKilobytes = 20480;
+			// 20480 KB is a 20 MB cap, the same limit the installer applies on commit. Mono's
+			// event logs (MONO_EVENTLOG_TYPE local or null) cannot set a size policy: they keep
+			// their own.
+			try
+			{
+				MaximumKilobytes = 20480;
+			}
+			catch (System.NotSupportedException)
+			{
+			}
 		}
 	}
 

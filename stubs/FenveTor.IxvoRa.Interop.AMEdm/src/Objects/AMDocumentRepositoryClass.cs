@@ -43,6 +43,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             _environment = null;
         }
 
+        /// <summary>The in-memory server, with the data store and vault it holds.</summary>
+        public object AMServer
+        {
+            get { return VaultServer.Create(); }
+        }
+
         public bool IsOpen
         {
             get { return _store != null; }
@@ -164,6 +170,73 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         /// <summary>Nothing is cached by the in-memory server, so there is nothing to reload.</summary>
         public void Refresh()
         {
+        }
+            /// <summary>Saves property values of an object of the vault, by property name.</summary>
+        public void SavePropertyValuesEx(object underlyingObject, ref object propDefs, int p3, ref object propValues)
+        {
+            object[] names = asArray(propDefs);
+            object[] values = asArray(propValues);
+            if (names.Length != values.Length)
+            {
+                throw new System.Runtime.InteropServices.COMException("The number of values does not match the number of properties.", unchecked((int)0x80070057));
+            }
+            var stored = Store.PropertyValues(((IAMFSObject)underlyingObject).ID);
+            lock (stored)
+            {
+                for (int i = 0; i < names.Length; i++)
+                {
+                    stored[Convert.ToString(names[i])] = values[i];
+                }
+            }
+        }
+
+        /// <summary>Reads property values of an object of the vault; a property never saved reads as null.</summary>
+        public object LoadPropertyValuesEx(object underlyingObject, ref object propIDsOrNames, int p3)
+        {
+            object[] names = asArray(propIDsOrNames);
+            var stored = Store.PropertyValues(((IAMFSObject)underlyingObject).ID);
+            object[] values = new object[names.Length];
+            lock (stored)
+            {
+                for (int i = 0; i < names.Length; i++)
+                {
+                    object value;
+                    stored.TryGetValue(Convert.ToString(names[i]), out value);
+                    values[i] = value;
+                }
+            }
+            return values;
+        }
+
+        /// <summary>A new search query of the open vault; it keeps the filters set on it.</summary>
+        public object NewSearchQuery()
+        {
+            VaultStore openStore = Store;
+            return VaultObjectHandler.Create(new VaultObjectHandler(), @"IAMSearchQuery\d*", "AMSearchQuery");
+        }
+
+        /// <summary>The documents whose display name matches the query's wildcard (* and ?), by name.</summary>
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery(IAMSearchQuery searchQuery, object propertyDefs, int sortOn, object scope)
+        {
+            string wildcard = searchQuery == null ? null : searchQuery.DisplayNameWildCard;
+            var pattern = string.IsNullOrEmpty(wildcard) ? null : new System.Text.RegularExpressions.Regex(
+                "^" + System.Text.RegularExpressions.Regex.Escape(wildcard).Replace(@"\*", ".*").Replace(@"\?", ".") + "$",
+                System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            var found = Store.Documents().FindAll(d => pattern == null || pattern.IsMatch(d.DisplayName ?? string.Empty));
+            found.Sort((a, b) => string.Compare(a.DisplayName, b.DisplayName, StringComparison.OrdinalIgnoreCase));
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultCollection.Create(found);
+        }
+
+        private static object[] asArray(object value)
+        {
+            Array array = value as Array;
+            if (array == null)
+            {
+                return new[] { value };
+            }
+            object[] result = new object[array.Length];
+            Array.Copy(array, result, array.Length);
+            return result;
         }
     }
 }

@@ -65,6 +65,37 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             }
         }
 
+        /// <summary>The documents of the vault.</summary>
+        public List<IAMFSObject> Documents()
+        {
+            lock (_objects)
+            {
+                List<IAMFSObject> documents = new List<IAMFSObject>();
+                foreach (IAMFSObject item in _objects.Values)
+                {
+                    if (!item.IsFolder) documents.Add(item);
+                }
+                return documents;
+            }
+        }
+
+        private readonly Dictionary<string, Dictionary<string, object>> _propertyValues = new Dictionary<string, Dictionary<string, object>>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The property values of an object, by property name.</summary>
+        public Dictionary<string, object> PropertyValues(string id)
+        {
+            lock (_propertyValues)
+            {
+                Dictionary<string, object> values;
+                if (!_propertyValues.TryGetValue(id, out values))
+                {
+                    values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                    _propertyValues.Add(id, values);
+                }
+                return values;
+            }
+        }
+
         public IAMFSObject Find(string id)
         {
             lock (_objects)

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("QuadeLor.BrowserConfig")]
+[assembly: InternalsVisibleTo("Enterprise.Tests")]
