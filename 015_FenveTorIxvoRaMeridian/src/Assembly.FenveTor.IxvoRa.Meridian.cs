@@ -473,7 +473,10 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
     public enum SUrlMode
     {
         AS_URL_FULLPATH,
-        AS_URL_RELATIVE
+        AS_URL_RELATIVE,
+        // Names the notifications component (036) uses: the link that opens the item in the client, and the web-access link.
+        MODE_OPEN = AS_URL_FULLPATH,
+        MODE_WEBACCESS = 2
     }
 
     [Flags]

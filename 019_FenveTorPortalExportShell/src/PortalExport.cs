@@ -19,6 +19,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Notifications;
 using FenveTor.EnterpriseService.Contracts.Publishing;
 using FenveTor.MeridianServices;
 using FenveTor.EnterpriseService.Services.MicrosoftDirectory;
+using Application = System.Windows.Forms.Application;
 
 namespace FenveTor.PortalExportShell
 {

@@ -10,6 +10,8 @@ namespace FenveTor.IxvoRa.Interop.AMOm
 		/// This value is the sign bit of a 32-bit int, so it can be combined with the other codes
 		/// as a flag.
 		/// </summary>
-		ICUDB_WLN_ACCOUNTNAME = -2147483648
+		ICUDB_WLN_ACCOUNTNAME = -2147483648,
+		// Name the user-database component (036) uses.
+		UDB_WL_NAMIND_ACCOUNT = ICUDB_WLN_ACCOUNTNAME
 	}
 }

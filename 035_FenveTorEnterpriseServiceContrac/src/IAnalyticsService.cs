@@ -59,6 +59,8 @@ namespace FenveTor.EnterpriseService.Contracts
 	{
 		PowerUser,
 		PowerWeb,
-		Explorer
+		Explorer,
+		// Name the vault-hosted analytics component (036) starts with: the vault's desktop client.
+		Meridian = PowerUser
 	}
 }

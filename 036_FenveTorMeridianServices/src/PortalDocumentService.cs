@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.EnterpriseServices;
 using System.Runtime.InteropServices;
+using FenveTor.IxvoRa.Interop.BCEnterpriseServicesPS;
 using IXMEFEN = FenveTor.EnterpriseService.Contracts.Dms;
 using M360P = FenveTor.EnterpriseService.Contracts.DataContracts.M360Portal;
 
@@ -251,7 +252,7 @@ namespace FenveTor.MeridianServices
                     _repositoryName = (tracedRepository as IxvoRa.Interop.AMEdm.IAMDocumentRepository27).AssociatedExplorerRepositoryName;
                     // Only the first dot-separated label of the server address is used, so
                     // "srv.corp.local" gives "Name@srv".
-                    _ammRepository = tracedRepository.Name + "@" + tracedRepository.AMServer.Address.Split('.')[0];
+                    _ammRepository = tracedRepository.Name + "@" + ((IxvoRa.Interop.AMOm.IAMServer11)tracedRepository.AMServer).Address.Split('.')[0];
                     _connectionStr = srvConnStr;
                 }
             }

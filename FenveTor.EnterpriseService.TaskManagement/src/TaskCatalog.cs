@@ -44,7 +44,7 @@ namespace FenveTor.EnterpriseService.TaskManagement
                     ScannedAssemblies.Add(assembly);
                     foreach (var type in GetLoadableTypes(assembly))
                     {
-                        if (type.IsAbstract || !typeof(TaskBase).IsAssignableFrom(type))
+                        if (!IsTaskType(type))
                             continue;
 
                         var definition = (TaskDefinitionAttribute)Attribute.GetCustomAttribute(type, typeof(TaskDefinitionAttribute), false);
@@ -54,6 +54,20 @@ namespace FenveTor.EnterpriseService.TaskManagement
                 }
 
                 return TaskTypes.TryGetValue(definitionID, out taskType) ? taskType : null;
+            }
+        }
+
+        // A type whose fields name an assembly that is not here (a Windows-only runtime) fails to
+        // load when it is looked at; it is no task.
+        private static bool IsTaskType(Type type)
+        {
+            try
+            {
+                return !type.IsAbstract && typeof(TaskBase).IsAssignableFrom(type);
+            }
+            catch (TypeLoadException)
+            {
+                return false;
             }
         }
 

@@ -25,8 +25,8 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         /// </summary>
         Rendition = 0x00000003,
         // Names the Explorer server (013) uses.
-        Document = 4,
-        ElectronicFile = 5,
+        Document = RevisionContent,
+        ElectronicFile = RevisionContent,
         Native = RevisionContent,
         NotSpecified = Undefined,
         Null = Undefined,

@@ -24,7 +24,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         OutGoing = 0x00000002,
         // Names the Explorer server (013) uses.
         Backward = Incoming,
-        Both = 4,
+        Both = Incoming | OutGoing,
         Directed = OutGoing,
         ImmediateChildren = OutGoing,
         ImmediateParents = Incoming,

@@ -18,6 +18,8 @@ namespace FenveTor.IxvoRa.Meridian.Client
 		AMUICACHE_CONFLICT_TOLOCAL = 6,
 		AMUICACHE_CONFLICT_TOREPOSITORY,
 		AMUICACHE_IFTOLOCAL,
-		AMUICACHE_IFTOREPOSITORY
+		AMUICACHE_IFTOREPOSITORY,
+		// Name the notifications component (036) uses: bring the local copy up to date before reading it.
+		csk_Update = AMUICACHE_TOLOCAL
 	}
 }

@@ -275,7 +275,9 @@ namespace FenveTor.IxvoRa.Meridian.Client
         AMEDMOPT_LOCK_REFS = 8,
         AMEDMOPT_READWRITE = 4,
         AMEDMOPT_VIEWMODE = 2,
-        AMEDMOPT_WITH_REFS = 1
+        AMEDMOPT_WITH_REFS = 1,
+        // Name the notifications component (036) uses: no option set.
+        flags_Default = AMEDMOPT_APPMODE
     }
 
     [Flags]

@@ -20,6 +20,21 @@ namespace FenveTor.IxvoRa.Meridian.Server
         DWFS_RETIRED = 0x800,
         DWFS_CDWF = 0x1000,
         DWFS_CDWF_UNDERCHANGE = 0x1010,
-        DWFS_CDWF_INREVIEW = 0x1040
+        DWFS_CDWF_INREVIEW = 0x1040,
+        // Names the meridian proxy (016) uses.
+        None = DWFS_UNKNOWN,
+        Inbox = 0x2000,
+        Editing = 0x4000,
+        Outbox = 0x8000,
+        Left = 0x10000,
+        Locked = 0x20000,
+        Approved = 0x40000,
+        Reviewed = 0x80000,
+        Verified = 0x100000,
+        Approving = 0x200000,
+        Reviewing = 0x400000,
+        Verifying = 0x800000,
+        Rejected = 0x1000000,
+        Paused = 0x2000000,
     }
 }

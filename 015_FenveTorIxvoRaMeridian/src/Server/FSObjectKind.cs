@@ -6,6 +6,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         EFF_FOLDERSONLY = 2,
         EFF_ALL = 3,
         EFF_HYBRIDDOCS = 4,
-        EFF_HYBRIDALL = 5
+        EFF_HYBRIDALL = 5,
+        // Names the meridian proxy (016) uses.
+        FSKindFolder = EFF_FOLDERSONLY,
     }
 }

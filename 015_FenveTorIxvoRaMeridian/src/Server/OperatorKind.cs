@@ -18,6 +18,9 @@ namespace FenveTor.IxvoRa.Meridian.Server
         OP_NOT_STARTSWITH = 14,
         OP_DOSWILDCARD = 15,
         OP_DATE_EQUALS = 18,
-        OP_DATE_NOT_EQUAL = 19
+        OP_DATE_NOT_EQUAL = 19,
+        // Names the meridian proxy (016) uses.
+        opIsChecked = 20,
+        opIsUnchecked = 21,
     }
 }

@@ -13,6 +13,10 @@ namespace FenveTor.IxvoRa.Meridian.Server
         PROPERTYTYPE_CURRENCY = 9,
         PROPERTYTYPE_BLOB = 10,
         PROPERTYTYPE_PLAINMEMO = 11,
-        PROPERTYTYPE_RTFMEMO = 12
+        PROPERTYTYPE_RTFMEMO = 12,
+        // Names the meridian proxy (016) uses.
+        vtLPWSTR = PROPERTYTYPE_STRING,
+        vtFILETIME = PROPERTYTYPE_DATE,
+        vtOBINTERFACE = 13,
     }
 }

@@ -4,6 +4,10 @@ namespace FenveTor.IxvoRa.Meridian.Server
     {
         VNL_BASE,
         VNL_1ST,
-        VNL_SUBSEQUENT
+        VNL_SUBSEQUENT,
+        // Names the meridian proxy (016) uses.
+        VER_MAJOR = 3,
+        VER_MINOR = 4,
+        VER_DOT = 5,
     }
 }

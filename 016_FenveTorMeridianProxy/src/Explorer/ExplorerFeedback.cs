@@ -14,6 +14,7 @@ using FenveTor.IxvoRa.Meridian.Client;
 using FenveTor.IxvoRa.Meridian.Server;
 using FenveTor.MeridianProxy.Supports.AML;
 using FenveTor.MeridianProxy.Supports;
+using Utils = FenveTor.MeridianProxy.Supports.Utils;
 using FenveTor.Explorer.Common.BusinessObjects.Callbacks;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Afx.Extensions;
@@ -584,7 +585,7 @@ public bool CanViewContent(MeridianClientContext clientContext, string amObjectI
 public int GetMeridianXODStreamSize(MeridianClientContext clientContext, string strAMRevisionID, bool fForRendition)
 {
     int result = 0;
-    BCDocumentVersion clickedVersion = null;
+    BCDocument clickedVersion = null;
 
     using (var repository = Utils.CreateMeridianTransaction(clientContext))
     {

@@ -1,3 +1,4 @@
+using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.Meridian;
@@ -12,7 +13,7 @@ namespace FenveTor.MeridianProxy.Explorer
 {
     public class MeridianExplorerClient : IMeridianExplorerClient
     {
-        public Watermark GetWatermark(MeridianClientContext clientContext, String documentID, String revisionID)
+        public Watermark GetWatermark(MeridianClientContext clientContext, String documentID, String revisionID, EnterpriseUser user)
         {
             if (clientContext == null)
             {

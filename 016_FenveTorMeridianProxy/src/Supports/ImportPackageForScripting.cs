@@ -4,6 +4,7 @@ using FenveTor.EnterpriseService.Contracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Packages;
 using FenveTor.EnterpriseService.ServerUtility;
+using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 using FenveTor.IxvoRa.Interop.AMAutoSO;
 
 namespace FenveTor.MeridianProxy.Supports
@@ -34,7 +35,7 @@ namespace FenveTor.MeridianProxy.Supports
 
         public IASImportProfile ImportProfile { get { return _pro; } }
 
-        public AS_IMPORTPACKAGE_STATUS_VALUES Status { get { return _ip.Status; } }
+        public AS_IMPORTPACKAGE_STATUS_VALUES Status { get { return (AS_IMPORTPACKAGE_STATUS_VALUES)_ip.Status; } }
 
         public object GetDocuments()
         {

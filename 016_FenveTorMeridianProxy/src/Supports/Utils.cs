@@ -8,6 +8,7 @@ using System.Security.Principal;
 using System.Text;
 using System.Windows.Forms;
 using FenveTor.Afx.Extensions;
+using AppConfiguration = FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Common;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;

@@ -34,6 +34,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		MAX,
 		// Names the Explorer publishing adapters (008) carry; both adapters work on an Explorer repository.
 		MeridianExplorer = Explorer,
-		DmsExplorer = Explorer
+		DmsExplorer = Explorer,
+		// Names the PortalExport shell (019) uses: the enterprise (Explorer) repository and the portal.
+		ENTERPRISE = Explorer,
+		PORTAL = ProjectPortal
 	}
 }

@@ -74,7 +74,9 @@ namespace FenveTor.EnterpriseService.Contracts.Dms
         /// Sending was added after Ready with the next free number rather than placed beside Sent,
         /// so the numeric order is not the lifecycle order.
         /// </summary>
-        Sending = 6
+        Sending = 6,
+        // Status the PortalExport shell (019) exports a package with: picked up by the export job.
+        AutoPickup = 7
     }
 
     /// <summary>
@@ -95,5 +97,7 @@ namespace FenveTor.EnterpriseService.Contracts.Dms
         List = 4,
         Permanent = 5,
         Unspecified = 6,
+        // Name 014 and 019 use.
+        DataPackage = Package,
     }
 }

@@ -161,7 +161,7 @@ namespace FenveTor.MeridianServices.UserManagement
                 var user = GetUserByAccountName(account);
                 if (user == null)
                 {
-                    var workList = naming.get_WorkListName(ServiceProxyBase.NamingOptions, account);
+                    var workList = naming[ServiceProxyBase.NamingOptions, account];
                     user = GetUserByNameOrID(workList);
                     if (user == null)
                     {

@@ -13,5 +13,8 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Comments
         Other,                      // Any other file type
         // Names the Explorer server (013) uses.
         File = Other,
+        // Names the meridian proxy (016) uses.
+        NoAttachment = None,
+        RedLine = Redline,
     }
 }

@@ -12,5 +12,8 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Comments
         Closed=2,
         // Names the Explorer server (013) uses.
         Open = Opened,
+        // Names the meridian proxy (016) uses.
+        ActiveComment = Opened,
+        ClosedComment = Closed,
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using AmisLib;
 using FenveTor.IxvoRa.Meridian.Server;
 
 namespace FenveTor.MeridianProxy.Supports.AML
@@ -8,7 +7,7 @@ namespace FenveTor.MeridianProxy.Supports.AML
     /// <summary>
     /// Meridian AML API helper.
     /// </summary>
-    public static class AMLHelper
+    public static partial class AMLHelper
     {
         /// <summary>
         /// Retrieves AML Property flags for specified property.

@@ -12,6 +12,7 @@ namespace FenveTor.MeridianProxy.Supports.AML
         /// Each value is a single bit, so flags can be combined with |. Values are listed out of
         /// order: LLEDIT at 4194304 lies between PROJECTS and FOLDERS.
         /// </summary>
+        AML_PROP_FLAG_NONE = 0,
         AML_PROP_FLAG_SKIPINTERNA = 1,
         AML_PROP_FLAG_IGNORECASE = 2,
         /// <summary>

@@ -79,5 +79,19 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         InprogressAutoPublish = 109,
         InprogressManualPublish = 110,
         PendingApproval = 111,
+        // Names the meridian proxy (016) uses.
+        Editing = 112,
+        Left = 113,
+        Outbox = 114,
+        Locked = 115,
+        SecondaryApproved = 116,
+        SecondaryReviewed = 117,
+        SecondaryVerified = 118,
+        SecondaryApproving = 119,
+        SecondaryReviewing = 120,
+        SecondaryVerifying = 121,
+        SecondaryRejected = 122,
+        SecondaryPaused = 123,
+        SecondaryInProcess = 124,
     }
 }

@@ -29,7 +29,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         GlobalCustom = 6,
         Lookup = 7,
         MultiValued = 8,
-        Regular = 9,
+        Regular = Custom,
         SingleValued = 10,
         pText = 11,
     }

@@ -54,6 +54,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         Uploading,
         UploadFailed,
         ScanningPending,
-        ImportCompleted
+        ImportCompleted,
+        // Names the meridian proxy (016) uses.
+        Completed = ImportCompleted,
     }
 }

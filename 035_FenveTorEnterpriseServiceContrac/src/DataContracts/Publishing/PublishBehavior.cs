@@ -55,7 +55,10 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         None = Default,
         // Names used by 007 (data layer).
         Undefined = Default,
-        Explorer = 6
+        Explorer = 6,
+        // Names the PortalExport shell (019) uses: the Meridian-to-Explorer sync job and the package export job.
+        SynchronizeIds = ExplorerSync,
+        ExportToDownload = ExportToPackage
 
 
     }

@@ -93,8 +93,17 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Security
 		CanAccessManagementConsole = 11,
 		AllowOrgchartSettings = 12,
 		// Used by 006 (the hosted platform's administrator, who may assign any group).
-		NEBULA_ADMIN_USER = 13
-
+		NEBULA_ADMIN_USER = 13,
+		// Names used by 014's API methods (other versions); same value where they mean the same.
+		None = 0,
+		Administrator = 1,
+		Admin = 14, Manage = 15, Administer = 16, Administrative = 17, AdminWrite = 18,
+		Read = 19, ReadWrite = 20, StandardWrite = 21, Edit = 22, Browse = 23, CreateObject = 24,
+		UserAndGroupManagement = 25, GroupManagement = 26, SiteManagement = 27, ViewCurrentUser = 28,
+		ManageSchedules = 29, Configuration = 30, ConfigBasicSettings = 31, SystemAccess = 32, ServerSpecific = 33,
+		RepositoryAdd = 34, RepositoryDelete = 35, RepositoryViewDetails = 36,
+		PUB_ADM_LT_EDIT = 37, PUB_ADM_CV_EDIT = 38, PUB_DMS_EDIT = 39, PUB_DMS_DOCUMENTUM = 40,
+		SetUsageTrackingOptInRequired = 41
 	}
 
 }

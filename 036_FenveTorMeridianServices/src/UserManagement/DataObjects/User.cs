@@ -75,7 +75,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
         {
             using (var wrapper = ServiceProxyBase.GetServiceClientContract<IUserManagementService>())
             {
-                wrapper.Client.UpdateUser(TheUser);
+                wrapper.Client.UpdateUser(TheUser, -1, null);
             }
         }
 
@@ -165,7 +165,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
                         }
                         eMails.Insert(0, value);
                         TheUser.MailAdressen = eMails;
-                        client.UpdateUser(user);
+                        client.UpdateUser(user, -1, null);
                     }
                 }
             }
@@ -260,7 +260,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
                     }
                     var identityInfo = new WinIdentityInfo { Name = value };
                     infos.Add(identityInfo);
-                    client.UpdateAssociatedAccounts(TheUser.BCID, infos);
+                    client.UpdateAssociatedAccounts(TheUser.BCID, infos, -1);
                 }
             }
         }
@@ -321,7 +321,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
             }
             using (var wrapper = ServiceProxyBase.GetServiceClientContract<IUserManagementService>())
             {
-                wrapper.Client.AssignUsersIntoGroup(groupID, new List<int> { TheUser.BCID });
+                wrapper.Client.AssignUsersIntoGroup(groupID, new List<int> { TheUser.BCID }, -1, true);
             }
         }
 
@@ -338,7 +338,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
             }
             using (var wrapper = ServiceProxyBase.GetServiceClientContract<IUserManagementService>())
             {
-                wrapper.Client.RemoveUsersFromGroup(groupID, new List<int> { TheUser.BCID });
+                wrapper.Client.RemoveUsersFromGroup(groupID, new List<int> { TheUser.BCID }, -1);
             }
         }
         
@@ -385,7 +385,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
                 }
                 var winInfo = new WinIdentityInfo { Name = account } ;
                 infos.Add(winInfo);
-                client.UpdateAssociatedAccounts(TheUser.BCID, infos);
+                client.UpdateAssociatedAccounts(TheUser.BCID, infos, -1);
             }
         }
 
@@ -404,7 +404,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
                     return;
                 }
                 infos.Remove(winInfo);
-                client.UpdateAssociatedAccounts(TheUser.BCID, infos);
+                client.UpdateAssociatedAccounts(TheUser.BCID, infos, -1);
             }
         }
 
@@ -415,7 +415,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
         {
             using (var wrapper = ServiceProxyBase.GetServiceClientContract<IUserManagementService>())
             {
-                wrapper.Client.UpdateAssociatedAccounts(TheUser.BCID, new List<WinIdentityInfo>());
+                wrapper.Client.UpdateAssociatedAccounts(TheUser.BCID, new List<WinIdentityInfo>(), -1);
             }
         }
         
@@ -467,7 +467,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
                     }
                     eMails.Insert(0, eMail);
                     TheUser.MailAdressen = eMails;
-                    client.UpdateUser(user);
+                    client.UpdateUser(user, -1, null);
                 }
             }
         }
@@ -489,7 +489,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
                         eMails.Remove(eMail);
                     }
                     TheUser.MailAdressen = eMails;
-                    client.UpdateUser(user);
+                    client.UpdateUser(user, -1, null);
                 }
             }
         }
@@ -508,7 +508,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
                 {
                     user.MailAdressen.Clear();
                     TheUser.MailAdressen.Clear();
-                    client.UpdateUser(user);
+                    client.UpdateUser(user, -1, null);
                 }
             }
         }

@@ -142,6 +142,9 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
             return userObj;
         }
 
+        // The interop of this version declares the User property as an indexer taking the index by value.
+        IICUser IICUsers.this[object indx] => get_User(ref indx);
+
         public void Refresh()
         {
             _items.Clear();

@@ -380,7 +380,7 @@ namespace FenveTor.ExplorerServer.Data.Sql.Configurations
                 sqlCmd = GetCreateDocumentPropertyColumnCommandText("DocumentRevision", columnName, propertyDefinition);
                 ExecuteNonQuery(CommandType.Text, sqlCmd);
                 // now create or update the view
-                sqlCmd = "CALL DocumentViewCreateOrUpdate()";
+                sqlCmd = "EXEC DocumentViewCreateOrUpdate";
 
                 // The view procedure runs after the column is added, so the regenerated view can
                 // include the new column.
@@ -496,7 +496,7 @@ namespace FenveTor.ExplorerServer.Data.Sql.Configurations
                 sqlCmd = GetCreateObjectTagPropertyColumnCommandText("ObjectTagRevision", columnName, propertyDefinition);
                 ExecuteNonQuery(CommandType.Text, sqlCmd);
                 // now create or update the view
-                sqlCmd = "CALL ObjectTagViewCreateOrUpdate()";
+                sqlCmd = "EXEC ObjectTagViewCreateOrUpdate";
 
                 // The ObjectTag view is regenerated after its revision table gains the new column.
                 ExecuteNonQuery(CommandType.Text, sqlCmd);

@@ -13,6 +13,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Renditions.Teigha
         [EnumMember]
         Monochrome = 1,
         [EnumMember]
-        Grayscale = 2
+        Grayscale = 2,
+
+        // The name the DGN rendition module's paper settings use (not an extra member on the wire).
+        Gray = Grayscale
     }
 }

@@ -19,6 +19,11 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Renditions.TeighaDw
         Monochrome = 2,
 
         [EnumMember]
-        GrayScale = 3
+        GrayScale = 3,
+
+        // Names the DWG rendition module uses for the same modes (not extra members on the wire).
+        Black = Monochrome,
+        MonochromeMode = Monochrome,
+        GrayScaleMode = GrayScale
     }
 }

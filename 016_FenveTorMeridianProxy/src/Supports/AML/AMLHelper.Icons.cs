@@ -1,0 +1,29 @@
+using System.Linq;
+using FenveTor.IxvoRa.Meridian.Server;
+
+namespace FenveTor.MeridianProxy.Supports.AML
+{
+    public static partial class AMLHelper
+    {
+        /// <summary>
+        /// Two null arrays are equal; a null and a non-null array are not; otherwise the bytes are
+        /// compared in order.
+        /// </summary>
+        public static bool ByteArraysEqual(byte[] first, byte[] second)
+        {
+            if (first == null || second == null)
+            {
+                return first == second;
+            }
+            return first.SequenceEqual(second);
+        }
+
+        /// <summary>
+        /// Registers the icon bytes in the image list under the given key (a property ID).
+        /// </summary>
+        public static void AddIcon(BCImageList imageList, string key, byte[] icon)
+        {
+            imageList.AddImage(key, icon);
+        }
+    }
+}

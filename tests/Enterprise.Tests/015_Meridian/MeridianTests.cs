@@ -1,0 +1,64 @@
+using System.Runtime.InteropServices;
+using FenveTor.IxvoRa.Meridian;
+using FenveTor.IxvoRa.Meridian.Server;
+using Xunit;
+using AMEdm = FenveTor.IxvoRa.Interop.AMEdm;
+
+namespace Enterprise.Tests.Meridian
+{
+    public class MeridianTests
+    {
+        /// <summary>
+        /// Opens a vault on the stand-in server, makes a folder and a document in it, writes a
+        /// property and reads it back, and finds the document with a search query.
+        /// </summary>
+        [Fact]
+        public void RepositoryKeepsFolderDocumentPropertyAndFindsIt()
+        {
+            using (var repository = new BCRepository("Meridian"))
+            {
+                BCFolder folder = repository.Root.NewFolder("Pumps");
+                BCDocument document = folder.NewDocument(null);
+                document.DisplayName = "Pump P-101.dwg";
+
+                repository.SavePropertyValue(document, "Custom.Title", "Feed pump");
+                Assert.Equal("Feed pump", repository.LoadPropertyValue(document, "Custom.Title"));
+
+                BCSearchQuery query = repository.NewSearchQuery();
+                query.DisplayNameWildCard = "Pump P-1*";
+                var found = repository.ExecuteQuery(query);
+                Assert.Equal(1, found.Count);
+                Assert.Equal(document.ID, found[0].ID);
+            }
+        }
+
+        [Fact]
+        public void UnknownVaultIsNotFound()
+        {
+            var notFound = Assert.Throws<MeridianException>(() => new BCRepository("NoSuchVault"));
+            Assert.Contains("NoSuchVault", notFound.Message);
+        }
+
+        [Fact]
+        public void LicenceClaimIsRefused()
+        {
+            using (var licenseServer = new BCLicenseServer())
+            {
+                var refused = Assert.Throws<MeridianException>(() => licenseServer.ClaimLicense("M--SCS", "DOMAIN", "user"));
+                Assert.IsType<COMException>(refused.InnerException);
+            }
+        }
+
+        [Fact]
+        public void QueryInterfaceOnObjectLackingTheInterface()
+        {
+            var tracer = new ComTracer();
+            object repository = ComInterceptor.GetWrapper(new AMEdm.AMDocumentRepositoryClass(), typeof(AMEdm.IAMDocumentRepository), tracer, true);
+
+            Assert.Throws<MeridianException>(() => Utils.QueryInterface<AMEdm.IAMFolder>(repository));
+            Assert.Null(Utils.QueryInterface<AMEdm.IAMFolder>(repository, false));
+            Assert.NotNull(Utils.QueryInterface<AMEdm.IAMDocumentRepository>(repository));
+            tracer.DisposeObjects();
+        }
+    }
+}
