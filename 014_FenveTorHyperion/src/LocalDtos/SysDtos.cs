@@ -13,20 +13,13 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
-using FenveTor.EnterpriseService.Contracts.Messages;
-using FenveTor.EnterpriseService.Contracts.Messages.HyperionMessages;
-using FenveTor.EnterpriseService.Contracts.Services;
 using FenveTor.Hyperion.Business.WebApi;
-using FenveTor.Hyperion.SsoV2.OWINExt;
 using FenveTor.Hyperion.Supports;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations;
-using FenveTor.ExplorerServer.Common.Helpers;
-using FenveTor.Explorer.Common.Helpers;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts;
 using FenveTor.Supports;
 using ExcelDataReader;
-using FenveTor.EnterpriseService.Contracts.DataContracts.AI;
 
 namespace FenveTor.Hyperion.LocalDtos
 {

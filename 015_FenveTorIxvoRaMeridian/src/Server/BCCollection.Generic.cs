@@ -12,7 +12,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
     /// Represents a collection of disposable objects of a specific type.
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    public class BCCollection<T> : BCCollectionBase<T> where T : DisposableObject
+    public partial class BCCollection<T> : BCCollectionBase<T> where T : DisposableObject
     {
         /// <summary>
         /// Same COM object the base holds, kept under the writable interface for Add, Move and

@@ -10,7 +10,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
     /// Wraps the vault's environment COM object and exposes it as repository wrappers. Every member
     /// goes through TheEnvironment, so any call after disposal throws before it reaches COM.
     /// </summary>
-    public class BCEnvironment : BCRepositoryObject
+    public partial class BCEnvironment : BCRepositoryObject
     {
         /// <summary>
         /// Held as IAMEDMEnvironment9, the lowest interface the members rely on. Members that need

@@ -4,7 +4,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 
     /// <summary>
     ///   Represents a <see cref="BCPropertyDef"/> object.</summary>
-    public class BCPropertyDef : BCRepositoryObject {
+    public partial class BCPropertyDef : BCRepositoryObject {
         /// <summary>
         /// The wrapper holds the DAMPropertyDef2 view queried once at construction, so every member
         /// below needs that interface.

@@ -6,7 +6,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 
     /// <summary>
     ///   Represents a <see cref="BCPropertySet"/> object.</summary>
-    public class BCPropertySet : BCRepositoryObject, IEnumerable<BCPropertyDef> {
+    public partial class BCPropertySet : BCRepositoryObject, IEnumerable<BCPropertyDef> {
         private readonly Interop.AMOm.IAMPropertySet2 _thePropertySet;
         internal Interop.AMOm.IAMPropertySet2 ThePropertySet { get { ThrowIfDisposed(); return _thePropertySet; } }
 

@@ -12,7 +12,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 {
 	using Interop = FenveTor.IxvoRa.Interop;
 
-	public class BCRepository : DisposableObject
+	public partial class BCRepository : DisposableObject
 	{
 		readonly Interop.AMEdm.IAMDocumentRepository14 _theRepository;
 		internal Interop.AMEdm.IAMDocumentRepository14 TheRepository

@@ -135,6 +135,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
             // Returned as the raw COM value; its type depends on the property and is not
             // converted.
             get { return TheWorkflowCondition.Value; }
+            // Set late bound: the interop interface declares the value read-only (added for 016).
+            set { LateBound.Set(TheWorkflowCondition, "Value", value); }
         }
     }
 }

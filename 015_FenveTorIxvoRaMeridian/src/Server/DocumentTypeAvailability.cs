@@ -4,6 +4,9 @@ namespace FenveTor.IxvoRa.Meridian.Server
     {
         DTAV_DEFAULT = 0,
         DTAV_ALWAYS = 1,
-        DTAV_OBSOLETE = 2
+        DTAV_OBSOLETE = 2,
+        // Names the meridian proxy (016) uses.
+        dtAvailable = DTAV_ALWAYS,
+        dtDisabled = DTAV_OBSOLETE,
     }
 }

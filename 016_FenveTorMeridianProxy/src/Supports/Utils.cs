@@ -911,7 +911,7 @@ namespace FenveTor.MeridianProxy.Supports
             {
                 {
                     var root = fpd.Levels[0] as BCFieldPathBranchPoint;
-                    return root.Branches["Archive"].Levels[0].NextLevel.Branches["Projects"].Levels[0] as BCFieldPathBranchPoint;
+                    return ((BCFieldPathBranchPoint)root.Branches["Archive"].Levels[0].NextLevel).Branches["Projects"].Levels[0] as BCFieldPathBranchPoint;
                 }
             }
             /// <summary>

@@ -1,5 +1,4 @@
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
-using FenveTor.Explorer.Common.BusinessObjects.Search;
 using System;
 
 

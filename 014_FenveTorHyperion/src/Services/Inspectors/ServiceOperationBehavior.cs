@@ -16,8 +16,9 @@ namespace FenveTor.Hyperion.Services.Inspectors
     {
         private bool m_useOpenIdConnectAuth = AppConfigManager.GetConfiguration<AuthConfiguration>(null).UseOpenIdConnectAuthentication;
 
-        public ServiceOperationBehavior(bool IsPublic = false)
+        public ServiceOperationBehavior(bool IsPublic = false, bool enableDataProviderRestore = false)
         {
+            EnableDataProviderRestore = enableDataProviderRestore;
             if (!IsPublic)
             {
                 Permissions = new List<EnterprisePermission> { EnterprisePermission.ServerSpecific };
@@ -29,6 +30,17 @@ namespace FenveTor.Hyperion.Services.Inspectors
         }
 
         public List<EnterprisePermission> Permissions { get; private set; }
+
+        /// <summary>
+        /// The operation serves a site-cache server: the site-cache licence must be claimed.
+        /// </summary>
+        public bool RequireSiteCache { get; set; }
+
+        /// <summary>
+        /// Restarts the in-process Explorer server on its configuration database when it is not
+        /// running before the operation.
+        /// </summary>
+        public bool EnableDataProviderRestore { get; private set; }
 
         public void AddBindingParameters(OperationDescription operationDescription, BindingParameterCollection bindingParameters)
         {
@@ -45,6 +57,21 @@ namespace FenveTor.Hyperion.Services.Inspectors
         public void Validate(OperationDescription operationDescription)
         {
             AppStartMethods.ManualAppStartTrigger();
+
+            if (EnableDataProviderRestore && !ExplorerServer.DaldeVik.Application.IsRunning)
+            {
+                BootStrapper.TryBLConfig();
+            }
+
+            if (RequireSiteCache)
+            {
+                var claim = EnterpriseService.ServerUtility.Licensing.LicenseManager.Instance.ClaimRequiredLicense(
+                    new EnterpriseService.Contracts.DataContracts.Licensing.RequiredLicense(EnterpriseService.Contracts.DataContracts.Licensing.LicenseCodes.SiteCacheLicense, SecurityUtils.AccountName, false), false);
+                if (claim == null || !claim.Claimed)
+                {
+                    throw new Explorer.Common.BusinessObjects.Exceptions.LicenseException(Explorer.Common.Localizations.ExplorerClientErrorCodes.ERR_NOLICENSE);
+                }
+            }
 
             SecurityUtils.DemandPermissions(Permissions, !m_useOpenIdConnectAuth);
         }

@@ -15,7 +15,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
     /// with an object, the service's context is set to that object for the life of this instance
     /// and set back on Dispose.
     /// </summary>
-    public class BCSMetadata : DisposableObject
+    public partial class BCSMetadata : DisposableObject
     {
         /// <summary>
         /// The id under which a service provider holds the metadata service.

@@ -46,7 +46,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
     }
 
     /// <summary>The viewer of the client as the scripts see it.</summary>
-    public class BCSViewer : BCScriptObject
+    public partial class BCSViewer : BCScriptObject
     {
         private BCSViewer(object objectToWrap, BCSMetadata metadata)
             : base(objectToWrap, metadata)

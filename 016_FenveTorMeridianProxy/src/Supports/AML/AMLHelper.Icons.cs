@@ -21,9 +21,9 @@ namespace FenveTor.MeridianProxy.Supports.AML
         /// <summary>
         /// Registers the icon bytes in the image list under the given key (a property ID).
         /// </summary>
-        public static void AddIcon(BCImageList imageList, string key, byte[] icon)
+        public static void AddIcon(object imageList, string key, byte[] icon)
         {
-            imageList.AddImage(key, icon);
+            imageList.GetType().InvokeMember("Add", System.Reflection.BindingFlags.InvokeMethod, null, imageList, new object[] { key, icon });
         }
     }
 }

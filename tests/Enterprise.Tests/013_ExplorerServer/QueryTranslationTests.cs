@@ -1,0 +1,35 @@
+using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
+using FenveTor.Explorer.Common.BusinessObjects.Expressions;
+using FenveTor.ExplorerServer.Data.DataTransferObjects;
+using FenveTor.ExplorerServer.Data.Sql.Common;
+using FenveTor.ExplorerServer.Data.Sql.Core;
+using Xunit;
+
+namespace Enterprise.Tests.ExplorerServer
+{
+    public class QueryTranslationTests
+    {
+        private static DbPropertyDefinitionCollection Definitions()
+        {
+            var definitions = new DbPropertyDefinitionCollection();
+            definitions.Add(new DbPropertyDefinition { Name = "Title", ID = "7", DataType = DataType.String, PropertyType = PropertyType.Custom, ColumnName = "DocumentRevision.Title", PropertyItemType = BusinessObjectCategory.Document });
+            return definitions;
+        }
+
+        [Fact]
+        public void FilterBecomesParameterisedWhereClause()
+        {
+            var util = new SqlUtil(new SqlDaoFactory(FenveTor.Logging.BCEvents.Log));
+            var parameters = util.CreateDbParameters();
+            var filter = Expression.Contains(Expression.Parameter("Title"), Expression.Constant("5%_a"));
+
+            string where = util.CreateWhereCommand(Definitions(), filter, parameters);
+
+            Assert.Contains("DocumentRevision.Title", where);
+            Assert.Contains("LIKE", where.ToUpperInvariant());
+            Assert.Equal(1, parameters.Count);
+            // Literal wildcards are escaped, the pattern ones added around the value.
+            Assert.Equal("%5[%][_]a%", parameters[0].Value);
+        }
+    }
+}
