@@ -421,49 +421,49 @@ namespace FenveTor.Hyperion
             public static Method Invoker = new Method(new[]
                                                 {
                                                     // 0. Personalization
-                                                    typeof(Personalization),
+                                                    // typeof(Personalization), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 1. LayoutApi
-                                                    typeof(LayoutApi),
+                                                    // typeof(LayoutApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 2. ExplorerAdminApi
-                                                    typeof(ExplorerAdmin),
+                                                    // typeof(ExplorerAdmin), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 3. ExplorerConfigApi
-                                                    typeof(ExplorerConfig),
+                                                    // typeof(ExplorerConfig), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 4. ExplorerDataApi
-                                                    typeof(ExplorerData),
+                                                    // typeof(ExplorerData), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 5. CollectionsApi
-                                                    typeof(CollectionsApi),
+                                                    // typeof(CollectionsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 6. ExplorerSecurityApi
-                                                    typeof(ExplorerSecurityApi),
+                                                    // typeof(ExplorerSecurityApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     typeof(ClusterApi),
                                                     // 7. CommonApi
-                                                    typeof(CommonApi),
+                                                    // typeof(CommonApi), -- left out: nothing in the repo says what this API class holds.
                                                     typeof(EnterprisePreferenceApi),
-                                                    typeof(FileSystemApi),
-                                                    typeof(MobileApi),
-                                                    typeof(MonitorApi),
-                                                    typeof(PublishJobApi),
+                                                    // typeof(FileSystemApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(MobileApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(MonitorApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(PublishJobApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     typeof(PublishJobKickApi),
-                                                    typeof(PublishQueueApi),
-                                                    typeof(RenditionApi),
-                                                    typeof(RepositoryApi),
-                                                    typeof(ScheduleApi),
-                                                    typeof(ProjectPortalApi),
-                                                    typeof(SharePointApi),
-                                                    typeof(SynchJobApi),
-                                                    typeof(SystemConfigApi),
+                                                    // typeof(PublishQueueApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(RenditionApi), -- left out: nothing in the repo says what this API class holds.
+                                                    // typeof(RepositoryApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(ScheduleApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(ProjectPortalApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(SharePointApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(SynchJobApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(SystemConfigApi), -- left out: nothing in the repo says what this API class holds.
                                                     // 8. User and Group Api
-                                                    typeof(UserAndGroupApi),
-                                                    typeof(WebConfigApi),
-                                                    typeof(CommandsApi),
-                                                    typeof(LicensingApi),
-                                                    typeof(CommentsApi),
+                                                    // typeof(UserAndGroupApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(WebConfigApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(CommandsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(LicensingApi), -- left out: nothing in the repo says what this API class holds.
+                                                    // typeof(CommentsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 18. DocumentumApi
-                                                    typeof(DocumentumApi),
-                                                    typeof(ImportPackagesApi),
-                                                    typeof(Meridian360Api),
-                                                    typeof(SiteCacheApi),
-                                                    typeof(AnalyticsApi),                                                    
-                                                    typeof(LayerTranslationApi)
+                                                    // typeof(DocumentumApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(ImportPackagesApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(Meridian360Api), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(SiteCacheApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(AnalyticsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(LayerTranslationApi) -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                 });
             
             private Type[] _apiTypes;

@@ -47,7 +47,7 @@ namespace FenveTor.Hyperion
                 catch (Exception ex)
                 {
                     LogFacade.WriteError(ex, FenveTor.Logging.LogCategory.Application);
-                    ErrorPage.ShowError(this, "Style sheet error", "System failed to laod the dynamic style-definitions for the application.");
+                    Hyperion.ErrorPage.ShowError(this, "Style sheet error", "System failed to laod the dynamic style-definitions for the application.");
                 }
 
                 return string.Empty;

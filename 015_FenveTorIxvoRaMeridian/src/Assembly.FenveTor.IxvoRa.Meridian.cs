@@ -491,7 +491,9 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
         AS_UCOL_FULLNAME = 4,
         AS_UCOL_INITIALS = 8,
         AS_UCOL_TITLE = 0x10,
-        AS_UCOL_DESCRIPTION = 0x20
+        AS_UCOL_DESCRIPTION = 0x20,
+        // Names the EDM domain (034) uses.
+        OnlyHumanBeings = 0x40,
     }
 
     /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Remoting.Messaging;
-using BC = GarveTia.Service;
+using BC = GALDALIA;
 using FenveTor.IxvoRa.Meridian.Server;
 
 namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing

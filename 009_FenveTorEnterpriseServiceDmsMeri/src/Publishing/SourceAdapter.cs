@@ -25,7 +25,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.Explorer;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.ItemProvider;
 using FenveTor.EnterpriseService.Contracts.Dms;
-using FenveTor.EnterpriseService.Dms.Meridian.Supports.Synchronization;
+using static FenveTor.EnterpriseService.Dms.Meridian.Supports.Synchronization;
 using FenveTor.EnterpriseService.Contracts.Publishing;
 using FenveTor.EnterpriseService.Dms.Meridian.Tasks.AssetManagement;
 using FenveTor.EnterpriseService.Data.Settings;
@@ -33,6 +33,7 @@ using FenveTor.EnterpriseService.Data.Settings;
 using Afx = FenveTor.Afx;
 
 using CpfTask = FenveTor.EnterpriseService.TaskManagement.Tasks;
+using DmsObjects = FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.Publisher.Modules;
 using FenveTor.Afx.Extensions;
 

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 
-using static FenveTor.EnterpriseService.Common.Supports.Nebula.Custom;
+using FenveTor.EnterpriseService.Common.Supports;
 
 namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
 {
@@ -21,7 +21,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
         /// </summary>
         static ThumbnailTool()
         {
-            string fileLocationByConfig = ThumbnailToolPath;
+            string fileLocationByConfig = Nebula.Custom.ThumbnailToolPath;
             // The configured path is used only if it names an existing file; otherwise the default
             // beside this assembly is taken without checking that it exists.
             if (!string.IsNullOrWhiteSpace(fileLocationByConfig) && File.Exists(fileLocationByConfig))

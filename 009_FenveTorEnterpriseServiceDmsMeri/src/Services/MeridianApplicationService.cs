@@ -4,7 +4,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
 using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.EnterpriseService.ServerUtility.Inspectors;
-using FenveTor.EnterpriseService.TaskManagement.TaskExecution;
+using static FenveTor.EnterpriseService.TaskManagement.TaskExecution;
 using System.ServiceModel;
 using FenveTor.EnterpriseService.Dms.Meridian.Publishing;
 

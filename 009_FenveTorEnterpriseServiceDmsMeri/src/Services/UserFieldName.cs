@@ -2,7 +2,6 @@ using System;
 using FenveTor.IxvoRa.Meridian.Server;
 using BciOISS = FenveTor.IxvoRa.Meridian.Server;
 using BCIxvoRa = FenveTor.IxvoRa.Meridian.Server;
-using VaultDB = FenveTor.IxvoRa.Meridian.Server.ODBCDB;
 using TypeCode = System.TypeCode;
 using Hashtable = System.Collections.Hashtable;
 using FenveTor.IxvoRa.Meridian.Server.ObjectExtensions;

@@ -26,7 +26,7 @@ using FenveTor.EnterpriseService.Dms.Meridian.Supports;
 #endregion //Using Directives
 
 
-using Synchronization = FenveTor.Publisher.DmsProvider.Synchronization;
+using Synchronization = FenveTor.EnterpriseService.Dms.Meridian.Supports.Synchronization;
 
 namespace FenveTor.EnterpriseService.Dms.Meridian.Supports
 {

@@ -29,7 +29,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
 using FenveTor.EnterpriseService.Contracts.Discovery;
 using FenveTor.EnterpriseService.Contracts.Configurations;
-using FenveTor.EnterpriseService.TaskManagement.TaskExecution;
+using static FenveTor.EnterpriseService.TaskManagement.TaskExecution;
 using FenveTor.EnterpriseService.Data.Packages;
 using FenveTor.EnterpriseService.Data.AuditTrail;
 using FenveTor.EnterpriseService.Data.Settings;

@@ -59,5 +59,9 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         PrimaryFile = MainContent,
         Rendition = 11,
         VisualisationMetaData = 12,
+        // Names the EDM domain (034) uses.
+        Xod = PDFTronXOD,
+        Original = MainContent,
+        OriginalImage = Thumbnail,
     }
 }

@@ -32,5 +32,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         Null = Undefined,
         ProductionModel = 6,
         RenditionPDF = Rendition,
+        // Names the EDM domain (034) uses.
+        Content = RevisionContent,
     }
 }

@@ -398,5 +398,11 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         VersionSeries = 122,
         WFState = 123,
         ecGlobalID = 124,
+        // Used by 014 (the tag name column).
+        TagName = 125,
+        // Names the EDM domain (034) uses.
+        ItemID = 126,
+        VaultID = 127,
+        SearchID = 128,
     }
 }

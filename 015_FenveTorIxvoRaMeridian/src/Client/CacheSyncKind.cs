@@ -20,6 +20,12 @@ namespace FenveTor.IxvoRa.Meridian.Client
 		AMUICACHE_IFTOLOCAL,
 		AMUICACHE_IFTOREPOSITORY,
 		// Name the notifications component (036) uses: bring the local copy up to date before reading it.
-		csk_Update = AMUICACHE_TOLOCAL
+		csk_Update = AMUICACHE_TOLOCAL,
+		// Names the vault module (009) uses.
+		Content = AMUICACHE_TOLOCAL,
+		Sync = AMUICACHE_DEFAULT,
+		NoSync = AMUICACHE_DONOTHING,
+		Selective = AMUICACHE_IFTOLOCAL,
+		LocalWebStore = AMUICACHE_TOLOCAL,
 	}
 }

@@ -102,7 +102,9 @@ namespace FenveTor.IxvoRa.Meridian.Client
         AMIV_FIRSTSDWFTRAN = -1200,
         AMIV_LASTSDWFTRAN = -1101,
         AMIV_FIRSTPRWFTRAN = -1300,
-        AMIV_LASTPRWFTRAN = -1201
+        AMIV_LASTPRWFTRAN = -1201,
+        // Names the vault module (009) uses.
+        GetItems,
     }
 
     /// <summary>
@@ -122,7 +124,11 @@ namespace FenveTor.IxvoRa.Meridian.Client
         AMICS_SDWF_TRANSITION = 0x100,
         AMICS_PRJCOPY = 0x200,
         AMICS_PRWF = 0x400,
-        AMICS_PRWF_TRANSITION = 0x800
+        AMICS_PRWF_TRANSITION = 0x800,
+        // Names the EDM domain (034) uses.
+        Disabled = AMICS_DISABLED,
+        Invisible = AMICS_HIDDEN,
+        TakesArgument = 0x1000,
     }
 
     public enum ItemCommandKind
@@ -130,7 +136,10 @@ namespace FenveTor.IxvoRa.Meridian.Client
         AMICT_NAME,
         AMICT_DESCRIPTION,
         AMICT_VERB,
-        AMICT_SUBMENU
+        AMICT_SUBMENU,
+        // Names the EDM domain (034) uses.
+        Name = AMICT_NAME,
+        Argument = 4,
     }
 
     [Flags]
@@ -192,7 +201,15 @@ namespace FenveTor.IxvoRa.Meridian.Client
         AMIF_SYNCTOLOCAL = 0x10L,
         AMIF_SYNCTOREPOSITORY = 0x20L,
         AMIF_USELWSDBCOPY = 0x1000L,
-        AMIF_WITHREFERENCES = 0x8000L
+        AMIF_WITHREFERENCES = 0x8000L,
+        // Names the EDM domain (034) uses.
+        NoPrompts = 0x100000000L,
+        NoDoubleClick = 0x200000000L,
+        NoUI = 0x400000000L,
+        // Names the vault module (009) uses.
+        Recursive = AMIF_RECURSIVE,
+        GetItems = 0x100000000L,
+        ThroughSWP = 0x200000000L,
     }
 
     [Flags]
@@ -260,7 +277,12 @@ namespace FenveTor.IxvoRa.Meridian.Client
     {
         BC_RS_MISSING,
         BC_RS_OUTDATED,
-        BC_RS_UPTODATE
+        BC_RS_UPTODATE,
+        // Names the vault module (009) uses.
+        Outdated = BC_RS_OUTDATED,
+        OutOfDate = BC_RS_OUTDATED,
+        UpToDate = BC_RS_UPTODATE,
+        Update = BC_RS_OUTDATED,
     }
 
     /// <summary>
@@ -277,7 +299,9 @@ namespace FenveTor.IxvoRa.Meridian.Client
         AMEDMOPT_VIEWMODE = 2,
         AMEDMOPT_WITH_REFS = 1,
         // Name the notifications component (036) uses: no option set.
-        flags_Default = AMEDMOPT_APPMODE
+        flags_Default = AMEDMOPT_APPMODE,
+        // Names the vault module (009) uses.
+        NoAutoCheckin = 0x20,
     }
 
     [Flags]

@@ -38,7 +38,7 @@ namespace FenveTor.IxvoRa.Meridian.Server {
 		/// <summary>
 		/// Read-only here; no setter for the compared value is exposed.
 		/// </summary>
-		public object Value { get { return ThePropertyFilter.Value; } }
+		public object Value { get { return ThePropertyFilter.Value; } set { ThePropertyFilter.Value = value; } }
 
 	}
 

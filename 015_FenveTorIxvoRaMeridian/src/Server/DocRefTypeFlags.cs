@@ -16,6 +16,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         DRT_MASTERPROJECTCOPY = 0x80,
         DRT_ISTAG = 0x100,
         DRT_CUSTOM_REF_TYPES = 0x80000000L,
-        DRT_ANY = 0xffffffffL
+        DRT_ANY = 0xffffffffL,
+        // Names the vault module (009) uses.
+        All = DRT_ANY,
     }
 }

@@ -36,5 +36,18 @@ namespace FenveTor.IxvoRa.Meridian.Server
         Verifying = 0x800000,
         Rejected = 0x1000000,
         Paused = 0x2000000,
+        // Names the vault module (009) uses.
+        Nil = DWFS_UNKNOWN,
+        Released = DWFS_RELEASED,
+        Retired = DWFS_RETIRED,
+        ConfigurableWorkflow = DWFS_CDWF,
+        Submitted = DWFS_SUBMITTED,
+        Review = DWFS_INREVIEW,
+        Draft = DWFS_WORKINGCOPY,
+        Frozen = 0x4000000,
+        Checking = 0x8000000,
+        Fixing = 0x10000000,
+        Completed = 0x20000000,
+        InAutomaticWorkflow = 0x40000000,
     }
 }

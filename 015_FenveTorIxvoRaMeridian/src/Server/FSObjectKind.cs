@@ -9,5 +9,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         EFF_HYBRIDALL = 5,
         // Names the meridian proxy (016) uses.
         FSKindFolder = EFF_FOLDERSONLY,
+        // Names the vault module (009) uses.
+        FSOBJECT_FOLDER = EFF_FOLDERSONLY,
+        bcmFSOtFolder = EFF_FOLDERSONLY,
     }
 }

@@ -22,5 +22,14 @@ namespace FenveTor.IxvoRa.Meridian.Server
         // Names the meridian proxy (016) uses.
         opIsChecked = 20,
         opIsUnchecked = 21,
+        // Names the EDM domain (034) uses.
+        Equal = OP_EQUALS,
+        NullEqual = OP_EMPTY,
+        Not = OP_NOT_EQUAL,
+        // Names the vault module (009) uses.
+        OP_equal = OP_EQUALS,
+        OP_not_equal = OP_NOT_EQUAL,
+        Like = OP_LIKE,
+        Empty = OP_EMPTY,
     }
 }

@@ -7,6 +7,9 @@ namespace FenveTor.IxvoRa.Meridian.Server
         SO_DISPLAYNAME = -3,
         SO_DESC_INTERNALNAME = -4,
         SO_DESC_DISPLAYNAME = -5,
-        SO_DESCENDING = 0x40000000
+        SO_DESCENDING = 0x40000000,
+        // Names the EDM domain (034) uses.
+        SortByName = SO_DISPLAYNAME,
+        SortLatestRevisionBrief = 0x20000000,
     }
 }

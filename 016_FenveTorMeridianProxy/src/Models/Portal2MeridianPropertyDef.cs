@@ -2,7 +2,7 @@ using System;
 
 namespace FenveTor.MeridianProxy.Models
 {
-    public class Portal2MeridianPropertyDef
+    public partial class Portal2MeridianPropertyDef
     {
         public string InternalName { get; set; }
         public string DisplayName { get; set; }

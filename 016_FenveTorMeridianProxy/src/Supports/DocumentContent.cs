@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices.ComTypes;
 using IStream = System.Runtime.InteropServices.ComTypes.IStream;
+using STATSTG = System.Runtime.InteropServices.ComTypes.STATSTG;
 using FenveTor.Explorer.Common.BusinessObjects.Callbacks;
 using FenveTor.IxvoRa.Interop.AMEdm;
 using FenveTor.IxvoRa.Interop.AMOm;

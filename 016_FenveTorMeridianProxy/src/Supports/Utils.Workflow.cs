@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using FenveTor.IxvoRa.Meridian.Server;
+using FenveTor.MeridianProxy.Models;
+using FenveTor.Logging;
 
 namespace FenveTor.MeridianProxy.Supports
 {
@@ -51,6 +56,47 @@ namespace FenveTor.MeridianProxy.Supports
                 trgTrans.EvaluateFilterConditions = srcTrans.EvaluateFilterConditions;
                 s_fnCopyTransitionConditions(srcTrans, trgTrans);
                 s_fnCopyTransitionInterlocks(srcTrans, trgTrans);
+            }
+        }
+
+        /// <summary>
+        /// Creates in the vault each custom portal document type that it lacks, as a copy of its
+        /// base type (settings, workflows renamed for the new type, privileges), commits, and then
+        /// gives the new types the base types' property pages in the explorer. Types whose base is
+        /// not one of the four base types are skipped.
+        /// </summary>
+        private static void CreateMissingDocumentTypes(BCRepository rep, List<DocumentTypeWithConfig> portalDocumentTypes)
+        {
+            var env = rep.Environment;
+            var existingDocTypes = CollectRowData(() => env.DocumentTypes, ItemData.FromRow);
+            var existingWfDefs = CollectRowData(() => env.WorkflowDefinitions, ItemData.FromRow);
+            var wfDefsToCheckMetaData = new List<CopyData>();
+            var created = new List<DocumentTypeWithConfig>();
+
+            foreach (var pdt in portalDocumentTypes.Where(x => x.IsCustom()))
+            {
+                string baseName;
+                if (existingDocTypes.Any(x => x.Name.Equals(pdt.InternalName, StringComparison.OrdinalIgnoreCase)) ||
+                    !_Portal2MeridianBaseTypeMap.TryGetValue(pdt.BaseDocumentTypeId.Value, out baseName))
+                {
+                    continue;
+                }
+                var srcDocType = env.DocumentTypes[baseName];
+                var trgDocType = env.NewDocumentType(pdt.InternalName);
+                if (!string.IsNullOrWhiteSpace(pdt.DisplayName))
+                {
+                    trgDocType.DisplayName = pdt.DisplayName;
+                }
+                CopyDocumentType(env, srcDocType, trgDocType);
+                ReplaceDocumentTypeWorkflows(env, srcDocType, trgDocType, existingWfDefs, wfDefsToCheckMetaData);
+                LogFacade.WriteInformation("Document type '" + pdt.InternalName + "' created from '" + baseName + "'.");
+                created.Add(pdt);
+            }
+
+            if (created.Count > 0)
+            {
+                rep.Commit();
+                CreateDocTypePagesInExplorer(rep.Name, created);
             }
         }
     }

@@ -55,10 +55,10 @@ namespace IXMEFEN.MeridianEdm.Domain.Security
                     try
                     {
                         Log.Debug(">Request access token. Url: " + url);
-                        var client = new TokenClient(url, uid, pwd);
+                        var client = new TokenClient(new System.Net.Http.HttpClient(), new TokenClientOptions { Address = url, ClientId = uid, ClientSecret = pwd });
                         // Uses the resource owner password grant with fixed username and password
                         // values and the "powerwebapi" scope.
-                        var task = client.RequestResourceOwnerPasswordAsync("any", "any", "powerwebapi");
+                        var task = client.RequestPasswordTokenAsync("any", "any", "powerwebapi");
                         // Blocks the calling thread until the HTTP token request finishes.
                         var tokenResponse = task.GetAwaiter().GetResult();
                         if (tokenResponse.IsError)

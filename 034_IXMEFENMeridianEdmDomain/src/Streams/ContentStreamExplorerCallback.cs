@@ -7,7 +7,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Streams
     /// <summary>
     /// Translates our own implementation of content read callback to an Explorer content read callback.
     /// </summary>
-    public class ContentStreamExplorerCallback : IContentStreamCallback
+    public class ContentStreamExplorerCallback : FenveTor.Explorer.Common.BusinessObjects.Callbacks.IContentStreamCallback
     {
         private readonly IXMEFEN.MeridianEdm.Domain.Streams.IContentStreamCallback _callback;
 

@@ -37,6 +37,13 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		DmsExplorer = Explorer,
 		// Names the PortalExport shell (019) uses: the enterprise (Explorer) repository and the portal.
 		ENTERPRISE = Explorer,
-		PORTAL = ProjectPortal
+		PORTAL = ProjectPortal,
+		// Names the vault module (009) uses for the vault as publishing source, target and registered system.
+		SourceDms = Meridian,
+		TargetDms = Meridian,
+		IntelligentContentMgmt = Meridian,
+		// Names the EDM domain (034) uses.
+		Repository = Explorer,
+		Vault = Meridian,
 	}
 }

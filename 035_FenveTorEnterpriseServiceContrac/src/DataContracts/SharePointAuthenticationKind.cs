@@ -21,6 +21,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		[EnumMember]
 		MsOnline,
 		// Names used by 007 (data layer).
-		None
+		None,
+		// Used by 014 (an unrecognised kind).
+		Invalid
 	}
 }

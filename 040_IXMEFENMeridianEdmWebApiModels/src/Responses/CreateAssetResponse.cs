@@ -34,6 +34,10 @@ namespace IXMEFEN.MeridianEdm.Web.Api.Models.Responses
 		/// <summary>
 		/// Asset cannot be found in the specified vault
 		/// </summary>
-		NotFound = 2
+		NotFound = 2,
+		// Names the EDM domain (034) uses.
+		Created = Upserted,
+		NoChange = Ignored,
+		DoesntExist = NotFound,
 	}
 }

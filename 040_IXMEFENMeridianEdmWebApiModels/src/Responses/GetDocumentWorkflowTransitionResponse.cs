@@ -92,6 +92,11 @@ namespace IXMEFEN.MeridianEdm.Web.Api.Models.Responses
 			/// Multiple
 			/// </summary>
 			Multiple = 3,
+			// Names the EDM domain (034) uses.
+			NoValueAllowed = None,
+			DefaultValue = Fixed,
+			Required = Single,
+			MultipleSelectionRequired = Multiple,
 		}
 	}
 }

@@ -42,6 +42,9 @@ namespace IXMEFEN.MeridianEdm.Web.Api.Models.Responses
 		/// <summary>
 		/// Item processing has failed
 		/// </summary>
-		Failed = 3
+		Failed = 3,
+		// Names the EDM domain (034) uses.
+		Created = Inserted,
+		Unchanged = Ignored,
 	}
 }

@@ -80,7 +80,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
 
     public partial interface IAEWFDefDesigner
     {
-        object GetWFState(string name, bool p2);
+        IAEWFState GetWFState(string name, bool p2);
         object GetWFTransition(string name, bool p2);
     }
 
@@ -92,7 +92,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoEx
     {
         bool EnableESignature { get; }
         object ToDoPersonsOptions { get; }
-        object WizardPages { get; }
+        IAEWizardPages WizardPages { get; }
     }
 
     public partial interface IAEWFTransitionDesigner7

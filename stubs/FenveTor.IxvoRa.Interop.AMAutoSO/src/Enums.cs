@@ -18,6 +18,11 @@ namespace FenveTor.IxvoRa.Interop.AMAutoSO
 
     public enum AS_WF_STATE
     {
+        // Members the meridian proxy (016) uses.
+        AS_WFS_DOC_UNDER_REVIEW = 1,
+        AS_WFS_DOC_FOR_APPROVAL = 2,
+        AS_WFS_DOC_APPROVED = 3,
+        AS_WFS_DOC_RELEASED = 4,
     }
 
     public enum AS_EXPORTPACKAGE_CONTENTINCLUDED_VALUES

@@ -102,7 +102,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         string Name { get; }
         int Operator { get; set; }
         FenveTor.IxvoRa.Interop.AMOm.DAMPropertyDef2 Property { get; set; }
-        object Value { get; }
+        object Value { get; set; }
     }
 
     public partial interface IAMReport

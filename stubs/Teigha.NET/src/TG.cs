@@ -12,7 +12,7 @@ namespace Teigha.TG
 
     public class OdDgElementId
     {
-        public bool isNull() { return true; }
+        public bool isNull() { throw Globals.NotActivated(); }
         public OdDgElement openObject() { throw Globals.NotActivated(); }
         public OdDgElement openObject(OpenMode openMode) { throw Globals.NotActivated(); }
         public OdDgElement openObject(OpenMode openMode, bool openErasedOne) { throw Globals.NotActivated(); }

@@ -19,7 +19,6 @@ using System.Data.SqlClient;
 using FenveTor.MeridianToExplorer.Meridian.Zip;
 using FenveTor.Logging;
 using FenveTor.EnterpriseService.ServerUtility;
-using EDocumentTypes = FenveTor.Data.EntitySchema.EDocumentTypes;
 using ExecutionContext = FenveTor.EnterpriseService.TaskManagement.Tasks.ExecutionContext;
 using FenveTor.MeridianProxy.Streams;
 using System.Collections.Concurrent;

@@ -43,6 +43,9 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Items
         /// <summary>
         /// Indicates that an item is deemed as master in a project or briefcase.
         /// </summary>
-        Master
+        Master,
+        // Names used by 014 (lock styles).
+        Default = Local,
+        ReadOnly
     }
 }

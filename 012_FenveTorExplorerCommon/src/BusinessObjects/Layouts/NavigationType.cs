@@ -26,6 +26,9 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Layouts
         /// <summary>
         /// Advanced search using the evolved expression.
         /// </summary>
-        FullTextSearch
+        FullTextSearch,
+        // Names the EDM domain (034) uses.
+        Search = AdvancedSearch,
+        Property = PropertyBased,
     }
 }

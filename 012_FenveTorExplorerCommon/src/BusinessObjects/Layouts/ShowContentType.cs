@@ -21,6 +21,9 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Layouts
         /// <summary>
         /// Only the rendition will be available for viewing in the client.
         /// </summary>
-        RenditionOnly
+        RenditionOnly,
+        // Names the EDM domain (034) uses.
+        Rendition = RenditionOnly,
+        RenditionAndContent = BothDefaultRendition,
     }
 }

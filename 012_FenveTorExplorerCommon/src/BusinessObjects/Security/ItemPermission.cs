@@ -145,5 +145,15 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Security
         ViewDocumentNativeFile = 352,
         ViewDocumentPdfFile = 353,
         ViewRenditions = 354,
+        // Names the EDM domain (034) uses.
+        FullControl = ObjectFullControll,
+        NewSubObject = 355,
+        ModifyResourceInfo = 356,
+        OpenClosePersonalQueryDefinition = 357,
+        UpdateMetadata = EditProperty,
+        ReadContent = ViewContent,
+        ReadRendition = ViewRenditions,
+        ReadContentRelationship = 358,
+        ReadRenditionRelationship = 359,
     }
 }

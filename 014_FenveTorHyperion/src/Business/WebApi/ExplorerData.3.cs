@@ -19,7 +19,7 @@ namespace FenveTor.Hyperion.Business.WebApi
     /// <summary>
     /// JSON web service that serves explorer grid data for a server view layout.
     /// </summary>
-    public class ExplorerData : ExplorerClientJsonServiceBase
+    public partial class ExplorerData : ExplorerClientJsonServiceBase
     {
         /// <summary>
         /// Returns one page of references for the document or object tag ID as grid rows. Which

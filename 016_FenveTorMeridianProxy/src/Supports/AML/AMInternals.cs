@@ -1,6 +1,7 @@
 using FenveTor.IxvoRa.Meridian;
 using FenveTor.IxvoRa.Meridian.Server;
 using FenveTor.IxvoRa.Interop.AMEdm;
+using FenveTor.IxvoRa.Interop.Files;
 using FenveTor.IxvoRa.Interop.AMOm;
 
 namespace FenveTor.MeridianProxy.Supports.AML

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using AmisLib;
 using FenveTor.IxvoRa.Meridian.Server;
 
 namespace FenveTor.MeridianProxy.Supports.AML

@@ -4,7 +4,6 @@ using FenveTor.Explorer.Common.BusinessObjects.Layouts;
 using FenveTor.Explorer.Common.BusinessObjects.Security;
 using FenveTor.ExplorerServer.Services.Comments;
 using FenveTor.ExplorerServer.Services.Explorer;
-using IXMEFEN.MeridianEdm.Domain.Configuration;
 using IXMEFEN.MeridianEdm.Domain.ExceptionHandling;
 using IXMEFEN.MeridianEdm.Domain.Models;
 using IXMEFEN.MeridianEdm.Domain.Streams;
@@ -241,7 +240,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                     Category = mode,
                     Content = Convert.FromBase64String(comment.AttachmentItem.Content ?? String.Empty),
                     DisplayName = comment.AttachmentItem.DisplayName,
-                    AttachmentType = comment.AttachmentItem.Type
+                    AttachmentType = (FenveTor.Explorer.Common.BusinessObjects.Comments.AttachmentType)comment.AttachmentItem.Type
                 };
             }
 
@@ -273,7 +272,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                 Text = commentSvcResult.Text,
                 RevisionId = commentSvcResult.RevisionID,
                 ItemId = commentSvcResult.ItemID,
-                Status = commentSvcResult.Status,
+                Status = (Comment.CommentStatus)commentSvcResult.Status,
                 CreationDate = commentSvcResult.CreationDate,
                 ModificationDate = commentSvcResult.ModificationDate,
                 CreatedBy = this._services.GetUserNameByUserId(commentSvcResult.CreatedBy),
@@ -288,7 +287,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                     CommentId = fileSvcResult.CommentID,
                     Content = Convert.ToBase64String(fileSvcResult.Content),
                     DisplayName = fileSvcResult.DisplayName,                    
-                    Type = fileSvcResult.AttachmentType
+                    Type = (Comment.AttachmentType)fileSvcResult.AttachmentType
                 };
             }
             return resComment;
@@ -360,8 +359,8 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                        ModificationDate = a.c.ModificationDate,
                        CreatedBy = this._services.GetUserNameByUserId(a.c.CreatedBy),
                        ModifiedBy = this._services.GetUserNameByUserId(a.c.ModifiedBy),
-                       Status = a.c.Status,
-                       AttachmentItem = (p == null) ? null : new Comment.Attachment { Id = p.ID, CommentId = p.CommentID, DisplayName = p.DisplayName, Type = p.AttachmentType }
+                       Status = (Comment.CommentStatus)a.c.Status,
+                       AttachmentItem = (p == null) ? null : new Comment.Attachment { Id = p.ID, CommentId = p.CommentID, DisplayName = p.DisplayName, Type = (Comment.AttachmentType)p.AttachmentType }
                    }).ToList();
 
             return resultComments;

@@ -62,7 +62,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
             // which case the order is reversed.
             if (schema.DisplayContentOption == ShowContentType.Rendition || schema.DisplayContentOption == ShowContentType.RenditionAndContent)
             {
-                contentTypesByPriority = contentTypesByPriority.Reverse().ToArray();
+                contentTypesByPriority = Enumerable.Reverse(contentTypesByPriority).ToArray();
             }
 
             // Stops at the first content type that writes any bytes. A type the caller may not

@@ -9,7 +9,6 @@ using IXMEFEN.MeridianEdm.Domain.ExceptionHandling;
 using log4net;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
-using IXMEFEN.MeridianEdm.Domain.Providers;
 
 namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
 {

@@ -8,16 +8,13 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
     using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
     using FenveTor.EnterpriseService.Contracts.Publishing;
-    using FenveTor.EnterpriseService.Contracts.Publishing.PublishingConfigurationViewModels;
     using FenveTor.Explorer.Common.BusinessObjects;
     using FenveTor.Explorer.Common.BusinessObjects.Collections;
     using FenveTor.Explorer.Common.BusinessObjects.Expressions;
     using FenveTor.Explorer.Common.BusinessObjects.Layouts;
+    using FenveTor.Explorer.Common.Converters;
     using FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations;
     using FenveTor.Explorer.Common.BusinessObjects.Layouts.Results;
-    using FenveTor.Explorer.Common.BusinessObjects.Personalization;
-    using FenveTor.Explorer.Common.Converters;
-    using FenveTor.ExplorerServer.ApplicationContainer;
     using FenveTor.ExplorerServer.Services.Administration;
     using FenveTor.ExplorerServer.Services.Explorer;
     using FenveTor.ExplorerServer.Services.Personalization;
@@ -25,7 +22,6 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
     using log4net;
     using IXMEFEN.MeridianEdm.Domain.ExceptionHandling;
     using IXMEFEN.MeridianEdm.Domain.Models;
-    using IXMEFEN.MeridianEdm.Domain.Services.Publishing;
     using IXMEFEN.MeridianEdm.Web.Api.Models.Responses;
     using Newtonsoft.Json;
     using System;

@@ -1,7 +1,7 @@
 using IXMEFEN.MeridianEdm.Domain.Facades.Meridian;
 using IXMEFEN.MeridianEdm.Domain.Models;
 using IXMEFEN.MeridianEdm.Domain.Threading;
-using FenveTor.EnterpriseService.Common.Supports.Nebula;
+using static FenveTor.EnterpriseService.Common.Supports.Nebula;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Comments;
 using FenveTor.IxvoRa.Meridian.Client;

@@ -11,7 +11,6 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Meridian
     using FenveTor.IxvoRa.Interop.AMEdmUI;
     using FenveTor.IxvoRa.Meridian;
     using FenveTor.IxvoRa.Meridian.Client;
-    using FenveTor.IxvoRa.Meridian.Logging;
     using FenveTor.IxvoRa.Meridian.Scripting;
     using FenveTor.IxvoRa.Meridian.Server;
     using ExceptionHandling;

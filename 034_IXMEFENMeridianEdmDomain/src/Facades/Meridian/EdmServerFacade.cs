@@ -7,12 +7,11 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Meridian
     using System.Net.Http;
     using System.ServiceModel;
 
-    using FenveTor.EnterpriseService.Common.Supports.Nebula;
+    using static FenveTor.EnterpriseService.Common.Supports.Nebula;
     using FenveTor.EnterpriseService.Contracts.Configurations;
     using FenveTor.EnterpriseService.Contracts.DataContracts;
     using FenveTor.EnterpriseService.Contracts.Dms;
 
-    using IXMEFEN.MeridianEdm.Domain.Entities;
     using IXMEFEN.MeridianEdm.Domain.ExceptionHandling;
     using IXMEFEN.MeridianEdm.Domain.Models;
     using IXMEFEN.MeridianEdm.Domain.Security;
@@ -196,7 +195,8 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Meridian
             {
                 using (var client = new WebAccessServiceEx(_tokenProvider))
                 {
-                    client.Url = "http://localhost/Meridian/WebLink3.dll?Handler=Default";
+                    // The address comes from the WebAccessService.Url setting (this machine by default).
+                    client.Url = System.Configuration.ConfigurationManager.AppSettings["WebAccessService.Url"] ?? "http://127.0.0.1/Meridian/WebLink3.dll?Handler=Default";
                     // Windows credentials of the process are used for the web access service call.
                     client.UseDefaultCredentials = true;
 

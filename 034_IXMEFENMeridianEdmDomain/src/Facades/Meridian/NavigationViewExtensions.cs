@@ -184,7 +184,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Meridian
             return navigationItems.Count;
         }
 
-        public static BCNavigationView GetView(BCRepository connection, string viewId, ILocalizedValuesProvider localization)
+        public static BCNavigationView GetView(this BCRepository connection, string viewId, ILocalizedValuesProvider localization)
         {
             var environment = connection.Environment;
 

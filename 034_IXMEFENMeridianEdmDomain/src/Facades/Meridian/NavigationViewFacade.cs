@@ -9,8 +9,6 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Meridian
 
     using log4net;
 
-    using IXMEFEN.MeridianEdm.Domain.Entities;
-    using IXMEFEN.MeridianEdm.Domain.Facades.Responses;
     using IXMEFEN.MeridianEdm.Web.Api.Models.Responses;
 
     /// <summary>

@@ -28,6 +28,10 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Alerts
 		/// </summary>
 		LogTaskDetailsExported = 4,
 		// Used by 007 (default alert type).
-		Info = 0
+		Info = 0,
+		// Names used by 014 (export download handler).
+		Task = 5,
+		AuditExportCompleted = AuditDataExported,
+		LogExportCompleted = LogTaskDetailsExported
 	}
 }

@@ -1080,5 +1080,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail
         Logoff = UserLogoff,
         Repeat = RestartJob,
         Cancel = CancelJob,
+        // Names the vault module (009) uses.
+        MeridianVaultRegistered,
+        MeridianVaultUnregistered,
     }
 }

@@ -23,5 +23,13 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ContractorPortal
         RenditionRedline = 3,
         [EnumMember]
         Thumbnail = 4,
+        // Names the vault module (009) uses.
+        PrimaryContent = Content,
+        CONTENT = Content,
+        RENDITION = Rendition,
+        RedLines = Redline,
+        REDLINE = Redline,
+        RenditionRedlines = RenditionRedline,
+        RENDITIONREDLINE = RenditionRedline,
     }
 }

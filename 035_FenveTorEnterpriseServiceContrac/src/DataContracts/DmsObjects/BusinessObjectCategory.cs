@@ -30,5 +30,15 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         Tag = ObjectTag,
         TagSearch = 8,
         Unknown = 9,
+        // Names the EDM domain (034) uses.
+        DocumentObject = Document,
+        DMSDocRevision = DocumentRevision,
+        ObjTag = ObjectTag,
+        Asset = ObjectTag,
+       // Names the vault module (009) uses.
+       TagDocument = 10,
+       Content = 11,
+       Item = 12,
+       RefFolder = 13,
     }
 }

@@ -70,5 +70,21 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         MultiValue = 26,
         MultiValued = 27,
         MultiValuedProperty = 28,
+        // Used by 014 (a user-valued property).
+        User = 31,
+        // Names the EDM domain (034) uses.
+        Time = 32,
+        Currency = 33,
+        // Names the vault module (009) uses.
+        Binary = BinaryLargeObject,
+        LargeBinary = BinaryLargeObject,
+        Character = String,
+        LargeText = Memo,
+        Comment = Memo,
+        Numeric = Integer,
+        Picture = 34,
+        UserDefinedList = List,
+        Empty = 35,
+        Null = 36,
     }
 }

@@ -20,5 +20,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         // Names the Explorer server (013) uses.
         Directed = 3,
         Reverse = 4,
+        // Names the vault module (009) uses.
+        From = Incoming,
+        To = OutGoing,
+        Outgoing = OutGoing,
     }
 }

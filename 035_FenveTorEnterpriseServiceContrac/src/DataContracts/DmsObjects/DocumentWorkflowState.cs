@@ -93,5 +93,10 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         SecondaryRejected = 122,
         SecondaryPaused = 123,
         SecondaryInProcess = 124,
+        // Names used by 014 (styles of the workflow states).
+        Availible = Released,
+        Draft = 125,
+        DraftInternal = 126,
+        UnknownInWorkflow = 127,
     }
 }

@@ -18,6 +18,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         /// A generic use folder, used normally to organize documents and on the folder hierarchy
         /// </summary>
         [EnumMember]
-        PlainFolder = 1
+        PlainFolder = 1,
+        // Names the vault module (009) uses.
+        Job = 2,
     }
 }

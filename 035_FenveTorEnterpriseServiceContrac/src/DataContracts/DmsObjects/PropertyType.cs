@@ -32,5 +32,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         Regular = Custom,
         SingleValued = 10,
         pText = 11,
+        // Names the vault module (009) uses.
+        User = Custom,
     }
 }

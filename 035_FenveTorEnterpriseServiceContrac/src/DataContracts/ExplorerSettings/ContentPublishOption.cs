@@ -15,6 +15,11 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings
         UseContentFileFromSource = 1,  //full document as refrence and hence no copy as well
         //NNC
         CopyRenditionOnlyToTarget = 2,
-        UseRenditionOnlyFromSource = 4
+        UseRenditionOnlyFromSource = 4,
+        // Names the vault module (009) uses.
+        None = CopyContentFileToTarget,
+        LinksOnly = UseContentFileFromSource,
+        RenditionReferenceOnly = UseRenditionOnlyFromSource,
+        StreamReferenceOnly = 8,
     }
 }

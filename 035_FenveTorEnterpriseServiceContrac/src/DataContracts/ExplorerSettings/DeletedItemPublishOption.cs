@@ -13,6 +13,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings
         /// <summary>
         /// Keep the item in target even after the item is deleted in source.
         /// </summary>
-        KeepAfterDeletionOfSource = 1
+        KeepAfterDeletionOfSource = 1,
+        // Names the vault module (009) uses.
+        MarkAsDeleted = 2,
+        ArchiveData = 3,
     }
 }

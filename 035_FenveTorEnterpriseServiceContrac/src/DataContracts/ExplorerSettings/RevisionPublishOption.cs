@@ -30,6 +30,12 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings
         ///<summary>
         /// Synchronized only the current revision of the document
         ///</summary>
-        SynchronizeCurrentRevision = 4 
+        SynchronizeCurrentRevision = 4,
+        // Names the vault module (009) uses.
+        None = ExcludeFromSynchronization,
+        CurrentOnly = SynchronizeCurrentRevision,
+        CurrentDraft = 5,
+        ChangesIncludingDraft = 6,
+        ChangesMissingDraft = 7,
     }
 }

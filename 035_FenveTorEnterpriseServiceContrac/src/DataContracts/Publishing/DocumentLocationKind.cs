@@ -31,6 +31,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         /// in the target repository
         /// </remarks>
         [EnumMember]
-        Custom = 3
+        Custom = 3,
+        // Names the vault module (009) uses.
+        UseNavigationPath = 4,
     }
 }

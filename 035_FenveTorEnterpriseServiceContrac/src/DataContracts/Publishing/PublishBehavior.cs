@@ -58,8 +58,18 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         Explorer = 6,
         // Names the PortalExport shell (019) uses: the Meridian-to-Explorer sync job and the package export job.
         SynchronizeIds = ExplorerSync,
-        ExportToDownload = ExportToPackage
-
-
+        ExportToDownload = ExportToPackage,
+        // Names the EDM domain (034) uses.
+        TransferItem = ExplorerSync,
+        TransferItemUpdate = 7,
+        // Names the vault module (009) uses.
+        Publishing = Default,
+        Publish = Default,
+        IncrementalSync = 8,
+        Incremental = IncrementalSync,
+        Meridian2Explorer = ExplorerSync,
+        Modularity = 9,
+        RenditionOnly = UpdateRendition,
+        UpdateMaster = MasterManagement,
     }
 }

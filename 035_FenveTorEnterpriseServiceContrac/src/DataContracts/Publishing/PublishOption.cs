@@ -106,6 +106,11 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         /// </remarks>
         IncludeRendition = 11,
         // Name used by the Meridian source adapter (009) and the publisher for RenderLayouts.
-        RenderDrawingLayout = RenderLayouts
+        RenderDrawingLayout = RenderLayouts,
+        // Names the vault module (009) uses.
+        NoAudits = NoAudit,
+        DisableAuditing = NoAudit,
+        ConfigurableWorkflow = CDWF,
+        MocUpdateNonEffective = 12,
     }
 }

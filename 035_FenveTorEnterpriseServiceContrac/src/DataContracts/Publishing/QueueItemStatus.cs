@@ -26,6 +26,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         AwaitingPublishing = 6,
         Success = 7,
         // Name used by the Explorer source adapter (008).
-        Fail = Failed
+        Fail = Failed,
+        // Names the vault module (009) uses.
+        Error = Failed,
     }
 }

@@ -25,6 +25,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             server["Address"] = "127.0.0.1";
             server["Name"] = "127.0.0.1";
             server["DefaultDataStore"] = DataStoreName;
+            // The Enterprise Service the vault server is joined to (IAMServer11), on this machine.
+            server["EnterpriseServerAddress"] = "127.0.0.1:8686";
             return VaultObjectHandler.Create(server, @"IAMServer\d*", "DAMServer");
         }
 

@@ -19,7 +19,9 @@ namespace FenveTor.Hyperion.Themes.CSS.Engine
         /// <summary>
         /// Darken color
         /// </summary>
-        Darken
+        Darken,
+        // Used by ThemeEngine: the entry keeps its own Hex.
+        Inherit
     }
     /// <summary>
     /// How much color action is performed

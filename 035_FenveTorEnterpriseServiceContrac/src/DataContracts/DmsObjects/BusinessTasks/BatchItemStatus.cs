@@ -48,6 +48,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects.Business
         /// The operation has not been executed for this item because some kind of validation failed
         /// </summary>
         [EnumMember]
-        Skipped
+        Skipped,
+        // Name used by 014.
+        [EnumMember]
+        Success = Succeeded
     }
 }

@@ -17,6 +17,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings.Ex
         [DataMember]
         public string Repository { get; set; }
 
+        // Used by 014: the name of the exported file.
+        public string FileName { get; set; }
+
         [DataMember]
         public BusinessObjectCategory Category { get; set; }
 

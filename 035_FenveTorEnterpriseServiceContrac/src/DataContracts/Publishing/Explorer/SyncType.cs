@@ -15,6 +15,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.Explorer
         [EnumMember]
         DataLibrary = 1,
         [EnumMember]
-        NoProjects = 2
+        NoProjects = 2,
+        // Names the vault module (009) uses.
+        Standard = Default,
     }
 }

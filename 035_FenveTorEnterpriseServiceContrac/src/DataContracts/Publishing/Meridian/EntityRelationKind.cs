@@ -14,6 +14,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.Meridian
         [EnumMember]
         DocumentReference = 0x01,
         [EnumMember]
-        PropertyValue = 0x02
+        PropertyValue = 0x02,
+        // Names the vault module (009) uses.
+        Reference = DocumentReference,
+        Property = PropertyValue,
     }
 }

@@ -14,6 +14,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.Meridian
         [EnumMember]
         Equals = 1,
         [EnumMember]
-        Contains = 2
+        Contains = 2,
+        // Names the vault module (009) uses.
+        Equal = Equals,
+        NotEqual = 3,
     }
 }

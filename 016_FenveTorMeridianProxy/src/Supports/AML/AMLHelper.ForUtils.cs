@@ -19,6 +19,14 @@ namespace FenveTor.MeridianProxy.Supports.AML
         }
 
         /// <summary>
+        /// The full name of a property given without its set: the name itself.
+        /// </summary>
+        public static string FullPropertyName(string propName)
+        {
+            return AMLProperties.FullPropertyName(null, propName);
+        }
+
+        /// <summary>
         /// Registers the icon bytes in the image list under the given key (a property ID).
         /// </summary>
         public static void AddIcon(object imageList, string key, byte[] icon)

@@ -1,0 +1,342 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using FenveTor.Hyperion.Supports;
+
+using FenveTor.Explorer.Common.BusinessObjects;
+using FenveTor.Explorer.Common.BusinessObjects.Expressions;
+using FenveTor.Explorer.Common.BusinessObjects.Layouts;
+using FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations;
+using FenveTor.Explorer.Common.BusinessObjects.Layouts.Results;
+using FenveTor.Explorer.Common.BusinessObjects.Layouts.PropertyPages;
+
+namespace FenveTor.Hyperion.Business
+{
+    public partial class AdminFacade
+    {
+        /// <summary>
+        /// Checks the caller's right to configure views and resolves the repository view. It adds
+        /// any missing default grid, advanced-search and property-navigation schemas to the layout
+        /// and the view, then builds the editing DTO. The layout and view objects are changed in
+        /// place, so this is not a read-only call.
+        /// </summary>
+        internal static FenveTor.Hyperion.LocalDtos.AdminSchemaDetailsDTO GetDetailsDTOForEditing(string repositoryName, FenveTor.Hyperion.LocalDtos.AdministrationViewSchema viewSchema)
+        {
+            // The permission check runs before any lookup, so a caller without the right learns
+            // nothing about whether the repository or view exists.
+            if (false == AdminFacade.CanUserConfigureViews(repositoryName))
+            {
+                throw new UnauthorizedAccessException(string.Format("User cannot configure views for repository '{0}'.", (object)repositoryName));
+            }
+            // The client-side ID is converted to the server form before comparison. Matching the
+            // raw UniqueID against InternalID would find nothing.
+            string viewRepresentation = viewSchema.UniqueID.ToServerViewRepresentation();
+
+            // A direct cast throws InvalidCastException for any other layout type. A null result
+            // passes the cast and is caught by the check below.
+            RepositoryLayoutConfiguration layout = (RepositoryLayoutConfiguration) AdminFacade.GetRepositoryLayoutForConfigurator(repositoryName);
+
+            if (layout == null)
+            {
+                throw new ArgumentException(string.Format("Repository '{0}' is not recognized!", (object)viewSchema.RepositoryName));
+            }
+
+            // View IDs are compared in server form and ignoring case. The first match wins.
+            RepositoryView repositoryView = layout.RepositoryViews.FirstOrDefault<RepositoryView>((Func<RepositoryView, bool>)(p => p.InternalID.Equals(viewRepresentation, StringComparison.OrdinalIgnoreCase)));
+
+            if (repositoryView == null)
+            {
+                throw new ArgumentException(string.Format("Repository View '{0}' is not recognized!", (object)viewSchema.UniqueID));
+            }
+
+            FenveTor.Hyperion.LocalDtos.AdminSchemaDetailsDTO dtoToReturn = new FenveTor.Hyperion.LocalDtos.AdminSchemaDetailsDTO()
+            {
+                PropertyBrowsingSchemas = new List<FenveTor.Hyperion.LocalDtos.AdminPropertyBrowserSchema>()
+            };
+
+            // Every branch assigns this list, and the filter loop at the end reads it.
+            List<PropertyDefinition> availablePropertyDefinitions = (List<PropertyDefinition>)null;
+            PropertyHandlersProvider handlersProvider = layout.PropertyHandlersProvider;
+
+            // Declared outside the branches because the lookup lambdas capture it. Every branch
+            // assigns it before its lambda runs.
+            string schemaName;
+
+            // The document flag is tested before the area flag. A view with neither flag falls
+            // through to the object-tag branch.
+            if (viewSchema.IsDocumentView)
+            {
+                availablePropertyDefinitions = ExplorerConfigurationService.GetDocumentPropertyDefinitionsForDisplay(viewSchema.RepositoryName);
+
+                // A default is created when the view names no grid schema or the layout holds
+                // none. It is appended, so if the view already lists names, index 0 below still
+                // selects the earlier first entry, not the new default.
+                if (repositoryView.DocumentViewSchema.GridSchemas.Count <= 0 || layout.DocumentResultSchemas.Count <= 0)
+                {
+                    FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema gridViewSchema = LayoutDefaults.GetDefaultDocumentGridSchema();
+                    // The suffix keeps repeated defaults from sharing one name. Lookups match
+                    // names ignoring case, so two equal names would return the first one found.
+                    // The result is "<default name>-<GetUniqueID result>".
+                    gridViewSchema.Name = string.Format("{0}-{1}", (object)gridViewSchema.Name, (object)AdminFacade.GetUniqueID());
+                    // The schema object is added to the layout and its name to the view. Each view
+                    // refers to a layout schema only by name, so skipping either step leaves the
+                    // lookup at index 0 without a match.
+                    layout.DocumentResultSchemas.Add(gridViewSchema);
+                    repositoryView.DocumentViewSchema.GridSchemas.Add(gridViewSchema.Name);
+                }
+
+                // Only the first grid schema named by the view is offered for editing. Later names
+                // are ignored here.
+                schemaName = repositoryView.DocumentViewSchema.GridSchemas[0];
+
+                FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema viewSchemaToSendBackToClient = layout.DocumentResultSchemas.FirstOrDefault<GridViewSchema>((Func<FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema, bool>)(p => p.Name.Equals(schemaName, StringComparison.OrdinalIgnoreCase)));
+
+                if (viewSchemaToSendBackToClient == null)
+                {
+                    // A missing document grid schema throws here. The area and object-tag branches
+                    // make no such check and put null into the DTO instead.
+                    throw new Exception(string.Format("DocumentResultSchema '{0}' not found", (object)schemaName));
+                }
+
+                dtoToReturn.GridSchema = viewSchemaToSendBackToClient;
+                dtoToReturn.EnableFullTextSearch = repositoryView.DocumentViewSchema.EnableFullTextSearch;
+                dtoToReturn.EnablePathBasedNavigation = repositoryView.DocumentViewSchema.EnablePathBasedNavigation;
+                dtoToReturn.EnableWaterfallSearch = repositoryView.DocumentViewSchema.EnableWaterfallSearch;
+                dtoToReturn.EnableAdvancedSearchSchema = repositoryView.DocumentViewSchema.EnableAdvancedSearch;
+
+                if (repositoryView.DocumentViewSchema.AdvancedSearchSchemas.Count <= 0 || layout.DocumentAdvancedSearchSchemas.Count <= 0)
+                {
+                    AdvancedSearchSchema documentAdSchema = LayoutDefaults.GetDefaultDocumentAdvancedSearchSchema();
+                    documentAdSchema.Name = string.Format("{0}-{1}", documentAdSchema.Name, AdminFacade.GetUniqueID());
+                    layout.DocumentAdvancedSearchSchemas.Add(documentAdSchema);
+                    repositoryView.DocumentViewSchema.AdvancedSearchSchemas.Add(documentAdSchema.Name);
+                }
+
+                // As with the grid, only the first advanced-search schema of the view is sent.
+                string adSchemaName = repositoryView.DocumentViewSchema.AdvancedSearchSchemas[0];
+
+                AdvancedSearchSchema viewSchemaAdvancedSearchToSendBackToClient = layout.DocumentAdvancedSearchSchemas.FirstOrDefault<AdvancedSearchSchema>((Func<AdvancedSearchSchema, bool>)(p => p.Name.Equals(adSchemaName, StringComparison.OrdinalIgnoreCase)));
+
+                if (viewSchemaAdvancedSearchToSendBackToClient == null)
+                {
+                    throw new Exception(string.Format("DocumentAdvancedSearchSchema '{0}' not found", (object)adSchemaName));
+                }
+
+                dtoToReturn.AdvancedSearchSchema = viewSchemaAdvancedSearchToSendBackToClient;
+
+                dtoToReturn.EnablePropertyNavigation = repositoryView.DocumentViewSchema.EnablePropertyNavigation;
+
+                // Same create-then-take-first pattern for property navigation. The default is
+                // appended, and index 0 decides what is returned.
+                if (repositoryView.DocumentViewSchema.PropertyNavigationSchemas.Count <= 0 || layout.DocumentPropertyNavigationSchemas.Count <= 0)
+                {
+                    PropertyBasedNavigationSchema propertyNavigationSchema = LayoutDefaults.GetDefaultDocumentPBNSchema();
+                    propertyNavigationSchema.Name = string.Format("{0}-{1}", (object)propertyNavigationSchema.Name, (object)AdminFacade.GetUniqueID());
+                    layout.DocumentPropertyNavigationSchemas.Add(propertyNavigationSchema);
+                    repositoryView.DocumentViewSchema.PropertyNavigationSchemas.Add(propertyNavigationSchema.Name);
+                }
+
+                string pbschemaName = repositoryView.DocumentViewSchema.PropertyNavigationSchemas[0];
+
+                PropertyBasedNavigationSchema propertyBasedNavigationSchemaToSendBackToClient = layout.DocumentPropertyNavigationSchemas.FirstOrDefault<PropertyBasedNavigationSchema>((Func<PropertyBasedNavigationSchema, bool>)(p => p.Name.Equals(pbschemaName, StringComparison.OrdinalIgnoreCase)));
+
+                if (propertyBasedNavigationSchemaToSendBackToClient == null)
+                {
+                    throw new Exception(string.Format("DocumentPropertyNavigationSchema '{0}' not found", (object)pbschemaName));
+                }
+
+                dtoToReturn.PropertyBasedNavigationSchema = propertyBasedNavigationSchemaToSendBackToClient;
+
+                dtoToReturn.EnablePropertyBrowsing = repositoryView.DocumentViewSchema.EnablePropertyBrowsing;
+
+                // Every browse schema in the layout is returned, not only those used by the view.
+                // IsSelected marks which ones the view lists.
+                foreach (PropertyBrowserSchema nvSchema in layout.DocumentPropertyBrowseSchemas)
+                {
+                    FenveTor.Hyperion.LocalDtos.AdminPropertyBrowserSchema propertyBrowserSchemaToSendBackToClient = new FenveTor.Hyperion.LocalDtos.AdminPropertyBrowserSchema();
+                    // Both names start as the stored name. Only Name is meant to change at the
+                    // client, so the original name stays available to match the schema after a
+                    // rename.
+                    propertyBrowserSchemaToSendBackToClient.NameBeforeEditingAtClient = propertyBrowserSchemaToSendBackToClient.Name = nvSchema.Name;
+                    // The client receives the raw expression, group and row strings. The parsed
+                    // expression is left null.
+                    propertyBrowserSchemaToSendBackToClient.PreSelectionExpression = (Expression)null;
+                    propertyBrowserSchemaToSendBackToClient.Properties = nvSchema.Properties;
+                    propertyBrowserSchemaToSendBackToClient.RAW_EXPRESSION_USED_BY_CLIENT_ONLY_2012 = nvSchema.RAW_EXPRESSION_USED_BY_CLIENT_ONLY_2012;
+                    propertyBrowserSchemaToSendBackToClient.RAW_GROUPS = nvSchema.RAW_GROUPS;
+                    propertyBrowserSchemaToSendBackToClient.RAW_ROWS = nvSchema.RAW_ROWS;
+                    // SingleOrDefault throws InvalidOperationException if the view lists this
+                    // schema name twice, including names that differ only in case, so duplicate
+                    // names in PropertyBrowsingSchemas fail the whole request.
+                    string browserSchemaString = repositoryView.DocumentViewSchema.PropertyBrowsingSchemas.SingleOrDefault<string>((Func<string, bool>)(p => nvSchema.Name.Equals(p, StringComparison.OrdinalIgnoreCase)));
+                    propertyBrowserSchemaToSendBackToClient.IsSelected = browserSchemaString != null;
+                    dtoToReturn.PropertyBrowsingSchemas.Add(propertyBrowserSchemaToSendBackToClient);
+                }
+
+                AdminFacade.PopulateCommandState(repositoryView.DocumentViewSchema, dtoToReturn);
+                AdminFacade.PopulatePageSchemaMap(viewSchema, dtoToReturn, layout.DocumentPageSchemas, layout.DocumentTypePageMapping.OfType<TypePropertyPageMap>());
+                // ToString on the enum gives the member name, not its numeric value.
+                dtoToReturn.DefaultNavigationOption = ((ViewSchemaBase)repositoryView.DocumentViewSchema).DefaultNavigationType.ToString();
+            }
+
+            // Area Schema
+            else if (viewSchema.IsAreaView)
+            {
+                availablePropertyDefinitions = ExplorerConfigurationService.GetAreaPropertyDefinitionsForDisplay(viewSchema.RepositoryName);
+
+                if (repositoryView.AreaViewSchema.GridSchemas.Count <= 0 || layout.AreaResultSchemas.Count <= 0)
+                {
+                    GridViewSchema gridViewSchema = LayoutDefaults.GetDefaultAreaGridSchema();
+                    gridViewSchema.Name = string.Format("{0}-{1}", (object)gridViewSchema.Name, (object)AdminFacade.GetUniqueID());
+                    layout.AreaResultSchemas.Add(gridViewSchema);
+                    repositoryView.AreaViewSchema.GridSchemas.Add(gridViewSchema.Name);
+                }
+
+                schemaName = repositoryView.AreaViewSchema.GridSchemas[0];
+
+                // No null check in this branch. An unmatched name sets GridSchema to null.
+                GridViewSchema viewSchemaToSendBackToClient = layout.AreaResultSchemas.FirstOrDefault<GridViewSchema>((Func<GridViewSchema, bool>)(p => p.Name.Equals(schemaName, StringComparison.OrdinalIgnoreCase)));
+
+                dtoToReturn.GridSchema = viewSchemaToSendBackToClient;
+                dtoToReturn.EnableFullTextSearch = repositoryView.AreaViewSchema.EnableFullTextSearch;
+                dtoToReturn.EnablePathBasedNavigation = repositoryView.AreaViewSchema.EnablePathBasedNavigation;
+                dtoToReturn.EnableWaterfallSearch = repositoryView.AreaViewSchema.EnableWaterfallSearch;
+                dtoToReturn.EnableAdvancedSearchSchema = repositoryView.AreaViewSchema.EnableAdvancedSearch;
+
+                if (repositoryView.AreaViewSchema.AdvancedSearchSchemas.Count <= 0 || layout.AreaAdvancedSearchSchemas.Count <= 0)
+                {
+                    AdvancedSearchSchema documentAdSchema = LayoutDefaults.GetDefaultAreaAdvancedSearchSchema();
+                    documentAdSchema.Name = string.Format("{0}-{1}", (object)documentAdSchema.Name, (object)AdminFacade.GetUniqueID());
+                    layout.AreaAdvancedSearchSchemas.Add(documentAdSchema);
+                    repositoryView.AreaViewSchema.AdvancedSearchSchemas.Add(documentAdSchema.Name);
+                }
+
+                string adSchemaName = repositoryView.AreaViewSchema.AdvancedSearchSchemas[0];
+                AdvancedSearchSchema viewSchemaAdvancedSearchToSendBackToClient = layout.AreaAdvancedSearchSchemas.FirstOrDefault<AdvancedSearchSchema>((Func<AdvancedSearchSchema, bool>)(p => p.Name.Equals(adSchemaName, StringComparison.OrdinalIgnoreCase)));
+                dtoToReturn.AdvancedSearchSchema = viewSchemaAdvancedSearchToSendBackToClient;
+                dtoToReturn.EnablePropertyNavigation = repositoryView.AreaViewSchema.EnablePropertyNavigation;
+
+                if (repositoryView.AreaViewSchema.PropertyNavigationSchemas.Count <= 0 || layout.AreaPropertyNavigationSchemas.Count <= 0)
+                {
+                    PropertyBasedNavigationSchema propertyNavigationSchema = LayoutDefaults.GetDefaultAreaPBNSchema();
+                    propertyNavigationSchema.Name = string.Format("{0}-{1}", (object)propertyNavigationSchema.Name, (object)AdminFacade.GetUniqueID());
+                    layout.AreaPropertyNavigationSchemas.Add(propertyNavigationSchema);
+                    repositoryView.AreaViewSchema.PropertyNavigationSchemas.Add(propertyNavigationSchema.Name);
+                }
+
+                string pbschemaName = repositoryView.AreaViewSchema.PropertyNavigationSchemas[0];
+                PropertyBasedNavigationSchema propertyBasedNavigationSchemaToSendBackToClient = layout.AreaPropertyNavigationSchemas.FirstOrDefault<PropertyBasedNavigationSchema>((Func<PropertyBasedNavigationSchema, bool>)(p => p.Name.Equals(pbschemaName, StringComparison.OrdinalIgnoreCase)));
+                dtoToReturn.PropertyBasedNavigationSchema = propertyBasedNavigationSchemaToSendBackToClient;
+                dtoToReturn.EnablePropertyBrowsing = repositoryView.AreaViewSchema.EnablePropertyBrowsing;
+
+                // Same mapping as the document branch. A repeated name in the view's
+                // PropertyBrowsingSchemas also throws here.
+                foreach (PropertyBrowserSchema nvSchema in layout.AreaPropertyBrowseSchemas)
+                {
+                    FenveTor.Hyperion.LocalDtos.AdminPropertyBrowserSchema propertyBrowserSchemaToSendBackToClient = new FenveTor.Hyperion.LocalDtos.AdminPropertyBrowserSchema();
+                    propertyBrowserSchemaToSendBackToClient.NameBeforeEditingAtClient = propertyBrowserSchemaToSendBackToClient.Name = nvSchema.Name;
+                    propertyBrowserSchemaToSendBackToClient.PreSelectionExpression = (Expression)null;
+                    propertyBrowserSchemaToSendBackToClient.Properties = nvSchema.Properties;
+                    propertyBrowserSchemaToSendBackToClient.RAW_EXPRESSION_USED_BY_CLIENT_ONLY_2012 = nvSchema.RAW_EXPRESSION_USED_BY_CLIENT_ONLY_2012;
+                    propertyBrowserSchemaToSendBackToClient.RAW_GROUPS = nvSchema.RAW_GROUPS;
+                    propertyBrowserSchemaToSendBackToClient.RAW_ROWS = nvSchema.RAW_ROWS;
+                    string browserSchemaString = repositoryView.AreaViewSchema.PropertyBrowsingSchemas.SingleOrDefault<string>((Func<string, bool>)(p => nvSchema.Name.Equals(p, StringComparison.OrdinalIgnoreCase)));
+                    propertyBrowserSchemaToSendBackToClient.IsSelected = browserSchemaString != null;
+                    dtoToReturn.PropertyBrowsingSchemas.Add(propertyBrowserSchemaToSendBackToClient);
+                }
+
+                AdminFacade.PopulateCommandState(repositoryView.AreaViewSchema, dtoToReturn);
+                AdminFacade.PopulatePageSchemaMap(viewSchema, dtoToReturn, layout.AreaPageSchemas, layout.AreaTypePageMapping.OfType<TypePropertyPageMap>());
+                dtoToReturn.DefaultNavigationOption = ((ViewSchemaBase)repositoryView.AreaViewSchema).DefaultNavigationType.ToString();
+            }
+
+            // Object Tag Schema
+            else
+            {
+                availablePropertyDefinitions = ExplorerConfigurationService.GetObjectTagPropertyDefinitionsForDisplay(viewSchema.RepositoryName);
+
+                if (repositoryView.ObjectTagViewSchema.GridSchemas.Count <= 0 || layout.ObjectTagResultSchemas.Count <= 0)
+                {
+                    FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema gridViewSchema = LayoutDefaults.GetDefaultObjectTagGridSchema();
+                    gridViewSchema.Name = string.Format("{0}-{1}", (object)gridViewSchema.Name, (object)AdminFacade.GetUniqueID());
+                    layout.ObjectTagResultSchemas.Add(gridViewSchema);
+                    repositoryView.ObjectTagViewSchema.GridSchemas.Add(gridViewSchema.Name);
+                }
+
+                schemaName = repositoryView.ObjectTagViewSchema.GridSchemas[0];
+
+                FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema viewSchemaToSendBackToClient = layout.ObjectTagResultSchemas.FirstOrDefault<FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema>((Func<FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema, bool>)(p => p.Name.Equals(schemaName, StringComparison.OrdinalIgnoreCase)));
+                dtoToReturn.GridSchema = viewSchemaToSendBackToClient;
+                dtoToReturn.EnableFullTextSearch = repositoryView.ObjectTagViewSchema.EnableFullTextSearch;
+                dtoToReturn.EnablePathBasedNavigation = repositoryView.ObjectTagViewSchema.EnablePathBasedNavigation;
+                dtoToReturn.EnableWaterfallSearch = repositoryView.ObjectTagViewSchema.EnableWaterfallSearch;
+                dtoToReturn.EnableAdvancedSearchSchema = repositoryView.ObjectTagViewSchema.EnableAdvancedSearch;
+
+                if (repositoryView.ObjectTagViewSchema.AdvancedSearchSchemas.Count <= 0 || layout.ObjectTagAdvancedSearchSchemas.Count <= 0)
+                {
+                    FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.AdvancedSearchSchema documentAdSchema = LayoutDefaults.GetDefaultObjectTagAdvancedSearchSchema();
+                    documentAdSchema.Name = string.Format("{0}-{1}", (object)documentAdSchema.Name, (object)AdminFacade.GetUniqueID());
+                    layout.ObjectTagAdvancedSearchSchemas.Add(documentAdSchema);
+                    repositoryView.ObjectTagViewSchema.AdvancedSearchSchemas.Add(documentAdSchema.Name);
+                }
+
+                string adSchemaName = repositoryView.ObjectTagViewSchema.AdvancedSearchSchemas[0];
+                FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.AdvancedSearchSchema viewSchemaAdvancedSearchToSendBackToClient = layout.ObjectTagAdvancedSearchSchemas.FirstOrDefault<FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.AdvancedSearchSchema>((Func<FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.AdvancedSearchSchema, bool>)(p => p.Name.Equals(adSchemaName, StringComparison.OrdinalIgnoreCase)));
+                dtoToReturn.AdvancedSearchSchema = viewSchemaAdvancedSearchToSendBackToClient;
+                dtoToReturn.EnablePropertyNavigation = repositoryView.ObjectTagViewSchema.EnablePropertyNavigation;
+
+                // Same rule as the grid. A new default is appended, and index 0 is read
+                // afterwards.
+                if (repositoryView.ObjectTagViewSchema.PropertyNavigationSchemas.Count <= 0 || layout.ObjectTagPropertyNavigationSchemas.Count <= 0)
+                {
+                    FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBasedNavigationSchema propertyNavigationSchema = LayoutDefaults.GetDefaultObjectTagPBNSchema();
+                    propertyNavigationSchema.Name = string.Format("{0}-{1}", (object)propertyNavigationSchema.Name, (object)AdminFacade.GetUniqueID());
+                    layout.ObjectTagPropertyNavigationSchemas.Add(propertyNavigationSchema);
+                    repositoryView.ObjectTagViewSchema.PropertyNavigationSchemas.Add(propertyNavigationSchema.Name);
+                }
+
+                string pbschemaName = repositoryView.ObjectTagViewSchema.PropertyNavigationSchemas[0];
+                FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBasedNavigationSchema propertyBasedNavigationSchemaToSendBackToClient = layout.ObjectTagPropertyNavigationSchemas.FirstOrDefault<FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBasedNavigationSchema>((Func<FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBasedNavigationSchema, bool>)(p => p.Name.Equals(pbschemaName, StringComparison.OrdinalIgnoreCase)));
+                dtoToReturn.PropertyBasedNavigationSchema = propertyBasedNavigationSchemaToSendBackToClient;
+                dtoToReturn.EnablePropertyBrowsing = repositoryView.ObjectTagViewSchema.EnablePropertyBrowsing;
+
+                foreach (FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBrowserSchema nvSchema in layout.ObjectTagPropertyBrowseSchemas)
+                {
+                    FenveTor.Hyperion.LocalDtos.AdminPropertyBrowserSchema propertyBrowserSchemaToSendBackToClient = new FenveTor.Hyperion.LocalDtos.AdminPropertyBrowserSchema();
+                    propertyBrowserSchemaToSendBackToClient.NameBeforeEditingAtClient = propertyBrowserSchemaToSendBackToClient.Name = nvSchema.Name;
+                    propertyBrowserSchemaToSendBackToClient.PreSelectionExpression = (Expression)null;
+                    propertyBrowserSchemaToSendBackToClient.Properties = nvSchema.Properties;
+                    propertyBrowserSchemaToSendBackToClient.RAW_EXPRESSION_USED_BY_CLIENT_ONLY_2012 = nvSchema.RAW_EXPRESSION_USED_BY_CLIENT_ONLY_2012;
+                    propertyBrowserSchemaToSendBackToClient.RAW_GROUPS = nvSchema.RAW_GROUPS;
+                    propertyBrowserSchemaToSendBackToClient.RAW_ROWS = nvSchema.RAW_ROWS;
+                    string browserSchemaString = repositoryView.ObjectTagViewSchema.PropertyBrowsingSchemas.SingleOrDefault<string>((Func<string, bool>)(p => nvSchema.Name.Equals(p, StringComparison.OrdinalIgnoreCase)));
+                    propertyBrowserSchemaToSendBackToClient.IsSelected = browserSchemaString != null;
+                    dtoToReturn.PropertyBrowsingSchemas.Add(propertyBrowserSchemaToSendBackToClient);
+                }
+
+                AdminFacade.PopulateCommandState(repositoryView.ObjectTagViewSchema, dtoToReturn);
+                AdminFacade.PopulatePageSchemaMap(viewSchema, dtoToReturn, layout.ObjectTagPageSchemas, layout.ObjectTagTypePageMapping.OfType<TypePropertyPageMap>());
+                dtoToReturn.DefaultNavigationOption = ((ViewSchemaBase)repositoryView.ObjectTagViewSchema).DefaultNavigationType.ToString();
+            }
+
+            // The null checks are needed because the area and object-tag branches can leave
+            // AdvancedSearchSchema null when the name at index 0 has no match in the layout.
+            if (dtoToReturn.AdvancedSearchSchema != null && dtoToReturn.AdvancedSearchSchema.Properties != null)
+            {
+                // Sets the data type on the filter objects of the schema held by the DTO, using
+                // the property definitions loaded by the branch above.
+                foreach (PropertyFilterSchema filter in (IEnumerable<PropertyFilterSchema>)dtoToReturn.AdvancedSearchSchema.Properties)
+                {
+                    // Names match ignoring case, so a filter on "Title" takes the type of a
+                    // definition named "title". A filter with no matching definition keeps its
+                    // current RAW_DATATYPE_USED_BY_CONFIG_CLIENT_ONLY.
+                    PropertyDefinition propertyDefinition = availablePropertyDefinitions.FirstOrDefault<PropertyDefinition>((Func<PropertyDefinition, bool>)(x => x.Name.Equals(filter.PropertyName, StringComparison.OrdinalIgnoreCase)));
+                    if (propertyDefinition != null)
+                        filter.RAW_DATATYPE_USED_BY_CONFIG_CLIENT_ONLY = propertyDefinition.DataType.ToString();
+                }
+            }
+            return dtoToReturn;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace FenveTor.Hyperion
+{
+    public partial class EnvConf
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

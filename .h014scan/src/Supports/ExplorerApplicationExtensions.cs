@@ -1,0 +1,20 @@
+namespace FenveTor.Hyperion.Supports
+{
+    /// <summary>
+    /// Conversions between the client's and the server's forms of Explorer values.
+    /// </summary>
+    public static partial class ExplorerApplicationExtensions
+    {
+        /// <summary>
+        /// The server form of a view ID that came through a URL: undoes
+        /// BCHandlerBase.EscapeRouteString ("~0x25" "%", "~0x26" "&amp;", "~0x2B" "+").
+        /// </summary>
+        public static string ToServerViewRepresentation(this string clientViewID)
+        {
+            return clientViewID
+                ?.Replace("~0x26", "&")
+                ?.Replace("~0x2B", "+")
+                ?.Replace("~0x25", "%");
+        }
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace FenveTor.MeridianToExplorer.Common.DataObjects
+{
+    /// <summary>
+    /// A table of the export data: columns and records, written by the vault side into the data
+    /// files and read by the Explorer side. A record holds its values in column order.
+    /// </summary>
+    [Serializable]
+    public class DTable
+    {
+        private readonly List<DColumn> _columns = new List<DColumn>();
+        private readonly List<DRecord> _records = new List<DRecord>();
+
+        public DTable()
+        {
+        }
+
+        public DTable(IEnumerable<DColumn> columns)
+        {
+            SetColumns(columns);
+        }
+
+        public IReadOnlyList<DColumn> Columns => _columns;
+
+        public IReadOnlyList<DRecord> DataRecords => _records;
+
+        public int RowCount => _records.Count;
+
+        /// <summary>Replaces the columns; the records are cleared, as they belong to the old columns.</summary>
+        public void SetColumns(IEnumerable<DColumn> columns)
+        {
+            _columns.Clear();
+            _records.Clear();
+            if (columns != null)
+            {
+                _columns.AddRange(columns);
+            }
+        }
+
+        public void AddColumn(DColumn column)
+        {
+            if (column == null) throw new ArgumentNullException(nameof(column));
+            _columns.Add(column);
+        }
+
+        /// <summary>
+        /// Adds a column at the end and fills it in every record with the value calculated from
+        /// that record.
+        /// </summary>
+        public void AddCalculatedColumnWithValues(DColumn column, Func<DRecord, object> calculateValue)
+        {
+            AddColumn(column);
+            var index = _columns.Count - 1;
+            foreach (var record in _records)
+            {
+                var value = calculateValue(record);
+                // Records shorter than the columns get empty values up to the new column.
+                while (record.Values.Count < index) record.Values.Add(null);
+                if (record.Values.Count == index) record.Values.Add(value);
+                else record.Values[index] = value;
+            }
+        }
+
+        public void AppendRecord(DRecord record)
+        {
+            if (record == null) throw new ArgumentNullException(nameof(record));
+            _records.Add(record);
+        }
+
+        public void AppendRecords(IEnumerable<DRecord> records)
+        {
+            if (records == null) return;
+            _records.AddRange(records.Where(r => r != null));
+        }
+
+        /// <summary>Removes the records and keeps the columns.</summary>
+        public void Clear()
+        {
+            _records.Clear();
+        }
+
+        public int GetSourcePropertyIndex(string propertyName) => _columns.GetSourcePropertyIndex(propertyName);
+    }
+}
