@@ -458,7 +458,7 @@ namespace FenveTor.Hyperion
                                                     // typeof(LicensingApi), -- left out: nothing in the repo says what this API class holds.
                                                     // typeof(CommentsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 18. DocumentumApi
-                                                    // typeof(DocumentumApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(DocumentumApi),
                                                     // typeof(ImportPackagesApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(Meridian360Api), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(SiteCacheApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).

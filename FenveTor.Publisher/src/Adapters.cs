@@ -246,6 +246,14 @@ namespace FenveTor.Publisher
         }
 
         /// <summary>
+        /// The repository this source adapter reads (the job's source system); used by 009.
+        /// </summary>
+        protected DmsSpecification RepositoryDefinition
+        {
+            get { return SourceDms; }
+        }
+
+        /// <summary>
         /// Reads the content, metadata and extended data of the work item's source entity.
         /// </summary>
         public void ReadEntity(PublishWorkItem workItem, IEnumerable<DmsMetaDataDefinition> documentProperties)

@@ -253,7 +253,7 @@ namespace FenveTor.Publisher
         public string RenditionXODResolution { get; set; }
         public DateTime? RenditionUpdated { get; set; }
         public DateTime? RetentionExpirationDate { get; set; }
-        public bool RetentionRemoveLocalCopy { get; set; }
+        public bool? RetentionRemoveLocalCopy { get; set; }
         public DateTime? RetentionRestrictedAccessDate { get; set; }
         public DateTime? RetentionModified { get; set; }
         public string RetentionModifiedBy { get; set; }

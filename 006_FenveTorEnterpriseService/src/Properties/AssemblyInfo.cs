@@ -2,6 +2,7 @@ using System;
 
 using FenveTor.EnterpriseService.Common.MetaData;
 using FenveTor.EnterpriseService.Services.Configuration;
+using FenveTor.EnterpriseService.Services.DmsManagement;
 using FenveTor.EnterpriseService.Services.Licensing;
 using FenveTor.EnterpriseService.Services.MicrosoftDirectory;
 
@@ -16,4 +17,5 @@ using FenveTor.EnterpriseService.Services.MicrosoftDirectory;
     typeof(MicrosoftDirectoryService),
     typeof(MicrosoftAzureDirectoryService),
     typeof(LicensingService),
+    typeof(DmsManagementService),
 })]

@@ -1584,14 +1584,14 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                     {
                         if (PublishingConfiguration.TargetDmsCategory == DmsCategory.SourceDms && PublishingConfiguration.Behavior == PublishBehavior.Publishing)
                         {
-                            string folderRedlinePath = MeridianContentHelper.GetRedlineFilePathForPublishing(workItem: null, documentUI: documentUI, workingDirectory: workingDirectory, existingRedline: readMetadataOnly == false, publishingConfig: null, log: log);
+                            string folderRedlinePath = MeridianContentHelper.GetRedlineFilePathForPublishing(null, documentUI, workingDirectory, readMetadataOnly == false, null, log);
                             if (!string.IsNullOrWhiteSpace(folderRedlinePath))
                             {
                                 workItem.Content.NativeContent.RedlineFilePath = folderRedlinePath;
                             }
                             if (workItem.WorkItemOptions.ExcludeNative == false)
                             {
-                                string renditionFileRedlinePath = MeridianContentHelper.GetRedlineFilePathForPublishing(workItem: workItem, documentUI: documentUI, workingDirectory: workingDirectory, existingRedline: false, publishingConfig: CommonJobSettings, log: log);
+                                string renditionFileRedlinePath = MeridianContentHelper.GetRedlineFilePathForPublishing(workItem, documentUI, workingDirectory, false, CommonJobSettings, log);
                                 if (!string.IsNullOrWhiteSpace(renditionFileRedlinePath))
                                 {
                                     workItem.Content.SourceRendition.RedlineFilePath = renditionFileRedlinePath;
@@ -1638,7 +1638,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                 }
                 else if (workItem.Content.NativeContent.FileSize > 0)
                 {
-                    FenveTor.Publisher.Metadata.DmsContentInfo cInfo = MeridianContentHelper.GetContentStream(revision, streamRoot, isRendition: false, isNative: true, isBeingPublished: streamPathAvailable);
+                    FenveTor.Publisher.Metadata.DmsContentInfo cInfo = MeridianContentHelper.GetContentStream(revision, streamRoot, false, true, streamPathAvailable);
                     using (BCDocumentUI documentUI = new BCDocumentUI(revision))
                     {
                         if (!workItem.WorkItemOptions.UseContentReference)
@@ -1656,15 +1656,15 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                         }
                         if (this.CommonJobSettings.PublishRedlineData)
                         {
-                            workItem.Content.NativeContent.RedlineFilePath = MeridianContentHelper.GetRedlineFilePathForPublishing(workItem: workItem, documentUI: documentUI, workingDirectory: workingDirectory, existingRedline: false, publishingConfig: CommonJobSettings, log: log);
+                            workItem.Content.NativeContent.RedlineFilePath = MeridianContentHelper.GetRedlineFilePathForPublishing(workItem, documentUI, workingDirectory, false, CommonJobSettings, log);
                         }
                         if (this.CommonJobSettings.PublishHotspots)
                         {
-                            workItem.Content.NativeContent.HotspotFilePath = MeridianContentHelper.GetHotspotFilePath(workItem: workItem, documentUI: documentUI, workingDirectory: workingDirectory, existingHotSpot: false, publishingConfig: CommonJobSettings, log: log);
+                            workItem.Content.NativeContent.HotspotFilePath = MeridianContentHelper.GetHotspotFilePath(workItem, documentUI, workingDirectory, false, CommonJobSettings, log);
                         }
                         if (this.CommonJobSettings.PublishThumbnail)
                         {
-                            workItem.Content.NativeContent.ThumbnailFilePath = MeridianContentHelper.GetThumbnailFilePath(workItem: workItem, documentUI: documentUI, workingDirectory: workingDirectory, existingThumbNail: false, publishingConfig: CommonJobSettings, log: log);
+                            workItem.Content.NativeContent.ThumbnailFilePath = MeridianContentHelper.GetThumbnailFilePath(workItem, documentUI, workingDirectory, false, CommonJobSettings, log);
                         }
                     }
                     workItem.Content.NativeContent.FtiText = cInfo != null ? cInfo.FtiText : string.Empty;
@@ -1730,20 +1730,20 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                         {
                             // We can use rendition stream path
                             pathExistingRendition = pathExistingRendition ?? MeridianContentHelper.GetRenditionFilePath(workingDirectory, documentUI, revision, log, true, PublishingConfiguration.CommonJobSettings.PublishOutdatedRenditions);
-                            FenveTor.Publisher.Metadata.DmsContentInfo cInfo = MeridianContentHelper.GetContentStream(revision, streamRoot, isRendition: true, isNative: false, isBeingPublished: false);
+                            FenveTor.Publisher.Metadata.DmsContentInfo cInfo = MeridianContentHelper.GetContentStream(revision, streamRoot, true, false, false);
                             workItem.Content.SourceRendition.RelativeStreamPath = cInfo.RelativeStreamPath;
                             workItem.Content.SourceRendition.FileName = Path.GetFileName(pathExistingRendition);
                             workItem.Content.SourceRendition.FileSize = cInfo.FileSize;
                         }
                         if (CommonJobSettings.PublishRedlineData)
                         {
-                            workItem.Content.SourceRendition.RedlineFilePath = MeridianContentHelper.GetRedlineFilePathForPublishing(workItem: workItem, documentUI: documentUI, workingDirectory: workingDirectory, existingRedline: true, publishingConfig: CommonJobSettings, log: log);
+                            workItem.Content.SourceRendition.RedlineFilePath = MeridianContentHelper.GetRedlineFilePathForPublishing(workItem, documentUI, workingDirectory, true, CommonJobSettings, log);
                         }
                         if (CommonJobSettings.PublishThumbnail)
                         {
                             if (string.IsNullOrEmpty(workItem.Content.NativeContent.ThumbnailFilePath))
                             {
-                                workItem.Content.SourceRendition.ThumbnailFilePath = MeridianContentHelper.GetThumbnailFilePath(workItem: workItem, documentUI: documentUI, workingDirectory: workingDirectory, existingThumbNail: false, publishingConfig: CommonJobSettings, log: log);
+                                workItem.Content.SourceRendition.ThumbnailFilePath = MeridianContentHelper.GetThumbnailFilePath(workItem, documentUI, workingDirectory, false, CommonJobSettings, log);
                             }
                         }
                     }
@@ -2765,7 +2765,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                 }
                 if (list.Count > 0)
                 {
-                    Collection<QueueItem> collection = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Wcf.Catalog.GetService<IPublishingQueueService>().EnqueueItems(PublishingConfiguration.Name, spec, spec, list, System.Environment.UserName, checkVersion: true, isAutoGenerated: true);
+                    Collection<QueueItem> collection = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Wcf.Catalog.GetService<IPublishingQueueService>().EnqueueItems(PublishingConfiguration.Name, spec, spec, list, System.Environment.UserName, true);
                     LogFacade.WriteInformation($"Added {collection.Count} documents to the rendering queue.");
                     // The cap was hit, so the watermark is left unchanged and the remaining
                     // documents are picked up by the next job.
@@ -2786,7 +2786,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
             // in scope across the whole method body.
             bool xodStreamExists(BCDocument doc)
             {
-                doc.GetStreamInfo(out var exists, BCDocument.StreamKind.XOD, forRead: true);
+                doc.GetStreamInfo(out var exists, BCDocument.StreamKind.XOD, true);
                 return exists;
             }
         }

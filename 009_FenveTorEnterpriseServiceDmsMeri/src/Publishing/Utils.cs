@@ -7,6 +7,7 @@ using System.Linq;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Dms.Meridian.Properties;
+using FenveTor.IxvoRa.Meridian;
 using FenveTor.IxvoRa.Meridian.Client;
 using FenveTor.IxvoRa.Meridian.Scripting;
 using FenveTor.IxvoRa.Meridian.Server;
@@ -94,7 +95,19 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
 
             try
             {
-                return fsobject.ParentProjectID ?? string.Empty;
+                BCFolder folder = fsobject as BCFolder ?? fsobject.ParentFolder;
+                if (folder == null)
+                {
+                    return string.Empty;
+                }
+
+                // A document's own folder may be the project; a folder gives the project above it.
+                if (!(fsobject is BCFolder) && folder.IsProject)
+                {
+                    return folder.ID;
+                }
+
+                return folder.ParentProjectID ?? string.Empty;
             }
             catch (Exception ex)
             {
@@ -116,8 +129,8 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
             BCFolder folder = repository.Root;
             foreach (string name in folderPath.Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                BCFolder child = folder.Folders.FirstOrDefault(f => string.Equals(f.DisplayName, name, StringComparison.OrdinalIgnoreCase));
-                folder = child ?? folder.NewFolder(name);
+                string childPath = folder.Path.TrimEnd('\\') + "\\" + name;
+                folder = repository.FSObjectExists(childPath) ? (BCFolder)repository.GetFSObject(childPath) : folder.NewFolder(name);
             }
 
             BCDocumentType type = string.IsNullOrEmpty(documentTypeName) ? null : repository.Environment.DocumentTypes[documentTypeName];
@@ -389,7 +402,8 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
         {
             try
             {
-                return project.Workflow.Log;
+                // A project keeps its workflow log as a property of the project workflow.
+                return Convert.ToString(project.Repository.LoadPropertyValue(project, "AMProjectWorkflowPropertySet.Log", PropertyDefFlags.eSetValueNullIfPDNotFound));
             }
             catch (Exception ex)
             {
@@ -470,9 +484,9 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
 
         #region References
 
-        public static void CreateDocumentReference(BCRepository repository, BCDocument document, DmsEntityRelation relation, string relatedDocumentID)
+        public static void CreateDocumentReference(BCRepository repository, BCDocument document, DmsEntityReference relation, string relatedDocumentID)
         {
-            BCDocRefType type = repository.Environment.DocRefTypes.FirstOrDefault(t => string.Equals(t.Name, relation.ReferenceType, StringComparison.OrdinalIgnoreCase));
+            BCDocRefType type = repository.Environment.DocRefTypes.FirstOrDefault(t => string.Equals(t.Name, relation.TypeName, StringComparison.OrdinalIgnoreCase));
             if (type == null)
             {
                 throw new InvalidOperationException(DmsMeridianResources.InvalidOperation_CreateReferenceFailed);

@@ -210,6 +210,9 @@ namespace FenveTor.IxvoRa.Meridian.Client
         Recursive = AMIF_RECURSIVE,
         GetItems = 0x100000000L,
         ThroughSWP = 0x200000000L,
+        // Names the package part (010) uses.
+        Opt_ModifyingOnly = 0x800000000L,
+        Opt_NonInteractiveCopy = 0x1000000000L,
     }
 
     [Flags]
@@ -236,7 +239,9 @@ namespace FenveTor.IxvoRa.Meridian.Client
         AMLT_OTHERUSER = 3,
         AMLT_PRJLOCK = 7,
         AMLT_RNDLOCK = 8,
-        AMLT_THIS = 1
+        AMLT_THIS = 1,
+        // Name the package part (010) uses.
+        None = AMLT_NOLOCK,
     }
 
     public enum NewDialogKind

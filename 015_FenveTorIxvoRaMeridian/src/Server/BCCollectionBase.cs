@@ -208,7 +208,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             get { return TableView.ColumnCount; }
         }
 
-        public Array GetMultipleRowColumns(int startIndex, int numberOfObjects)
+        public Array GetMultipleRowColumns(int startIndex = 0, int numberOfObjects = -1)
         {
             return TableView.GetMultipleRowColumns(startIndex, numberOfObjects);
         }

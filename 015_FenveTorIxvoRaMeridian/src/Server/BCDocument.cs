@@ -508,7 +508,10 @@ namespace FenveTor.IxvoRa.Meridian.Server
             HotSpots,
             PDFTronXOD,
             DrawingLayout,
-            OrgRendition
+            OrgRendition,
+            // Names the vault module (009) uses.
+            XOD = PDFTronXOD,
+            cdstrContent = Content
         }
 
         /// <summary>

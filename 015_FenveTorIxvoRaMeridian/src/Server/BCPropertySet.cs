@@ -48,6 +48,11 @@ namespace FenveTor.IxvoRa.Meridian.Server {
         ///   Creates a new property definition, given the name of the property and type of effectivity</summary>
         /// <exception cref="T:System:InvalidOperationException">
         ///   The specified property definition name is not unique.</exception>
+        public BCPropertyDef NewPropertyDef(string name) {
+            // Overload the vault module (009) calls: a global (unversioned) property.
+            return NewPropertyDef(name, PropertyEffectivityKind.PET_GLOBAL);
+        }
+
         public BCPropertyDef NewPropertyDef(string name, PropertyEffectivityKind effectivityKind) {
             // Name uniqueness is enforced by the server, not checked here.
             return Repository.GetWrapper<BCPropertyDef>(ThePropertySet.NewPropertyDef(name, (FenveTor.IxvoRa.Interop.AMOm.AMPROPERTYEFFECTIVITYTYPES)effectivityKind));

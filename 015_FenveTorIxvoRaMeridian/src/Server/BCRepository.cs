@@ -2315,7 +2315,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <param name="sortOn">Defines how to sort the results. This parameter is actually a mask. Refer to FenveTor.IxvoRa.Interop.AMEdm.SortKind</param>
         /// <param name="scope">An optional parameter. It provides the search query (SimpleSearchScope), selection or SearchScopeX object that defines a set of documents to be the search scope</param>
         /// <returns>Collection of documents for which the attribute values were retrieved.</returns>
-        public BCReadOnlyCollection<BCDocument> ExecuteSimpleQuery(BCSearchQuery searchQuery, IEnumerable<string> attributeNames, int sortOn, object scope)
+        public BCReadOnlyCollection<BCDocument> ExecuteSimpleQuery(BCSearchQuery searchQuery, IEnumerable<string> attributeNames, int sortOn = 0, object scope = null)
         {
             if (searchQuery == null)
                 throw new ArgumentNullException("searchQuery");
@@ -2340,7 +2340,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <param name="sortOn">Defines how to sort the results. This parameter is actually a mask. Refer to FenveTor.IxvoRa.Interop.AMEdm.SortKind</param>
         /// <param name="scope">An optional parameter. It provides the search query (SimpleSearchScope), selection or SearchScopeX object that defines a set of documents to be the search scope</param>
         /// <returns>Collection of documents for which the attribute values were retrieved.</returns>
-        public BCReadOnlyCollection<BCFolder> ExecuteSimpleFolderQuery(BCFolderSearchQuery searchQuery, IEnumerable<string> attributeNames, int sortOn, object scope)
+        public BCReadOnlyCollection<BCFolder> ExecuteSimpleFolderQuery(BCFolderSearchQuery searchQuery, IEnumerable<string> attributeNames, int sortOn = 0, object scope = null)
         {
             if (searchQuery == null)
                 throw new ArgumentNullException("searchQuery");

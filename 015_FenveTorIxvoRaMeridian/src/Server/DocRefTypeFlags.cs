@@ -19,5 +19,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         DRT_ANY = 0xffffffffL,
         // Names the vault module (009) uses.
         All = DRT_ANY,
+        // Name the package part (010) uses.
+        DocRef_ProjectSharing = DRT_MASTERPROJECTCOPY,
     }
 }

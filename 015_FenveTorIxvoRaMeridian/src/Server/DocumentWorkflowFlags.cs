@@ -49,5 +49,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         Fixing = 0x10000000,
         Completed = 0x20000000,
         InAutomaticWorkflow = 0x40000000,
+        // Names the package part (010) uses.
+        InProgress = DWFS_UNDERCHANGE,
+        InSignature = DWFS_INREVIEW,
     }
 }

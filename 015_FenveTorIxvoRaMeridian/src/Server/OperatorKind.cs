@@ -31,5 +31,9 @@ namespace FenveTor.IxvoRa.Meridian.Server
         OP_not_equal = OP_NOT_EQUAL,
         Like = OP_LIKE,
         Empty = OP_EMPTY,
+        Equals = OP_EQUALS,
+        // Names the package part (010) uses.
+        opEqualTo = OP_EQUALS,
+        opIsEmpty = OP_EMPTY,
     }
 }

@@ -47,5 +47,16 @@ namespace FenveTor.IxvoRa.Meridian.Server
         PropertyValueKind_Short = PROPERTYTYPE_BYTE,
         PropertyValueKind_Empty = 0,
         PropertyValueKind_Null = 18,
+        // Names the package part (010) uses.
+        pvkBoolean = PROPERTYTYPE_BOOLEAN,
+        pvkByte = PROPERTYTYPE_BYTE,
+        pvkInt16 = PROPERTYTYPE_INT,
+        pvkInt32 = PROPERTYTYPE_LONG,
+        pvkSingle = PROPERTYTYPE_SINGLE,
+        pvkDouble = PROPERTYTYPE_DOUBLE,
+        pvkDecimal = PROPERTYTYPE_CURRENCY,
+        pvkVarBinary = PROPERTYTYPE_BLOB,
+        pvkListOfValues = ListType,
+        pvkExtendedListOfValues = 19,
     }
 }

@@ -42,8 +42,11 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		SourceDms = Meridian,
 		TargetDms = Meridian,
 		IntelligentContentMgmt = Meridian,
+		None = -1,
 		// Names the EDM domain (034) uses.
 		Repository = Explorer,
 		Vault = Meridian,
+		// Name the package part (010) uses.
+		MeridianEnterprise = Meridian,
 	}
 }

@@ -40,7 +40,9 @@ namespace GALDALIA
 			/// <summary>
 			/// Exportação em lote
 			/// </summary>
-			BatchExport
+			BatchExport,
+			// Name the vault module's sync provider (009) uses.
+			Debug
 		}
 
 		private string Name { get; set; }

@@ -229,6 +229,17 @@ namespace FenveTor.Supports
 		}
 
 		/// <summary>
+		/// Gives a new path in the temp directory that ends with the file name (so its extension is kept);
+		/// used by the vault module (009).
+		/// </summary>
+		public static string GetTempFilePath(this string fileName)
+		{
+			string folder = Path.Combine(FenveTor.EnterpriseService.Common.Supports.CommonUtilities.GetTempDirectory(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			return Path.Combine(folder, Path.GetFileName(fileName));
+		}
+
+		/// <summary>
 		/// Deletes a file does not throws exceptions.
 		/// </summary>
 		/// <param name="filePath">full path to be deleted.</param>

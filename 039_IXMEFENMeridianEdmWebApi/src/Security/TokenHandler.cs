@@ -1,7 +1,8 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Security.Claims;
-using System.IdentityModel.Tokens;
+using System.IdentityModel.Tokens.Jwt;
+using Microsoft.IdentityModel.Tokens;
 using IXMEFEN.MeridianEdm.Domain.Facades;
 using IXMEFEN.MeridianEdm.Domain.Models;
 

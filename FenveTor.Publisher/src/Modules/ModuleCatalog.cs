@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
@@ -11,7 +12,7 @@ namespace FenveTor.Publisher.Modules
 {
     /// <summary>
     /// Finds the adapter and rendition module classes by their attributes among the assemblies
-    /// loaded in the process (the host loads the DMS and rendition assemblies at start).
+    /// loaded in the process and those of the program's folder that use the publisher.
     /// </summary>
     public static class ModuleCatalog
     {
@@ -53,8 +54,33 @@ namespace FenveTor.Publisher.Modules
             return attribute == null ? (RenderingEngineKind?)null : attribute.EngineType;
         }
 
+        private static readonly Lazy<bool> ProgramFolderLoaded = new Lazy<bool>(LoadProgramFolder);
+
+        /// <summary>
+        /// The adapter and rendition module assemblies sit in the program's folder, beside this
+        /// one; those that use the publisher are loaded once, so their attributes can be found.
+        /// </summary>
+        private static bool LoadProgramFolder()
+        {
+            var publisher = typeof(ModuleCatalog).Assembly.GetName().Name;
+            foreach (var file in Directory.GetFiles(Path.GetDirectoryName(typeof(ModuleCatalog).Assembly.Location), "*.dll"))
+            {
+                try
+                {
+                    if (Assembly.ReflectionOnlyLoadFrom(file).GetReferencedAssemblies().Any(a => a.Name == publisher))
+                        Assembly.LoadFrom(file);
+                }
+                catch (Exception)
+                {
+                    // not a managed assembly, or one that cannot be loaded here
+                }
+            }
+            return true;
+        }
+
         private static IEnumerable<Type> GetLoadableTypes()
         {
+            var loaded = ProgramFolderLoaded.Value;
             foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic))
             {
                 Type[] types;

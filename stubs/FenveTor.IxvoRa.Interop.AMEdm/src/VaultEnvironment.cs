@@ -152,7 +152,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public object GetPropertySet(string objectID)
         {
-            throw State.NotKept("GetPropertySet");
+            return VaultPropertySets.Find(_store, objectID);
         }
 
         public object GetReport(string objectID)
@@ -287,7 +287,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection PropertySets
         {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection>("PropertySets"); }
+            get { return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection)VaultPropertySets.Create(_store); }
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection Reports

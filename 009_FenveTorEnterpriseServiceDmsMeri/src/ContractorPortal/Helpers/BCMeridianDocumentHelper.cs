@@ -9,6 +9,7 @@ using FileSystemObject = FenveTor.IxvoRa.Meridian.Server.BCFSObject;
 using FenveTor.IxvoRa.Meridian.Client;
 using FenveTor.IxvoRa.Meridian.Scripting;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ContractorPortal;
+using FenveTor.EnterpriseService.Dms.Meridian.Helpers;
 using PropertyValueKind = FenveTor.IxvoRa.Meridian.Server.PropertyValueKind;
 
 namespace FenveTor.EnterpriseService.Dms.Meridian.ContractorPortal.Helpers

@@ -6,6 +6,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Licensing;
 using FenveTor.EnterpriseService.ServerUtility;
+using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 using FenveTor.IxvoRa.Meridian;
 using FenveTor.IxvoRa.Meridian.Server;
 using DBNull = System.DBNull;

@@ -19,6 +19,7 @@ using System.Data.SqlClient;
 using FenveTor.MeridianToExplorer.Meridian.Zip;
 using FenveTor.Logging;
 using FenveTor.EnterpriseService.ServerUtility;
+using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 using ExecutionContext = FenveTor.EnterpriseService.TaskManagement.Tasks.ExecutionContext;
 using FenveTor.MeridianProxy.Streams;
 using System.Collections.Concurrent;

@@ -11,6 +11,7 @@ using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.EnterpriseService.Data.Security;
 using FenveTor.EnterpriseService.Dms.Meridian.Properties;
 using FenveTor.EnterpriseService.ServerUtility;
+using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
 using FenveTor.Logging;
@@ -298,7 +299,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Tasks.UserManagement
                 {
                     DebugLogger.WriteInformation("User '" + user.Name + "' renamed to '" + userAnchor + "'");
                     user.Name = userAnchor;
-                    sdao.UpdateUser(user);
+                    sdao.UpdateUser(user, 0);
                 }
             }
 
@@ -371,7 +372,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Tasks.UserManagement
                     }
 
                     // Update the user
-                    sdao.UpdateUser(user);
+                    sdao.UpdateUser(user, 0);
 
                     DebugLogger.WriteInformation("Updating user data for '" + user.Name + "': DisplayName='" + user.DisplayName + "', DefaultAccountName=" + user.DefaultAccountName + ", OrganizationUnit: " + user.OrganizationUnit);
                 }

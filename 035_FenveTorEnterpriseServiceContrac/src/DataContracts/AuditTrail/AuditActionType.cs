@@ -1083,5 +1083,21 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail
         // Names the vault module (009) uses.
         MeridianVaultRegistered,
         MeridianVaultUnregistered,
+        // Names the package part (010) uses; same value where they mean the same.
+        Packaged_imported_as_is = PackageImportDocument,
+        Packaged_imported_as_new_Revision = PackageImportNewRevision,
+        Packaged_imported_as_new_Version = PackageImportAsNewVersion,
+        Packaged_imported_as_new_Release = 250,
+        ExportHybridpartsAdded = PackageImportAddHybridPart,
+        ExportRelatedPartsAdded = PackageImportCreateReference,
+        ThumbnailUpdated = PackageImportUpdateThumbnail,
+        ImportProfileCreate = CreateImportProfile,
+        ImportProfileDelete = DeleteImportProfile,
+        ImportProfileSave = EditImportProfile,
+        ImportPackageCreate = 251,
+        ImportPackageDelete = 252,
+        ImportStartTask = 253,
+        ImportStateChange = 254,
+        InternalAction = 255,
     }
 }

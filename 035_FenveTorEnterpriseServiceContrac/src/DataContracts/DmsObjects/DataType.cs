@@ -86,5 +86,13 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         UserDefinedList = List,
         Empty = 35,
         Null = 36,
+        // Names the package part (010) uses.
+        STRING = String,
+        BOOLEAN = Boolean,
+        DATETIME = DateTime,
+        NUMERIC = Numeric,
+        YesNo = Boolean,
+        // Name used by 006's DmsManagementService.
+        MultiValueString = MultiValue,
     }
 }

@@ -47,6 +47,20 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         TagDocument = Active + 1,
         DocumentRevision,
         ProjectRevision,
-        AssetRevision
+        AssetRevision,
+        // Names used by 006's DmsManagementService.
+        DocProperty = DocumentProperty,
+        TagProperty = ObjectTagProperty,
+        DocType = DocumentType,
+        TagType = ObjectTagType,
+        DocReference = DocumentReferenceType,
+        TagReference = ObjectTagReferenceType,
+        AllProperties = AssetRevision + 1,
+        RenditionProperty,
+        Area,
+        SharedInternal,
+        SharedPublic,
+        SharedExternal,
+        SecureInternal
     }
 }

@@ -15,6 +15,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         Complex,
         // Names used by 007 (data layer).
         Active,
-        Custom
+        Custom,
+        // Name used by 006's DmsManagementService: a map computed from an expression.
+        Raw
     }
 }

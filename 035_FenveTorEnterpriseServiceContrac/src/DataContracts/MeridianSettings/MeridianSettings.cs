@@ -80,6 +80,11 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings
         public int TransactionSpan { get; set; }
 
         public ExplorerSync ExplorerSync { get; set; }
+
+        /// <summary>
+        /// Automatic rendering of outdated renditions (read by the vault module's source adapter, 009).
+        /// </summary>
+        public Rendering Rendering { get; set; }
 	}
 
     /// <summary>

@@ -98,6 +98,27 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         NoAction = 13,
         ImportLower = 14,
         ImportHybridLatest = 15,
-        New_KeepExisting = 16
+        New_KeepExisting = 16,
+        // Names the package part (010) uses.
+        Unknown = 20,
+        UnknownError = 21,
+        Error = 22,
+        NotToImport = 23,
+        SkipUnchanged = 24,
+        ReturnOnly = 25,
+        PlaceIntoProject = 26,
+        PlaceIntoProject_Copy = 27,
+        ConvertToRevision = 28,
+        ConvertToRelease = 29,
+        ConvertToVersion = 30,
+        DeriveNewVersion = 31,
+        ReplaceVersion = 32,
+        AddSupplementalContent = 33,
+        ShouldCreateNew = 34,
+        ShouldCreateRevision = 35,
+        ShouldCreateInAlternativeFolder = 36,
+        ShouldReuse = 37,
+        ShouldAddHybridPart = 38,
+        UpdateOnlyOne = 39,
     }
 }

@@ -25,6 +25,12 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         [EnumMember]
         Expression,
         // Names used by 007 (data layer).
-        Package
+        Package,
+        // Names the package part (010) uses; same value where they mean the same.
+        DoNotMap = None,
+        DefaultValue = FixedValue,
+        SourceIndex = SourceField,
+        MappingScript = Expression,
+        LookupTable = 5,
     }
 }

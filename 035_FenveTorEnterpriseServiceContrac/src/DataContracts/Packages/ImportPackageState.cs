@@ -57,5 +57,19 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         ImportCompleted,
         // Names the meridian proxy (016) uses.
         Completed = ImportCompleted,
+        // Names the package part (010) uses; same value where they mean the same (its service
+        // and its tasks come from two versions).
+        NotStartedYet = Received,
+        Prepared = NotStartedYet,
+        ScanningPackage = Scanning,
+        ScanningComplete = Scanned,
+        Approved = ReadyForImport,
+        WaitingConversion = Approved,
+        ImportComplete = ImportCompleted,
+        Failed = 13,
+        ScannedWithErrors = Failed,
+        ReImporting = 14,
+        ReadyForIndexation = ReImporting,
+        Removing = 15,
     }
 }

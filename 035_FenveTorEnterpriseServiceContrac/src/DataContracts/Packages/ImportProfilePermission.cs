@@ -36,6 +36,12 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         Manage = 6,
         //This is a proxy permission by the client to enable the UI to provide an entry point for import profile configuration
         [EnumMember]
-        ConfigureImportProfile = 7
+        ConfigureImportProfile = 7,
+        // Names the package part (010) uses.
+        Read = View,
+        Admin = Manage,
+        Create = 8,
+        Update = 9,
+        Delete = 10,
     }
 }

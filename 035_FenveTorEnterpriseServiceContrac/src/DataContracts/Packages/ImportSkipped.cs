@@ -74,6 +74,29 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         /// Document has invalid reference from the project and hence cannot be imported in the target system
         /// </summary>
         [EnumMember]
-        InvalidReference
+        InvalidReference,
+        // Names the package part (010) uses.
+        MissingDependency = MissingDependencies,
+        ValidationError = ValidationFailed,
+        NoStatus = 20,
+        Unkown = 21,
+        Error = 22,
+        Examined = 23,
+        UserSelected = 24,
+        CannotReadContentFile = 25,
+        CannotUpdateProperties = 26,
+        ContentMissing = 27,
+        MissingContent = 28,
+        FailedMappingScript = 29,
+        FailedMappingScriptValidation = 30,
+        FolderOrArchiveNotAccessible = 31,
+        InvalidDocument = 32,
+        InvalidMeridianData = 33,
+        NotHybrid = 34,
+        NothingToDo = 35,
+        SkippedMissingReference = 36,
+        TargetProjectNotFound = 37,
+        UnhandledException = 38,
+        UnresolvedExternalDocument = 39,
     }
 }

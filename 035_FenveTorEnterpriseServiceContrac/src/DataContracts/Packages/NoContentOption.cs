@@ -22,6 +22,11 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         /// Document will not be imported however document information will go into target system to be used as reference
         /// </summary>
         [EnumMember]
-        AsReference = 2
+        AsReference = 2,
+        // Names the package part (010) uses.
+        NotToImport = Skip,
+        Required = 3,
+        StopImport = 4,
+        UseExisting = 5,
     }
 }

@@ -19,6 +19,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         [EnumMember]
         TargetProject = 0,
         [EnumMember]
-        EntireVault = 1
+        EntireVault = 1,
+        // Names the package part (010) uses.
+        WithinTargetFolder = TargetProject,
+        WithinHandoverFolder = 2,
     }
 }

@@ -28,6 +28,6 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         // Name used by the Explorer source adapter (008).
         Fail = Failed,
         // Names the vault module (009) uses.
-        Error = Failed,
+        Error = 8,
     }
 }

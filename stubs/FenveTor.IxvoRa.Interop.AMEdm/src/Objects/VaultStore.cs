@@ -8,7 +8,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     /// One vault of the in-memory server: its folders and documents by ID, kept for the life of the
     /// process. A vault is made on its first open, with an empty root folder.
     /// </summary>
-    internal sealed class VaultStore
+    internal sealed partial class VaultStore
     {
         private static readonly Dictionary<string, VaultStore> Vaults = new Dictionary<string, VaultStore>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, IAMFSObject> _objects = new Dictionary<string, IAMFSObject>(StringComparer.OrdinalIgnoreCase);

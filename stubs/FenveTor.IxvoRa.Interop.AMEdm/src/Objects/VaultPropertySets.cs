@@ -1,0 +1,116 @@
+// Stand-in for the vault server's COM objects (no COM here): the property sets of an in-memory vault and their definitions (added for the meridian proxy, 016).
+namespace FenveTor.IxvoRa.Interop.AMEdm
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    internal sealed partial class VaultStore
+    {
+        /// <summary>The names ("Set.Name") of every property a value was saved for.</summary>
+        public List<string> PropertyNames()
+        {
+            lock (_propertyValues)
+            {
+                return _propertyValues.Values.SelectMany(v => { lock (v) return v.Keys.ToList(); })
+                    .Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The property sets of a vault (IAMTableViewCollection): one set for each set name of the
+    /// properties values were saved for ("Custom.Title" makes the set Custom with the definition
+    /// Title), indexed from 0 or by name, each with an ID derived from its name.
+    /// </summary>
+    internal sealed class VaultPropertySets : VaultObjectHandler
+    {
+        private readonly List<KeyValuePair<string, List<string>>> _sets;
+
+        private VaultPropertySets(VaultStore store)
+        {
+            _sets = store.PropertyNames()
+                .Where(n => n.IndexOf('.') > 0)
+                .GroupBy(n => n.Substring(0, n.IndexOf('.')), StringComparer.OrdinalIgnoreCase)
+                .Select(g => new KeyValuePair<string, List<string>>(g.Key, g.Select(n => n.Substring(n.IndexOf('.') + 1)).ToList()))
+                .ToList();
+        }
+
+        public static object Create(VaultStore store)
+        {
+            return VaultObjectHandler.Create(new VaultPropertySets(store), @"IAMTableViewCollection\d*", "AMTableViewCollection", @"IAMTableView\d*");
+        }
+
+        public static object Find(VaultStore store, string objectID)
+        {
+            var sets = new VaultPropertySets(store);
+            int index = sets._sets.FindIndex(s => string.Equals(IDOf(s.Key), objectID, StringComparison.OrdinalIgnoreCase));
+            if (index < 0)
+                throw VaultStore.NotFound(objectID);
+            return sets.SetAt(index);
+        }
+
+        private static string IDOf(string setName)
+        {
+            return "{PS-" + setName.ToUpperInvariant() + "}";
+        }
+
+        private object SetAt(int index)
+        {
+            var set = _sets[index];
+            var handler = new VaultPropertySet(set.Value);
+            handler["Name"] = set.Key;
+            handler["ID"] = IDOf(set.Key);
+            return VaultObjectHandler.Create(handler, @"IAMPropertySet\d*", "AMPropertySet");
+        }
+
+        public int Count()
+        {
+            return _sets.Count;
+        }
+
+        public int get_Index(ref object Key)
+        {
+            if (Key is int)
+                return (int)Key >= 0 && (int)Key < _sets.Count ? (int)Key : -1;
+            string name = Convert.ToString(Key);
+            return _sets.FindIndex(s => string.Equals(s.Key, name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public object Item(ref object Key)
+        {
+            int index = get_Index(ref Key);
+            if (index < 0)
+                throw VaultStore.NotFound(Convert.ToString(Key));
+            return SetAt(index);
+        }
+
+        public string GetRowAMID(int objectIndex)
+        {
+            return IDOf(_sets[objectIndex].Key);
+        }
+    }
+
+    /// <summary>A property set (IAMPropertySet): its definitions by name.</summary>
+    internal sealed class VaultPropertySet : VaultObjectHandler
+    {
+        private readonly List<string> _names;
+
+        public VaultPropertySet(List<string> names)
+        {
+            _names = names;
+        }
+
+        public object GetPropertyDefWithName(string name)
+        {
+            string found = _names.FirstOrDefault(n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase));
+            if (found == null)
+                throw VaultStore.NotFound(this["Name"] + "." + name);
+            var handler = new VaultObjectHandler();
+            handler["Name"] = found;
+            handler["DisplayName"] = found;
+            handler["ID"] = "{PD-" + (this["Name"] + "." + found).ToUpperInvariant() + "}";
+            return VaultObjectHandler.Create(handler, @"DAMPropertyDef\d*", "AMPropertyDef", @"IAMPropertyDef\d*");
+        }
+    }
+}
