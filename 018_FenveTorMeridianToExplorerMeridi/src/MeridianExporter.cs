@@ -54,6 +54,7 @@ namespace FenveTor.MeridianToExplorer.Meridian
         {
             this.MeridianDmsSettings = meridianDmsSettings;
             this.EnablePerformanceTrace = enablePerformanceTrace;
+            BCTracePerDocument.Enabled = enablePerformanceTrace;
             // -1 means no data file has been written yet by this exporter.
             this.CurrentExportBatch = -1;
             this.DocDestinationProperties = docDestinationProperties;

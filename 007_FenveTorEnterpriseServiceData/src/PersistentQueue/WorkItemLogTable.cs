@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Notifications;
 using FenveTor.Logging;
 
@@ -28,6 +31,25 @@ namespace FenveTor.EnterpriseService.Data.PersistentQueue
         }
 
         public DataTable Table { get; private set; }
+
+        public int RowCount => Table.Rows.Count;
+
+        /// <summary>The documents whose row is Fail (the vault export retries them).</summary>
+        public IEnumerable<IncrementalPublishingItem> GetFailedDocumentIds()
+        {
+            lock (Table)
+            {
+                return Table.Rows.Cast<DataRow>()
+                    .Where(r => (string)r["Status"] == WorkItemStatus.Fail.ToString())
+                    .Select(r => new IncrementalPublishingItem { ItemId = (string)r["ItemID"], Name = r["ItemDetails"] as string })
+                    .ToList();
+            }
+        }
+
+        public void AddDocumentRow(Guid requestId, string documentId, string documentName, bool succeeded, string message, Exception exception = null)
+        {
+            AddDocumentRow(requestId.ToString(), documentId, documentName, succeeded, message, exception);
+        }
 
         /// <summary>
         /// Adds the row of one document: OK when it succeeded, else Fail with the exception's

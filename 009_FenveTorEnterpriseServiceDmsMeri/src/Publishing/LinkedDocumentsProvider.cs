@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.Meridian;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Relationships;
 using FenveTor.EnterpriseService.Dms.Meridian.Properties;
 using FenveTor.IxvoRa.Meridian.Server;
 using FenveTor.Publisher;

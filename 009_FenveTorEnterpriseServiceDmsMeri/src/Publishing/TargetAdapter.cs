@@ -17,7 +17,6 @@ using FenveTor.Publisher.Configurations;
 using FenveTor.Publisher.Metadata;
 using FenveTor.Publisher.Modules;
 using FenveTor.Supports;
-using FenveTor.MeridianProxy.Contracts;
 using FenveTor.MeridianProxy.Supports.AML;
 
 

@@ -4,7 +4,6 @@ using BciOISS = FenveTor.IxvoRa.Meridian.Server;
 using BCIxvoRa = FenveTor.IxvoRa.Meridian.Server;
 using TypeCode = System.TypeCode;
 using Hashtable = System.Collections.Hashtable;
-using FenveTor.IxvoRa.Meridian.Server.ObjectExtensions;
 
 namespace FenveTor.EnterpriseService.Dms.Meridian.Services
 {

@@ -1,16 +1,12 @@
 #region Using Directives
 
-using FenveTor.IxvoRa.Interop.Common.InnoTypes;
 using FenveTor.IxvoRa.Interop.AMEdm;
 using FenveTor.IxvoRa.Interop.AMOm;
 using FenveTor.IxvoRa.Meridian.Server;
 using BCMeridian = FenveTor.IxvoRa.Meridian;
 
-using FenveTor.Publisher.DmsProvider;
-using FenveTor.Publisher.Explorer;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.Logging;
-using FenveTor.ServerUtility.Core;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.ItemProvider;

@@ -101,7 +101,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 
         public AS_EXPORTPACKAGE_STATUS_VALUES Status
         {
-            get { return _ep.Status; }
+            get { return (AS_EXPORTPACKAGE_STATUS_VALUES)_ep.Status; }
         }
 
         public void Abort()

@@ -260,7 +260,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 		{
             List<string> extraFields = new List<string>();
 			// With a null or empty document list, no repository is opened.
-			List<CydetorCollectionEntry> packageDocuments = WcfServiceCatalog.Wcf.Catalog.GetService<IBCCollectionsService>().GetCollectionDocuments(repositoryName, _packageID, extraFields);
+			List<CydetorCollectionEntry> packageDocuments = ServerUtility.WcfServiceCatalog.Wcf.Catalog.GetService<IBCCollectionsService>().GetCollectionDocuments(repositoryName, _packageID, extraFields);
 
 			if (packageDocuments != null && packageDocuments.Count > 0)
 			{
@@ -382,7 +382,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 								{
 									// Has no effect when the project metadata does not implement
 									// IBCExportPackageEvents.
-									var v = Utils.QueryInterface<IBCExportPackageEvents>(s.UnderlyingObject);
+									var v = FenveTor.IxvoRa.Meridian.Utils.QueryInterface<IBCExportPackageEvents>(s.UnderlyingObject);
 
 									if (v != null)
 									{

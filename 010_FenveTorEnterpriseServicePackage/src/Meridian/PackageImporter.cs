@@ -330,7 +330,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 		/// <summary>
 		/// The separator defaults to "::" when none is configured.
 		/// </summary>
-		private string _RevisionSeparator = String.IsNullOrEmpty(Nebula.Custom.ImportRevisionSeparator) ? "::" : Nebula.Custom.ImportRevisionSeparator;
+		private string _RevisionSeparator = String.IsNullOrEmpty(Common.Supports.Nebula.Custom.ImportRevisionSeparator) ? "::" : Common.Supports.Nebula.Custom.ImportRevisionSeparator;
 
 		private void UpdateRevision(BCDocument bcDoc, string documentTypeName, string documentName, string revisionNumber, List<PropertyValue> properties, string pathSourceContent, string pathRenditionContent, bool importTitleBlocks)
 		{
@@ -520,7 +520,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 					using (BCPropertyFilter filter = folderQuery.NewPropertyFilter())
 					{
 						filter.Property = MeridianProxy.Supports.AML.AMLHelper.GetPropertyDefByFullName(this.Repository, projectNumberProperty);
-						filter.Operator = OperatorKind.opEqualTo;
+						filter.Operator = FenveTor.IxvoRa.Meridian.Server.OperatorKind.opEqualTo;
 						filter.Value = projectNumberValue;
 						using (var folders = this.Repository.ExecuteFolderQuery(folderQuery))
 						{
@@ -593,11 +593,11 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 						// A blank document number matches documents whose property is empty.
 						if (string.IsNullOrWhiteSpace(documentNumber))
 						{
-							filter.Operator = OperatorKind.opIsEmpty;
+							filter.Operator = FenveTor.IxvoRa.Meridian.Server.OperatorKind.opIsEmpty;
 						}
 						else
 						{
-							filter.Operator = OperatorKind.opEqualTo;
+							filter.Operator = FenveTor.IxvoRa.Meridian.Server.OperatorKind.opEqualTo;
 							filter.Value = documentNumber.Trim();
 						}
 

@@ -411,12 +411,12 @@ namespace FenveTor.EnterpriseService.Packages.Services
             DbImportPackageDao dao = PersistanceHelper.GetDao<DbImportPackageDao>();
             filters = AddPermissionFilter(filters, bcUserID, ImportProfilePermission.Read);
             return dao.LoadDistinctImportPackageValues(
-                propertyToLoad: property,
-                filterItems: filters,
-                sortAscending: sortAsc,
+                property: property,
+                filters: filters,
+                sortAsc: sortAsc,
                 pageIndex: pageIndex,
                 pageSize: pageSize,
-                actualCount: out totalCount);
+                totalCount: out totalCount);
         }
 
         public ImportPackage GetImportPackage(int bcUserID, int packageID)
@@ -858,7 +858,7 @@ namespace FenveTor.EnterpriseService.Packages.Services
                     throw new ArgumentException("repositoryName");
             }
 
-            List<ImportProfile> profiles = PersistanceHelper.GetDao<DbImportProfileDao>().GetImportProfiles(ignorePermissions: -1, inRepositoryID: repositoryID,repositoryName: null);
+            List<ImportProfile> profiles = PersistanceHelper.GetDao<DbImportProfileDao>().GetImportProfiles(profileID: -1, repositoryID: repositoryID,name: null);
             if (bcUserID >= 0)
             {
                 List<int> profileIds = GetAllowedProfileIDs(bcUserID, permission);

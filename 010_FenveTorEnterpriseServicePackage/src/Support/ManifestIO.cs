@@ -46,7 +46,7 @@ namespace FenveTor.EnterpriseService.Packages.Support {
         /// <returns></returns>
         public static Package ReadManifestFromFile(string filePath, ImportProfile profile) {
             // A missing file is reported before the extension is checked.
-            if (!File.Exists(filePath)) {
+            if (!System.IO.File.Exists(filePath)) {
                 throw new FileNotFoundException(filePath);
             }
 

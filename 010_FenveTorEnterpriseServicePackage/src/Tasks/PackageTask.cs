@@ -131,13 +131,13 @@ namespace FenveTor.EnterpriseService.Packages.Tasks
 
                 // update in PS
                 var package = PersistanceHelper.GetDao<DbImportPackageDao>()
-                    .GetImportPackage(PackageID);
+                    .GetImportPackage(PackageID, -1, null);
                 var importProfile = PersistanceHelper.GetDao<DbImportProfileDao>()
                     .GetImportProfile(package.ProfileID);
                 // TargetVault is passed as it stands, so this call expects ExecuteCore to have
                 // loaded the vault already. The package is re-read above so the handler sees the
                 // status just written.
-                Utils.Invoke_ImportPackageChangeState(TargetVault, package, importProfile, fromState, requestedByUser);
+                MeridianProxy.Supports.Utils.Invoke_ImportPackageChangeState(TargetVault, package, importProfile, fromState, requestedByUser);
 
                 // The registry is read on every call, so extended logging can be switched on
                 // without restarting the service.
@@ -270,7 +270,7 @@ namespace FenveTor.EnterpriseService.Packages.Tasks
             try
             {
                 ReportMessage(ImportPackageResources.PROGRESS_Initializing);
-                Package = ImportPackageDao.GetImportPackage(PackageID);
+                Package = ImportPackageDao.GetImportPackage(PackageID, -1, null);
                 // The package must load first because the profile and mapping are looked up by its
                 // ProfileID.
                 if (Package == null) throw new Exception("Package not found");

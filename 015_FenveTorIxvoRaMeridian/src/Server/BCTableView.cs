@@ -61,6 +61,9 @@ namespace FenveTor.IxvoRa.Meridian.Server
             get { return TheTableView.ColumnCount; }
         }
 
+        // All rows (018 reads whole table views).
+        public Array GetMultipleRowColumns() => GetMultipleRowColumns(0, RowCount);
+
         public Array GetMultipleRowColumns(int startIndex, int numberOfObjects)
         {
             // A null COM result becomes an empty jagged array, so callers never get null.

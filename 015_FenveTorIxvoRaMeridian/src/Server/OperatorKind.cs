@@ -35,5 +35,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         // Names the package part (010) uses.
         opEqualTo = OP_EQUALS,
         opIsEmpty = OP_EMPTY,
+        // Name the vault-to-Explorer export (018) uses.
+        opEquals = OP_EQUALS,
     }
 }

@@ -12,6 +12,7 @@ using FenveTor.MeridianToExplorer.Common;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
 using FenveTor.MeridianToExplorer.Common.Support;
 using FenveTor.MeridianToExplorer.Meridian.Support;
+using DataType = FenveTor.MeridianToExplorer.Common.DataObjects.DataType;
 
 
 namespace FenveTor.MeridianToExplorer.Meridian.Readers

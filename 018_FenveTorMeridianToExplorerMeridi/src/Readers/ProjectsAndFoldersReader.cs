@@ -4,13 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
 using FenveTor.IxvoRa.Meridian.Server;
-using FenveTor.EnterpriseService.Common.Logging;
 using FenveTor.MeridianToExplorer.Common;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
-using FenveTor.MeridianToExplorer.Common.Helpers;
 using FenveTor.MeridianToExplorer.Common.Support;
 using FenveTor.MeridianToExplorer.Meridian.Support;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
+using DataType = FenveTor.MeridianToExplorer.Common.DataObjects.DataType;
 
 namespace FenveTor.MeridianToExplorer.Meridian.Readers
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using BCIxvoRa = FenveTor.IxvoRa.Meridian.Server;
-using FenveTor.IxvoRa.Meridian.Server.ObjectExtensions;
 using FileSystemObject = FenveTor.IxvoRa.Meridian.Server.BCFSObject;
 using FenveTor.IxvoRa.Meridian.Client;
 using FenveTor.IxvoRa.Meridian.Scripting;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FenveTor.EnterpriseService.Afx;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Licensing;

@@ -6,12 +6,10 @@ using System.IO;
 using FenveTor.EnterpriseService.Contracts;
 using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
-using FenveTor.EnterpriseService.Contracts.Authentication;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.Data;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ContractorPortal;
 using FenveTor.EnterpriseService.Dms.Meridian.Helpers;
-using FenveTor.EnterpriseService.Afx;
 using FenveTor.EnterpriseService.Dms.Meridian.ContractorPortal.Helpers;
 
 namespace FenveTor.EnterpriseService.Dms.Meridian.ContractorPortal.Services

@@ -9,28 +9,18 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Tasks.UserManagement
 
     using FenveTor.EnterpriseService.Contracts.Dms;
     using FenveTor.EnterpriseService.Contracts.DataContracts;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Dms;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
-    using FenveTor.EnterpriseService.Contracts.MessageContracts;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
-    using FenveTor.EnterpriseService.Common.Messaging;
-    using FenveTor.EnterpriseService.Common.Support.Collections;
     using FenveTor.EnterpriseService.Common.Supports;
-    using FenveTor.EnterpriseService.Common.Exceptions;
-    using FenveTor.EnterpriseService.ClientProxies.Meridian;
     using FenveTor.EnterpriseService.Data.Security;
     using FenveTor.EnterpriseService.Data;
-    using FenveTor.Publisher.DataContracts.Data.Repository;
 
     using FenveTor.EnterpriseService.ServerUtility.Persistance;
     using FenveTor.EnterpriseService.TaskManagement.Tasks;
     using FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
     using FenveTor.MeridianToExplorer.Meridian;
-    using FenveTor.EnterpriseService.ServerUtility.ActiveDirectory;
     using FenveTor.EnterpriseService.Data.UserPreferences;
     using FenveTor.EnterpriseService.Common;
-    using FenveTor.EnterpriseService.Common.Mapping;
-    using FenveTor.EnterpriseService.Common.ExtensionMethods;
 
 
     /// <summary>

@@ -10,25 +10,17 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Tasks.UserManagement
 
     using FenveTor.EnterpriseService.Contracts.Dms;
     using FenveTor.EnterpriseService.Contracts.DataContracts;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Dms;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
-    using FenveTor.EnterpriseService.Contracts.MessageContracts;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
-    using FenveTor.EnterpriseService.Common.Messaging;
-    using FenveTor.EnterpriseService.Common.Support.Collections;
     using FenveTor.EnterpriseService.Common.Supports;
-    using FenveTor.EnterpriseService.Common.Exceptions;
-    using FenveTor.EnterpriseService.ClientProxies.Meridian;
     using FenveTor.MeridianProxy;
     using FenveTor.EnterpriseService.Data.Security;
     using FenveTor.EnterpriseService.Data;
-    using FenveTor.EnterpriseService.Common.ExtensionMethods;
 
 
     using FenveTor.EnterpriseService.TaskManagement.Tasks;
     using FenveTor.EnterpriseService.ServerUtility.Persistance;
     using FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
-    using FenveTor.Publisher.DataContracts.Data.Repository;
 
     using FenveTor.MeridianToExplorer.Meridian;
     using FenveTor.EnterpriseService.Data.UserPreferences;

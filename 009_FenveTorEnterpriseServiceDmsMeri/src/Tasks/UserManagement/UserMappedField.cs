@@ -8,21 +8,17 @@ using System.Runtime.CompilerServices;
 namespace FenveTor.EnterpriseService.Dms.Meridian.Tasks.UserManagement
 {
     using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
-    using FenveTor.EnterpriseService.Contracts.DataContracts.Dms;
     using FenveTor.EnterpriseService.Contracts.DataContracts.MicrosoftDirectory;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Security;
     using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
     using FenveTor.EnterpriseService.Contracts.Dms;
-    using FenveTor.EnterpriseService.Contracts.MessageContracts;
     using FenveTor.EnterpriseService.Data;
     using FenveTor.EnterpriseService.Data.Security;
     using FenveTor.EnterpriseService.Data.UserPreferences;
     using FenveTor.EnterpriseService.ServerUtility.Persistance;
     using FenveTor.EnterpriseService.TaskManagement.Tasks;
-    using FenveTor.MeridianToExplorer.Common.BlueCDocTypes;
     using FenveTor.MeridianToExplorer.Explorer;
     using FenveTor.MeridianToExplorer.Meridian;
-    using FenveTor.Publisher.DataContracts.Data.Repository;
     
     internal class UserMappedField
     {

@@ -98,5 +98,11 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         Draft = 125,
         DraftInternal = 126,
         UnknownInWorkflow = 127,
+        // Names the vault-to-Explorer export (018) uses for the state of a revision.
+        [EnumMember]
+        NoSpecific = 128,
+        [EnumMember]
+        WorkInProgress = 129,
+        Obsolete = Retired,
     }
 }
