@@ -440,15 +440,15 @@ namespace FenveTor.Hyperion
                                                     typeof(EnterprisePreferenceApi),
                                                     // typeof(FileSystemApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(MobileApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(MonitorApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(MonitorApi),
                                                     // typeof(PublishJobApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     typeof(PublishJobKickApi),
-                                                    // typeof(PublishQueueApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(PublishQueueApi),
                                                     // typeof(RenditionApi), -- left out: nothing in the repo says what this API class holds.
                                                     // typeof(RepositoryApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(ScheduleApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(ProjectPortalApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(SharePointApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(ScheduleApi),
+                                                    typeof(ProjectPortalApi),
+                                                    typeof(SharePointApi),
                                                     // typeof(SynchJobApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(SystemConfigApi), -- left out: nothing in the repo says what this API class holds.
                                                     // 8. User and Group Api
@@ -462,7 +462,7 @@ namespace FenveTor.Hyperion
                                                     // typeof(ImportPackagesApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(Meridian360Api), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(SiteCacheApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(AnalyticsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(AnalyticsApi),
                                                     // typeof(LayerTranslationApi) -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                 });
             

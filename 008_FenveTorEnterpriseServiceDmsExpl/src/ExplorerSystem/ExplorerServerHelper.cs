@@ -1,7 +1,7 @@
 using FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.ExplorerServer;
-using FenveTor.ExplorerServer.DaldeVik;
+using static FenveTor.ExplorerServer.DaldeVik;
 using FenveTor.ExplorerServer.Services.Administration;
 using FenveTor.ExplorerServer.Services.Collections;
 using FenveTor.ExplorerServer.Services.Explorer;

@@ -1,12 +1,8 @@
-using FenveTor.Data;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
-using FenveTor.Explorer.Common.BusinessObjects.Composite;
-using FenveTor.Explorer.Common.BusinessObjects.Dimensions;
 using FenveTor.Explorer.Common.Supports;
 using FenveTor.EnterpriseService.Contracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Dms;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
@@ -24,7 +20,6 @@ using FenveTor.EnterpriseService.Dms.Explorer.Services;
 using FenveTor.EnterpriseService.Dms.Explorer.Support;
 using FenveTor.EnterpriseService.Packages;
 using FenveTor.EnterpriseService.Packages.Meridian;
-using FenveTor.EnterpriseService.Security;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
@@ -37,6 +32,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 
 namespace FenveTor.EnterpriseService.Dms.Explorer.Publishing
 {
@@ -412,7 +408,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Publishing
             if (PublishingConfiguration.TargetDmsCategory == DmsCategory.FileSystem || PublishingConfiguration.Behavior == PublishBehavior.CreatePackage ||
                 PublishingConfiguration.FileSystemAdaptorSettings.DataPackageSetttings.IsDataPackage)
             {
-                List<DmsEntityReference> entityReferences = ExplorerServerHelper.PublishService.ExportReferences(repositoryName, category, globalID);
+                List<DmsEntityReference> entityReferences = ExplorerServerHelper.PublishService.ExportReferences(repositoryName, category, globalID, false, 0, -1);
                 workItem.ExtendedData.Relations.AddRange(entityReferences);
 
                 List<DmsTagDocRelation> tagdocRelations = ExplorerServerHelper.PublishService.ExportTagDocRelationsGlobalIDs(repositoryName, category, globalID);
@@ -429,7 +425,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Publishing
             // Files written here survive only until the next work item.
             string destinationPath = System.IO.Path.Combine(JobConfiguration.TemporaryPath, @"ICESource");
 
-            List<DmsEntityReference> entityReferences = ExplorerServerHelper.PublishService.ExportReferences(repositoryName, category, globalID, true);
+            List<DmsEntityReference> entityReferences = ExplorerServerHelper.PublishService.ExportReferences(repositoryName, category, globalID, true, 0, -1);
             foreach (var relation in entityReferences)
             {
                 string relatedGlobalID = relation.RelatedGlobalID;

@@ -23,6 +23,7 @@ using System.Data.SqlTypes;
 using System.IO;
 using System.Linq;
 using System.Security.Principal;
+using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 
 namespace FenveTor.EnterpriseService.Dms.Explorer.Publishing
 {

@@ -7,8 +7,6 @@ using FenveTor.Explorer.Common;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.Explorer.Common.BusinessObjects.Items;
-using FenveTor.Explorer.Common.CollectionContracts;
-using FenveTor.Explorer.Common.CommonContracts;
 using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Dms.Explorer.Support;
@@ -16,7 +14,6 @@ using System.ServiceModel;
 using FenveTor.EnterpriseService.Dms.Explorer.ExplorerSystem;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.ServerUtility.Inspectors;
-using FenveTor.Explorer.Common.RetrievalContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 namespace FenveTor.EnterpriseService.Dms.Explorer.Services
 {

@@ -7,14 +7,11 @@ using FenveTor.EnterpriseService.Dms.Explorer.ExplorerSystem;
 using FenveTor.EnterpriseService.Dms.Explorer.Support;
 using FenveTor.EnterpriseService.Dms.Explorer.Tasks.Business;
 using FenveTor.EnterpriseService.ServerUtility;
-using FenveTor.EnterpriseService.ServerUtility.Calls;
 using FenveTor.EnterpriseService.ServerUtility.Inspectors;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
-using FenveTor.EnterpriseService.TaskManagement.TaskExecution;
+using static FenveTor.EnterpriseService.TaskManagement.TaskExecution;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Items;
-using FenveTor.Explorer.Common.CommonContracts;
-using FenveTor.Explorer.Common.RetrievalContracts;
 using System.Diagnostics.CodeAnalysis;
 using System.ServiceModel;
 namespace FenveTor.EnterpriseService.Dms.Explorer.Services

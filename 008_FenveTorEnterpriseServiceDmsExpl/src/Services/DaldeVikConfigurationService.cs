@@ -36,9 +36,6 @@ using FenveTor.EnterpriseService.Dms.Explorer.Tasks.IFilterCrawler;
 using FenveTor.EnterpriseService.Dms.Explorer.Tasks.ImportContent;
 using FenveTor.EnterpriseService.Dms.Explorer.Tasks.Purging;
 using FenveTor.EnterpriseService.Dms.Explorer.Tasks.Thumbnails;
-using FenveTor.EnterpriseService.Dms.Explorer.Tasks.UpdateFullTextCatalogs;
-using FenveTor.EnterpriseService.Dms.Explorer.Tasks.UpdateHotspots;
-using FenveTor.EnterpriseService.Persistance;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.ServerUtility.Inspectors;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
@@ -353,6 +350,28 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Services
         public List<DmsMetaDataDefinition> GetObjectTagReferenceTypes(DmsSpecification systemSpec)
         {
             return GetObjectTagReferenceTypesCore(systemSpec, true);
+        }
+
+        /// <summary>
+        /// The folder tree of a repository is the root folders of its import sources; the root
+        /// path ("" or "\\") lists them, and they have no sub folders of their own here.
+        /// </summary>
+        public List<string> GetSubFolderNames(DmsSpecification spec, string folderPath)
+        {
+            if (!string.IsNullOrEmpty((folderPath ?? string.Empty).Trim('\\')))
+                return new List<string>();
+            return ExplorerServerHelper.ConfigurationService.GetImportSourceRootFolders(spec.Name).Select(p => p.Name).ToList();
+        }
+
+        /// <summary>
+        /// The ID of the root folder named by the path, or an empty string when there is none.
+        /// </summary>
+        public string GetFolderIDFromPath(DmsSpecification spec, string folderPath)
+        {
+            var name = (folderPath ?? string.Empty).Trim('\\');
+            var folder = ExplorerServerHelper.ConfigurationService.GetImportSourceRootFolders(spec.Name)
+                .FirstOrDefault(p => p.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
+            return folder != null ? folder.ID : string.Empty;
         }
 
         public List<ScheduleSpecDto> LoadRepositoryTask(string repositoryName, ScheduledTaskType tasktype)

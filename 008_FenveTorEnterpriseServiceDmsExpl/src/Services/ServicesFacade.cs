@@ -1,6 +1,7 @@
 using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
+using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 
 namespace FenveTor.EnterpriseService.Dms.Explorer.Services
 {

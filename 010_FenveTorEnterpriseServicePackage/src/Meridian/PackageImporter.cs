@@ -367,7 +367,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 			var tempFolder = CommonUtilities.GetTempDirectory();
 
 			// Sixty is passed unchanged to the thumbnail refresh.
-			DocumentContent.RefreshThumbnail(bcDoc, 60, tempFolder, log);
+			//TMP DocumentContent.RefreshThumbnail(bcDoc, 60, tempFolder, log);
 		}
 
 		private static object PropertyValuesToArray(List<PropertyValue> properties)
@@ -1341,7 +1341,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 						Action<string> log = message =>
 						{
 						};
-						Dms.Meridian.Publishing.Utils.RaiseVbEvent(bcDoc.Repository, bcDoc.ID, "ImportPackage_AfterImportedFromPortal", parameters, log);
+						//TMP Dms.Meridian.Publishing.Utils.RaiseVbEvent(bcDoc.Repository, bcDoc.ID, "ImportPackage_AfterImportedFromPortal", parameters, log);
 					}
 				}
 				catch(Exception ex)

@@ -148,7 +148,7 @@ namespace FenveTor.EnterpriseService.Packages.Support
                         address.LocalPath, "*", SearchOption.AllDirectories))
                     {
                         var relativePath = file.Substring(rootPath.Length).
-                            TrimStart(new char[]{'\\'});
+                            TrimStart(new char[]{'\\', '/'});
                         list.Add(relativePath);
                     }
 

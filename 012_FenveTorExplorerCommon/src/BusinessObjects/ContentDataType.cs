@@ -63,5 +63,13 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         Xod = PDFTronXOD,
         Original = MainContent,
         OriginalImage = Thumbnail,
+        // Names the DMS Explorer module (008) uses.
+        File = MainContent,
+        HighResolution = 13,
+        NoType = 14,
+        // Names the vault-to-Explorer import (017) uses: the stream itself, and redlines.
+        Stream = MainContent,
+        FileData = MainContent,
+        Markup = Redlines,
     }
 }

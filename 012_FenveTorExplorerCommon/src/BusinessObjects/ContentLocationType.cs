@@ -22,5 +22,8 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         ReferencedServer = 5,
         Unc = 6,
         Unknown = 7,
+        // Names the DMS Explorer module (008) uses.
+        Local = Unc,
+        Hybrid = MeridianStreamFolder,
     }
 }

@@ -34,5 +34,17 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         RenditionPDF = Rendition,
         // Names the EDM domain (034) uses.
         Content = RevisionContent,
+        // Names the DMS Explorer module (008) uses.
+        Content000 = 7,
+        ContentSingle = 8,
+        OriginalFile = 9,
+        PDF = 10,
+        Hybrid = HybridPart,
+        PrimaryContentSource = RevisionContent,
+        Source = RevisionContent,
+        Preview = Rendition,
+        // Names the vault-to-Explorer import (017) uses.
+        Main = RevisionContent,
+        Markup = Rendition,
     }
 }

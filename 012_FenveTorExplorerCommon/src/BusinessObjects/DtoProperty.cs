@@ -80,5 +80,8 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         RevisionParentDocumentID = 21,
         SystemPropertyAffected = 22,
         TagNumber = 23,
+        // Names the DMS Explorer module (008) uses.
+        IDENTITY = 24,
+        TAGNAME = 25,
     }
 }

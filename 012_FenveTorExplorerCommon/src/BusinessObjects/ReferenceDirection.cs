@@ -29,5 +29,11 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         ImmediateChildren = OutGoing,
         ImmediateParents = Incoming,
         In = Incoming,
+        // Names the DMS Explorer module (008) uses.
+        Child = Incoming,
+        Source = Incoming,
+        Destination = OutGoing,
+        // Name the vault-to-Explorer import (017) uses.
+        Outgoing = OutGoing,
     }
 }

@@ -31,6 +31,14 @@ namespace FenveTor.Hyperion.Business
             return DiscoveryFactory.CreateChannel<TServiceContract>(machineName, config != null ? config.Port : LocalDtos.BCESLocDto.DEFAULT_PORT, null, null, 20);
         }
 
+        /// <summary>
+        /// A channel to the service on a registered cluster machine.
+        /// </summary>
+        public static ServiceClientWrapper<TServiceContract> GetServiceClientContract<TServiceContract>(EnterpriseService.Contracts.DataContracts.Clusters.ClusterConfig cluster) where TServiceContract : class
+        {
+            return DiscoveryFactory.CreateChannel<TServiceContract>(cluster.Server, cluster.Port, cluster.UPN, null, 20);
+        }
+
         public static ServiceClientWrapper<IUserManagementService> GetUserManagementClientContract() => GetServiceClientContract<IUserManagementService>();
         public static ServiceClientWrapper<IMeridianConfiguration> GetBCMeridianConfigClientContract() => GetServiceClientContract<IMeridianConfiguration>();
         public static ServiceClientWrapper<IConfigurationService> GetConfigurationClientContract() => GetServiceClientContract<IConfigurationService>();

@@ -13,7 +13,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Notifications;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Packages;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ResourceContents;
 using FenveTor.EnterpriseService.Contracts.Discovery;
-using FenveTor.EnterpriseService.Contracts.Identity;
 using FenveTor.Hyperion.Services.Inspectors;
 
 namespace FenveTor.Hyperion.Services

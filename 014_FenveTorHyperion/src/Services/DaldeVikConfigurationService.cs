@@ -13,7 +13,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings.DbInde
 using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings.Export;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings.IFilterCrawler;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Scheduler;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Faceting;
 using FenveTor.EnterpriseService.Contracts.Discovery;
 
 namespace FenveTor.Hyperion.Services

@@ -44,6 +44,17 @@ namespace FenveTor.Hyperion.Services
             }
         }
 
+        // Member of the newer contract: the same, limited to one target vault.
+        [ServiceOperationBehavior(true)]
+        public IList<ImportProfile> GetImportProfilesWhereUserHasPermissionFilterByVault(string targetDmsName, int bcUserID, ImportProfilePermission permission)
+        {
+            var userToUse = SecurityUtils.User.BCID;
+            using (var context = GetClientContract())
+            {
+                return context.Client.GetImportProfilesWhereUserHasPermissionFilterByVault(targetDmsName, userToUse, permission);
+            }
+        }
+
         /// <summary>
         /// From here every operation throws NotImplementedException and nothing reaches the back
         /// end. That includes operations carrying ServiceOperationBehavior and those taking a

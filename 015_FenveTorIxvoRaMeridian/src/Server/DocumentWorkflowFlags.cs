@@ -52,5 +52,8 @@ namespace FenveTor.IxvoRa.Meridian.Server
         // Names the package part (010) uses.
         InProgress = DWFS_UNDERCHANGE,
         InSignature = DWFS_INREVIEW,
+        // Names the vault-to-Explorer export (018) uses.
+        WorkflowNone = DWFS_UNKNOWN,
+        CWFActive = DWFS_CDWF,
     }
 }

@@ -8,7 +8,7 @@ using FenveTor.Explorer.Common;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
 using FenveTor.MeridianToExplorer.Explorer;
 using FenveTor.MeridianToExplorer.Explorer.DataAccess;
-using FenveTor.MeridianToExplorer.Explorer.Import;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.MeridianToExplorer.Explorer.Import;
 using FenveTor.Supports;
 
 namespace FenveTor.MeridianToExplorer.Explorer

@@ -6,6 +6,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.Logging;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
+using DataType = FenveTor.MeridianToExplorer.Common.DataObjects.DataType;
 using FenveTor.MeridianToExplorer.Explorer.DataAccess;
 using FenveTor.MeridianToExplorer.Oracle.Tables;
 using Oracle.DataAccess.Client;

@@ -7,6 +7,7 @@ using System.Linq;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
+using DataType = FenveTor.MeridianToExplorer.Common.DataObjects.DataType;
 using FenveTor.MeridianToExplorer.Sql.Tables;
 
 namespace FenveTor.MeridianToExplorer.Sql

@@ -48,5 +48,15 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		Vault = Meridian,
 		// Name the package part (010) uses.
 		MeridianEnterprise = Meridian,
+		// Names used by 014 (web application).
+		Projectportal = ProjectPortal,
+		IntelliObject = 12,
+		ExportOnly = 13,
+		ImportOnly = 14,
+		// Names the DMS Explorer module (008) uses.
+		DaldeVik = Explorer,
+		MeridianProject = 15,
+		Model = 16,
+		Server = 17,
 	}
 }

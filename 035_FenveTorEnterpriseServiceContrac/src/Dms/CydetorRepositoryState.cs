@@ -14,6 +14,9 @@ namespace FenveTor.EnterpriseService.Contracts.Dms
 		/// </summary>
 		Available,
 		NotFound,
-		NotAvailable
+		NotAvailable,
+		// Names the DMS Explorer module (008) uses.
+		Error = 3,
+		UpgradeRequired = 4,
 	}
 }

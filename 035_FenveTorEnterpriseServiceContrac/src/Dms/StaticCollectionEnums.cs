@@ -76,7 +76,16 @@ namespace FenveTor.EnterpriseService.Contracts.Dms
         /// </summary>
         Sending = 6,
         // Status the PortalExport shell (019) exports a package with: picked up by the export job.
-        AutoPickup = 7
+        AutoPickup = 7,
+        // The name 008's BCDataPackageService (another version) gives the contract's default,
+        // Current: no status given, so the package is exported instead of only changing state.
+        Unknown = -1,
+        // 008's names (another version) for the package run: being sent, ended with errors,
+        // published and waiting for its finalization, turned down by the recipient.
+        InProcess = Sending,
+        EndedWithErrors = Failed,
+        Released = 8,
+        Rejected = 9
     }
 
     /// <summary>
@@ -99,5 +108,7 @@ namespace FenveTor.EnterpriseService.Contracts.Dms
         Unspecified = 6,
         // Name 014 and 019 use.
         DataPackage = Package,
+        // Names the DMS Explorer module (008) uses.
+        Public = Collection,
     }
 }

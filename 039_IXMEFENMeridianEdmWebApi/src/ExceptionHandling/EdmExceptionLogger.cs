@@ -12,7 +12,7 @@ namespace IXMEFEN.MeridianEdm.Web.Api.ExceptionHandling
     /// </summary>
     public class EdmExceptionLogger : ExceptionLogger
     {
-        private static readonly ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         private readonly IExceptionMapper _exceptionMapper;
 
         public EdmExceptionLogger(IExceptionMapper exceptionMapper)
@@ -27,9 +27,9 @@ namespace IXMEFEN.MeridianEdm.Web.Api.ExceptionHandling
             var what = request != null ? request.Method + " " + request.RequestUri : "(no request)";
 
             if (EdmExceptionHandler.GetStatusCode(exception) == HttpStatusCode.InternalServerError)
-                Log.Error("Request failed: " + what, context.Exception);
+                Logger.Error("Request failed: " + what, context.Exception);
             else
-                Log.Warn("Request refused: " + what + ": " + exception.Message);
+                Logger.Warn("Request refused: " + what + ": " + exception.Message);
         }
     }
 }

@@ -56,10 +56,10 @@ namespace FenveTor.MeridianToExplorer.Common.DataObjects
     /// the statements run on the table afterwards.
     /// </summary>
     [Serializable]
-    public class NullDColumn : DColumn
+    public class NullDColumn : MappedDColumn
     {
         public NullDColumn(string columnName, DataType dataType, int length = 0)
-            : base(columnName, dataType, length)
+            : base(new DColumn(columnName, dataType, length), columnName)
         {
         }
     }

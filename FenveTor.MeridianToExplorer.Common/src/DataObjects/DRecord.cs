@@ -31,6 +31,18 @@ namespace FenveTor.MeridianToExplorer.Common.DataObjects
             Values.Add(value);
         }
 
+        /// <summary>Adds the value, or valueIfNull when it is null or DBNull.</summary>
+        public void AddValue(object value, object valueIfNull)
+        {
+            Values.Add(value.IsNullOrDbNull() ? valueIfNull : value);
+        }
+
+        /// <summary>Adds a date as its ticks; anything that is no date as null.</summary>
+        public void AddDateTimeValueAsTicks(object value)
+        {
+            Values.Add(value is DateTime date ? (object)date.Ticks : null);
+        }
+
         public void AddValueRange(IEnumerable<object> values)
         {
             Values.AddRange(values);

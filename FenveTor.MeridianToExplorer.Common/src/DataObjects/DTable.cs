@@ -47,20 +47,21 @@ namespace FenveTor.MeridianToExplorer.Common.DataObjects
         }
 
         /// <summary>
-        /// Adds a column at the end and fills it in every record with the value calculated from
-        /// that record.
+        /// Adds a column and fills it in every record with the value calculated from that record.
+        /// The column goes at the given position, or at the end for -1.
         /// </summary>
-        public void AddCalculatedColumnWithValues(DColumn column, Func<DRecord, object> calculateValue)
+        public void AddCalculatedColumnWithValues(DColumn column, Func<DRecord, object> calculateValue, int position = -1)
         {
-            AddColumn(column);
-            var index = _columns.Count - 1;
-            foreach (var record in _records)
+            if (column == null) throw new ArgumentNullException(nameof(column));
+            var index = position < 0 || position > _columns.Count ? _columns.Count : position;
+            var values = _records.Select(calculateValue).ToList();
+            _columns.Insert(index, column);
+            for (var i = 0; i < _records.Count; i++)
             {
-                var value = calculateValue(record);
+                var record = _records[i].Values;
                 // Records shorter than the columns get empty values up to the new column.
-                while (record.Values.Count < index) record.Values.Add(null);
-                if (record.Values.Count == index) record.Values.Add(value);
-                else record.Values[index] = value;
+                while (record.Count < index) record.Add(null);
+                record.Insert(index, values[i]);
             }
         }
 
@@ -83,5 +84,7 @@ namespace FenveTor.MeridianToExplorer.Common.DataObjects
         }
 
         public int GetSourcePropertyIndex(string propertyName) => _columns.GetSourcePropertyIndex(propertyName);
+
+        public int GetSourcePropertyIndexIfAvailable(string propertyName) => _columns.GetSourcePropertyIndexIfAvailable(propertyName);
     }
 }

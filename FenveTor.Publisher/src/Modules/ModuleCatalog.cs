@@ -23,7 +23,7 @@ namespace FenveTor.Publisher.Modules
         public static Type FindAdapterType(DmsCategory category, Type adapterBaseType)
         {
             return GetLoadableTypes()
-                .Where(t => !t.IsAbstract && adapterBaseType.IsAssignableFrom(t))
+                .Where(t => IsConcrete(adapterBaseType, t))
                 .FirstOrDefault(t =>
                 {
                     var attribute = (PublishingModuleAttribute)Attribute.GetCustomAttribute(t, typeof(PublishingModuleAttribute), false);
@@ -37,7 +37,7 @@ namespace FenveTor.Publisher.Modules
         public static Type FindRenderModuleType(RenderingEngineKind engineKind)
         {
             return GetLoadableTypes()
-                .Where(t => !t.IsAbstract && typeof(IRenderModule).IsAssignableFrom(t))
+                .Where(t => IsConcrete(typeof(IRenderModule), t))
                 .FirstOrDefault(t =>
                 {
                     var attribute = GetEngineKind(t);
@@ -52,6 +52,20 @@ namespace FenveTor.Publisher.Modules
         {
             var attribute = (RenderingModuleAttribute)Attribute.GetCustomAttribute(type, typeof(RenderingModuleAttribute), true);
             return attribute == null ? (RenderingEngineKind?)null : attribute.EngineType;
+        }
+
+        // A type whose fields name a type that this runtime lacks fails to load when it is looked
+        // at; it is no adapter or module.
+        private static bool IsConcrete(Type baseType, Type type)
+        {
+            try
+            {
+                return !type.IsAbstract && baseType.IsAssignableFrom(type);
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
         }
 
         private static readonly Lazy<bool> ProgramFolderLoaded = new Lazy<bool>(LoadProgramFolder);

@@ -12,9 +12,10 @@ namespace FenveTor.IxvoRa.Interop.ICImport
             throw State.NotKept("AddHybridPart");
         }
 
+        /// <summary>Lets go of the vault session that Init bound.</summary>
         public void Close()
         {
-            throw State.NotKept("Close");
+            _repository = null;
         }
 
         public object CreateDerivedVersion(string docID, string documentTypeName, string documentName)
@@ -22,9 +23,21 @@ namespace FenveTor.IxvoRa.Interop.ICImport
             throw State.NotKept("CreateDerivedVersion");
         }
 
+        /// <summary>
+        /// A new document named documentName in the folder at path (a backslash path from the
+        /// vault root; missing folders are made). The in-memory vault keeps no document types, so
+        /// documentTypeName is not applied.
+        /// </summary>
         public object CreateNewDocument(string path, string documentTypeName, string documentName)
         {
-            throw State.NotKept("CreateNewDocument");
+            IAMFolder4 folder = (IAMFolder4)Repository.Root;
+            foreach (string name in (path ?? string.Empty).Split(new[] { '\\', '/' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                folder = (IAMFolder4)(folder.HasChildWithDisplayName(name) ? folder.get_FSObjectWithDisplayName(0, name) : folder.NewFolderWithName(name));
+            }
+            AMDocument document = folder.NewDocument(null, null);
+            ((IAMFSObject)document).DisplayName = documentName;
+            return document;
         }
 
         public object CreateReplacedVersion(string docID, string documentTypeName, string documentName)
@@ -42,9 +55,24 @@ namespace FenveTor.IxvoRa.Interop.ICImport
             throw State.NotKept("CreateVersion");
         }
 
+        /// <summary>Binds the importer to the vault session (the repository's underlying object).</summary>
         public void Init(object underlyingObject, ref object importPackageForScripting)
         {
-            throw State.NotKept("Init");
+            _repository = (IAMDocumentRepository14)underlyingObject;
+        }
+
+        private IAMDocumentRepository14 _repository;
+
+        private IAMDocumentRepository14 Repository
+        {
+            get
+            {
+                if (_repository == null)
+                {
+                    throw new System.Runtime.InteropServices.COMException("The importer is not initialised.", unchecked((int)0x8000FFFF));
+                }
+                return _repository;
+            }
         }
 
         public void ReadTitleblock(object underlyingObject)
@@ -57,9 +85,24 @@ namespace FenveTor.IxvoRa.Interop.ICImport
             throw State.NotKept("ReleaseRevision");
         }
 
+        /// <summary>
+        /// Renames the document and saves the properties, given as { names[], values[] }. The
+        /// in-memory vault keeps no content streams or title blocks, so the content files and
+        /// readTitleBlock are not applied.
+        /// </summary>
         public void UpdateDocument(object underlyingObject, string documentTypeName, string documentName, string revisionNumber, object properties, string sourceContentFile, string renditionContentFile, bool readTitleBlock)
         {
-            throw State.NotKept("UpdateDocument");
+            if (!string.IsNullOrEmpty(documentName))
+            {
+                ((IAMFSObject)underlyingObject).DisplayName = documentName;
+            }
+            object[] namesAndValues = properties as object[];
+            if (namesAndValues != null && namesAndValues.Length == 2)
+            {
+                object names = namesAndValues[0];
+                object values = namesAndValues[1];
+                Repository.SavePropertyValuesEx(underlyingObject, ref names, 0, ref values);
+            }
         }
 
         public void ValidatePropertyValidationRules(object propertiesMapped, object propertiesToBeValidated)

@@ -5,11 +5,11 @@ using System.Linq;
 using FenveTor.Afx.Extensions;
 using FenveTor.EnterpriseService.Contracts;
 using FenveTor.EnterpriseService.Contracts.Dms;
-using FenveTor.EnterpriseService.Contracts.Packages;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.Publisher.Services;
 using FenveTor.Supports;
+using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 
 namespace FenveTor.EnterpriseService.Dms.Explorer.DataPackage.Support
 {

@@ -10,11 +10,8 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.Dms;
-using FenveTor.EnterpriseService.Contracts.Dms.BusinessObjects.Document;
 using FenveTor.EnterpriseService.Contracts.Publishing;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
-using Globals = FenveTor.EnterpriseService.Contracts.Globals;
-using izdProps = FenveTor.EnterpriseService.Contracts.Dms.BusinessObjects.Document.Property.Properties;
 using System.IO;
 using FenveTor.EnterpriseService.Data.Publishing;
 using FenveTor.EnterpriseService.ServerUtility;
@@ -22,24 +19,15 @@ using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using System.Threading;
 using FenveTor.EnterpriseService.Dms.Explorer.Properties;
 using FenveTor.MeridianProxy.Metadata;
-using FenveTor.EnterpriseService.Contracts.DataContracts.RelatedItems;
-using FenveTor.EnterpriseService.Data.RelatedItems;
 using FenveTor.EnterpriseService.ServerUtility.Security;
-using DocumentManagement = FenveTor.EnterpriseService.Contracts.Dms.Administration.DocumentManagement;
-using Mappings = FenveTor.EnterpriseService.Contracts.Dms.Administration.Mappings;
 using System.Net;
-using FenveTor.EnterpriseService.ServerUtility.Configurations;
 using FenveTor.EnterpriseService.Dms.Explorer.ExplorerSystem;
 using CollectionModel = FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.EnterpriseService.Data.Security;
 using FenveTor.EnterpriseService.Dms.Explorer.Support;
 using FenveTor.Supports;
 using FenveTor.Explorer.Common.BusinessObjects;
-using FenveTor.EnterpriseService.Data.ContentSearch;
-using FenveTor.EnterpriseService.Contracts.Dms.BusinessObjects.Document.Property;
-using FenveTor.EnterpriseService.Contracts.Administration;
-using FenveTor.EnterpriseService.Contracts.Synchronization;
-using FenveTor.EnterpriseService.Contracts.Dms.BusinessObjects.BaseObject;
+using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 
 namespace FenveTor.EnterpriseService.Dms.Explorer.DataPackage.Tasks
 {
@@ -186,7 +174,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.DataPackage.Tasks
                 List<string> documentIDs = entries.Select(pd => pd.Item.GetPropertyValueString(CollectionModel.SystemProperty.GlobalID)).ToList();
 
                 string syncConfigVaultName = null;
-                string vaultToSyncName = Support.Utils.GetVaultToSyncName(repositoryName, srcpackage, documentIDs, user, out syncConfigVaultName);
+                string vaultToSyncName = Utils.GetVaultToSyncName(repositoryName, srcpackage, documentIDs, user, out syncConfigVaultName);
                 // Called only for its exception: it fails the task before any copies or collection
                 // changes are made if no sync job links the vault to this repository. The result
                 // is discarded.
@@ -204,7 +192,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.DataPackage.Tasks
                         // Reports 0 and 100 around the copy step because CreateProjectCopies gives
                         // no progress of its own.
                         context.Progress.ReportProgress(0, "Creating Project Copies...");
-                        string projectCopyVaultName = Support.Utils.CreateProjectCopies(repositoryName, srcpackage, foreignDocumentIDs, user);
+                        string projectCopyVaultName = Utils.CreateProjectCopies(repositoryName, srcpackage, foreignDocumentIDs, user);
                         context.Progress.ReportProgress(100, "Project Copies created");
                         RunSynchronizationJob(context, pubDao, repositoryName, projectCopyVaultName, user.Name);
 
@@ -266,7 +254,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.DataPackage.Tasks
 
             // The package is marked InProcess before queuing. This task does not set a final
             // package state.
-            Support.Utils.UpdatePackageStateWithEvents(repositoryName, packageID, StaticCollectionStatus.InProcess, requestedByUserID, string.Format(DmsExplorerResources.PRG_STARTPACKAGEJOB, srcpackage.JobName));
+            Utils.UpdatePackageStateWithEvents(repositoryName, packageID, StaticCollectionStatus.InProcess, requestedByUserID, string.Format(DmsExplorerResources.PRG_STARTPACKAGEJOB, srcpackage.JobName));
 
             string packageName = srcpackage.Name;
             // Replaces every character that Path.GetInvalidFileNameChars reports as invalid with

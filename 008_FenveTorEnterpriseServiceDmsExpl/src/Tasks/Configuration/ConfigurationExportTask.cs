@@ -5,10 +5,7 @@ using System.Text;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings;
 using FenveTor.EnterpriseService.Data.Security;
 using FenveTor.EnterpriseService.Common.Supports;
-using FenveTor.EnterpriseService.Contracts.DataContracts.TreeBrowser;
 using FenveTor.EnterpriseService.Dms.Explorer.ExplorerSystem;
-using FenveTor.EnterpriseService.Dms.Explorer.Tasks.Import;
-using FenveTor.EnterpriseService.Dms.Explorer.Tasks.ImportMetaData;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
 using FenveTor.Explorer.Common.BusinessObjects;
@@ -20,7 +17,6 @@ using FenveTor.EnterpriseService.TaskManagement;
 using FenveTor.Explorer.Common.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Search.Query;
 
 
 namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.Configuration

@@ -10,7 +10,7 @@ using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
-using FenveTor.ExplorerServer.DaldeVik;
+using static FenveTor.ExplorerServer.DaldeVik;
 using FenveTor.ExplorerServer.Database.Oracle;
 using FenveTor.ExplorerServer.Database.Sql;
 

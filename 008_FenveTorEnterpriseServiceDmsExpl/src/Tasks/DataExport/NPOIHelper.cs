@@ -21,7 +21,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.DataExport
         /// Row i of dataTable is paired with allExportedItems[i], so that list must hold at least
         /// as many items as the table has rows.
         /// </summary>
-        internal static byte[] ConvertToExcelFile(ExecutionContext context, List<ItemBase> allExportedItems, int totalCount, DataExportTask.CustomizedDataColumn urlColumn, DataTable dataTable)
+        internal static byte[] ConvertToExcelFile(FenveTor.EnterpriseService.TaskManagement.Tasks.ExecutionContext context, List<ItemBase> allExportedItems, int totalCount, DataExportTask.CustomizedDataColumn urlColumn, DataTable dataTable)
         {
             // Progress runs from 50 to 100 over this method, e.g. totalCount 40 gives 40*100/80 =
             // 50 here.

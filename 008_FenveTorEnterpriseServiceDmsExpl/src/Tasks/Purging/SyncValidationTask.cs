@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
-using FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Wcf;
+using static FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Wcf;
 using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.Explorer;

@@ -14,7 +14,7 @@ using FenveTor.EnterpriseService.Dms.Explorer.Support;
 using FenveTor.EnterpriseService.Dms.Explorer.Tasks.Abstract;
 using FenveTor.EnterpriseService.Dms.Explorer.Tasks.Supports;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
-using FenveTor.EnterpriseService.TaskManagement.TaskExecution;
+using static FenveTor.EnterpriseService.TaskManagement.TaskExecution;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
 using FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity;
 using FenveTor.Explorer.Common.BusinessObjects;

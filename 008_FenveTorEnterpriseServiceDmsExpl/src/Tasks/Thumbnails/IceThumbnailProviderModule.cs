@@ -6,7 +6,7 @@ using FenveTor.EnterpriseService.Dms.Explorer.Properties;
 using FenveTor.EnterpriseService.Dms.Explorer.Support;
 using FenveTor.EnterpriseService.Dms.Explorer.Tasks.Abstract;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
-using FenveTor.EnterpriseService.TaskManagement.TaskExecution;
+using static FenveTor.EnterpriseService.TaskManagement.TaskExecution;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
 using FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity;
 using FenveTor.ExplorerServer.Services.Import;

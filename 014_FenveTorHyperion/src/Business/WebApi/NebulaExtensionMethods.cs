@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FenveTor.EnterpriseService.Common.Supports.Nebula;
+using static FenveTor.EnterpriseService.Common.Supports.Nebula;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.Hyperion.Supports;
 

@@ -18,6 +18,9 @@ using FenveTor.Hyperion.Supports;
 
 namespace FenveTor.Hyperion.Business.WebApi
 {
+	// The global namespace Nebula (stream-service client) would hide the settings class otherwise.
+	using Nebula = FenveTor.EnterpriseService.Common.Supports.Nebula;
+
 	public sealed class PublishQueueApi : JsonServiceBase
 	{
 		#region methods that control the configuration of the publishing queue query service setup

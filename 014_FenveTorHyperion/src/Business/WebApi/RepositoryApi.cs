@@ -10,7 +10,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Security;
 using FenveTor.EnterpriseService.Contracts.Discovery;
 using FenveTor.EnterpriseService.Contracts.Dms;
-using FenveTor.ExplorerServer.DaldeVik;
+using static FenveTor.ExplorerServer.DaldeVik;
 using FenveTor.Hyperion.Business.WebApi.Supports;
 using FenveTor.Hyperion.LocalDtos;
 using FenveTor.Hyperion.LocalDtos.JsonWrapper.Repository;

@@ -2,7 +2,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings;
 using FenveTor.MeridianToExplorer.Oracle;
 using FenveTor.MeridianToExplorer.Sql;
-using FenveTor.ExplorerServer.Facade;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.ExplorerServer.Facade;
 
 namespace FenveTor.MeridianToExplorer.Explorer.DataAccess {
     public abstract class DaoHelper {

@@ -8,7 +8,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Security;
 using FenveTor.MeridianToExplorer.Common;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
 using FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables;
-using FenveTor.MeridianToExplorer.Explorer.DataTransferObjects;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.MeridianToExplorer.Explorer.DataTransferObjects;
 
 namespace FenveTor.MeridianToExplorer.Explorer.DataAccess
 {
@@ -112,7 +112,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess
         /// <summary>
         /// This method is used for Merge command.
         /// </summary>
-        void Execute(Builders.BCCommandBuilder mergeCommand, params object[] parameterDefs);
+        void Execute(BCCommandBuilder mergeCommand, params object[] parameterDefs);
 
         object ExecuteScalar(string cmdText, params object[] parameterDefs);
 

@@ -1,8 +1,9 @@
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
-using FenveTor.Explorer.Common.Data.BCParser;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.Explorer.Common.Data.BCParser;
 using FenveTor.Logging;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
+using DataType = FenveTor.MeridianToExplorer.Common.DataObjects.DataType;
 using FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.ExplorerServer.Data.DataTransferObjects;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
 using FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables;
-using FenveTor.MeridianToExplorer.Explorer.Import;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.MeridianToExplorer.Explorer.Import;
 
 using DataType = FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects.DataType;
 

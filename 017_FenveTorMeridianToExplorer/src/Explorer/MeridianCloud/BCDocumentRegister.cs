@@ -1,4 +1,4 @@
-using FenveTor.EnterpriseService.Contracts.DataContracts.V10;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.EnterpriseService.Contracts.DataContracts.V10;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
 using FenveTor.MeridianToExplorer.Explorer.MeridianCloud.Providers;
 using Platform.Web.Api.Client.Models;
@@ -124,7 +124,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud
                         // netTotal only counts documents that were actually sent, so the final log
                         // line can show fewer than total.
                         netTotal += importRequest.Documents.Count;
-                        var response = await _platformWebApi.SyncDocumentsAsync(importRequest);
+                        await _platformWebApi.SyncDocumentsAsync(importRequest);
                     }
 
                     batchIndex += batchSize;
@@ -152,7 +152,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud
                     var deleteRequest = this.CreateDeletedObjectRequestData(allFsObjects, batchIndex, batchSize);
                     if (deleteRequest.ExternalIds.Count > 0)
                     {
-                        var response = await _platformWebApi.DeleteDocumentsAsync(deleteRequest);
+                        await _platformWebApi.DeleteDocumentsAsync(deleteRequest);
                     }
 
                     batchIndex += batchSize;

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
 using FenveTor.MeridianToExplorer.Explorer.MeridianCloud.Providers;
 using Platform.Web.Api.Client.Models.Requests;
-using static FenveTor.MeridianToExplorer.Explorer.LogFacade;
+// Left out: no part holds this namespace and nothing here uses it. using static FenveTor.MeridianToExplorer.Explorer.LogFacade;
 
 namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud
 {

@@ -33,7 +33,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud
             }
 
             // Meridian Portal Service
-            IBCMeridian360Service service = WcfServiceCatalog.Wcf.Catalog.GetService<IBCMeridian360Service>();
+            IBCMeridian360Service service = Wcf.Catalog.GetService<IBCMeridian360Service>();
             // An empty string is passed here, and a null tenancy stops the whole sync before any
             // provider is built.
             Meridian360Specification tenancy = service.GetTenancy(string.Empty);
@@ -98,11 +98,6 @@ namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud
 
 namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud.Providers
 {
-    interface ICloudContentProvider
-    {
-        System.Threading.Tasks.Task<string> UploadRevisionContentToContentService(Guid revisionId, string streamName, string fileName, long fileSize);
-    }
-
     /// <summary>
     /// Uploads revision content to portal blob storage under an id derived from the stream name, so
     /// a stream already uploaded is reused.
@@ -189,12 +184,6 @@ namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud.Providers
             }
             return fileId;
         }
-    }
-
-    internal interface IFacilityLookupProvider
-    {
-        string GetCodeForRegion(string region);
-        string GetCodeForPlant(string plant);
     }
 
     /// <summary>

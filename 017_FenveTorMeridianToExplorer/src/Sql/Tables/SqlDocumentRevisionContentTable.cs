@@ -5,7 +5,7 @@ using FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables;
 
 namespace FenveTor.MeridianToExplorer.Sql.Tables
 {
-    public class SqlDocumentRevisionContentTable : DocumentRevisionContentTable
+    public partial class SqlDocumentRevisionContentTable : DocumentRevisionContentTable
     {
         public SqlDocumentRevisionContentTable(IRepositoryDao dao) : base(dao) {}
         

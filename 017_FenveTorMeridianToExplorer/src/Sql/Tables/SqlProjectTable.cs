@@ -4,7 +4,7 @@ using FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables;
 
 namespace FenveTor.MeridianToExplorer.Sql.Tables
 {
-    public class SqlProjectTable : ProjectTable
+    public partial class SqlProjectTable : ProjectTable
     {
         public SqlProjectTable(IRepositoryDao dao) : base(dao)
         {

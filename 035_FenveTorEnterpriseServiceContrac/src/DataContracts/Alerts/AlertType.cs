@@ -32,6 +32,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Alerts
 		// Names used by 014 (export download handler).
 		Task = 5,
 		AuditExportCompleted = AuditDataExported,
-		LogExportCompleted = LogTaskDetailsExported
+		LogExportCompleted = LogTaskDetailsExported,
+		// Names the DMS Explorer module (008) uses.
+		DataExportNotification = DataExported,
 	}
 }

@@ -11,6 +11,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Alerts
 		Primary = 0,
 		Additional = 1,
 		// Names used by 007 (data layer).
-		Other = 2
+		Other = 2,
+		// Names the DMS Explorer module (008) uses.
+		Data = Primary,
+		Task = Additional,
 	}
 }

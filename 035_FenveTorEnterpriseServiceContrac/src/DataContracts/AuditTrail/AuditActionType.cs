@@ -1099,5 +1099,12 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail
         ImportStartTask = 253,
         ImportStateChange = 254,
         InternalAction = 255,
+        // Names the DMS Explorer module (008) uses.
+        BringRepositoryOnline = RepositoryOnline,
+        TakeRepositoryOffline = RepositoryOffline,
+        DeleteExplorerRepository = RepositoryUnregister,
+        ConfigurationImported = ImportRepositoryConfiguration,
+        DatabaseRegistered = NewRepository,
+        DatabaseUpgraded = RepositoryUpgrade,
     }
 }

@@ -40,5 +40,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
        Content = 11,
        Item = 12,
        RefFolder = 13,
+       // Names the DMS Explorer module (008) uses.
+       AdministrativeFolder = 14,
+       LINK = 15,
     }
 }

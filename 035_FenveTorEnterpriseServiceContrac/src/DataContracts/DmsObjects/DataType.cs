@@ -75,6 +75,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         // Names the EDM domain (034) uses.
         Time = 32,
         Currency = 33,
+        // Name the vault-to-Explorer import (017) uses: a keyword property kept as text.
+        KeywordText = 34,
         // Names the vault module (009) uses.
         Binary = BinaryLargeObject,
         LargeBinary = BinaryLargeObject,

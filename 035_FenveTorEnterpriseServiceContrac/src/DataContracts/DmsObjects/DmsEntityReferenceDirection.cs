@@ -24,5 +24,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         From = Incoming,
         To = OutGoing,
         Outgoing = OutGoing,
+        // Names the DMS Explorer module (008) uses.
+        Destination = OutGoing,
     }
 }

@@ -34,5 +34,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         pText = 11,
         // Names the vault module (009) uses.
         User = Custom,
+        // Names the DMS Explorer module (008) uses.
+        Tag = 12,
+        ComputedProperty = 13,
+        CustomProperty = Custom,
     }
 }

@@ -17,5 +17,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings
         // Names the vault module (009) uses.
         MarkAsDeleted = 2,
         ArchiveData = 3,
+        // Names the DMS Explorer module (008) uses.
+        DeleteOnTarget = DeleteWithSource,
     }
 }

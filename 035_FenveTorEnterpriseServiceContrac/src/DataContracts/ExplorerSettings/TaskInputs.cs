@@ -43,6 +43,28 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings
     }
 
     /// <summary>
+    /// Result of the repository configuration export and import tasks (008).
+    /// </summary>
+    [Serializable]
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public class RepositoryConfigurationTaskOutput
+    {
+        [DataMember]
+        public bool Succeeded { get; set; }
+    }
+
+    /// <summary>
+    /// Result of the user groups export and import tasks (008).
+    /// </summary>
+    [Serializable]
+    [DataContract(Namespace = "http://fenvetor.com/enterpriseservices")]
+    public class UserGroupsTaskOutput
+    {
+        [DataMember]
+        public bool Succeeded { get; set; }
+    }
+
+    /// <summary>
     /// Result of the synchronization validation task.
     /// </summary>
     [Serializable]

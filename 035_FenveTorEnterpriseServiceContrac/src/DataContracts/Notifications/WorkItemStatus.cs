@@ -27,6 +27,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Notifications
         Skip,
         Skipped,
         Success,
-        Error
+        Error,
+        // Name used by 014 (web application).
+        Passed = Success
     }
 }

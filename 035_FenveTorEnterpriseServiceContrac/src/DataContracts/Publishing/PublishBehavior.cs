@@ -71,5 +71,15 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         Modularity = 9,
         RenditionOnly = UpdateRendition,
         UpdateMaster = MasterManagement,
+        // Name used by 014 (web application).
+        Export = ExportToPackage,
+        // Names the DMS Explorer module (008) uses.
+        BackFill = 10,
+        FullOrAuthoritative = 11,
+        Observation = 12,
+        UpdateMoc = 13,
+        CreatePackage = ExportToPackage,
+        ExplorerMasterImport = MasterManagement,
+        Synchronize = ExplorerSync,
     }
 }

@@ -112,5 +112,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         DisableAuditing = NoAudit,
         ConfigurableWorkflow = CDWF,
         MocUpdateNonEffective = 12,
+        // Names the DMS Explorer module (008) uses.
+        ReleaseOwnershipOnTopRevision = MMReleaseOwnership,
     }
 }

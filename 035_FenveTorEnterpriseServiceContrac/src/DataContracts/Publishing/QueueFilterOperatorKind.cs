@@ -31,6 +31,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         // Names used by 007 (data layer).
         LessThanOrEqual = LessThanEqual,
         GreaterThanOrEqual = GreaterThanEqual,
-        Contains = 7
+        Contains = 7,
+        // Name used by 014 (web application).
+        Equals = Equal
     }
 }

@@ -29,5 +29,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
         Fail = Failed,
         // Names the vault module (009) uses.
         Error = 8,
+        // Name used by 014 (web application).
+        Ok = Success,
     }
 }

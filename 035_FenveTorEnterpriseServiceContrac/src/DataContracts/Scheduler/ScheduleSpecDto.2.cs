@@ -67,6 +67,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Scheduler
 		Weekly,
 		Monthly,
 		Once,
+		// Used by 014 (web application): daily, repeated within the day.
+		DailyRepeating,
 	}
 }
 

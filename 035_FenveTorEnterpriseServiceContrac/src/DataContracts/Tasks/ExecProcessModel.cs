@@ -20,6 +20,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Tasks
 		// Names used by 007 (data layer).
 		Isolated,
 		// Name used by 006 (the Enterprise Service program): the default mode.
-		Regular = OSMode
+		Regular = OSMode,
+		// Names used by 014 (web application): the default mode, and a task run inside the service.
+		Normal = OSMode,
+		Internal = Isolated
 	}
 }

@@ -19,6 +19,12 @@ namespace FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity
     {
         protected ExecutionContext Context { get; private set; }
 
+        /// <summary>The event log the modules write to (used by 008's modules).</summary>
+        protected static FenveTor.Logging.ILogger Logger
+        {
+            get { return FenveTor.Logging.BCEvents.Log; }
+        }
+
         public string DisplayName
         {
             get { return GetModuleDisplayName(); }
@@ -56,6 +62,12 @@ namespace FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity
         protected IList<WorkItemBase> WorkItemList { get; private set; }
 
         protected abstract void InitializeWorkItemsCore();
+
+        /// <summary>Shows a message in the task's progress (used by 008's modules).</summary>
+        protected void ShowStatusMessage(string message)
+        {
+            Context.Progress.ReportMessage(message);
+        }
 
         protected virtual void OnTaskExecutionCompletedCore(int totalWorkItemsCount, int passedWorkItemsCount, int failedWorkItemsCount)
         {

@@ -35,6 +35,12 @@ namespace FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity
         /// </summary>
         public string StatusDetails { get; set; }
 
+        /// <summary>Adds a line to StatusDetails (used by 008's modules).</summary>
+        public void AppendComment(string comment)
+        {
+            StatusDetails = string.IsNullOrEmpty(StatusDetails) ? comment : StatusDetails + Environment.NewLine + comment;
+        }
+
         public string Description
         {
             get { return GetWorkItemDescription(); }

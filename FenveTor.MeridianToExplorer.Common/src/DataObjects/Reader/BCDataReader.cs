@@ -54,6 +54,13 @@ namespace FenveTor.MeridianToExplorer.Common.DataObjects.Reader
             return index;
         }
 
+        /// <summary>The ordinal of the field of that name; false when there is none.</summary>
+        public bool TryGetOrdinal(string name, out int ordinal)
+        {
+            ordinal = _table.Columns.Select(c => c.ColumnName).ToList().FindIndex(n => n.EqualsCi(name));
+            return ordinal >= 0;
+        }
+
         public Type GetFieldType(int i) => _table.Columns[i].DataType.ToClrDataType();
 
         public string GetDataTypeName(int i) => GetFieldType(i).Name;

@@ -81,7 +81,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public string User
         {
-            get { return System.Environment.UserName; }
+            get { return _actingUser ?? System.Environment.UserName; }
         }
 
         /// <summary>The full name of a user; the in-memory server knows only the login names.</summary>

@@ -4,7 +4,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
 using FenveTor.Explorer.Common;
 using FenveTor.Explorer.Common.BusinessObjects;
-using FenveTor.Explorer.Common.Exceptions;
 using FenveTor.Explorer.Common.Meridian;
 using FenveTor.Hyperion.Supports;
 using FenveTor.Afx.Extensions.AppConfiguration;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.Localizations;
-using FenveTor.Explorer.Common.BuildingBlocks;
 
 namespace FenveTor.Hyperion.Business.Facades.Meridian
 {

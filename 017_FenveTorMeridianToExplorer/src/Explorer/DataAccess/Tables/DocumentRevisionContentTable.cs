@@ -5,10 +5,10 @@ using System.Linq;
 using System.Text;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
-using FenveTor.MeridianToExplorer.Common.Utility;
-using FenveTor.MeridianToExplorer.Explorer.DataAccess.Sql;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.MeridianToExplorer.Common.Utility;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.MeridianToExplorer.Explorer.DataAccess.Sql;
 using static FenveTor.Afx.Extensions.DebugEx;
-using static FenveTor.MeridianToExplorer.Explorer.DataAccess.BcDao;
+// Left out: no part holds this namespace and nothing here uses it. using static FenveTor.MeridianToExplorer.Explorer.DataAccess.BcDao;
 
 namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
 {

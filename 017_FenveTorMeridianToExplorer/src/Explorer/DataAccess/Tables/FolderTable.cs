@@ -1,5 +1,5 @@
 using System;
-using FenveTor.DataAccess;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.DataAccess;
 using System.Collections.Generic;
 using FenveTor.Logging;
 using FenveTor.EnterpriseService.Contracts;

@@ -1,5 +1,6 @@
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
+using DataType = FenveTor.MeridianToExplorer.Common.DataObjects.DataType;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
+using DataType = FenveTor.MeridianToExplorer.Common.DataObjects.DataType;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.MeridianToExplorer.Common;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using FenveTor.DataAccess.Imports;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.DataAccess.Imports;
 using FenveTor.Explorer.Common;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.Logging;

@@ -8,9 +8,9 @@ using System.Linq;
 using System.Text;
 using DataType = FenveTor.MeridianToExplorer.Common.DataObjects.DataType;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
-using FenveTor.MeridianToExplorer.Common.DataSource;
-using FenveTor.MeridianToExplorer.Explorer.ErrorReporting;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Events;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.MeridianToExplorer.Common.DataSource;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.MeridianToExplorer.Explorer.ErrorReporting;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.EnterpriseService.Contracts.DataContracts.Events;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 
 

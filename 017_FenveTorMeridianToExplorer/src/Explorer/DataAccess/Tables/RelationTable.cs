@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Logging;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
+using DataType = FenveTor.MeridianToExplorer.Common.DataObjects.DataType;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 
 namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables

@@ -6,6 +6,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.MeridianToExplorer.Common;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
+using DataType = FenveTor.MeridianToExplorer.Common.DataObjects.DataType;
 
 namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
 {

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
+using DataType = FenveTor.MeridianToExplorer.Common.DataObjects.DataType;
 
 namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
 {

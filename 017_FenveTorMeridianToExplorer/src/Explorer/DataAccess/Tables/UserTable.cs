@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
-using FenveTor.MeridianToExplorer.Common.DataObjects.ValueProviders;
-using FenveTor.MeridianToExplorer.Common.Utilities;
-using UdmReqsDataAccess = FenveTor.MeridianToExplorer.Common.DataAccess;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.MeridianToExplorer.Common.DataObjects.ValueProviders;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.MeridianToExplorer.Common.Utilities;
 using System.Data;
 using System.Linq;
-using FenveTor.MeridianToExplorer.Explorer.DataTransferObjects.Constants;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.MeridianToExplorer.Explorer.DataTransferObjects.Constants;
 
 namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
 {
@@ -156,7 +155,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
         {
             // Only names with no exact match in the target are inserted, as active users not
             // created by a profile provider; existing rows are left unchanged.
-            var commandBuilder = new UdmReqsDataAccess.Builders.BCMergeCommandBuilder(Dao, UserTableName, null);
+            var commandBuilder = new BCMergeCommandBuilder(Dao, UserTableName, null);
             commandBuilder.Source = @"SELECT Name AS Name, 1 AS ISACTIVE, 0 AS CreatedByProfileProvider FROM " + TempTableName;
             commandBuilder.On = "target.Name = source.Name";
             commandBuilder.WhenNotMatchedInsertColumns = new[] { "Name", "ISACTIVE", "CreatedByProfileProvider" };

@@ -4,14 +4,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 
 namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud.Providers
 {
-    internal interface IGlobalIdMappingProvider
-    {
-        void AddDocument(Guid documentId, string externalId, long ftUpdatedTicks);
-        void AddAsset(Guid documentId, string externalId, long ftUpdatedTicks);
-        string GetDocumentExternalIdFromAmObjectId(Guid documentId);
-        string GetAssetExternalIdFromAmObjectId(Guid documentId);
-    }
-
     /// <summary>
     /// Keeps the source-id to portal-external-id mapping in the MeridianCloudSync table of the
     /// repository database.

@@ -8,19 +8,6 @@ using Platform.Web.Api.Client.Models.Responses;
 
 namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud.Providers
 {
-    interface IPlatformWebApiProvider
-    {
-        Task SyncDocumentsAsync(PostDocumentImportRequest request);
-        Task DeleteDocumentsAsync(PostDocumentDeleteRequest request);
-        Task SyncAssetsAsync(PostAssetChangesRequest request);
-        Task<GetAssetsResponse> GetAssetsAsync(GetAssetsRequest request);
-        Task<GetAssetRelationsResponse> GetAssetRelationsAsync(Guid assetId, GetAssetRelationsRequest request);
-        /// <summary>
-        /// Takes no filter, so the call covers whatever the API deletes for the token's tenant.
-        /// </summary>
-        Task DeleteAssetsAsync();
-    }
-
     /// <summary>
     /// Sends every call with the tenant auth token read at call time, so the token is not cached
     /// here.

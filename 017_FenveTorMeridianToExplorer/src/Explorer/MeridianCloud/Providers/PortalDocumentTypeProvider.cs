@@ -7,12 +7,6 @@ using FenveTor.EnterpriseService.ServerUtility.Persistance;
 
 namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud.Providers
 {
-    internal interface IPortalDocumentTypeProvider
-    {
-        //Parameter docTypeName is equal to Meridian UserType.
-        DocumentTypeItem GetPortalDocumentType(string docTypeName);
-    }
-
     /// <summary>
     /// Loads document types from the lookup lists once and keeps them for the life of this
     /// instance.

@@ -6,7 +6,7 @@ using System.Web.Script.Serialization;
 using FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Contracts.DataContracts.LookupLists;
 using FenveTor.EnterpriseService.Contracts.DataContracts.M360Portal;
-using FenveTor.EnterpriseService.Data.Conversion;
+// Left out: no part holds this namespace and nothing here uses it. using FenveTor.EnterpriseService.Data.Conversion;
 using FenveTor.EnterpriseService.Data.LookupLists;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
 

@@ -1,6 +1,7 @@
 using System;
 using System.IdentityModel.Tokens;
-using FenveTor.EnterpriseService.Common.Supports.Nebula;
+using System.IdentityModel.Tokens.Jwt;
+using static FenveTor.EnterpriseService.Common.Supports.Nebula;
 using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 

@@ -15,6 +15,12 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings.Ex
         PropertyPage,
         Content,
         DownloadNative,
-        DownloadRendition
+        DownloadRendition,
+        // Names the DMS Explorer module (008) uses.
+        None = NoURL,
+        LinkOnly = PropertyPage,
+        WithContent = Content,
+        JustOriginalLink = DownloadNative,
+        JustOriginalLikWithPDF = DownloadRendition,
     }
 }

@@ -18,5 +18,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.Explorer
         NoProjects = 2,
         // Names the vault module (009) uses.
         Standard = Default,
+        // Names the DMS Explorer module (008) uses.
+        DocumentsOnly = 3,
+        Vault = 4,
     }
 }

@@ -15,7 +15,7 @@ using FenveTor.EnterpriseService.Dms.Explorer.Support;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using FenveTor.EnterpriseService.ServerUtility.Security;
-using FenveTor.EnterpriseService.TaskManagement.TaskExecution;
+using TaskExecution = FenveTor.EnterpriseService.TaskManagement.TaskExecution;
 
 namespace FenveTor.EnterpriseService.Dms.DataPackage.Services
 {

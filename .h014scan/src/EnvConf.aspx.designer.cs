@@ -1,7 +1,0 @@
-namespace FenveTor.Hyperion
-{
-    public partial class EnvConf
-    {
-        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
-    }
-}

@@ -1,2 +1,0 @@
-// The tests reach the internal theme and dispatch members.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Enterprise.Tests")]

@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="IXMEFEN.MeridianEdm.Web.Api.Global" Language="C#" %>
