@@ -24,6 +24,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Principal;
 using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
+using WorkItemStatus = FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity.WorkItemStatus;
 
 namespace FenveTor.EnterpriseService.Dms.Explorer.Publishing
 {

@@ -15,5 +15,13 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Services
         {
             return WcfServiceCatalog.Wcf.Catalog.GetService<IMeridianApplicationService>().ExtractRedlines(compoundFilePath, destinationPath);
         }
+
+        /// <summary>
+        /// The publishing settings of this server, from the publishing service of the catalog.
+        /// </summary>
+        public static Contracts.DataContracts.Publishing.PublishingCapability GetPublishCapabilities()
+        {
+            return WcfServiceCatalog.Wcf.Catalog.GetService<Contracts.Publishing.IPublishingConfigurationService>().GetPublishCapability();
+        }
     }
 }

@@ -8,8 +8,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Packages;
-//TMP using FenveTor.EnterpriseService.Dms.Meridian.Publishing;
-//TMP using FenveTor.EnterpriseService.Dms.Meridian.Publishing.Scripting;
+using FenveTor.EnterpriseService.Dms.Meridian.Publishing;
 using FenveTor.EnterpriseService.Packages.Properties;
 using FenveTor.EnterpriseService.TaskManagement;
 using FenveTor.IxvoRa.Meridian.Client;
@@ -367,7 +366,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 			var tempFolder = CommonUtilities.GetTempDirectory();
 
 			// Sixty is passed unchanged to the thumbnail refresh.
-			//TMP DocumentContent.RefreshThumbnail(bcDoc, 60, tempFolder, log);
+			Dms.Meridian.Publishing.DocumentContent.RefreshThumbnail(bcDoc, 60, tempFolder, log);
 		}
 
 		private static object PropertyValuesToArray(List<PropertyValue> properties)
@@ -1341,7 +1340,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 						Action<string> log = message =>
 						{
 						};
-						//TMP Dms.Meridian.Publishing.Utils.RaiseVbEvent(bcDoc.Repository, bcDoc.ID, "ImportPackage_AfterImportedFromPortal", parameters, log);
+						Dms.Meridian.Publishing.Utils.RaiseVbEvent(bcDoc.Repository, bcDoc.ID, "ImportPackage_AfterImportedFromPortal", parameters, log);
 					}
 				}
 				catch(Exception ex)

@@ -13,7 +13,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
 using FenveTor.EnterpriseService.Data.Packages;
 using FenveTor.EnterpriseService.Data.Security;
 using FenveTor.EnterpriseService.Data.Settings;
-//TMP using FenveTor.EnterpriseService.Dms.Meridian;
+using FenveTor.EnterpriseService.Dms.Meridian;
 using FenveTor.EnterpriseService.Packages.Meridian;
 using FenveTor.EnterpriseService.Packages.Properties;
 using FenveTor.EnterpriseService.Packages.Support;

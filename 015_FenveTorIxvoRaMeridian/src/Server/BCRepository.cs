@@ -210,6 +210,14 @@ namespace FenveTor.IxvoRa.Meridian.Server
 			: this(repository, new ComTracer(), true)
 		{ }
 
+		// A machine name that names this machine.
+		private static bool IsThisMachine(string machineName)
+		{
+			return machineName == "." || machineName == "127.0.0.1" ||
+				String.Equals(machineName, "localhost", StringComparison.OrdinalIgnoreCase) ||
+				String.Equals(machineName, System.Environment.MachineName, StringComparison.OrdinalIgnoreCase);
+		}
+
 		/// <summary>
 		/// Creates a COM instance of the AMDocumentRepository CoClass
 		/// </summary>
@@ -226,8 +234,9 @@ namespace FenveTor.IxvoRa.Meridian.Server
 
 				// A null or empty machine name creates the class in the local process; any other
 				// name is activated remotely by CLSID, and GetTypeFromCLSID is told to throw if
-				// the type cannot be resolved.
-				if (String.IsNullOrEmpty(machineName))
+				// the type cannot be resolved. This machine named by name or loopback address is
+				// activated in the local process too (there is no DCOM here).
+				if (String.IsNullOrEmpty(machineName) || IsThisMachine(machineName))
 					theRepository = new Interop.AMEdm.AMDocumentRepositoryClass();
 				else
 				{
@@ -2406,9 +2415,30 @@ namespace FenveTor.IxvoRa.Meridian.Server
         /// <param name="objectPathOrID">the ID/path of the FSObject</param>
         public bool FSObjectExists(string objectPathOrID)
         {
-            var repoEx = Utils.QueryInterface<Meridian.Interop._IAMDocumentRepository>(TheRepository);
+            var repoEx = Utils.QueryInterface<Meridian.Interop._IAMDocumentRepository>(TheRepository, false);
 
             Guid id;
+            if (repoEx == null)
+            {
+                // A repository without the raw interface (the in-memory stand-in of the vault
+                // server, 009's tests): the wrapped calls throw for a missing object, and an empty
+                // path or ID names none.
+                if (String.IsNullOrEmpty(objectPathOrID))
+                    return false;
+                try
+                {
+                    if (Utils.GuidTryParse(objectPathOrID, out id))
+                        GetFSObject(objectPathOrID).Dispose();
+                    else
+                        PathToID(objectPathOrID);
+                    return true;
+                }
+                catch (MeridianException)
+                {
+                    return false;
+                }
+            }
+
             // Text that is not a GUID is checked as a path. An HRESULT of 0 means it exists, and
             // no exception is raised for a missing path.
             if (!Utils.GuidTryParse(objectPathOrID, out id))

@@ -66,7 +66,7 @@ namespace FenveTor.MeridianToExplorer.Explorer
             // one entry per key in the collection.
             string settingsAsJson = SerializationHelper.JsonSerialize(
                 meridianSettings.AllKeys
-                .Select(p => new BusinessObjects.Property { Name = p, Value = meridianSettings[p] })
+                .Select(p => new FenveTor.Explorer.Common.BusinessObjects.Property { Name = p, Value = meridianSettings[p] })
                 .ToArray()
             );
 

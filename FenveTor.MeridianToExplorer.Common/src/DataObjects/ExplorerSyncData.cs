@@ -25,7 +25,6 @@ namespace FenveTor.MeridianToExplorer.Common.DataObjects
             DocumentData = new DocumentData();
             AssetData = new DocumentData();
             ProjectData = new ProjectData();
-            FolderTable = new DTable();
             ObsoleteFsObjects = new List<string>();
         }
 
@@ -52,6 +51,7 @@ namespace FenveTor.MeridianToExplorer.Common.DataObjects
 
         public ProjectData ProjectData { get; set; }
 
+        /// <summary>The folders; null until the folder reader makes it with its columns.</summary>
         public DTable FolderTable { get; set; }
 
         /// <summary>Empties the records of all tables before the next file; the columns stay.</summary>
@@ -60,7 +60,7 @@ namespace FenveTor.MeridianToExplorer.Common.DataObjects
             DocumentData.Clear();
             AssetData.Clear();
             ProjectData.Clear();
-            FolderTable.Clear();
+            FolderTable?.Clear();
         }
 
         /// <summary>Writes this data as file FileNumber of its export into the folder; returns the path.</summary>

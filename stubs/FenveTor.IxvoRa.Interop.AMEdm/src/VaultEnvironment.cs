@@ -49,7 +49,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public AMDocumentType DefaultDocumentType
         {
-            get { return State.Get<AMDocumentType>("DefaultDocumentType"); }
+            get { return State.Get<AMDocumentType>("DefaultDocumentType") ?? _store.DefaultDocumentType; }
             set { State.Set("DefaultDocumentType", value); }
         }
 
@@ -72,12 +72,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection DocRefTypes
         {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection>("DocRefTypes"); }
+            get { return VaultTypeList.Create(_store.DocRefTypes); }
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection DocumentTypes
         {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection>("DocumentTypes"); }
+            get { return VaultTypeList.Create(new System.Collections.Generic.List<object> { _store.DefaultDocumentType }); }
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection ExtensionMappings
@@ -217,7 +217,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public object NewDocRefType(string name)
         {
-            throw State.NotKept("NewDocRefType");
+            return VaultTypeList.NewDocRefType(_store, name);
         }
 
         public object NewDocumentType(string name)

@@ -55,7 +55,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection get_Elements(int p1, object p2, int p3)
         {
-            throw State.NotKept("get_Elements");
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection)VaultElements.Create(ElementsOfKind(p1));
         }
 
         public AMConfigurableFolder ConfigurableFolder

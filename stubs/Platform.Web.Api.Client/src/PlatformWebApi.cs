@@ -37,8 +37,15 @@ namespace Platform.Web.Api.Client
 
         private static readonly ConcurrentDictionary<string, Tenant> Tenants = new ConcurrentDictionary<string, Tenant>();
 
+        /// <summary>Setting (appSettings) for the platform address when the tenant names none; this machine by default.</summary>
+        public const string AddressSetting = "PlatformWebApiUrl";
+
         public PlatformWebApi(string baseUrl)
         {
+            if (string.IsNullOrWhiteSpace(baseUrl))
+            {
+                baseUrl = System.Configuration.ConfigurationManager.AppSettings[AddressSetting] ?? "http://127.0.0.1/";
+            }
             if (!Uri.TryCreate(baseUrl, UriKind.Absolute, out var uri))
             {
                 throw new ArgumentException("Invalid platform address: " + baseUrl, nameof(baseUrl));

@@ -9,6 +9,7 @@ using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.Publisher.Services;
 using FenveTor.Supports;
+using FenveTor.EnterpriseService.Dms.Explorer.Services;
 using WcfServiceCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 
 namespace FenveTor.EnterpriseService.Dms.Explorer.DataPackage.Support

@@ -121,7 +121,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.DataExport
             {
                 // Matching tags are looked up in the "All" scope, capped at 10000 results. Any
                 // matches beyond that cap do not narrow the filter.
-                var tags = ExplorerServerHelper.ExplorerService.FindObjectTagsForUser(exportSpec.Repository, user, "All", eTools.TagFilter, exportSpec.FullTextSearchKey, exportSpec.CollectionID, null, null, 0, ten_thousands, true);
+                var tags = ExplorerServerHelper.ExplorerService.FindObjectTagsForUser(exportSpec.Repository, user, "All", eTools.TagFilter, exportSpec.FullTextSearchKey, exportSpec.CollectionID?.ToString(), null, null, 0, ten_thousands, true);
                 if (tags != null && tags.Items.Count > 0)
                 {
                     // Every tag RevisionID must parse as an int, or int.Parse throws and the
@@ -202,7 +202,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.DataExport
                     while (totalRows > 0 || totalRows == -1)
                     {
                         var innerCollection = ExplorerServerHelper.ExplorerService.FindDocumentsForUser(exportSpec.Repository, user, exportSpec.ScopeID, filter
-                            , exportSpec.FullTextSearchKey, exportSpec.CollectionID
+                            , exportSpec.FullTextSearchKey, exportSpec.CollectionID?.ToString()
                             , propertyNames, null, counter, two_hundred_fifty, true);
 
                         // A null or empty page ends paging, even if ActualRowCount promised more
@@ -317,7 +317,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.DataExport
                 // Any category other than Document or Project is read as object tags, in a single
                 // call capped at 10000.
                 var tags = ExplorerServerHelper.ExplorerService.FindObjectTagsForUser(exportSpec.Repository, user, exportSpec.ScopeID, filter
-                    , exportSpec.FullTextSearchKey, exportSpec.CollectionID, propertyNames, null, 0, ten_thousands, false); // ten thousand for max
+                    , exportSpec.FullTextSearchKey, exportSpec.CollectionID?.ToString(), propertyNames, null, 0, ten_thousands, false); // ten thousand for max
                 itemList = tags.Items.OfType<ItemBase>().ToList();
                 sw.Stop();
                 LogExplorerReadingTime(context, sw);

@@ -12,6 +12,7 @@ using FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity;
 using FenveTor.ExplorerServer.Services.Import;
 using FenveTor.EnterpriseService.Dms.Explorer.ExplorerSystem;
 using FenveTor.Afx;
+using FenveTor.EnterpriseService.Contracts.DataContracts;
 
 namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.Thumbnails
 {

@@ -9,10 +9,6 @@ namespace FenveTor.Hyperion.Business.WebCache
     [Serializable]
     public partial class ViewLayout
     {
-        public string ViewID { get; set; }
-
-        public string RepositoryName { get; set; }
-
         /// <summary>
         /// The view shows the master repository (not a project or WIP copy).
         /// </summary>

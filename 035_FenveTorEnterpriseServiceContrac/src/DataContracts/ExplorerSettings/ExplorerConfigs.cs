@@ -98,6 +98,10 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings
             return "EXPLORER_IMPORTCONTENT_CONFIG";
         }
 
+        /// <summary>Content comes from the vault's streams, so 008's import and removal of content do nothing.</summary>
+        [DataMember]
+        public bool UseMeridianStreams { get; set; }
+
         public static ImportContentConfig Default => new ImportContentConfig();
     }
 

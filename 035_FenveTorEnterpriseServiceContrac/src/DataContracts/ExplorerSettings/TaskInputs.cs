@@ -51,6 +51,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings
     {
         [DataMember]
         public bool Succeeded { get; set; }
+
+        [DataMember]
+        public string Report { get; set; }
     }
 
     /// <summary>

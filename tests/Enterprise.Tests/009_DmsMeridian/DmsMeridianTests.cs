@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using FenveTor.EnterpriseService.Contracts.DataContracts;
+using FenveTor.EnterpriseService.Contracts.DataContracts.ContractorPortal;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
+using FenveTor.EnterpriseService.Dms.Meridian.Publishing;
+using FenveTor.EnterpriseService.Dms.Meridian.ContractorPortal.Services;
+using FenveTor.EnterpriseService.Dms.Meridian.Services;
+using FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
+using FenveTor.EnterpriseService.Services.Licensing;
+using FenveTor.EnterpriseService.TaskManagement.Tasks;
+using FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity;
+using FenveTor.IxvoRa.Meridian.Server;
+using FenveTor.Publisher;
+using FenveTor.Publisher.Configurations;
+using FenveTor.Publisher.Modules;
+using Xunit;
+using ExecutionContext = FenveTor.EnterpriseService.TaskManagement.Tasks.ExecutionContext;
+
+namespace Enterprise.Tests.DmsMeridian
+{
+    /// <summary>
+    /// The vault DMS module (009) on the in-memory stand-in vault.
+    /// </summary>
+    public class DmsMeridianTests
+    {
+        private static readonly MeridianSpecification Vault = new MeridianSpecification { Name = "Meridian", DataStore = "Meridian", Server = "127.0.0.1" };
+
+        [Fact]
+        public void ConfigurationService_ListsTheSubFoldersOfAVaultFolder()
+        {
+            using (var repository = new BCRepository("Meridian"))
+            {
+                BCFolder plant = repository.Root.NewFolder("T16 Plant");
+                plant.NewFolder("Pumps");
+                plant.NewFolder("Valves");
+                repository.Commit();
+            }
+
+            var service = new BCMeridianConfigurationService();
+
+            Assert.Equal(new[] { "Pumps", "Valves" }, service.GetSubFolderNames(Vault, "\\T16 Plant").OrderBy(name => name));
+            // A path that names no folder gives an empty ID rather than an error.
+            Assert.Equal(string.Empty, service.GetFolderIDFromPath(Vault, "\\No Such Folder"));
+        }
+
+        // A sync job from the local file system (the memory source adapter of the Publisher tests)
+        // to the vault.
+        internal static JobConfiguration SyncJobConfiguration(string name, ExecutionContext context)
+        {
+            var configuration = new PublishingConfiguration { Name = name, Behavior = PublishBehavior.IncrementalSync, SourceDmsCategory = DmsCategory.LocalFileSystem, TargetDmsCategory = DmsCategory.Meridian };
+            var source = new FileSystemSpecification { Name = "src", Category = DmsCategory.LocalFileSystem };
+            var temp = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "vaultsync-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(temp);
+            return new JobConfiguration(configuration, source, Vault, context, temp);
+        }
+
+        [Fact]
+        public void SyncPublishJob_TakesTheItemThroughTheVaultTargetAdapter_UpToItsContent()
+        {
+            using (var job = new PublishJob(SyncJobConfiguration("vault sync", new CustomExecutionContext(new PublishingTaskInput { JobName = "vault sync" })), new RenderingConfiguration[0]))
+            {
+                job.Initialize(null, null);
+                Assert.IsType<TargetAdapter>(job.TargetAdapter);
+
+                var log = new WorkItemLog();
+                var item = new PublishWorkItem(new QueueItem { ItemId = "T16 Sync.txt", DocumentPath = "T16 Sync.txt" }, log);
+                job.ProcessWorkItem(item);
+
+                // The target adapter finds no document at the path, makes it in the vault and checks
+                // it out. Loading its content goes through the vault's client component (a Windows
+                // COM server), which is not on this machine, so the item ends there.
+                string steps = log.ToString();
+                Assert.Contains("The document path 'T16 Sync.txt' was not found.", steps);
+                Assert.Contains("Creating the document 'T16 Sync.txt' of type 'Document'.", steps);
+                Assert.Contains("Checking out the document", steps);
+                Assert.Contains("Loading the document content from", steps);
+                Assert.Equal(WorkItemStatus.Failed, item.Status);
+            }
+        }
+
+        [Fact]
+        public void TargetAdapter_CopyingCommentsWithoutRevisions_IsInvalid()
+        {
+            var job = SyncJobConfiguration("comments", new CustomExecutionContext(new PublishingTaskInput { JobName = "comments" }));
+            job.Publishing.MerdianAdaptorSettings.CopyRevisions = false;
+            job.Publishing.MerdianAdaptorSettings.CopyRevisionsWithComment = true;
+
+            using (var adapter = new TargetAdapter())
+            {
+                adapter.Initialize(job);
+                Assert.False(adapter.Valid);
+                Assert.Equal("Copying the revisions is disabled.", adapter.ValidationMessage);
+            }
+        }
+
+        [Fact]
+        public void ConfigurationService_UnknownVault_FailsToOpen()
+        {
+            var service = new BCMeridianConfigurationService();
+            var unknown = new MeridianSpecification { Name = "NoSuchVault", DataStore = "NoSuchVault", Server = "127.0.0.1" };
+
+            var failed = Assert.Throws<InvalidOperationException>(() => service.GetSubFolderNames(unknown, string.Empty));
+            Assert.Contains("NoSuchVault", failed.Message);
+        }
+
+        [Fact]
+        public void ContractorPortal_RefusesTheVaultWithoutAPortalLicence()
+        {
+            Wcf.Catalog.EnlistService(typeof(LicensingService));
+            var portal = new ContractorPortalService();
+            var vault = new MeridianVault { DataStore = "Meridian", Server = "127.0.0.1" };
+
+            var refused = Assert.Throws<ApplicationException>(() => portal.GetDocument(vault, "{00000000-0000-0000-0000-000000000000}", new List<string>()));
+            Assert.Contains("No license available", refused.Message);
+        }
+    }
+}

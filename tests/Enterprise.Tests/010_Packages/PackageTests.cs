@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using FenveTor.EnterpriseService.Contracts.DataContracts;
+using FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Packages;
+using FenveTor.EnterpriseService.Packages.Meridian;
+using FenveTor.EnterpriseService.Packages.Support;
+using FenveTor.IxvoRa.Meridian.Server;
+using Xunit;
+using Manifest = FenveTor.EnterpriseService.Contracts.DataContracts.Packages.MetaData;
+
+namespace Enterprise.Tests.Packages
+{
+    public class PackageTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "pkgtest_" + Guid.NewGuid().ToString("N"));
+
+        public PackageTests()
+        {
+            Directory.CreateDirectory(Path.Combine(_root, "content", "docs"));
+            File.WriteAllText(Path.Combine(_root, "content", "docs", "A-100.txt"), "pump");
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(_root, true); } catch { }
+        }
+
+        private static ImportProfile Profile(string contentAddress)
+        {
+            var profile = new ImportProfile { ContentSourceAddress = contentAddress };
+            profile.KeyMappings = new KeyMappings
+            {
+                DocumentNumberField = "Document Number",
+                RevisionNumberField = "Revision Number",
+                DocumentNameField = "Document Name",
+                SourcePathField = "Source Path",
+            };
+            return profile;
+        }
+
+        /// <summary>
+        /// The scan's first steps: the Excel manifest (written through ManifestIO) loads into
+        /// document and reference rows, and the content folder's files are listed from its
+        /// file:// address.
+        /// </summary>
+        [Fact]
+        public void ScanReadsExcelManifestAndListsContentFolder()
+        {
+            var manifest = new Manifest.Package { Name = "P1" };
+            var doc = new Manifest.Document { DocumentNumber = "A-100", RevisionNumber = "1", DocumentName = "Pump" };
+            doc.Files.Add(new Manifest.File { FilePath = @"docs\A-100.txt", FileKind = Manifest.FileKind.Source });
+            doc.Properties.Add(new PropertyValue { Name = "Discipline", Value = "Mech" });
+            manifest.Documents.Add(doc);
+            manifest.References.Add(new Manifest.Reference { SourceDocumentNumber = "A-100", SourceRevisionNumber = "1", TargetDocumentNumber = "B-200", TargetRevisionNumber = "2", TypeName = "Ref" });
+
+            // A path without an Excel extension is written as .xlsx.
+            string path = ManifestIO.WriteManifestToFile(manifest, Path.Combine(_root, "manifest"), true);
+            Assert.Equal(".xlsx", Path.GetExtension(path));
+
+            var profile = Profile(new Uri(Path.Combine(_root, "content")).ToString());
+            var data = new ImportPackageData();
+            data.LoadExcelFile(File.ReadAllBytes(path), profile);
+
+            var row = Assert.Single(data.DocumentRows);
+            Assert.Equal("A-100", row.ValueDocumentNumber);
+            Assert.Equal("Pump", row.ValueDocumentName);
+            Assert.Equal(@"docs\A-100.txt", row.ValueSourceContentPath);
+            Assert.Equal("Mech", row.ValueCustom.First(v => v.Name == "Discipline").Value);
+
+            var content = PackageContent.GetInstance(1, profile);
+            Assert.IsType<PackageContentUncFolder>(content);
+            Assert.True(content.FolderOrArchiveExists("docs"));
+            Assert.Equal(new[] { "A-100.txt" }, content.GetAllRelativePaths("docs"));
+        }
+
+        /// <summary>
+        /// A manifest whose document sheet lacks the profile's document number column is refused.
+        /// </summary>
+        [Fact]
+        public void ManifestWithoutDocumentNumberColumnIsRefused()
+        {
+            var profile = Profile(null);
+            profile.KeyMappings = new KeyMappings { DocumentNumberField = "DocNo" };
+            string path = ManifestIO.WriteManifestToFile(new Manifest.Package(), Path.Combine(_root, "empty.xlsx"), true);
+
+            var refused = Assert.Throws<System.Data.DataException>(() => new ImportPackageData().LoadExcelFile(File.ReadAllBytes(path), profile));
+            Assert.Contains("document number", refused.ToString(), StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Imports a package row as a new document into the stand-in vault, with its content from
+        /// the package's content folder.
+        /// </summary>
+        [Fact]
+        public void ImportRevisionCreatesDocumentInVault()
+        {
+            var profile = Profile(null);
+            var vault = new MeridianSpecification { DataStore = "Meridian" };
+            var user = new EnterpriseUser { DefaultAccountName = "tester" };
+            var row = new ImportPackageDocumentRow { ValueDocumentNumber = "A-100", ValueDocumentName = "A-100.txt", ValueSourceContentPath = @"docs/A-100.txt", ValueFileType = "", ValueRenditionContentPath = "", ValueRenditionFormat = "" };
+
+            string id = null;
+            using (var importer = new PackageImporter(vault, new ImportPackage { ID = 1, Name = "P1" }, profile, user, Path.Combine(_root, "content")))
+            {
+                importer.ImportRevision(DocumentImportAction.ImportAsNew, ref id, new List<Tuple<string, ImportPackageReferenceRow>>(), new List<ImportPackageDocumentRow>(), row, "\\Package P1",
+                    out var audit, out var performed, out var skipped, out var feedback);
+                // Without a file type in the row, it is named after the document name's extension.
+                Assert.Equal("TXT File", importer.Repository.LoadPropertyValue(importer.Repository.GetFSObject(id), "AMFSObjectPropertySet._FILETYPE"));
+                importer.CommitChanges();
+
+                Assert.Equal(DocumentImportAction.ImportAsNew, performed);
+                Assert.Equal(AuditActionType.Packaged_imported_as_is, audit.Records[0].ActionType);
+            }
+
+            using (var repository = new BCRepository("Meridian"))
+            {
+                var document = repository.GetFSObject(id);
+                Assert.Equal("\\Package P1\\A-100.txt", document.Path);
+            }
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security;
+using System.Web;
+using FenveTor.Explorer.Common.BusinessObjects.Exceptions;
+using FenveTor.Explorer.Common.Localizations;
+using FenveTor.Hyperion;
+using FenveTor.Hyperion.Business;
+using FenveTor.Hyperion.Content;
+using FenveTor.Hyperion.Themes.CSS.Engine;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace Enterprise.Tests.Hyperion
+{
+    public class HyperionTests : IDisposable
+    {
+        private readonly StringWriter _output = new StringWriter();
+
+        public HyperionTests()
+        {
+            // Trace reads its settings once; outside a web host it must do so before a request
+            // context exists (Mono then looks for the site's web.config).
+            System.Diagnostics.Trace.WriteLine(string.Empty);
+        }
+
+        private HttpContext NewRequest(string path, string query)
+        {
+            var ctx = new HttpContext(new HttpRequest(path, "http://127.0.0.1/" + path, query), new HttpResponse(_output));
+            HttpContext.Current = ctx;
+            return ctx;
+        }
+
+        public void Dispose()
+        {
+            HttpContext.Current = null;
+        }
+
+        [Fact]
+        public void Api_mode_is_dispatched_to_its_json_method()
+        {
+            NewRequest("Api.ashx", "MODE=LoadEnterprisePreferences");
+
+            var result = Api.Method.Invoker.InvokeWebApi("LOADENTERPRISEPREFERENCES").Result;
+
+            // Without a configuration database the default profile (en-US) comes back.
+            var json = JsonConvert.SerializeObject(result);
+            Assert.Contains("\"CultureCode\":\"en-US\"", json);
+        }
+
+        [Fact]
+        public void Api_refuses_an_unknown_mode()
+        {
+            NewRequest("Api.ashx", "MODE=NOSUCHMODE");
+
+            var ex = Assert.Throws<AggregateException>(() => Api.Method.Invoker.InvokeWebApi("NOSUCHMODE").Wait());
+            Assert.IsType<InvalidOperationException>(ex.InnerException);
+        }
+
+        [Fact]
+        public void Api_demands_the_json_methods_permissions()
+        {
+            NewRequest("Api.ashx", "MODE=UnregisterCluster");
+
+            var ex = Assert.Throws<AggregateException>(() => Api.Method.Invoker.InvokeWebApi("UNREGISTERCLUSTER").Wait());
+            Assert.IsType<SecurityException>(ex.InnerException);
+        }
+
+        [Fact]
+        public void Licence_check_refuses_without_a_licence_from_the_licence_server()
+        {
+            NewRequest("Api.ashx", "MODE=X");
+
+            var ex = Assert.Throws<LicenseException>(() => ExplorerFacade.CheckUserLicensesValidity(true));
+            Assert.Equal(ExplorerClientErrorCodes.ERR_NOLICENSE, ex.Message);
+        }
+
+        [Fact]
+        public void ThemeEngine_derives_the_theme_colours_from_the_base_colour()
+        {
+            var colors = ThemeEngine.GetThemeColors("#336699");
+
+            Assert.Equal("336699", colors.Single(c => c.CssName == "BASECOLOR").Hex, ignoreCase: true);
+            Assert.Equal("FAFAFA", colors.Single(c => c.CssName == "TEXTCOLOR").Hex, ignoreCase: true);
+            var dark = System.Drawing.ColorTranslator.FromHtml("#" + colors.Single(c => c.CssName == "DARKCOLOR").Hex);
+            Assert.True(dark.GetBrightness() < System.Drawing.ColorTranslator.FromHtml("#336699").GetBrightness());
+        }
+
+        [Fact]
+        public void Content_handler_refuses_an_unauthenticated_request()
+        {
+            var ctx = NewRequest("Content/AvaterHandler.ashx", "ID=5&CONTTYPE=S");
+
+            var ex = Assert.Throws<SecurityException>(() => new AvaterHandler().ProcessRequest(ctx));
+            Assert.Equal(ExplorerClientErrorCodes.ERR_NOTAUTHENTICATED, ex.Message);
+        }
+    }
+}

@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using FenveTor.EnterpriseService.Contracts.DataContracts;
+using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
+using FenveTor.MeridianToExplorer.Common;
+using FenveTor.MeridianToExplorer.Common.DataObjects;
+using FenveTor.MeridianToExplorer.Meridian;
+using Xunit;
+
+namespace Enterprise.Tests.MeridianToExplorer
+{
+    public class DTableRulesTests
+    {
+        [Fact]
+        public void SourcePropertyIndexFollowsMappedSourceNameIgnoringCase()
+        {
+            var columns = new List<DColumn>
+            {
+                new DColumn("AMID", DataType.String),
+                new MappedDColumn("ExternalId", DataType.String, "CommonPropertySet._DISPLAYNAME"),
+            };
+            Assert.Equal(1, columns.GetSourcePropertyIndex("commonpropertyset._displayname"));
+            Assert.Equal(-1, columns.GetSourcePropertyIndexIfAvailable("ExternalId"));
+            Assert.Throws<ArgumentException>(() => new DTable(columns).GetSourcePropertyIndex("Missing"));
+        }
+
+        [Fact]
+        public void RecordGettersGiveDefaultsForNullAndDbNull()
+        {
+            var record = new DRecord(new object[] { DBNull.Value, null, "42", "" });
+            Assert.Null(record.GetStringValue(0));
+            Assert.Equal(7, record.GetInt32Value(1, 7));
+            Assert.Equal(42L, record.GetInt64Value(2, 0));
+            Assert.Equal(5, record.GetInt32Value(3, 5));
+            Assert.Null(record.GetGuidValue(0));
+            Assert.Null(record.GetStringValue(-1));
+        }
+
+        [Fact]
+        public void CalculatedColumnIsFilledForEveryRecordAndSetColumnsDropsRecords()
+        {
+            var table = new DTable(new[] { new DColumn("AMID", DataType.String) });
+            table.AppendRecords(new[] { new DRecord(new object[] { "a" }), new DRecord(new object[] { "bb" }) });
+            table.AddCalculatedColumnWithValues(new DColumn("Length", DataType.Int32), r => r.GetStringValue(0).Length);
+            Assert.Equal(new object[] { "bb", 2 }, table.DataRecords[1].Values.ToArray());
+
+            table.SetColumns(new[] { new DColumn("X", DataType.String) });
+            Assert.Equal(0, table.RowCount);
+        }
+    }
+
+    public class BulkCopyColumnTests
+    {
+        /// <summary>The bulk copy fills the mapped and plain columns of a staging table from the source names, never its null columns.</summary>
+        [Fact]
+        public void BulkCopyLeavesOutNullColumnsAndMapsPlainOnesToThemselves()
+        {
+            var copy = new FenveTor.MeridianToExplorer.Sql.SqlBcBulkCopy(null, new DColumn[]
+            {
+                new MappedDColumn("ExternalID", DataType.String, "AMID"),
+                new NullDColumn("ID", DataType.Int),
+                new DColumn("ContentType", DataType.Int),
+            });
+            Assert.Equal(new[] { "AMID>ExternalID", "ContentType>ContentType" },
+                copy.TargetTableColumns.Select(c => c.SourcePropertyName + ">" + c.ColumnName));
+        }
+    }
+
+    public class ExportDataFileTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "m2e-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
+        }
+
+        /// <summary>A data file as the exporter writes it is found, dated and read back whole by the importer's calls.</summary>
+        [Fact]
+        public void DataFileWrittenByExporterIsFoundAndReadBack()
+        {
+            var vault = new MeridianSpecification { DataStore = "Vault_1", Server = "127.0.0.1" };
+            var data = new ExplorerSyncData { ExportStartTime = 636000000000000000, FileNumber = 1, TotalNumberOfFiles = 2 };
+            data.Settings.PublishJobName = "Sync job";
+            data.Source.MeridianVault = vault;
+            data.ObsoleteFsObjects.Add("{OLD}");
+            data.DocumentData.PropertiesPerDocument.SetColumns(new[] { new DColumn("AMID", DataType.String), new DColumn("_FTUPDATED", DataType.Ticks) });
+            data.DocumentData.PropertiesPerDocument.AppendRecord(new DRecord(new object[] { "{D1}", 5L }));
+
+            var path = data.WriteToFile(_folder);
+            // Another job's file in the same folder is not taken.
+            File.WriteAllText(FileHelper.GetFilePathOfDataFile(_folder, 1, "Other", vault, 0), "x");
+
+            var files = FileHelper.GetAllDataFileNamesFromFolder(_folder, "Sync job", vault, -1);
+            Assert.Equal(new[] { path }, files);
+            Assert.Equal(path, FileHelper.GetFilePathOfDataFile(_folder, data.ExportStartTime, "Sync job", vault, 1));
+            Assert.Equal(data.ExportStartTime, FileHelper.ExportedDateFromFileName(path));
+
+            var read = ExplorerSyncData.LoadFromFile(path);
+            Assert.Equal("Vault_1@127.0.0.1", read.Source.MeridianVault.ToString());
+            Assert.Equal(new[] { "{OLD}" }, read.ObsoleteFsObjects);
+            var table = read.DocumentData.PropertiesPerDocument;
+            Assert.Equal(5L, table.DataRecords[0].GetInt64Value(table.GetSourcePropertyIndex("_FTUPDATED"), 0));
+        }
+    }
+
+    public class ExporterBaselineTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "m2e-" + Guid.NewGuid().ToString("N"));
+        private readonly MeridianSpecification _vault = new MeridianSpecification { DataStore = "Vault", Server = "127.0.0.1" };
+        private readonly ExplorerSpecification _repository = new ExplorerSpecification { Name = "Repo" };
+        private readonly MeridianDmsSettings _settings;
+
+        public ExporterBaselineTests()
+        {
+            _settings = new MeridianDmsSettings();
+            _settings.ExplorerSync.DataFolder = _folder;
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
+        }
+
+        private void WriteBaselineWithFailures(params string[] failedIds)
+        {
+            MeridianExporter.UpdateBaseline(_settings, "Job", _vault, "Repo", 1000);
+            var folder = MeridianExporter.GetOutputFolder(_settings, "Repo");
+            var baseline = ExplorerSyncBaseline.ReadFromFile(folder, "Job", _vault, "Repo");
+            baseline.DocumentsToBeRetried.AddRange(failedIds.Select(id => new IncrementalPublishingItem { ItemId = id }));
+            baseline.RunningExport = new RunningExport { PendingDocuments = new List<string> { "P1", "P2" } };
+            baseline.WriteToFile(folder);
+        }
+
+        [Fact]
+        public void SyncStatusReadsBaselineCounts()
+        {
+            WriteBaselineWithFailures("F1", "F2", "F3");
+            MeridianExporter.GetSyncStatus(_settings, "Job", _vault, _repository, out var lastSync, out var running, out var failed);
+            Assert.Equal(1000, lastSync);
+            Assert.Equal(2, running);
+            Assert.Equal(3, failed);
+        }
+
+        [Fact]
+        public void UpdateBaselineDropsRunningExportAndOnlyLowersFullBaseline()
+        {
+            WriteBaselineWithFailures("F1");
+            MeridianExporter.UpdateBaseline(_settings, "Job", _vault, "Repo", 2000);
+            var baseline = ExplorerSyncBaseline.ReadFromFile(MeridianExporter.GetOutputFolder(_settings, "Repo"), "Job", _vault, "Repo");
+            Assert.Null(baseline.RunningExport);
+            Assert.Empty(baseline.DocumentsToBeRetried);
+            Assert.Equal(2000, baseline.LastCompletedExportBaseline);
+            Assert.Equal(1000, baseline.FullExportBaseline);
+
+            Assert.Throws<ArgumentException>(() => MeridianExporter.UpdateBaseline(_settings, "Job", _vault, "Repo", DateTime.UtcNow.AddDays(1).Ticks));
+        }
+
+        [Fact]
+        public void FailedItemsArePagedAndRemovedIgnoringCase()
+        {
+            WriteBaselineWithFailures("F1", "F2", "F3");
+            var page = MeridianExporter.GetBaselineFailedItems(_settings, "Job", _vault, "Repo", 1, 2, out var total);
+            Assert.Equal(3, total);
+            Assert.Equal(new[] { "F3" }, page.Select(p => p.ItemId));
+
+            MeridianExporter.UpdateBaselineRemoveFailedItems(_settings, "Job", _vault, "Repo", new List<string> { "f2" });
+            var rest = MeridianExporter.GetBaselineFailedItems(_settings, "Job", _vault, "Repo", 0, 0, out total);
+            Assert.Equal(new[] { "F1", "F3" }, rest.Select(p => p.ItemId));
+        }
+
+        [Fact]
+        public void DeleteBaselineKeepsBackup()
+        {
+            WriteBaselineWithFailures();
+            MeridianExporter.DeleteBaseline(_settings, "Job", _vault, "Repo");
+            var folder = MeridianExporter.GetOutputFolder(_settings, "Repo");
+            Assert.Null(ExplorerSyncBaseline.ReadFromFile(folder, "Job", _vault, "Repo"));
+            Assert.Single(Directory.GetFiles(folder, "*.blback"));
+        }
+    }
+}
