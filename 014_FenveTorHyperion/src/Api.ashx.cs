@@ -463,7 +463,7 @@ namespace FenveTor.Hyperion
                                                     // typeof(Meridian360Api), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(SiteCacheApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     typeof(AnalyticsApi),
-                                                    // typeof(LayerTranslationApi) -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(LayerTranslationApi)
                                                 });
             
             private Type[] _apiTypes;

@@ -8,7 +8,7 @@ namespace FenveTor.MeridianServices
     /// Holds the enterprise service endpoint and credentials and creates channels to it. It
     /// defaults to the local machine on port 8686 until Init runs.
     /// </summary>
-    class ServiceHelper
+    public class ServiceHelper
     {
         private string _upn;
         private string _password;

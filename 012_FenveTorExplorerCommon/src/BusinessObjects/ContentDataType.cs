@@ -71,5 +71,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         Stream = MainContent,
         FileData = MainContent,
         Markup = Redlines,
+        // Names the web application (014) uses.
+        Unspecified = MainContent,
     }
 }

@@ -46,5 +46,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         // Names the vault-to-Explorer import (017) uses.
         Main = RevisionContent,
         Markup = Rendition,
+        // Names the web application (014) uses.
+        Thumbnail = 11,
     }
 }

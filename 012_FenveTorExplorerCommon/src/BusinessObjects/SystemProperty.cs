@@ -426,5 +426,8 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         EditionNumber = 134,
         MERIDIANDOCUMENTID = 135,
         TaggedEntityID = 136,
+        // Names the web application (014) uses.
+        DocumentName = Name,
+        DocumentLastModifiedDateTime = ModificationDate,
     }
 }

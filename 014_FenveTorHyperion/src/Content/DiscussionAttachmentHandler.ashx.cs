@@ -1,8 +1,6 @@
 using System;
 using System.Web;
 
-using FenveTor.Commons;
-using FenveTor.Services;
 using FenveTor.Logging;
 
 using FenveTor.Explorer.Common.BusinessObjects;

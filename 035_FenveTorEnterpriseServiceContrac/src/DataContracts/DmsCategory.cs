@@ -58,5 +58,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		MeridianProject = 15,
 		Model = 16,
 		Server = 17,
+		// Name the web application's layer translations (014) use for their registered systems.
+		Spartacus = 18,
 	}
 }

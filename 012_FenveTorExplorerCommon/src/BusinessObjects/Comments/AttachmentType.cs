@@ -16,5 +16,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Comments
         // Names the meridian proxy (016) uses.
         NoAttachment = None,
         RedLine = Redline,
+        // Name the web application (014) uses: Meridian redlines attached to a comment.
+        meridianRedlines = 4,
     }
 }

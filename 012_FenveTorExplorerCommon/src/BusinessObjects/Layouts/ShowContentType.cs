@@ -25,5 +25,9 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Layouts
         // Names the EDM domain (034) uses.
         Rendition = RenditionOnly,
         RenditionAndContent = BothDefaultRendition,
+        // Names the web application (014) uses.
+        NativeOrHybrid = 3,
+        NativeOrRendition = 4,
+        HybridOrRendition = 5,
     }
 }

@@ -153,6 +153,11 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Security
         UpdateMetadata = EditProperty,
         ReadContent = ViewContent,
         ReadRendition = ViewRenditions,
+        // Names the web application (014) uses.
+        View = ViewNative,
+        Download = DownloadNative,
+        VersionView = ViewRendition,
+        VersionDownload = DownloadRendition,
         ReadContentRelationship = 358,
         ReadRenditionRelationship = 359,
     }

@@ -1,12 +1,10 @@
 using FenveTor.EnterpriseService.Common.Supports;
 using FenveTor.EnterpriseService.Contracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Dms;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.EnterpriseService.Contracts.DataContracts.LayerTranslation;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Security;
 using FenveTor.EnterpriseService.Contracts.Dms;
-using FenveTor.EnterpriseService.Contracts.Publishers;
 using FenveTor.Hyperion.Business.WebApi.Supports;
 using FenveTor.Hyperion.Supports;
 using FenveTor.Logging;

@@ -1106,5 +1106,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail
         ConfigurationImported = ImportRepositoryConfiguration,
         DatabaseRegistered = NewRepository,
         DatabaseUpgraded = RepositoryUpgrade,
+        // Names the web application (014) uses.
+        Download = DownloadNative,
+        GetDocumentVersion = DownloadRendition,
     }
 }
