@@ -304,11 +304,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("ExecuteFolderQuery");
         }
 
-        public object NewFolderSearchQuery()
-        {
-            throw State.NotKept("NewFolderSearchQuery");
-        }
-
         public bool DetectChangedDocuments
         {
             get { return State.Get<bool>("DetectChangedDocuments"); }
@@ -372,11 +367,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public string AssociatedExplorerRepositoryName
         {
             get { return State.Get<string>("AssociatedExplorerRepositoryName"); }
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleFolderQuery(IAMFolderSearchQuery p1, ref object attribNames, int sortOn, object scope)
-        {
-            throw State.NotKept("ExecuteSimpleFolderQuery");
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleQuery(IAMSearchQuery theSearchQuery, ref object attribNames, int sortOn, object scope)

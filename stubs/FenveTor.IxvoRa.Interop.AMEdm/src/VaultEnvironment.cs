@@ -405,7 +405,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection ICProjectDefinitions
         {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection>("ICProjectDefinitions"); }
+            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection>("ICProjectDefinitions") ?? VaultFolderQueryResult.NoProjectDefinitions(); }
         }
 
         public object NewICProjectDefinition(string name)

@@ -41,6 +41,26 @@ namespace Enterprise.Tests.ServerUtility
         [Fact]
         public void BCProtectedServiceBehavior_LetsTrustedAccountsThroughAndRefusesOthers()
         {
+            // In a domain of its own, on the tests' App.config: tests that make an HttpContext
+            // switch this domain to System.Web's configuration.
+            var setup = new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile
+            };
+            var domain = AppDomain.CreateDomain("TrustedClientAccounts", null, setup);
+            try
+            {
+                domain.DoCallBack(CheckTrustedAccounts);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void CheckTrustedAccounts()
+        {
             // App.config of the tests sets TrustedClientAccounts to "CORP\web-app;CORP\cluster".
             BCProtectedServiceBehavior.CheckAccess(@"corp\CLUSTER");
             BCProtectedServiceBehavior.CheckAccess(System.Security.Principal.WindowsIdentity.GetCurrent().Name);

@@ -182,4 +182,42 @@ namespace Enterprise.Tests.MeridianToExplorer
             Assert.Single(Directory.GetFiles(folder, "*.blback"));
         }
     }
+
+    public class VaultExportTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "m2e-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
+        }
+
+        /// <summary>The exporter's folder read of the stand-in vault goes to a data file that the importer's calls read back.</summary>
+        [Fact]
+        public void FoldersExportedFromVaultAreReadBackFromDataFile()
+        {
+            string parentId, childId;
+            using (var repository = new FenveTor.IxvoRa.Meridian.Server.BCRepository("Meridian", "127.0.0.1"))
+            {
+                var parent = repository.Root.NewFolder("Export " + Guid.NewGuid().ToString("N"));
+                parentId = parent.ID;
+                childId = parent.NewFolder("Area 10").ID;
+            }
+            var data = new ExplorerSyncData { ExportStartTime = DateTime.UtcNow.Ticks };
+            data.Settings.PublishJobName = "Sync job";
+            data.Source.MeridianVault = new MeridianSpecification { DataStore = "Meridian", Server = "127.0.0.1" };
+            data.Source.MeridianVaultSettings = new VaultRegSettingsData();
+            data.Source.Configuration = new MeridianVaultConfiguration();
+            var exporter = new MeridianExporter(new MeridianDmsSettings(), null, null, null, null);
+            typeof(MeridianExporter).GetMethod("ExportFoldersAndProjects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(exporter, new object[] { data, null, true });
+
+            var read = ExplorerSyncData.LoadFromFile(data.WriteToFile(_folder));
+            var table = read.FolderTable;
+            var child = table.DataRecords.Single(r => r.GetStringValue(table.GetSourcePropertyIndex("AMID")) == childId);
+            Assert.Equal("Area 10", child.GetStringValue(table.GetSourcePropertyIndex("CommonPropertySet._DISPLAYNAME")));
+            Assert.Equal(parentId, child.GetStringValue(table.GetSourcePropertyIndex("*XC4800880716f11d1b47b000000000000%")));
+            Assert.Contains(table.DataRecords, r => r.GetStringValue(table.GetSourcePropertyIndex("CLSID")) == "ROOT");
+        }
+    }
 }
