@@ -459,7 +459,7 @@ namespace FenveTor.Hyperion
                                                     // typeof(CommentsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 18. DocumentumApi
                                                     typeof(DocumentumApi),
-                                                    // typeof(ImportPackagesApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(ImportPackagesApi),
                                                     // typeof(Meridian360Api), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(SiteCacheApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     typeof(AnalyticsApi),
