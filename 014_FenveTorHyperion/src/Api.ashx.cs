@@ -441,7 +441,7 @@ namespace FenveTor.Hyperion
                                                     // typeof(FileSystemApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(MobileApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     typeof(MonitorApi),
-                                                    // typeof(PublishJobApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(PublishJobApi),
                                                     typeof(PublishJobKickApi),
                                                     typeof(PublishQueueApi),
                                                     // typeof(RenditionApi), -- left out: nothing in the repo says what this API class holds.
@@ -449,7 +449,7 @@ namespace FenveTor.Hyperion
                                                     typeof(ScheduleApi),
                                                     typeof(ProjectPortalApi),
                                                     typeof(SharePointApi),
-                                                    // typeof(SynchJobApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(SynchJobApi),
                                                     // typeof(SystemConfigApi), -- left out: nothing in the repo says what this API class holds.
                                                     // 8. User and Group Api
                                                     // typeof(UserAndGroupApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).

@@ -49,6 +49,6 @@ namespace FenveTor.Hyperion.Supports
             return DateTime.SpecifyKind(value, DateTimeKind.Utc).ToLocalTime();
         }
 
-        public static DateTime? ConvertToLocalTime(DateTime? value) => value.HasValue ? ConvertToLocalTime(value.Value) : (DateTime?)null;
+        public static DateTime? ConvertToLocalTime(this DateTime? value) => value.HasValue ? ConvertToLocalTime(value.Value) : (DateTime?)null;
     }
 }

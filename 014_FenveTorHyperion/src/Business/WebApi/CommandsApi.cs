@@ -18,7 +18,7 @@ using FenveTor.Hyperion.LocalDtos.Context;
 using FenveTor.Hyperion.LocalDtos.Security;
 using FenveTor.Hyperion.Proxies.SiteCache;
 using FenveTor.Hyperion.Supports;
-using FenveTor.Hyperion.Supports.Json;
+using static FenveTor.Hyperion.Supports.Json;
 using FenveTor.Hyperion.Supports.JsonModels;
 using FenveTor.Hyperion.Themes;
 using Newtonsoted = Newtonsoft;
