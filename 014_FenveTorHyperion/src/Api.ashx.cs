@@ -452,7 +452,7 @@ namespace FenveTor.Hyperion
                                                     // typeof(SynchJobApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(SystemConfigApi), -- left out: nothing in the repo says what this API class holds.
                                                     // 8. User and Group Api
-                                                    // typeof(UserAndGroupApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(UserAndGroupApi),
                                                     // typeof(WebConfigApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(CommandsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(LicensingApi), -- left out: nothing in the repo says what this API class holds.

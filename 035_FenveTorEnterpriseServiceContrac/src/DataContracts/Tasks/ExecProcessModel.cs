@@ -23,6 +23,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Tasks
 		Regular = OSMode,
 		// Names used by 014 (web application): the default mode, and a task run inside the service.
 		Normal = OSMode,
-		Internal = Isolated
+		Internal = Isolated,
+		// Name used by 014's user synchronisation: a task run in its own application domain of the service.
+		AppDomain = Isolated
 	}
 }
