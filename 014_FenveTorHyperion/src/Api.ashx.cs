@@ -461,7 +461,7 @@ namespace FenveTor.Hyperion
                                                     typeof(DocumentumApi),
                                                     // typeof(ImportPackagesApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(Meridian360Api), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(SiteCacheApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(SiteCacheApi),
                                                     typeof(AnalyticsApi),
                                                     typeof(LayerTranslationApi)
                                                 });

@@ -429,5 +429,18 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         // Names the web application (014) uses.
         DocumentName = Name,
         DocumentLastModifiedDateTime = ModificationDate,
+        // Names the site-cache download (014 SiteCacheApi) and the content handlers of another
+        // version (014) use. Each has its own value: the name is the property name that these
+        // callers request and read (ToString), and an alias would change the name that Enum
+        // gives for an existing member (e.g. ImportSourceName, MERIDIANDOCUMENTID).
+        DATE_MODIFIED = 137,
+        RENDITION_DATE_MODIFIED = 138,
+        REVISION_COMMENT = 139,
+        IFDImportSourceID = 140,
+        DocumentImportSourceName = 141,
+        IFDDocumentOID = 142,
+        DocumentID = 143,
+        IFDRevision = 144,
+        DocumentMimeType = 145,
     }
 }

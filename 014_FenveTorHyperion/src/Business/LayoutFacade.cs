@@ -14,7 +14,7 @@ namespace FenveTor.Hyperion.Business
     /// <summary>
     /// The views of the repositories' production layouts, as the web application caches them.
     /// </summary>
-    public static class LayoutFacade
+    public static partial class LayoutFacade
     {
         private const string VIEWS_CACHE_KEY = "HYPERION_SERVER_VIEW_LAYOUTS";
 

@@ -8,7 +8,7 @@ namespace FenveTor.Hyperion.Supports
     /// The web application's own settings, kept by AppConfigManager (defaults when none are stored).
     /// </summary>
     [Serializable]
-    public class WebConfigDto
+    public partial class WebConfigDto
     {
         public WebConfigDto()
         {

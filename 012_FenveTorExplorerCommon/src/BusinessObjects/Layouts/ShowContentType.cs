@@ -29,5 +29,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Layouts
         NativeOrHybrid = 3,
         NativeOrRendition = 4,
         HybridOrRendition = 5,
+        // Name the site-cache download (014 SiteCacheApi) uses: only the first native content.
+        FirstNativeOnly = 6,
     }
 }

@@ -160,5 +160,8 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Security
         VersionDownload = DownloadRendition,
         ReadContentRelationship = 358,
         ReadRenditionRelationship = 359,
+        // Names of another version (014 SiteCacheHandler): a BLOB is the native content.
+        ViewBLOB = ViewNative,
+        DownloadBLOB = DownloadNative,
     }
 }
