@@ -421,13 +421,13 @@ namespace FenveTor.Hyperion
             public static Method Invoker = new Method(new[]
                                                 {
                                                     // 0. Personalization
-                                                    // typeof(Personalization), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(Personalization),
                                                     // 1. LayoutApi
                                                     // typeof(LayoutApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 2. ExplorerAdminApi
                                                     // typeof(ExplorerAdmin), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 3. ExplorerConfigApi
-                                                    // typeof(ExplorerConfig), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(ExplorerConfig),
                                                     // 4. ExplorerDataApi
                                                     // typeof(ExplorerData), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 5. CollectionsApi
@@ -456,7 +456,7 @@ namespace FenveTor.Hyperion
                                                     // typeof(WebConfigApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(CommandsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(LicensingApi), -- left out: nothing in the repo says what this API class holds.
-                                                    // typeof(CommentsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(CommentsApi),
                                                     // 18. DocumentumApi
                                                     typeof(DocumentumApi),
                                                     // typeof(ImportPackagesApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
