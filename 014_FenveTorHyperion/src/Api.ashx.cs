@@ -454,7 +454,7 @@ namespace FenveTor.Hyperion
                                                     // 8. User and Group Api
                                                     // typeof(UserAndGroupApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(WebConfigApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(CommandsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(CommandsApi),
                                                     // typeof(LicensingApi), -- left out: nothing in the repo says what this API class holds.
                                                     // typeof(CommentsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 18. DocumentumApi

@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Security.Principal;
 using System.Web;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
+using FenveTor.Explorer.Common.BusinessObjects.Layouts;
 using FenveTor.Hyperion;
+using FenveTor.Hyperion.Business;
 using FenveTor.Hyperion.Business.WebApi;
 using Newtonsoft.Json;
 using Xunit;
@@ -35,6 +38,7 @@ namespace Enterprise.Tests.Hyperion
 
         public void Dispose()
         {
+            LayoutFacade.ResetCacheItems();
             HttpContext.Current = null;
         }
 
@@ -76,6 +80,30 @@ namespace Enterprise.Tests.Hyperion
             Assert.Equal(string.Empty, listed.TargetSystems[0].Password);
 
             Assert.Equal("secret", PublishJobApi.ConvertToClientDto(job, true).TargetSystems[0].Password);
+        }
+
+        [Fact]
+        public void Property_edit_mode_is_dispatched_to_CommandsApi_and_refuses_a_request_without_names_and_values()
+        {
+            // Without property names and values there is nothing to set: the request is refused
+            // before the view or the Enterprise Service is asked.
+            NewAdminRequest("MODE=BS.FN.EDITPROPERTYVALUES&VIEWID=DOC_7&COMMANDNAME=EditPropertyCommand");
+
+            var ex = Assert.Throws<AggregateException>(() => Api.Method.Invoker.InvokeWebApi("BS.FN.EDITPROPERTYVALUES").Wait());
+            Assert.IsType<InvalidOperationException>(ex.InnerException);
+            Assert.Equal("Property names and/or values are not provided.", ex.InnerException.Message);
+        }
+
+        [Fact]
+        public void Global_permissions_of_a_marked_client_view_answer_false_by_position_for_blank_or_unknown_names()
+        {
+            // The production layout's view as LayoutFacade caches it (no Explorer server runs here).
+            HttpRuntime.Cache["HYPERION_SERVER_VIEW_LAYOUTS"] = new List<RepositoryView> { new RepositoryView { InternalID = "7", RepositoryName = "Plant" } };
+            NewAdminRequest("MODE=CHECK_GLOBALPERMISSIONS&VIEWID=DOC_7&PERMISSIONNAMES=,NoSuchPermission");
+
+            var result = Api.Method.Invoker.InvokeWebApi("CHECK_GLOBALPERMISSIONS").Result;
+
+            Assert.Equal("{\"success\":true,\"data\":[false,false]}", JsonConvert.SerializeObject(result));
         }
     }
 }

@@ -160,5 +160,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Security
         VersionDownload = DownloadRendition,
         ReadContentRelationship = 358,
         ReadRenditionRelationship = 359,
+        // Name the web application's permission check (014 CommandsApi) uses: all permissions.
+        All = 360,
     }
 }
