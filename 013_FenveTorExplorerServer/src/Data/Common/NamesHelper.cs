@@ -15,14 +15,14 @@ namespace FenveTor.ExplorerServer.Data.Common {
             DtoPropertyNames = new Dictionary<string, PropertyType>(System.StringComparer.OrdinalIgnoreCase);
             AllSystemPropertyNames = new Dictionary<string, PropertyType>(System.StringComparer.OrdinalIgnoreCase);
 
-            // Every DtoProperty name goes into both maps; Dictionary.Add throws during type
-            // initialization if a SystemProperty name repeats a DtoProperty name.
+            // Every DtoProperty name goes into both maps; a name that comes twice (an alias such
+            // as Id = ID, or a SystemProperty named like a DtoProperty) is kept once.
             foreach (var item in System.Enum.GetValues(typeof(DtoProperty))) {
-                DtoPropertyNames.Add(item.ToString(), PropertyType.pText);
-                AllSystemPropertyNames.Add(item.ToString(), PropertyType.pText);
+                DtoPropertyNames[item.ToString()] = PropertyType.pText;
+                AllSystemPropertyNames[item.ToString()] = PropertyType.pText;
             }
             foreach (var item in System.Enum.GetValues(typeof(SystemProperty))) {
-                AllSystemPropertyNames.Add(item.ToString(), PropertyType.pText);
+                AllSystemPropertyNames[item.ToString()] = PropertyType.pText;
             }
         }
     }
