@@ -423,9 +423,9 @@ namespace FenveTor.Hyperion
                                                     // 0. Personalization
                                                     // typeof(Personalization), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 1. LayoutApi
-                                                    // typeof(LayoutApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(LayoutApi),
                                                     // 2. ExplorerAdminApi
-                                                    // typeof(ExplorerAdmin), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(ExplorerAdmin),
                                                     // 3. ExplorerConfigApi
                                                     // typeof(ExplorerConfig), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 4. ExplorerDataApi
@@ -433,7 +433,7 @@ namespace FenveTor.Hyperion
                                                     // 5. CollectionsApi
                                                     // typeof(CollectionsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 6. ExplorerSecurityApi
-                                                    // typeof(ExplorerSecurityApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(ExplorerSecurityApi),
                                                     typeof(ClusterApi),
                                                     // 7. CommonApi
                                                     // typeof(CommonApi), -- left out: nothing in the repo says what this API class holds.
