@@ -431,14 +431,14 @@ namespace FenveTor.Hyperion
                                                     // 4. ExplorerDataApi
                                                     // typeof(ExplorerData), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 5. CollectionsApi
-                                                    // typeof(CollectionsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(CollectionsApi),
                                                     // 6. ExplorerSecurityApi
                                                     // typeof(ExplorerSecurityApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     typeof(ClusterApi),
                                                     // 7. CommonApi
                                                     // typeof(CommonApi), -- left out: nothing in the repo says what this API class holds.
                                                     typeof(EnterprisePreferenceApi),
-                                                    // typeof(FileSystemApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(FileSystemApi),
                                                     // typeof(MobileApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     typeof(MonitorApi),
                                                     // typeof(PublishJobApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
@@ -453,14 +453,14 @@ namespace FenveTor.Hyperion
                                                     // typeof(SystemConfigApi), -- left out: nothing in the repo says what this API class holds.
                                                     // 8. User and Group Api
                                                     // typeof(UserAndGroupApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(WebConfigApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(WebConfigApi),
                                                     // typeof(CommandsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // typeof(LicensingApi), -- left out: nothing in the repo says what this API class holds.
                                                     // typeof(CommentsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 18. DocumentumApi
                                                     typeof(DocumentumApi),
                                                     // typeof(ImportPackagesApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(Meridian360Api), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(Meridian360Api),
                                                     // typeof(SiteCacheApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     typeof(AnalyticsApi),
                                                     typeof(LayerTranslationApi)
