@@ -431,21 +431,21 @@ namespace FenveTor.Hyperion
                                                     // 4. ExplorerDataApi
                                                     // typeof(ExplorerData), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     // 5. CollectionsApi
-                                                    // typeof(CollectionsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(CollectionsApi),
                                                     // 6. ExplorerSecurityApi
                                                     typeof(ExplorerSecurityApi),
                                                     typeof(ClusterApi),
                                                     // 7. CommonApi
                                                     // typeof(CommonApi), -- left out: nothing in the repo says what this API class holds.
                                                     typeof(EnterprisePreferenceApi),
-                                                    // typeof(FileSystemApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(FileSystemApi),
                                                     // typeof(MobileApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     typeof(MonitorApi),
                                                     typeof(PublishJobApi),
                                                     typeof(PublishJobKickApi),
                                                     typeof(PublishQueueApi),
                                                     // typeof(RenditionApi), -- left out: nothing in the repo says what this API class holds.
-                                                    // typeof(RepositoryApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(RepositoryApi),
                                                     typeof(ScheduleApi),
                                                     typeof(ProjectPortalApi),
                                                     typeof(SharePointApi),
@@ -453,14 +453,14 @@ namespace FenveTor.Hyperion
                                                     // typeof(SystemConfigApi), -- left out: nothing in the repo says what this API class holds.
                                                     // 8. User and Group Api
                                                     typeof(UserAndGroupApi),
-                                                    // typeof(WebConfigApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(WebConfigApi),
                                                     typeof(CommandsApi),
                                                     // typeof(LicensingApi), -- left out: nothing in the repo says what this API class holds.
                                                     typeof(CommentsApi),
                                                     // 18. DocumentumApi
                                                     typeof(DocumentumApi),
                                                     typeof(ImportPackagesApi),
-                                                    // typeof(Meridian360Api), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(Meridian360Api),
                                                     typeof(SiteCacheApi),
                                                     typeof(AnalyticsApi),
                                                     typeof(LayerTranslationApi)

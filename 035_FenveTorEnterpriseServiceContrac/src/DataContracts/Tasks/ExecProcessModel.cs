@@ -25,6 +25,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Tasks
 		Normal = OSMode,
 		Internal = Isolated,
 		// Name used by 014's user synchronisation: a task run in its own application domain of the service.
-		AppDomain = Isolated
+		AppDomain = Isolated,
+		// Name used by 014 for the Meridian 360 sync schedules: the default mode, the task manager running the task.
+		TaskManager = OSMode
 	}
 }
