@@ -35,8 +35,11 @@ namespace Enterprise.Tests.ExplorerServer
         [Fact]
         public void SystemPropertyNamesIncludeEveryAliasOnce()
         {
-            // The names table is built from the enums, whose aliases (Id = ID) give one name twice.
+            // The names table is built from the enums, whose aliases (Id = ID, GlobalID =
+            // DOCUMENTGLOBALID) share a value and a ToString.
             Assert.True(FenveTor.ExplorerServer.Data.Common.DbUtil.IsSystemPropertyName("id"));
+            Assert.True(FenveTor.ExplorerServer.Data.Common.DbUtil.IsSystemPropertyName("GlobalID"));
+            Assert.True(FenveTor.ExplorerServer.Data.Common.DbUtil.IsSystemPropertyName("DOCUMENTGLOBALID"));
             Assert.False(FenveTor.ExplorerServer.Data.Common.DbUtil.IsSystemPropertyName("Discipline"));
         }
     }
