@@ -343,7 +343,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         AreaType = 69,
         AreaTypeID = 70,
         AreaXML = 71,
-        COLLECTIONID = CollectionID,
+        COLLECTIONID = 161,
         CommentCount = 72,
         CreatedByUser = 73,
         CreationDate = 74,
@@ -362,7 +362,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         ImportID = 87,
         ImportPath = 88,
         ImportSource = 89,
-        ImportSourceId = ImportSourceID,
+        ImportSourceId = 162,
         IsLatestRevision = 90,
         IsMaster = 91,
         IsRevisionMaster = 92,
@@ -404,20 +404,22 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         ItemID = 126,
         VaultID = 127,
         SearchID = 128,
-        // Names the DMS Explorer module (008) uses.
-        DOCUMENT_NUMBER = DocumentNumber,
-        REVISION = RevisionNumber,
-        NAME = Name,
-        GlobalRevisionID = RevisionGlobalID,
-        ItemTypeName = TypeName,
-        FamilyItemTypeDisplayName = TypeDisplayName,
-        RevNr = RevisionNumber,
-        Modified = ModificationDate,
-        LastChanged = ModificationDate,
-        MODIFIEDDATE = ModificationDate,
-        DOCUMENTGLOBALID = GlobalID,
-        ITEMID = ItemID,
-        IMPORTSOURCEGLOBALID = ImportSourceID,
+        // Names the DMS Explorer module (008) uses. Each name of this enum has its own value: the
+        // name is the property name that its callers request and read (ToString), and a second
+        // name on one value would change the name that Enum gives for the first.
+        DOCUMENT_NUMBER = 146,
+        REVISION = 147,
+        NAME = 148,
+        GlobalRevisionID = 149,
+        ItemTypeName = 150,
+        FamilyItemTypeDisplayName = 151,
+        RevNr = 152,
+        Modified = 153,
+        LastChanged = 154,
+        MODIFIEDDATE = 155,
+        DOCUMENTGLOBALID = 156,
+        ITEMID = 157,
+        IMPORTSOURCEGLOBALID = 158,
         IMPORT_INFORMATION = 129,
         FileVersion = 130,
         MeridianDocumentWorkflowState = 131,
@@ -427,12 +429,10 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         MERIDIANDOCUMENTID = 135,
         TaggedEntityID = 136,
         // Names the web application (014) uses.
-        DocumentName = Name,
-        DocumentLastModifiedDateTime = ModificationDate,
+        DocumentName = 159,
+        DocumentLastModifiedDateTime = 160,
         // Names the site-cache download (014 SiteCacheApi) and the content handlers of another
-        // version (014) use. Each has its own value: the name is the property name that these
-        // callers request and read (ToString), and an alias would change the name that Enum
-        // gives for an existing member (e.g. ImportSourceName, MERIDIANDOCUMENTID).
+        // version (014) use.
         DATE_MODIFIED = 137,
         RENDITION_DATE_MODIFIED = 138,
         REVISION_COMMENT = 139,
