@@ -421,47 +421,47 @@ namespace FenveTor.Hyperion
             public static Method Invoker = new Method(new[]
                                                 {
                                                     // 0. Personalization
-                                                    // typeof(Personalization), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(Personalization),
                                                     // 1. LayoutApi
-                                                    // typeof(LayoutApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(LayoutApi),
                                                     // 2. ExplorerAdminApi
-                                                    // typeof(ExplorerAdmin), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(ExplorerAdmin),
                                                     // 3. ExplorerConfigApi
-                                                    // typeof(ExplorerConfig), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(ExplorerConfig),
                                                     // 4. ExplorerDataApi
-                                                    // typeof(ExplorerData), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(ExplorerData),
                                                     // 5. CollectionsApi
-                                                    // typeof(CollectionsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(CollectionsApi),
                                                     // 6. ExplorerSecurityApi
-                                                    // typeof(ExplorerSecurityApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(ExplorerSecurityApi),
                                                     typeof(ClusterApi),
                                                     // 7. CommonApi
                                                     // typeof(CommonApi), -- left out: nothing in the repo says what this API class holds.
                                                     typeof(EnterprisePreferenceApi),
-                                                    // typeof(FileSystemApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(FileSystemApi),
                                                     // typeof(MobileApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
                                                     typeof(MonitorApi),
-                                                    // typeof(PublishJobApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(PublishJobApi),
                                                     typeof(PublishJobKickApi),
                                                     typeof(PublishQueueApi),
                                                     // typeof(RenditionApi), -- left out: nothing in the repo says what this API class holds.
-                                                    // typeof(RepositoryApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(RepositoryApi),
                                                     typeof(ScheduleApi),
                                                     typeof(ProjectPortalApi),
                                                     typeof(SharePointApi),
-                                                    // typeof(SynchJobApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(SynchJobApi),
                                                     // typeof(SystemConfigApi), -- left out: nothing in the repo says what this API class holds.
                                                     // 8. User and Group Api
-                                                    // typeof(UserAndGroupApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(WebConfigApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(CommandsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(UserAndGroupApi),
+                                                    typeof(WebConfigApi),
+                                                    typeof(CommandsApi),
                                                     // typeof(LicensingApi), -- left out: nothing in the repo says what this API class holds.
-                                                    // typeof(CommentsApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(CommentsApi),
                                                     // 18. DocumentumApi
                                                     typeof(DocumentumApi),
-                                                    // typeof(ImportPackagesApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(Meridian360Api), -- left out of the build for now (see FenveTor.Hyperion.csproj).
-                                                    // typeof(SiteCacheApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(ImportPackagesApi),
+                                                    typeof(Meridian360Api),
+                                                    typeof(SiteCacheApi),
                                                     typeof(AnalyticsApi),
                                                     typeof(LayerTranslationApi)
                                                 });

@@ -73,5 +73,17 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         Markup = Redlines,
         // Names the web application (014) uses.
         Unspecified = MainContent,
+        // Names of another version (014 content handlers): regular is the main content (pdf: the
+        // main content of a PDF rendition), redline, hotspot and xod the data kept beside it.
+        regular = MainContent,
+        pdf = MainContent,
+        redline = Redlines,
+        hotspot = HotSpots,
+        xod = PDFTronXOD,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        XodObject = PDFTronXOD,
+        AnnotatedPDF = RenditionWithRedlines,
+        PDF = 15,
+        Comb = 16,
     }
 }

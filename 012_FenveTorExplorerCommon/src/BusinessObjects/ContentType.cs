@@ -48,5 +48,16 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         Markup = Rendition,
         // Names the web application (014) uses.
         Thumbnail = 11,
+        // Names the site-cache download (014 SiteCacheApi) uses: the content the view shows.
+        ViewChanges = 12,
+        // Names of another version (014 content handlers): reference is the native content,
+        // snapshot the rendition, part a hybrid part; a BLOB is the native content stream.
+        reference = RevisionContent,
+        snapshot = Rendition,
+        part = HybridPart,
+        BlobContent = RevisionContent,
+        ContentStreamData = RevisionContent,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        NoContent = Undefined,
     }
 }

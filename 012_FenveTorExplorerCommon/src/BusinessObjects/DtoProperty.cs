@@ -83,5 +83,9 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         // Names the DMS Explorer module (008) uses.
         IDENTITY = 24,
         TAGNAME = 25,
+        // Name the web application (014 CommandsApi) uses: the title of an area.
+        Title = 26,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        SystemLinkToParentItemID = ParentID,
     }
 }

@@ -35,5 +35,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         Destination = OutGoing,
         // Name the vault-to-Explorer import (017) uses.
         Outgoing = OutGoing,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        Outbound = OutGoing,
     }
 }

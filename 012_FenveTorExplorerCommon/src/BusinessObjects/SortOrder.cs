@@ -24,5 +24,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         Descending = 1,
         // Names the Explorer server (013) uses.
         Asc = Ascending,
+        // Name the web application's grid data (014 ExplorerData) uses.
+        Unknown = Unspecified,
     }
 }

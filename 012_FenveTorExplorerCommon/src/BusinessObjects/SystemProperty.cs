@@ -343,7 +343,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         AreaType = 69,
         AreaTypeID = 70,
         AreaXML = 71,
-        COLLECTIONID = CollectionID,
+        COLLECTIONID = 161,
         CommentCount = 72,
         CreatedByUser = 73,
         CreationDate = 74,
@@ -362,7 +362,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         ImportID = 87,
         ImportPath = 88,
         ImportSource = 89,
-        ImportSourceId = ImportSourceID,
+        ImportSourceId = 162,
         IsLatestRevision = 90,
         IsMaster = 91,
         IsRevisionMaster = 92,
@@ -404,20 +404,22 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         ItemID = 126,
         VaultID = 127,
         SearchID = 128,
-        // Names the DMS Explorer module (008) uses.
-        DOCUMENT_NUMBER = DocumentNumber,
-        REVISION = RevisionNumber,
-        NAME = Name,
-        GlobalRevisionID = RevisionGlobalID,
-        ItemTypeName = TypeName,
-        FamilyItemTypeDisplayName = TypeDisplayName,
-        RevNr = RevisionNumber,
-        Modified = ModificationDate,
-        LastChanged = ModificationDate,
-        MODIFIEDDATE = ModificationDate,
-        DOCUMENTGLOBALID = GlobalID,
-        ITEMID = ItemID,
-        IMPORTSOURCEGLOBALID = ImportSourceID,
+        // Names the DMS Explorer module (008) uses. Each name of this enum has its own value: the
+        // name is the property name that its callers request and read (ToString), and a second
+        // name on one value would change the name that Enum gives for the first.
+        DOCUMENT_NUMBER = 146,
+        REVISION = 147,
+        NAME = 148,
+        GlobalRevisionID = 149,
+        ItemTypeName = 150,
+        FamilyItemTypeDisplayName = 151,
+        RevNr = 152,
+        Modified = 153,
+        LastChanged = 154,
+        MODIFIEDDATE = 155,
+        DOCUMENTGLOBALID = 156,
+        ITEMID = 157,
+        IMPORTSOURCEGLOBALID = 158,
         IMPORT_INFORMATION = 129,
         FileVersion = 130,
         MeridianDocumentWorkflowState = 131,
@@ -427,7 +429,54 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         MERIDIANDOCUMENTID = 135,
         TaggedEntityID = 136,
         // Names the web application (014) uses.
-        DocumentName = Name,
-        DocumentLastModifiedDateTime = ModificationDate,
+        DocumentName = 159,
+        DocumentLastModifiedDateTime = 160,
+        // Names the site-cache download (014 SiteCacheApi) and the content handlers of another
+        // version (014) use.
+        DATE_MODIFIED = 137,
+        RENDITION_DATE_MODIFIED = 138,
+        REVISION_COMMENT = 139,
+        IFDImportSourceID = 140,
+        DocumentImportSourceName = 141,
+        IFDDocumentOID = 142,
+        DocumentID = 143,
+        IFDRevision = 144,
+        DocumentMimeType = 145,
+        // Names the web application's grid data (014 ExplorerData) uses, from another version; each
+        // has its own value (see above).
+        /// <summary>The project copy state (another version's name of ProjectCopyState).</summary>
+        ProjectCopyStatus = 200,
+        /// <summary>The number of project copies of a master (another version's name of ProjectCopyCount).</summary>
+        ProjectMaster = 201,
+        /// <summary>The number of project copies linked to the item.</summary>
+        ProjectCopyLinkedCount = 202,
+        /// <summary>The number of project copies of the item that are not yet released.</summary>
+        ProjectCopiesLeft = 203,
+        /// <summary>The document workflow state (another version's name of WorkflowState).</summary>
+        DocumentWorkflowState = 204,
+        /// <summary>The item has versions that are checked out.</summary>
+        HasCheckedOutVersions = 205,
+        /// <summary>The item is in revision (a revision is under change).</summary>
+        Data_InRevision = 206,
+        /// <summary>The name of the item's type that selects its property pages.</summary>
+        PrimarySchema = 207,
+        /// <summary>The ID of the item's type.</summary>
+        ObjectTypeId = 208,
+        /// <summary>The print quality of the rendition.</summary>
+        PrintQuality = 209,
+        /// <summary>The date the item was last modified.</summary>
+        LastModified = 210,
+        /// <summary>The file size.</summary>
+        Size = 211,
+        /// <summary>The revision is archived.</summary>
+        IsArchived = 212,
+        /// <summary>The number of users who have the item checked out.</summary>
+        CheckedOutCount = 213,
+        /// <summary>The number of users who have the item checked out (another name).</summary>
+        CheckoutUserCount = 214,
+        /// <summary>The ID of the master item a project copy was cloned from (0 for none).</summary>
+        ClonedFromObjectId = 215,
+        /// <summary>The item's description.</summary>
+        Description = 216,
     }
 }

@@ -11,7 +11,7 @@ namespace FenveTor.Explorer.Common.Meridian
     /// <summary>
     /// Generic interface to be implemented by each different meridian explorer client.
     /// </summary>
-    public interface IExplorerFeedback
+    public partial interface IExplorerFeedback
     {
 
        /// <summary>

@@ -1,4 +1,3 @@
-using FenveTor.Foundation;
 using FenveTor.Utilities;
 using System;
 using System.Collections.Generic;
@@ -9,8 +8,6 @@ using FenveTor.Explorer.Common.Supports;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts;
 using FenveTor.Explorer.Common;
 using FenveTor.Hyperion.LocalDtos;
-using FenveTor.DataContracts;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Activity;
 using FenveTor.ExplorerServer.Services.Administration;
 using FenveTor.ExplorerServer.Services.Management;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;

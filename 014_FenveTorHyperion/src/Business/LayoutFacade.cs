@@ -14,7 +14,7 @@ namespace FenveTor.Hyperion.Business
     /// <summary>
     /// The views of the repositories' production layouts, as the web application caches them.
     /// </summary>
-    public static class LayoutFacade
+    public static partial class LayoutFacade
     {
         private const string VIEWS_CACHE_KEY = "HYPERION_SERVER_VIEW_LAYOUTS";
 
@@ -51,6 +51,12 @@ namespace FenveTor.Hyperion.Business
                 return null;
             }
             return new ViewLayout { ClientViewID = viewID, RepositoryView = view };
+        }
+
+        /// <summary>The mode that a client view ID marks (see ExplorerApplicationExtensions).</summary>
+        public static FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects.BusinessObjectCategory GetViewMode(string viewID)
+        {
+            return viewID.GetViewMode();
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace FenveTor.Hyperion.Business
     /// WCF channels to the Enterprise Service's back-end contracts, at the machine and port of
     /// the current ESP configuration (see <see cref="WebContextSupports.GetCurrentESPConfig"/>).
     /// </summary>
-    public static class ProxyFacade
+    public static partial class ProxyFacade
     {
         public static ServiceClientWrapper<TServiceContract> GetServiceClientContract<TServiceContract>() where TServiceContract : class
         {

@@ -19,8 +19,6 @@ using FenveTor.Logging.Helpers;
 
 using FenveTor.SiteCache.Models.Services;
 
-using FenveTor.Energizer.Supports;
-
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Callbacks;
 using FenveTor.Explorer.Common.BusinessObjects.Items;
@@ -33,6 +31,9 @@ using FenveTor.Hyperion.Business.Facades.Meridian;
 using FenveTor.Explorer.Common.BusinessObjects.Comments;
 
 namespace FenveTor.Hyperion.Content {
+    // The global namespace Nebula (stream-service client) would hide the settings class otherwise.
+    using Nebula = FenveTor.EnterpriseService.Common.Supports.Nebula;
+
     /// <summary>
     /// Serves content items via HTTP requests.
     /// </summary>

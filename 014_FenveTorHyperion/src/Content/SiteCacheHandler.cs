@@ -121,7 +121,7 @@ namespace FenveTor.Hyperion.Content
             }
 
             // validate user
-            EnterpriseUser user = ProxyFacade.GetUserManagementClientContract().Client.GetUserByAccountName(accountName);
+            EnterpriseUser user = ProxyFacade.GetUserManagementClientContract().Client.GetUserByAccountName(accountName, null);
             if (user == null)
             {
                 throw new UnauthorizedAccessException("Invalid request to SiteCacheHandler (" + accountName + ").");

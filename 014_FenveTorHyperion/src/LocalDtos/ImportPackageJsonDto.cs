@@ -11,21 +11,14 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
-using FenveTor.EnterpriseService.Contracts.Messages;
-using FenveTor.EnterpriseService.Contracts.Messages.HyperionMessages;
-using FenveTor.EnterpriseService.Contracts.Services;
 using FenveTor.Hyperion.Business.WebApi;
 using FenveTor.Hyperion.Supports;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations;
-using FenveTor.ExplorerServer.Common.Helpers;
-using FenveTor.Explorer.Common.Helpers;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts;
 using FenveTor.Supports;
 using ExcelDataReader;
-using FenveTor.EnterpriseService.Contracts.DataContracts.AI;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Packages;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Workflows;
 using static System.String;
 
 namespace FenveTor.Hyperion.LocalDtos
@@ -142,7 +135,7 @@ namespace FenveTor.Hyperion.LocalDtos
         public int ProfileID { get; set; }
         public string NewProfileName { get; set; }
         public string ProfileName => Profile != null ? Profile.Name : "";
-        public bool ProfileNoContent => Profile != null && Profile.NoContentOption != ProfileNoContentOption.None;
+        public bool ProfileNoContent => Profile != null && Profile.NoContentOption != NoContentOption.None;
         /// <summary>
         /// True whenever the profile names a Meridian360 tenancy. No other profile field is
         /// checked.

@@ -1,5 +1,4 @@
 using FenveTor.EnterpriseService.Contracts.Dms;
-using FenveTor.Explorer.Common.SecurityModel;
 using FenveTor.Hyperion.Services.Inspectors;
 using System;
 using System.Collections.Generic;

@@ -20,11 +20,11 @@ namespace FenveTor.Hyperion.Supports
     /// Picks the browser's entry from the embedded HtmlDocTypeSpec.js: the entry of that browser
     /// with the highest version not above the browser's, else the "html" entry.
     /// </summary>
-    public static class BrowserConfiguration2
+    public static partial class BrowserConfiguration2
     {
         public static BrowserDto GetBrowserConfig(string browser, int majorVersion)
         {
-            var specs = HtmlBroserJson.LoadEmbeddedSuggestions();
+            var specs = LoadSuggestions();
             var match = specs.Where(s => string.Equals(s.browser, browser, StringComparison.OrdinalIgnoreCase) && s.version <= majorVersion)
                              .OrderByDescending(s => s.version).FirstOrDefault()
                         ?? specs.FirstOrDefault(s => string.Equals(s.browser, "html", StringComparison.OrdinalIgnoreCase));

@@ -27,7 +27,7 @@ namespace FenveTor.Hyperion.Supports
             return quoted ? json : json.Substring(1, json.Length - 2);
         }
 
-        public static string ToJsStringValue(bool value) => value ? "true" : "false";
+        public static string ToJsStringValue(this bool value) => value ? "true" : "false";
 
         /// <summary>A property name or value as the client reads it: null and empty become their markers.</summary>
         public static string FormatJsonPropertyValue(string value)
@@ -49,6 +49,6 @@ namespace FenveTor.Hyperion.Supports
             return DateTime.SpecifyKind(value, DateTimeKind.Utc).ToLocalTime();
         }
 
-        public static DateTime? ConvertToLocalTime(DateTime? value) => value.HasValue ? ConvertToLocalTime(value.Value) : (DateTime?)null;
+        public static DateTime? ConvertToLocalTime(this DateTime? value) => value.HasValue ? ConvertToLocalTime(value.Value) : (DateTime?)null;
     }
 }

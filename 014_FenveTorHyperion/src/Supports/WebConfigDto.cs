@@ -1,6 +1,7 @@
 namespace FenveTor.Hyperion.Supports
 {
     using System;
+    using System.Collections.Generic;
 
     using FenveTor.Afx.Extensions.AppConfiguration;
 
@@ -8,13 +9,14 @@ namespace FenveTor.Hyperion.Supports
     /// The web application's own settings, kept by AppConfigManager (defaults when none are stored).
     /// </summary>
     [Serializable]
-    public class WebConfigDto
+    public partial class WebConfigDto
     {
         public WebConfigDto()
         {
             DefaultImportPackageApplicationName = "Import Package";
             DefaultLanguage = "English";
             LicensePageRefreshInterval = 60;
+            CommentFileAttachmentFormats = new List<string>();
         }
 
         public static WebConfigDto Current
@@ -30,7 +32,8 @@ namespace FenveTor.Hyperion.Supports
         public string ImportPackageApplicationName { get; set; }
         public string DefaultImportPackageApplicationName { get; set; }
         public string DefaultLanguage { get; set; }
-        public string CommentFileAttachmentFormats { get; set; }
+        /// <summary>The file extensions (lower case, without the dot) a comment's attachment may have.</summary>
+        public List<string> CommentFileAttachmentFormats { get; set; }
         public bool DisableImpersonationForBCM { get; set; }
         public bool EnableAdobeViewer { get; set; }
         public bool EnableClientSideViewer { get; set; }

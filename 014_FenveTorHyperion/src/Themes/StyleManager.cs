@@ -321,7 +321,7 @@ namespace FenveTor.Hyperion.Themes
         /// </summary>
         /// <param name="tagObject">The tag object.</param>
         /// <returns>The css name.</returns>
-        public static string GetObjectTagIconCSSName(ObjectTag tagObject)
+        public static string GetObjectTagIconCSSName(this ObjectTag tagObject)
         {
             EnsureCssNamesAreInMemory();
 

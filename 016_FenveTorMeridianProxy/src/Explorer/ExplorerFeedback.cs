@@ -26,7 +26,7 @@ namespace FenveTor.MeridianProxy.Explorer
 /// <summary>
 /// Class for explorer feedback page
 /// </summary>
-public class ExplorerFeedback : IExplorerFeedback
+public partial class ExplorerFeedback : IExplorerFeedback
 {
 /// <summary>
 /// Creates a document from an uploaded file inside one transaction. Three script hooks run around

@@ -24,7 +24,10 @@ namespace FenveTor.SiteCache.Models.Config
         /// The member names are the strings kept in DmsType. Renaming one breaks settings that are
         /// already stored.
         /// </summary>
-        public enum DmsTypes { WebAccess, ExplorerClient }
+        public enum DmsTypes { WebAccess, ExplorerClient,
+            // Names the web application (014 SiteCacheApi) writes for Meridian and Explorer
+            // repositories. Own values, since the name itself is what DmsType keeps.
+            Meridian, Explorer }
 
         /// <summary>
         /// Reported from DMServices, DMS request 

@@ -50,6 +50,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
 		MeridianEnterprise = Meridian,
 		// Names used by 014 (web application).
 		Projectportal = ProjectPortal,
+		// Name 014's collections use for the Explorer repository that data packages are made from.
+		BCDmsWorkgroup = Explorer,
 		IntelliObject = 12,
 		ExportOnly = 13,
 		ImportOnly = 14,

@@ -85,7 +85,9 @@ namespace FenveTor.EnterpriseService.Contracts.Dms
         InProcess = Sending,
         EndedWithErrors = Failed,
         Released = 8,
-        Rejected = 9
+        Rejected = 9,
+        // Name 014's collections use for no status (no status filter), as Current.
+        None = Current
     }
 
     /// <summary>
@@ -110,5 +112,7 @@ namespace FenveTor.EnterpriseService.Contracts.Dms
         DataPackage = Package,
         // Names the DMS Explorer module (008) uses.
         Public = Collection,
+        // Name 014's collections use for no type (no type filter), as Any.
+        None = Any,
     }
 }

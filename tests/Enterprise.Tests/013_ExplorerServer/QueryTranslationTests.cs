@@ -31,5 +31,16 @@ namespace Enterprise.Tests.ExplorerServer
             // Literal wildcards are escaped, the pattern ones added around the value.
             Assert.Equal("%5[%][_]a%", parameters[0].Value);
         }
+
+        [Fact]
+        public void SystemPropertyNamesIncludeEveryAliasOnce()
+        {
+            // The names table is built from the enums, whose aliases (Id = ID, GlobalID =
+            // DOCUMENTGLOBALID) share a value and a ToString.
+            Assert.True(FenveTor.ExplorerServer.Data.Common.DbUtil.IsSystemPropertyName("id"));
+            Assert.True(FenveTor.ExplorerServer.Data.Common.DbUtil.IsSystemPropertyName("GlobalID"));
+            Assert.True(FenveTor.ExplorerServer.Data.Common.DbUtil.IsSystemPropertyName("DOCUMENTGLOBALID"));
+            Assert.False(FenveTor.ExplorerServer.Data.Common.DbUtil.IsSystemPropertyName("Discipline"));
+        }
     }
 }

@@ -18,5 +18,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Comments
         RedLine = Redline,
         // Name the web application (014) uses: Meridian redlines attached to a comment.
         meridianRedlines = 4,
+        // Name the web application's comments API (014) uses: an image shown inline in the comment.
+        InlineImage = Image,
     }
 }

@@ -46,6 +46,8 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Items
         Master,
         // Names used by 014 (lock styles).
         Default = Local,
-        ReadOnly
+        ReadOnly,
+        // Name the web application's grid data (014 ExplorerData) uses.
+        Unlocked = NoLock,
     }
 }

@@ -24,5 +24,10 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Items
         /// Indicates that property values are different.
         /// </summary>
         DifferentValues,
+        // Names the web application's compare dialog (014 ExplorerData) uses.
+        Identical = SameValues,
+        Different = DifferentValues,
+        LeftOnly = TargetAbsents,
+        RightOnly = SourceAbsents,
     }
 }

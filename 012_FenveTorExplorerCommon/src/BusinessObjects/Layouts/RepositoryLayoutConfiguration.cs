@@ -12,7 +12,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Layouts
     /// object tags and areas), and the type-to-page and type-to-command maps.
     /// </summary>
     [Serializable]
-    public class RepositoryLayoutConfiguration : BusinessEntity
+    public partial class RepositoryLayoutConfiguration : BusinessEntity
 	{
 		/// <summary>
 		/// The collections come in document, object-tag and area triples, so a new schema kind

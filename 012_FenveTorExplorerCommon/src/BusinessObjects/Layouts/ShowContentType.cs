@@ -29,5 +29,9 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Layouts
         NativeOrHybrid = 3,
         NativeOrRendition = 4,
         HybridOrRendition = 5,
+        // Name the site-cache download (014 SiteCacheApi) uses: only the first native content.
+        FirstNativeOnly = 6,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        Native = BothDefaultNative,
     }
 }

@@ -160,5 +160,10 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Security
         VersionDownload = DownloadRendition,
         ReadContentRelationship = 358,
         ReadRenditionRelationship = 359,
+        // Names of another version (014 SiteCacheHandler): a BLOB is the native content.
+        ViewBLOB = ViewNative,
+        DownloadBLOB = DownloadNative,
+        // Name the web application's permission check (014 CommandsApi) uses: all permissions.
+        All = 360,
     }
 }

@@ -15,14 +15,15 @@ namespace FenveTor.ExplorerServer.Data.Common {
             DtoPropertyNames = new Dictionary<string, PropertyType>(System.StringComparer.OrdinalIgnoreCase);
             AllSystemPropertyNames = new Dictionary<string, PropertyType>(System.StringComparer.OrdinalIgnoreCase);
 
-            // Every DtoProperty name goes into both maps; Dictionary.Add throws during type
-            // initialization if a SystemProperty name repeats a DtoProperty name.
-            foreach (var item in System.Enum.GetValues(typeof(DtoProperty))) {
-                DtoPropertyNames.Add(item.ToString(), PropertyType.pText);
-                AllSystemPropertyNames.Add(item.ToString(), PropertyType.pText);
+            // Every DtoProperty name goes into both maps, aliases included (an alias shares its
+            // value, so ToString gives only one name of the two); a name that comes twice
+            // (Id and ID, or a SystemProperty named like a DtoProperty) is kept once.
+            foreach (var item in System.Enum.GetNames(typeof(DtoProperty))) {
+                DtoPropertyNames[item] = PropertyType.pText;
+                AllSystemPropertyNames[item] = PropertyType.pText;
             }
-            foreach (var item in System.Enum.GetValues(typeof(SystemProperty))) {
-                AllSystemPropertyNames.Add(item.ToString(), PropertyType.pText);
+            foreach (var item in System.Enum.GetNames(typeof(SystemProperty))) {
+                AllSystemPropertyNames[item] = PropertyType.pText;
             }
         }
     }

@@ -9,7 +9,7 @@ namespace FenveTor.Hyperion.Business.Facades
     /// <summary>
     /// Comments of the documents of a view, through the in-process Explorer comment service.
     /// </summary>
-    public static class CommentsFacade
+    public static partial class CommentsFacade
     {
         private static ICommentService CommentService => DaldeVik.Application.Resolve<ICommentService>();
 

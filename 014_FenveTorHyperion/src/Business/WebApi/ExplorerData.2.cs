@@ -9,7 +9,7 @@ using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
 using FenveTor.Explorer.Common.BusinessObjects.Items;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts.PropertyPages;
-using FenveTor.Hyperion.Business.EnterpriseService.DataTransfer;
+using FenveTor.Hyperion.LocalDtos;
 using FenveTor.Hyperion.Business.WebApi.Supports;
 using FenveTor.Hyperion.Business.WebCache;
 using FenveTor.Hyperion.LocalDtos;

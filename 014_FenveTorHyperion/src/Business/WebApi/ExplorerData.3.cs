@@ -11,6 +11,7 @@ using FenveTor.Hyperion.Supports;
 using FenveTor.Hyperion.Themes;
 using FenveTor.Supports;
 using std = System;
+using Items = FenveTor.Explorer.Common.BusinessObjects.Items;
 
 using FenveTor.Explorer.Common.BusinessObjects.Layouts.PropertyPages;
 

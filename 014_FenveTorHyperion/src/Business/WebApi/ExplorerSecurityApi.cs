@@ -13,6 +13,7 @@ using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.Explorer.Common.BusinessObjects.Security;
 
+using FenveTor.ExplorerServer;
 using static FenveTor.ExplorerServer.DaldeVik;
 using FenveTor.ExplorerServer.Services;
 using FenveTor.ExplorerServer.Services.Explorer;

@@ -4,7 +4,6 @@ using System.Linq;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
-using FenveTor.Explorer.Common.BusinessObjects.Filters;
 using FenveTor.Hyperion.Business.WebApi.Supports;
 using FenveTor.Hyperion.Business.WebCache;
 using FenveTor.Hyperion.LocalDtos;

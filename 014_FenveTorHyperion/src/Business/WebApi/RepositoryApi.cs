@@ -57,9 +57,9 @@ namespace FenveTor.Hyperion.Business.WebApi
                             
                         }
                         success = daldeVik.Client.DeleteExplorerRepository(RepositoryName, uid);
-                        if (Application.IsRunning)
+                        if (ExplorerServer.DaldeVik.Application.IsRunning)
                         {
-                            Application.Restart(true);
+                            ExplorerServer.DaldeVik.Application.Restart(true);
                             success = true;
                         }
                     }
@@ -115,9 +115,9 @@ namespace FenveTor.Hyperion.Business.WebApi
         [JsonMethod("RESTART_EXPLORER_SERVER")]
         public void RestartExplorerServer()
         {
-            if (Application.IsRunning)
+            if (ExplorerServer.DaldeVik.Application.IsRunning)
             {
-                Application.Restart();
+                ExplorerServer.DaldeVik.Application.Restart();
             }
         }
 

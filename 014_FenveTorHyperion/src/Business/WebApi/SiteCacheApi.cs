@@ -9,7 +9,8 @@ using FenveTor.EnterpriseService.Contracts.Discovery;
 using FenveTor.EnterpriseService.Contracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
-using FenveTor.EnterpriseService.Contracts.ServiceExceptions;
+using FenveTor.EnterpriseService.Contracts.Exceptions;
+using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts;
@@ -29,8 +30,6 @@ using System.Net.Http;
 using FenveTor.Supports;
 
 using FenveTor.Hyperion.Business.WebCache;
-
-using FenveTor.Hyperion.Storage;
 
 using FenveTor.Hyperion.Business.WebApi.Supports;
 
@@ -419,7 +418,7 @@ namespace FenveTor.Hyperion.Business.WebApi
                             ActionType = LwsActionType.Download,
                             DocumentId = ci.RevisionID,
                             RevisionId = ci.RevisionID,
-                            ContentType = ci.ContentType,
+                            ContentType = (LwsContentType)ci.ContentType,
                             PartName = (ci.ContentType == ContentType.Hybrid) ? ci.Name : null,
                             FilePath = ((!string.IsNullOrWhiteSpace(ci.RelativeStreamPath) ? ci.RelativeStreamPath : string.Empty) + @"\" + ci.Name),
                             ModificationDateContext = MeridianContext.ToHex(ci.ModificationDate),

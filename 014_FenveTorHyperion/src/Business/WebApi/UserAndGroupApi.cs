@@ -5,18 +5,12 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
-using FenveTor.EnterpriseService.Common.Exceptions;
 using FenveTor.EnterpriseService.Common.Supports;
-using FenveTor.EnterpriseService.Common.Supports.Nebula;
+using static FenveTor.EnterpriseService.Common.Supports.Nebula;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Auditing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Dms;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Rules;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Search;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Security;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Sm;
 using FenveTor.EnterpriseService.Contracts.Discovery;
 using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.Hyperion.Business.WebApi.Supports;
@@ -29,13 +23,13 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Scheduler;
 using FenveTor.EnterpriseService.Contracts.Scheduler;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
 using FenveTor.Afx.Extensions.AppConfiguration;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Outsourcing;
-using FenveTor.ExplorerExtension;
-using Nebula = FenveTor.EnterpriseService.Common.Supports.Nebula;
-using Application = FenveTor.ExplorerServer.DaldeVik.Application;
+using static FenveTor.ExplorerServer.DaldeVik;
 
 namespace FenveTor.Hyperion.Business.WebApi
 {
+	// The global namespace Nebula (stream-service client) would hide the settings class otherwise.
+	using Nebula = FenveTor.EnterpriseService.Common.Supports.Nebula;
+
 	public class UserAndGroupApi : JsonServiceBase
 	{
 		/// <summary>

@@ -3,10 +3,8 @@
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Clusters;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Dms.Repositories.Context;
 using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Licensing;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Meridian360Settings;
 using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Security;
 using FenveTor.EnterpriseService.Contracts.DataContracts.SMTP;
@@ -25,8 +23,8 @@ using System.Web;
 using FenveTor.Logging;
 using FenveTor.Supports;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
-using FenveTor.EnterpriseService.Common.Supports.Nebula;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Meridian360;
+using static FenveTor.EnterpriseService.Common.Supports.Nebula;
+using FenveTor.EnterpriseService.Contracts.DataContracts.M360Portal;
 using FenveTor.EnterpriseService.Contracts.Dms;
 
 #endregion

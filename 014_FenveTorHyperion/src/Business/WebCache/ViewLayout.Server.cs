@@ -16,6 +16,9 @@ namespace FenveTor.Hyperion.Business.WebCache
 
         public string RepositoryName => RepositoryView.RepositoryName;
 
+        /// <summary>The mode (documents, object tags, areas) that the client view ID marks.</summary>
+        public FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects.BusinessObjectCategory Mode => Supports.ExplorerApplicationExtensions.GetViewMode(ClientViewID);
+
         /// <summary>The view's document precondition (filter), passed to the Explorer server.</summary>
         public string PreconditionID => RepositoryView.DocumentViewSchema?.PreconditionID;
 

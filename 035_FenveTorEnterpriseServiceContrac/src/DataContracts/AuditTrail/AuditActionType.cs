@@ -1109,5 +1109,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail
         // Names the web application (014) uses.
         Download = DownloadNative,
         GetDocumentVersion = DownloadRendition,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        DownloadFile = DownloadNative,
     }
 }

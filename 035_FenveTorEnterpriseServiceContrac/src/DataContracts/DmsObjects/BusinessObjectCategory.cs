@@ -43,5 +43,11 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
        // Names the DMS Explorer module (008) uses.
        AdministrativeFolder = 14,
        LINK = 15,
+       // Name the web application (014 CommandsApi) uses.
+       BusinessArea = Area,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        ExplorerArea = Area,
+        ExplorerDoc = Document,
+        SecurityArea = Area,
     }
 }

@@ -96,5 +96,13 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         YesNo = Boolean,
         // Name used by 006's DmsManagementService.
         MultiValueString = MultiValue,
+        // Names the web application's bulk edit (014 CommandsApi) uses: a property whose value is
+        // picked from a list of choices (several may be picked), and one whose value is a document type.
+        [EnumMember]
+        Choice = 37,
+        [EnumMember]
+        DocumentType = 38,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        BooleanList = Boolean,
     }
 }

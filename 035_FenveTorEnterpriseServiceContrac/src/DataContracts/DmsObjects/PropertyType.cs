@@ -38,5 +38,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         Tag = 12,
         ComputedProperty = 13,
         CustomProperty = Custom,
+        // Name the web application (014) uses for the system-maintained properties.
+        Internal = System,
     }
 }

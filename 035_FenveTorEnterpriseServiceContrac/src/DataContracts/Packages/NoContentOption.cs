@@ -28,5 +28,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
         Required = 3,
         StopImport = 4,
         UseExisting = 5,
+        // The name the web application (014) uses: documents without content get no special
+        // treatment, as with IgnoreContent.
+        None = IgnoreContent,
     }
 }

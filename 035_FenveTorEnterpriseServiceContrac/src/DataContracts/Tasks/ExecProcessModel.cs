@@ -23,6 +23,10 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Tasks
 		Regular = OSMode,
 		// Names used by 014 (web application): the default mode, and a task run inside the service.
 		Normal = OSMode,
-		Internal = Isolated
+		Internal = Isolated,
+		// Name used by 014's user synchronisation: a task run in its own application domain of the service.
+		AppDomain = Isolated,
+		// Name used by 014 for the Meridian 360 sync schedules: the default mode, the task manager running the task.
+		TaskManager = OSMode
 	}
 }

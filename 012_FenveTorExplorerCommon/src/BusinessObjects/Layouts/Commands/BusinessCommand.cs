@@ -8,7 +8,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Layouts.Commands
     /// brings its own caption, image and parameters.
     /// </summary>
     [Serializable]
-    public class BusinessCommand
+    public partial class BusinessCommand
     {
         private readonly Collection<NameValuePair> _parameters = new Collection<NameValuePair>();
 
