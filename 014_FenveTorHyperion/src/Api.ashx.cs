@@ -429,7 +429,7 @@ namespace FenveTor.Hyperion
                                                     // 3. ExplorerConfigApi
                                                     typeof(ExplorerConfig),
                                                     // 4. ExplorerDataApi
-                                                    // typeof(ExplorerData), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    typeof(ExplorerData),
                                                     // 5. CollectionsApi
                                                     typeof(CollectionsApi),
                                                     // 6. ExplorerSecurityApi

@@ -80,5 +80,10 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         redline = Redlines,
         hotspot = HotSpots,
         xod = PDFTronXOD,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        XodObject = PDFTronXOD,
+        AnnotatedPDF = RenditionWithRedlines,
+        PDF = 15,
+        Comb = 16,
     }
 }

@@ -57,5 +57,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         part = HybridPart,
         BlobContent = RevisionContent,
         ContentStreamData = RevisionContent,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        NoContent = Undefined,
     }
 }

@@ -85,5 +85,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         TAGNAME = 25,
         // Name the web application (014 CommandsApi) uses: the title of an area.
         Title = 26,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        SystemLinkToParentItemID = ParentID,
     }
 }

@@ -442,5 +442,41 @@ namespace FenveTor.Explorer.Common.BusinessObjects
         DocumentID = 143,
         IFDRevision = 144,
         DocumentMimeType = 145,
+        // Names the web application's grid data (014 ExplorerData) uses, from another version; each
+        // has its own value (see above).
+        /// <summary>The project copy state (another version's name of ProjectCopyState).</summary>
+        ProjectCopyStatus = 200,
+        /// <summary>The number of project copies of a master (another version's name of ProjectCopyCount).</summary>
+        ProjectMaster = 201,
+        /// <summary>The number of project copies linked to the item.</summary>
+        ProjectCopyLinkedCount = 202,
+        /// <summary>The number of project copies of the item that are not yet released.</summary>
+        ProjectCopiesLeft = 203,
+        /// <summary>The document workflow state (another version's name of WorkflowState).</summary>
+        DocumentWorkflowState = 204,
+        /// <summary>The item has versions that are checked out.</summary>
+        HasCheckedOutVersions = 205,
+        /// <summary>The item is in revision (a revision is under change).</summary>
+        Data_InRevision = 206,
+        /// <summary>The name of the item's type that selects its property pages.</summary>
+        PrimarySchema = 207,
+        /// <summary>The ID of the item's type.</summary>
+        ObjectTypeId = 208,
+        /// <summary>The print quality of the rendition.</summary>
+        PrintQuality = 209,
+        /// <summary>The date the item was last modified.</summary>
+        LastModified = 210,
+        /// <summary>The file size.</summary>
+        Size = 211,
+        /// <summary>The revision is archived.</summary>
+        IsArchived = 212,
+        /// <summary>The number of users who have the item checked out.</summary>
+        CheckedOutCount = 213,
+        /// <summary>The number of users who have the item checked out (another name).</summary>
+        CheckoutUserCount = 214,
+        /// <summary>The ID of the master item a project copy was cloned from (0 for none).</summary>
+        ClonedFromObjectId = 215,
+        /// <summary>The item's description.</summary>
+        Description = 216,
     }
 }

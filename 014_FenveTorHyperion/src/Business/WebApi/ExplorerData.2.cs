@@ -3,25 +3,20 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
-using FenveTor.EnterpriseService.Contracts.ServiceContracts.DataContracts;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
 using FenveTor.Explorer.Common.BusinessObjects.Items;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts.PropertyPages;
-using FenveTor.Hyperion.Business.EnterpriseService.DataTransfer;
+using FenveTor.Hyperion.LocalDtos;
 using FenveTor.Hyperion.Business.WebApi.Supports;
 using FenveTor.Hyperion.Business.WebCache;
 using FenveTor.Hyperion.LocalDtos;
 using FenveTor.Hyperion.Supports;
 using FenveTor.Hyperion.Themes;
-using FenveTor.Hyperion.Business.WebApi.Security;
-using FenveTor.Hyperion.Plugin;
 
-using FenveTor.Hyperion.Properties;
 
 using FenveTor.Supports;
-using FenveTor.Exceptions;
 using FenveTor.Afx.Extensions;
 using FenveTor.Afx.Supports;
 

@@ -45,5 +45,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
        LINK = 15,
        // Name the web application (014 CommandsApi) uses.
        BusinessArea = Area,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        ExplorerArea = Area,
+        ExplorerDoc = Document,
+        SecurityArea = Area,
     }
 }

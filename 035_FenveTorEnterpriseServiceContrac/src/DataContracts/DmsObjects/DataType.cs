@@ -102,5 +102,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects
         Choice = 37,
         [EnumMember]
         DocumentType = 38,
+        // Names the web application's grid data (014 ExplorerData) uses.
+        BooleanList = Boolean,
     }
 }

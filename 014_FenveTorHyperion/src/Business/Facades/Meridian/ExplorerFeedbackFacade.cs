@@ -8,7 +8,6 @@ using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.Explorer.Common;
 using FenveTor.Explorer.Common.BusinessObjects.Callbacks;
 using FenveTor.Explorer.Common.BusinessObjects;
-using FenveTor.Explorer.Common.Exceptions;
 using FenveTor.Explorer.Common.Localizations;
 using FenveTor.Explorer.Common.Meridian;
 using FenveTor.Hyperion.Supports;
