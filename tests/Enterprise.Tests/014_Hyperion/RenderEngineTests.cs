@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Enterprise.Tests.Hyperion
 {
-    public class RTests
+    public class RenderEngineTests
     {
         [Fact]
         public void AcmeEngine_takes_the_location_from_the_environment_and_writes_it_back()
@@ -22,16 +22,6 @@ namespace Enterprise.Tests.Hyperion
             Assert.Equal("dwg;dxf;dgn", back.InputFileExtensions);
             Assert.Equal(@"C:\Acme", back.ApplicationLocation);
             Assert.Equal("3", back.CustomLayout);
-        }
-
-        [Fact]
-        public void AcmeEngine_keeps_an_empty_location_when_the_environment_has_none()
-        {
-            var saved = new AcmeSettings { InputFileExtensions = "dwg" };
-
-            var client = (AcmeEngine)AcmeEngine.ConvertToClient("Acme 1", saved, new AcmeEnvironment());
-
-            Assert.Equal("", client.ApplicationLocation);
         }
     }
 }

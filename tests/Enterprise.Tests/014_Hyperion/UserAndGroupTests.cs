@@ -18,11 +18,11 @@ namespace Enterprise.Tests.Hyperion
     /// <summary>
     /// UserAndGroupApi (people and groups screens) and the view-renaming rules of AdminFacade.
     /// </summary>
-    public class UTests : IDisposable
+    public class UserAndGroupTests : IDisposable
     {
         private readonly StringWriter _output = new StringWriter();
 
-        public UTests()
+        public UserAndGroupTests()
         {
             // Trace reads its settings once; outside a web host it must do so before a request
             // context exists.

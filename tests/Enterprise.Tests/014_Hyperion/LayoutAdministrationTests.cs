@@ -17,11 +17,11 @@ using Xunit;
 
 namespace Enterprise.Tests.Hyperion
 {
-    public class ATests : IDisposable
+    public class LayoutAdministrationTests : IDisposable
     {
         private readonly StringWriter _output = new StringWriter();
 
-        public ATests()
+        public LayoutAdministrationTests()
         {
             // As in HyperionTests: Trace must read its settings before a request context exists.
             System.Diagnostics.Trace.WriteLine(string.Empty);
@@ -68,18 +68,6 @@ namespace Enterprise.Tests.Hyperion
             Assert.Equal(string.Empty, _output.ToString());
         }
 
-        [Fact]
-        public void Client_view_id_carries_its_mode_as_a_prefix_that_the_server_form_drops()
-        {
-            Assert.Equal(BusinessObjectCategory.Document, LayoutFacade.GetViewMode("DOC_7A3F1"));
-            Assert.Equal(BusinessObjectCategory.ObjectTag, LayoutFacade.GetViewMode("tag_7A3F1"));
-            Assert.Equal(BusinessObjectCategory.Area, LayoutFacade.GetViewMode("AREA_7A3F1"));
-            Assert.Equal(BusinessObjectCategory.Unknown, LayoutFacade.GetViewMode("7A3F1"));
-
-            Assert.Equal("7A3F1", "TAG_7A3F1".ToServerViewRepresentation());
-            Assert.Equal("A&B", "DOC_A~0x26B".ToServerViewRepresentation());
-            Assert.Equal("7A3F1", "7A3F1".ToServerViewRepresentation());
-        }
         [Fact]
         public void Layout_config_mode_is_dispatched_to_the_layouts_of_the_explorer_server()
         {

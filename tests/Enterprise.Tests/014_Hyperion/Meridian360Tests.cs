@@ -21,12 +21,12 @@ namespace Enterprise.Tests.Hyperion
     /// The Meridian 360, file system, web configuration and collections APIs and the
     /// BCMeridian360Service facade.
     /// </summary>
-    public class MTests : IDisposable
+    public class Meridian360Tests : IDisposable
     {
         private readonly StringWriter _output = new StringWriter();
         private readonly string _dataPath = Path.Combine(Path.GetTempPath(), "hyperion-m-" + Guid.NewGuid().ToString("N"));
 
-        public MTests()
+        public Meridian360Tests()
         {
             // Trace and the JavaScriptSerializer read their settings once; outside a web host they
             // must do so before a request context exists (Mono then looks for the site's web.config).

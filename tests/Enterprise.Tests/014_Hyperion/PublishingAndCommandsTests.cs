@@ -14,11 +14,11 @@ using Xunit;
 
 namespace Enterprise.Tests.Hyperion
 {
-    public class PTests : IDisposable
+    public class PublishingAndCommandsTests : IDisposable
     {
         private readonly StringWriter _output = new StringWriter();
 
-        public PTests()
+        public PublishingAndCommandsTests()
         {
             // Trace reads its settings once; outside a web host it must do so before a request
             // context exists.
