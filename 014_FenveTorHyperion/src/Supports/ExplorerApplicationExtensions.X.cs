@@ -35,6 +35,12 @@ namespace FenveTor.Hyperion.Supports
             return Json.ToJsonString(value);
         }
 
+        /// <summary>The value as a JSON string, quoted or not (see <see cref="Json.ToJsonString"/>).</summary>
+        public static string ToJsonString(this string value, bool quoted)
+        {
+            return Json.ToJsonString(value, quoted);
+        }
+
         /// <summary>
         /// The grid values of the requested properties the document carries, keyed by the
         /// requested names (see <see cref="FormatPropertyValue"/>).
@@ -115,6 +121,84 @@ namespace FenveTor.Hyperion.Supports
             if (scope == null)
                 return expression;
             return expression == null ? scope : Expression.And(expression, scope);
+        }
+
+        /// <summary>
+        /// A filter is accepted only on a view that offers filtering (property browsing or
+        /// navigation, advanced, full-text or waterfall search); a null filter always.
+        /// </summary>
+        public static void HandlePropertyBrowsingPreCondition(this ViewLayout view, Expression expression)
+        {
+            var schema = view.ViewSchema;
+            if (expression == null || schema == null)
+                return;
+            if (!(schema.EnablePropertyBrowsing || schema.EnablePropertyNavigation || schema.EnableAdvancedSearch
+                  || schema.EnableFullTextSearch || schema.EnableWaterfallSearch))
+                throw new InvalidOperationException("The view " + view.ClientViewID + " allows no filtering.");
+        }
+
+        /// <summary>
+        /// Fits the filter's comparisons (equal, not equal, greater, less) to the property
+        /// definitions: the property name takes the definition's spelling, and a text value is
+        /// converted to the property's type (integer, long, decimal, double, date, boolean;
+        /// dates and numbers in the current culture). Values that do not convert, text
+        /// conditions (contains, starts with, ...) and unknown properties stay as they are.
+        /// </summary>
+        public static void AdjustExpression(Expression expression, List<PropertyDefinition> propertyDefinitions)
+        {
+            var node = expression as BinaryExpression;
+            if (node == null || propertyDefinitions == null)
+                return;
+            AdjustExpression(node.Left, propertyDefinitions);
+            AdjustExpression(node.Right, propertyDefinitions);
+
+            var parameter = node.Left as ParameterExpression;
+            var constant = node.Right as ConstantExpression;
+            if (parameter == null)
+                return;
+            var definition = propertyDefinitions.FirstOrDefault(d => d.Name != null && d.Name.Equals(parameter.Name, StringComparison.OrdinalIgnoreCase));
+            if (definition == null)
+                return;
+            parameter.Name = definition.Name;
+
+            var text = constant?.Value as string;
+            if (text == null || !IsComparison(node.NodeType))
+                return;
+            var culture = Thread.CurrentThread.CurrentCulture;
+            switch (definition.DataType)
+            {
+                case DataType.Integer:
+                    int i;
+                    if (int.TryParse(text, System.Globalization.NumberStyles.Integer, culture, out i)) constant.Value = i;
+                    break;
+                case DataType.LongInteger:
+                    long l;
+                    if (long.TryParse(text, System.Globalization.NumberStyles.Integer, culture, out l)) constant.Value = l;
+                    break;
+                case DataType.Decimal:
+                    decimal m;
+                    if (decimal.TryParse(text, System.Globalization.NumberStyles.Number, culture, out m)) constant.Value = m;
+                    break;
+                case DataType.Double:
+                    double d;
+                    if (double.TryParse(text, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, culture, out d)) constant.Value = d;
+                    break;
+                case DataType.DateTime:
+                    DateTime t;
+                    if (DateTime.TryParse(text, culture, System.Globalization.DateTimeStyles.None, out t)) constant.Value = t;
+                    break;
+                case DataType.Boolean:
+                    bool b;
+                    if (bool.TryParse(text, out b)) constant.Value = b;
+                    break;
+            }
+        }
+
+        private static bool IsComparison(ExpressionType nodeType)
+        {
+            return nodeType == ExpressionType.Equal || nodeType == ExpressionType.NotEqual
+                || nodeType == ExpressionType.GreaterThan || nodeType == ExpressionType.GreaterThanOrEqual
+                || nodeType == ExpressionType.LessThan || nodeType == ExpressionType.LessThanOrEqual;
         }
 
         private static bool HasAreaScope(Expression expression)

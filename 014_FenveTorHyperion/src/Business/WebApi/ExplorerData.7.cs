@@ -1,4 +1,3 @@
-using FenveTor.Data;
 using FenveTor.EnterpriseService.CentralAdmin.Supports;
 using FenveTor.EnterpriseService.Common.Supports;
 using FenveTor.EnterpriseService.Contracts;
@@ -6,43 +5,19 @@ using FenveTor.EnterpriseService.Contracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Management;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
-using FenveTor.EnterpriseService.Contracts.RepositoryService;
-using FenveTor.EnterpriseService.Tasks;
 using FenveTor.Explorer.Common;
-using FenveTor.Explorer.Common.ApiData;
-using FenveTor.Explorer.Common.Collections;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
-using FenveTor.Explorer.Common.BusinessObjects.History;
 using FenveTor.Explorer.Common.BusinessObjects.Items;
-using FenveTor.Explorer.Common.BusinessObjects.Markers;
-using FenveTor.Explorer.Common.Content;
-using FenveTor.Explorer.Common.Expressions;
-using FenveTor.Explorer.Common.Permissions;
-using FenveTor.Explorer.Common.Utility;
-using FenveTor.Explorer.Common.Views;
-using FenveTor.Framework.Diagnostics.Supports;
-using FenveTor.Framework.Extensions;
-using FenveTor.Framework.Supports;
 using FenveTor.Hyperion.Business.WebApi.Supports;
-using FenveTor.Hyperion.BusinessObjects;
 using FenveTor.Hyperion.Business.WebCache;
 using FenveTor.Hyperion.Content;
-using FenveTor.Hyperion.Execution;
 using FenveTor.Hyperion.Supports;
-using FenveTor.Hyperion.Supports.Exchange;
 using FenveTor.Hyperion.LocalDtos;
-using FenveTor.Hyperion.Resources;
-using FenveTor.Hyperion.Security;
-using FenveTor.Internationalization;
-using FenveTor.Internationalization.Dates;
 using FenveTor.Supports;
 using FenveTor.SiteCache.Api.Client;
-using FenveTor.SiteCache.Api.Client.Ria.OfflinePackages;
-using FenveTor.SiteCache.Models.Configurations.Interfaces;
 using FenveTor.SiteCache.Models.Services;
 using System;
 using System.Collections.Generic;
@@ -51,10 +26,8 @@ using System.Drawing;
 using System.IO.Compression;
 using System.Linq;
 using System.Net.Http;
-using System.Net.Http.Formatting;
 using System.Threading;
 using System.Web;
-using System.Web.Http;
 using ConfigurationManager = System.Configuration.ConfigurationManager;
 using BinaryExpression = FenveTor.Explorer.Common.BusinessObjects.Expressions.BinaryExpression;
 
@@ -509,8 +482,8 @@ namespace FenveTor.Hyperion.Business.WebApi
         // With XOD enabled, the XOD content item is used. Otherwise the regular view content item
         // is used.
         var xodCI = enablePdfTronXod ?
-          Hyperion.Supports.ExplorerFacade.GetXODContentItem(view, contentItem.RevisionID, contentItem.ContentType) :
-          Hyperion.Supports.ExplorerFacade.GetDocumentRevisionContentItemForView(view, string.Empty, contentItem.RevisionID,
+          Hyperion.Business.ExplorerFacade.GetXODContentItem(view, contentItem.RevisionID, contentItem.ContentType) :
+          Hyperion.Business.ExplorerFacade.GetDocumentRevisionContentItemForView(view, string.Empty, contentItem.RevisionID,
           contentItem.ContentType);
 
         if (xodCI != null)
@@ -537,7 +510,7 @@ namespace FenveTor.Hyperion.Business.WebApi
         if (WebConfigDto.Current.EnablePDFTronViewer)
         {
           var settings = GetPdfTronViewerSettings();
-          var xodCI = Hyperion.Supports.ExplorerFacade.GetDocumentRevisionContentItemForView(view, string.Empty,
+          var xodCI = Hyperion.Business.ExplorerFacade.GetDocumentRevisionContentItemForView(view, string.Empty,
             contentItem.RevisionID, contentItem.ContentType);
           if (xodCI != null)
           {

@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
+using FenveTor.EnterpriseService.CentralAdmin.Supports;
+using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.Hyperion.Abstracts;
 using FenveTor.Explorer.Common.BusinessObjects;
 using FenveTor.Hyperion.Business.WebApi.Supports;
 using FenveTor.Hyperion.Business.WebCache;
+using FenveTor.Hyperion.Content;
 using FenveTor.Hyperion.LocalDtos;
 using FenveTor.Hyperion.Supports;
 using FenveTor.Hyperion.Themes;
@@ -130,6 +133,123 @@ namespace FenveTor.Hyperion.Business.WebApi
             }
 
             return new { success = true, totalCount = records.Count, Records = records };
+        }
+
+        /// <summary>
+        /// Viewing in Meridian Web Access: UrlWebAccess opens the revision there (its root, the
+        /// revision's object ID (Name), the vault and the file name, with the view command);
+        /// Web Access shows it with its own viewer. The link needs the revision's import source
+        /// (ImportSourceName) and Name; without them WebAccessViewingAvailable is false.
+        /// </summary>
+        private static ViewOrDownloadDataResponse PrepareViewingData_WebAccess(ViewLayout view, ViewOrDownloadDataResponse responseObject, Document document, string fileName, bool isAMViewXInstalled)
+        {
+            var propertiesToLoad = new List<string>();
+            propertiesToLoad.AddIfNotPresent(SystemProperty.Name);
+            propertiesToLoad.AddIfNotPresent(SystemProperty.ImportSourceName);
+            var revision = ExplorerFacade.GetDocumentRevision(view, string.Empty, document.RevisionID, propertiesToLoad);
+            var winStationUri = revision == null ? null : revision.GetPropertyValueString(SystemProperty.ImportSourceName);
+            var objectID = revision == null ? null : revision.GetPropertyValueString(SystemProperty.Name);
+            var importSource = string.IsNullOrEmpty(winStationUri) || string.IsNullOrEmpty(objectID) ? null : ExplorerFacade.GetImportSource(view, winStationUri);
+
+            responseObject.WebAccessViewingAvailable = importSource != null;
+            if (importSource != null)
+            {
+                responseObject.ObjectIDs = new List<string> { objectID };
+                responseObject.UrlWebAccess = string.Format(
+                    "{0}/?InvokeCommand&oid={1}&vault={2}&workarea=Main_Area&view=Explorer&moment=&version=&filename={3}&cmd=View&for-explorer=1",
+                    importSource.WebAccessRoot, objectID, importSource.WebAccessID, fileName);
+            }
+            return responseObject;
+        }
+
+        /// <summary>
+        /// The PDFTron viewer: UrlExplorerHTTP is the content item link with PDFTron=1 for XOD
+        /// content (the handler then serves byte ranges), else PDFTron=0, plus the redline
+        /// mode; the hotspot styles go with it, and the compare revision's link to
+        /// UrlExplorerDnl_CMP.
+        /// </summary>
+        private static ViewOrDownloadDataResponse PrepareViewingData_PDFTron(ViewLayout view, ViewOrDownloadDataResponse responseObject, bool isFeedbackPage, bool isCommentsDialog,
+            ContentItem contentItem, string compareToRevisionID, Document document, bool enablePdfTronXod, double thickness, double opacity, string color, string hoverColor)
+        {
+            responseObject.ViewerType = ViewerType.PDFTron;
+            var url = ContentItemHandler.FormatContentItemHandlerUrl(GetExplorerRootUrl(), view, contentItem, isFeedbackPage, false);
+            url = BCHandlerBase.AppendQueryString(url, QueryString.PDFTron, enablePdfTronXod ? 1 : 0);
+            responseObject.UrlExplorerHTTP = AppendRedlineMode(url, isFeedbackPage, isCommentsDialog, responseObject.ShowRedlines);
+            responseObject.SbvAppletParam_FILENAME_INT = contentItem.Name;
+            responseObject.HotspotsThickness = thickness;
+            responseObject.HotspotsOpacity = opacity;
+            responseObject.HotspotsColor = color;
+            responseObject.HotspotsHoverColor = hoverColor;
+            if (!string.IsNullOrEmpty(compareToRevisionID))
+                responseObject.UrlExplorerDnl_CMP = FormatCompareUrl(view, contentItem, compareToRevisionID, contentItem.Name);
+            return responseObject;
+        }
+
+        /// <summary>
+        /// The PDFTron 3D viewer (IFC models): UrlExplorerHTTP is the content item link with
+        /// PDFTron=0, and the hotspot styles go with it.
+        /// </summary>
+        private static ViewOrDownloadDataResponse PrepareViewingData_PDFTron3D(ViewLayout view, ViewOrDownloadDataResponse responseObject, bool isFeedbackPage, ContentItem contentItem,
+            Document document, HotspotsStyles hotspotsStyles)
+        {
+            responseObject.ViewerType = ViewerType.PDFTron3D;
+            var url = ContentItemHandler.FormatContentItemHandlerUrl(GetExplorerRootUrl(), view, contentItem, isFeedbackPage, false);
+            responseObject.UrlExplorerHTTP = BCHandlerBase.AppendQueryString(url, QueryString.PDFTron, 0);
+            responseObject.SbvAppletParam_FILENAME_INT = contentItem.Name;
+            responseObject.HotspotsThickness = hotspotsStyles.Thickness;
+            responseObject.HotspotsOpacity = hotspotsStyles.Opacity;
+            responseObject.HotspotsColor = hotspotsStyles.Color;
+            responseObject.HotspotsHoverColor = hotspotsStyles.HoverColor;
+            return responseObject;
+        }
+
+        /// <summary>
+        /// The AMViewX viewer on the client: UrlExplorerDnl is the content item link (Meridian
+        /// redlines for the feedback page) with the redline mode, the file name goes to
+        /// SbvAppletParam_FILENAME_INT, the compare revision's link and file name to
+        /// UrlExplorerDnl_CMP, RevisionFileName_CMP and SbvAppletParam_FILENAME_CMP, and the
+        /// user's hotspot preference to ViewHotspots.
+        /// </summary>
+        private static ViewOrDownloadDataResponse PrepareViewingData_AMViewX(ViewLayout view, ViewOrDownloadDataResponse responseObject, ContentItem contentItem,
+            bool isFeedbackPage, bool isCommentsDialog, string compareToRevisionID, string compareToRevisionFileName)
+        {
+            responseObject.ViewerType = ViewerType.Meridian;
+            var url = ContentItemHandler.FormatContentItemHandlerUrl(GetExplorerRootUrl(), view, contentItem, isFeedbackPage, false);
+            responseObject.UrlExplorerDnl = AppendRedlineMode(url, isFeedbackPage, isCommentsDialog, responseObject.ShowRedlines);
+            responseObject.SbvAppletParam_FILENAME_INT = contentItem.Name;
+            if (!string.IsNullOrEmpty(compareToRevisionID))
+            {
+                responseObject.UrlExplorerDnl_CMP = FormatCompareUrl(view, contentItem, compareToRevisionID, compareToRevisionFileName);
+                responseObject.RevisionFileName_CMP = compareToRevisionFileName;
+                responseObject.SbvAppletParam_FILENAME_CMP = compareToRevisionFileName;
+            }
+            responseObject.ViewHotspots = UserPreferences.Load().ViewHotspots;
+            return responseObject;
+        }
+
+        /// <summary>The URL with the redline mode (see BCHandlerBase.QueryStrings.GetRedlineMode) added, when there is one.</summary>
+        private static string AppendRedlineMode(string url, bool isFeedbackPage, bool isCommentsDialog, bool showRedlines)
+        {
+            var mode = BCHandlerBase.QueryStrings.GetRedlineMode(isFeedbackPage, isCommentsDialog, showRedlines);
+            if (string.IsNullOrEmpty(mode))
+                return url;
+            return url + (url.Contains("?") ? "&" : "?") + mode;
+        }
+
+        /// <summary>
+        /// The link for viewing the compare revision's content of the same type: the document
+        /// content handler with ForViewing=1.
+        /// </summary>
+        private static string FormatCompareUrl(ViewLayout view, ContentItem contentItem, string compareToRevisionID, string compareToRevisionFileName)
+        {
+            var compareItem = new ContentItem
+            {
+                RevisionID = compareToRevisionID,
+                Name = compareToRevisionFileName,
+                ContentType = contentItem.ContentType,
+            };
+            var url = DocumentContentHandler.FormatDocumentContentHandlerUrl(GetExplorerRootUrl(), view, compareItem);
+            return BCHandlerBase.AppendQueryString(url, QueryString.ForViewing, 1);
         }
     }
 }

@@ -31,5 +31,11 @@ namespace FenveTor.Hyperion.Business.WebCache
         {
             return ViewSchema?.DefaultScopeAreaID ?? string.Empty;
         }
+
+        /// <summary>The view's document schema lets the viewer show the drawings' hotspots.</summary>
+        public bool EnableShowHotspots => RepositoryView.DocumentViewSchema?.EnableShowHotspots ?? false;
+
+        /// <summary>The view's document schema lets the viewer print with the draft mark.</summary>
+        public bool EnableDraftPrint => RepositoryView.DocumentViewSchema?.EnableDraftPrint ?? false;
     }
 }
