@@ -25,12 +25,12 @@ namespace Enterprise.Tests.Hyperion
     /// they rest on. There is no Explorer server here, so the production views are given to
     /// the web cache the way LayoutFacade keeps them.
     /// </summary>
-    public class XTests : IDisposable
+    public class ExplorerDataTests : IDisposable
     {
         private const string ViewsCacheKey = "HYPERION_SERVER_VIEW_LAYOUTS";
         private readonly StringWriter _output = new StringWriter();
 
-        public XTests()
+        public ExplorerDataTests()
         {
             System.Diagnostics.Trace.WriteLine(string.Empty);
         }
