@@ -439,7 +439,7 @@ namespace FenveTor.Hyperion
                                                     // typeof(CommonApi), -- left out: nothing in the repo says what this API class holds.
                                                     typeof(EnterprisePreferenceApi),
                                                     typeof(FileSystemApi),
-                                                    // typeof(MobileApi), -- left out of the build for now (see FenveTor.Hyperion.csproj).
+                                                    // typeof(MobileApi), -- left out of the build until ExplorerData.6.cs compiles (see FenveTor.Hyperion.csproj).
                                                     typeof(MonitorApi),
                                                     typeof(PublishJobApi),
                                                     typeof(PublishJobKickApi),

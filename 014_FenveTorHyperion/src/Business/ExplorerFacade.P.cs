@@ -74,13 +74,14 @@ namespace FenveTor.Hyperion.Business
         }
 
         /// <summary>
-        /// The view's areas (projects) that match the filter and full-text key (within the view's
-        /// area precondition), one page of them.
+        /// The view's areas (projects) that match the filter (within the view's area
+        /// precondition), one page of them. optimizationIdentity names the client's grid query,
+        /// as in GetDocuments (callers pass it last: ExplorerData's area rows pass the client's).
         /// </summary>
         public static AreaCollection GetProjects(ViewLayout view, List<string> propertyNames, Expression filter, SortDefinition sortDefinition = null,
-                                                 int pageIndex = 0, int pageSize = Int32.MaxValue - 1, string fullTextSearchKey = null)
+                                                 int pageIndex = 0, int pageSize = Int32.MaxValue - 1, string optimizationIdentity = null)
         {
-            return ExplorerService(view).FindProjects(view.RepositoryName, view.RepositoryView.AreaViewSchema?.PreconditionID, filter, fullTextSearchKey,
+            return ExplorerService(view).FindProjects(view.RepositoryName, view.RepositoryView.AreaViewSchema?.PreconditionID, filter, null,
                                                       propertyNames, sortDefinition, pageIndex, pageSize, true);
         }
 

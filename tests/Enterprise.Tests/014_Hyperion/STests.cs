@@ -1,10 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Security.Principal;
 using System.Web;
+using System.Web.SessionState;
+using FenveTor.Explorer.Common.BusinessObjects.Expressions;
+using FenveTor.Explorer.Common.BusinessObjects.Layouts;
 using FenveTor.Hyperion;
 using FenveTor.Hyperion.Content;
+using FenveTor.Hyperion.Supports;
 using FenveTor.SiteCache.Models.Config;
 using Newtonsoft.Json;
 using Xunit;
@@ -12,7 +17,8 @@ using Xunit;
 namespace Enterprise.Tests.Hyperion
 {
     /// <summary>
-    /// The site-cache API (Api.ashx MODE SiteCacheApi_*) and the site cache's content handler.
+    /// The site-cache API (Api.ashx MODE SiteCacheApi_*) and the site cache's content handler;
+    /// the mobile API (MobileApi) and the grid rows it counts (ExplorerData.LoadGridRows).
     /// </summary>
     public class STests : IDisposable
     {
@@ -34,8 +40,11 @@ namespace Enterprise.Tests.Hyperion
 
         public void Dispose()
         {
+            HttpRuntime.Cache.Remove(ViewsCacheKey);
             HttpContext.Current = null;
         }
+
+        private const string ViewsCacheKey = "HYPERION_SERVER_VIEW_LAYOUTS";
 
         [Fact]
         public void SiteCacheApi_mode_is_dispatched_and_reports_an_unreachable_service_as_its_result()
@@ -81,6 +90,42 @@ namespace Enterprise.Tests.Hyperion
             new SiteCacheHandler().ProcessRequest(ctx);
 
             Assert.Equal((int)HttpStatusCode.Forbidden, ctx.Response.StatusCode);
+        }
+
+        [Fact]
+        public void MobileApi_mode_is_dispatched_and_counts_grid_rows_of_the_clients_view()
+        {
+            // There is no Explorer server here: the production views are given to the web cache
+            // the way LayoutFacade keeps them, and the session already holds the client licence.
+            HttpRuntime.Cache[ViewsCacheKey] = new List<RepositoryView> { new RepositoryView { InternalID = "A1B2C", RepositoryName = "Repo" } };
+            var ctx = NewRequest("Api.ashx", "MODE=MOBILE_RESULT_COUNT&VIEWID=DOC_F9E8D", "jdoe");
+            var session = new HttpSessionStateContainer("S1", new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true,
+                                                        HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
+            SessionStateUtility.AddHttpSessionStateToContext(ctx, session);
+            ctx.Session["HYPERION_USER_LICENSE_VALID"] = true;
+
+            var ex = Assert.Throws<AggregateException>(() => Api.Method.Invoker.InvokeWebApi("MOBILE_RESULT_COUNT").Wait());
+
+            // GetMobileResultCount ran LoadGridRows, which refuses a view that is no production view.
+            Assert.IsType<ArgumentException>(ex.InnerException);
+            Assert.Equal("Repository View 'DOC_F9E8D' is not recognized!", ex.InnerException.Message);
+        }
+
+        [Fact]
+        public void Grid_filter_reads_the_property_browsers_no_value_markers_as_null_and_empty()
+        {
+            // The value tree sends a node without value as Json.NullValue or Json.EmptyStringValue
+            // (any case); the server compares with null (IS NULL) and the empty string.
+            var isNull = Expression.Equal("Status", Json.NullValue);
+            var isEmpty = Expression.Equal("Title", Json.EmptyStringValue.ToLowerInvariant());
+            var isA = Expression.Equal("Name", "A");
+            var filter = Expression.And(Expression.And(isNull, isEmpty), isA);
+
+            ExplorerApplicationExtensions.HandlePropertyBrowsingPreCondition(null, filter);
+
+            Assert.Null(((ConstantExpression)isNull.Right).Value);
+            Assert.Equal(string.Empty, ((ConstantExpression)isEmpty.Right).Value);
+            Assert.Equal("A", ((ConstantExpression)isA.Right).Value);
         }
     }
 }
