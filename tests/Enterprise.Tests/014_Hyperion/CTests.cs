@@ -5,18 +5,22 @@ using System.Linq;
 using System.Web;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.Explorer.Common.BusinessObjects.Exceptions;
+using FenveTor.Explorer.Common.BusinessObjects.Expressions;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts;
 using FenveTor.Explorer.Common.Localizations;
 using FenveTor.Hyperion;
 using FenveTor.Hyperion.Business;
 using FenveTor.Hyperion.Business.WebApi;
+using FenveTor.Hyperion.Business.WebApi.Supports;
+using FenveTor.Hyperion.Supports;
 using Newtonsoft.Json;
 using Xunit;
 
 namespace Enterprise.Tests.Hyperion
 {
     /// <summary>
-    /// The Personalization, CommentsApi, ExplorerConfig and MobileApi jobs of the Api dispatcher.
+    /// The Personalization, CommentsApi, ExplorerConfig and MobileApi jobs of the Api dispatcher,
+    /// and the rules of ExplorerData's search filters and navigation trees.
     /// The production views, which the Explorer server's administration service reads from the
     /// configuration database, are put in the web application's view cache (as LayoutFacade keeps them).
     /// </summary>
@@ -120,6 +124,34 @@ namespace Enterprise.Tests.Hyperion
             Assert.Equal(new[] { "DOC_A1", "DOC_C3" }, icons.Select(i => i.UniqueID).ToArray());
             Assert.All(icons, i => Assert.Equal(BusinessObjectCategory.Document, i.Category));
             Assert.Equal(4, new ExplorerConfig().GetHomePageViews(false).ViewIcons.Count);
+        }
+
+        [Fact]
+        public void Search_filter_takes_the_full_text_key_and_tag_conditions_apart_from_the_item_conditions()
+        {
+            Expression expression;
+            Assert.True(Expression.TryParse("Name = \u00bbA\u00bb AND __BC_FULLTEXT__ ~ \u00bbpump\u00bb AND TAG_Unit = \u00bbU1\u00bb", out expression));
+            Expression documentFilter = Expression.Equal("Status", "Released");
+
+            var identifier = new InternalFilterIdentifier();
+            InternalFilterIdentifier.ProcessExpression(expression as BinaryExpression, ref identifier);
+            var filter = ExpressionSupport.GetShopFloorExpression(null, BusinessObjectCategory.Document, expression, documentFilter, null);
+
+            Assert.Equal("pump", identifier.FullTextSearchKey);
+            Assert.Equal("(Unit = \u00bbU1\u00bb)", identifier.TagFilter.ToString());
+            // The document search keeps only the conditions on documents, with the shop floor's
+            // document filter ANDed on.
+            Assert.Equal("((Name = \u00bbA\u00bb) AND (Status = \u00bbReleased\u00bb))", filter.ToString());
+        }
+
+        [Fact]
+        public void Navigation_node_values_come_back_as_the_values_they_were_sent_for()
+        {
+            foreach (var value in new[] { null, string.Empty, "Pump \"P-1\" \\ line" })
+                Assert.Equal(value, Json.FormatJsonPropertyValue(value).UndoJsonFormatting());
+            // A folder node of an area: decoding the area mark leaves the folder ID encoded.
+            Assert.Equal("12", "FOLDER_12".DecodeAreaID().DecodeFolderID());
+            Assert.Equal("7", "7".EncodeAreaID().DecodeAreaID());
         }
     }
 }

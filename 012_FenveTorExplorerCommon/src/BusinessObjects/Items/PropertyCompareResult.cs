@@ -29,5 +29,9 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Items
         Different = DifferentValues,
         LeftOnly = TargetAbsents,
         RightOnly = SourceAbsents,
+        // Names the web application's reference comparison (014 ExplorerData, as CompareResult) uses.
+        EqualValues = SameValues,
+        MissingOnRight = TargetAbsents,
+        MissingOnLeft = SourceAbsents,
     }
 }

@@ -14,21 +14,14 @@ using System.Net.Sockets;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.Hyperion.Supports;
 using FenveTor.Hyperion.Themes;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Pdf;
 using FenveTor.Hyperion.LocalDtos;
 using FenveTor.Hyperion.LocalDtos.Common;
-using FenveTor.Hyperion.LocalDtos.PdfTron;
 using FenveTor.Hyperion.Business.WebCache;
-using FenveTor.Hyperion.ServiceSideViewer;
 using FenveTor.Explorer.Common.BusinessObjects.Expressions;
 using FenveTor.Explorer.Common.BusinessObjects.Collections;
-using FenveTor.Hyperion.LocalDtos.MultiManager;
 using FenveTor.Hyperion.Business.WebApi.Supports;
-using FenveTor.Hyperion.Supports.Interactive;
+using CompareResult = FenveTor.Explorer.Common.BusinessObjects.Items.PropertyCompareResult;
 using System.Web;
-using FenveTor.Hyperion.Business.JsonReaders;
-using FenveTor.EnterpriseService.Contracts.DataContracts.InfoCenter;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Traveler.MdsProcessEngine.DmsQueries;
 
 namespace FenveTor.Hyperion.Business.WebApi
 {

@@ -18,7 +18,6 @@ using FenveTor.Hyperion.LocalDtos;
 using FenveTor.Hyperion.Supports;
 using FenveTor.Hyperion.Themes;
 using FenveTor.Logging;
-using FenveTor.Notification.Fac;
 
 namespace FenveTor.Hyperion.Business.WebApi
 {
