@@ -24,12 +24,12 @@ namespace Enterprise.Tests.Hyperion
     /// The production views, which the Explorer server's administration service reads from the
     /// configuration database, are put in the web application's view cache (as LayoutFacade keeps them).
     /// </summary>
-    public class CTests : IDisposable
+    public class ExplorerConfigAndCommentsTests : IDisposable
     {
         private const string ViewsCacheKey = "HYPERION_SERVER_VIEW_LAYOUTS";
         private readonly StringWriter _output = new StringWriter();
 
-        public CTests()
+        public ExplorerConfigAndCommentsTests()
         {
             // Trace reads its settings once; outside a web host it must do so before a request
             // context exists (Mono then looks for the site's web.config).

@@ -20,11 +20,11 @@ namespace Enterprise.Tests.Hyperion
     /// The site-cache API (Api.ashx MODE SiteCacheApi_*) and the site cache's content handler;
     /// the mobile API (MobileApi) and the grid rows it counts (ExplorerData.LoadGridRows).
     /// </summary>
-    public class STests : IDisposable
+    public class SiteCacheAndGridTests : IDisposable
     {
         private readonly StringWriter _output = new StringWriter();
 
-        public STests()
+        public SiteCacheAndGridTests()
         {
             // As in HyperionTests: Trace reads its settings before a request context exists.
             System.Diagnostics.Trace.WriteLine(string.Empty);
