@@ -140,7 +140,7 @@ namespace Enterprise.Tests.Hyperion
         public void Search_filter_takes_the_full_text_key_and_tag_conditions_apart_from_the_item_conditions()
         {
             Expression expression;
-            Assert.True(Expression.TryParse("Name = \u00bbA\u00bb AND __BC_FULLTEXT__ ~ \u00bbpump\u00bb AND TAG_Unit = \u00bbU1\u00bb", out expression));
+            Assert.True(Expression.TryParse("Name = \u00bbA\u00bb AND FULLTEXTSEARCHPROPERTY ~ \u00bbpump\u00bb AND SPECIALPROPERTYTAGNAME = \u00bbU1\u00bb", out expression));
             Expression documentFilter = Expression.Equal("Status", "Released");
 
             var identifier = new InternalFilterIdentifier();
@@ -148,7 +148,7 @@ namespace Enterprise.Tests.Hyperion
             var filter = ExpressionSupport.GetShopFloorExpression(null, BusinessObjectCategory.Document, expression, documentFilter, null);
 
             Assert.Equal("pump", identifier.FullTextSearchKey);
-            Assert.Equal("(Unit = \u00bbU1\u00bb)", identifier.TagFilter.ToString());
+            Assert.Equal("(TAGNAME = \u00bbU1\u00bb)", identifier.TagFilter.ToString());
             // The document search keeps only the conditions on documents, with the shop floor's
             // document filter ANDed on.
             Assert.Equal("((Name = \u00bbA\u00bb) AND (Status = \u00bbReleased\u00bb))", filter.ToString());

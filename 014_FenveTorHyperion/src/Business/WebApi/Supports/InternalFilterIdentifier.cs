@@ -2,21 +2,25 @@ namespace FenveTor.Hyperion.Business.WebApi.Supports
 {
     using System;
 
+    using FenveTor.Explorer.Common.BusinessObjects;
     using FenveTor.Explorer.Common.BusinessObjects.Expressions;
-    using FenveTor.Hyperion.Supports;
 
     /// <summary>
     /// The filters the web client writes into a search expression that are not conditions on the
-    /// searched items' own properties: the full-text search (a condition on the pseudo-property
-    /// __BC_FULLTEXT__, "__BC_FULLTEXT__ ~ »pump»", or a Search condition, whose text the Explorer
-    /// server takes as its full-text search key) and conditions on object tag properties (a
-    /// parameter named with the object tag mark, "TAG_Name = »P-101»"), which make up the tag
-    /// filter. Only conditions joined by AND count; an OR keeps its branches as they are.
+    /// searched items' own properties, as the DMS Explorer module (008, ExpressionUtilsDms) reads
+    /// them too: the full-text search (a condition on the pseudo-property FULLTEXTSEARCHPROPERTY,
+    /// or a Search condition, whose text the Explorer server takes as its full-text search key)
+    /// and the tag name search (a condition on SPECIALPROPERTYTAGNAME, which becomes the same
+    /// condition on the TAGNAME property: the tag filter). Only conditions joined by AND count; an
+    /// OR keeps its branches as they are.
     /// </summary>
     public class InternalFilterIdentifier
     {
-        /// <summary>The pseudo-property of the full-text search condition (marked like Json's null and empty values).</summary>
-        public const string FullTextParameterName = "__BC_FULLTEXT__";
+        /// <summary>The pseudo-property of the full-text search condition.</summary>
+        public const string FullTextParameterName = "FULLTEXTSEARCHPROPERTY";
+
+        /// <summary>The pseudo-property of the tag name search condition.</summary>
+        public const string TagNameParameterName = "SPECIALPROPERTYTAGNAME";
 
         /// <summary>The text of the first full-text search condition; null when there is none.</summary>
         public string FullTextSearchKey { get; set; }
@@ -47,9 +51,7 @@ namespace FenveTor.Hyperion.Business.WebApi.Supports
             }
             else if (IsTagCondition(expression))
             {
-                var condition = (BinaryExpression)Expression.Clone(expression);
-                var parameter = (ParameterExpression)condition.Left;
-                parameter.Name = parameter.Name.Substring(ExplorerApplicationExtensions.ObjectTagViewMark.Length);
+                var condition = new BinaryExpression(expression.NodeType, Expression.Parameter(DtoProperty.TAGNAME), new ConstantExpression(((ConstantExpression)expression.Right).Value));
                 identifier.TagFilter = identifier.TagFilter == null ? condition : Expression.And(identifier.TagFilter, condition);
             }
         }
@@ -88,9 +90,8 @@ namespace FenveTor.Hyperion.Business.WebApi.Supports
         private static bool IsTagCondition(BinaryExpression expression)
         {
             var parameter = expression.Left as ParameterExpression;
-            return parameter != null && parameter.Name != null
-                && parameter.Name.Length > ExplorerApplicationExtensions.ObjectTagViewMark.Length
-                && parameter.Name.StartsWith(ExplorerApplicationExtensions.ObjectTagViewMark, StringComparison.OrdinalIgnoreCase);
+            return parameter != null && expression.Right is ConstantExpression
+                && string.Equals(parameter.Name, TagNameParameterName, StringComparison.OrdinalIgnoreCase);
         }
     }
 }
