@@ -18,7 +18,8 @@ namespace Enterprise.Tests.Hyperion
 {
     /// <summary>
     /// The site-cache API (Api.ashx MODE SiteCacheApi_*) and the site cache's content handler;
-    /// the mobile API (MobileApi) and the grid rows it counts (ExplorerData.LoadGridRows).
+    /// the mobile API (MobileApi) and the grid rows it counts (ExplorerData.LoadGridRows); the
+    /// download handler (DnlHandler), whose folder helpers SiteCacheApi uses.
     /// </summary>
     public class SiteCacheAndGridTests : IDisposable
     {
@@ -90,6 +91,20 @@ namespace Enterprise.Tests.Hyperion
             new SiteCacheHandler().ProcessRequest(ctx);
 
             Assert.Equal((int)HttpStatusCode.Forbidden, ctx.Response.StatusCode);
+        }
+
+        [Fact]
+        public void DnlHandler_answers_a_download_in_an_unknown_view_as_not_found()
+        {
+            // The link as FormatDnlHandlerUrl makes it for two zipped revisions, in a view that
+            // is no production view: LayoutFacade refuses it and nothing is sent.
+            HttpRuntime.Cache[ViewsCacheKey] = new List<RepositoryView> { new RepositoryView { InternalID = "A1B2C", RepositoryName = "Repo" } };
+            var ctx = NewRequest("Content/DnlHandler.ashx", "RevID=5,6&ViewID=DOC_F9E8D&CT=Native&BatchDownload=1&ZIP=1", "jdoe");
+
+            new DnlHandler().ProcessRequest(ctx);
+
+            Assert.Equal((int)HttpStatusCode.NotFound, ctx.Response.StatusCode);
+            Assert.Equal(string.Empty, _output.ToString());
         }
 
         [Fact]
