@@ -22,7 +22,7 @@ namespace FenveTor.Hyperion.Content
     /// needs the download permission of its content type. The download itself was audited when
     /// the link was made (ExplorerData.PrepareDownloadData).
     /// </summary>
-    public partial class DnlHandler : BCHandlerBase, IHttpHandler, IContentStreamCallback
+    public partial class DnlHandler : BCHandlerBase, IHttpHandler
     {
         protected override void ProcessRequestCore(HttpContext context)
         {
@@ -134,7 +134,8 @@ namespace FenveTor.Hyperion.Content
             if (ci == null)
                 return false;
             BeginAttachment(context, ci.Name);
-            return ExplorerFacade.WriteDocumentRevisionContentItemToStream(view, ci.RevisionID, ci.ID, ci.ContentType, ci.ContentDataType, this);
+            // DocumentContentHandler's stream callback writes each buffer to the response.
+            return ExplorerFacade.WriteDocumentRevisionContentItemToStream(view, ci.RevisionID, ci.ID, ci.ContentType, ci.ContentDataType, new DocumentContentHandler());
         }
 
         /// <summary>
@@ -225,26 +226,5 @@ namespace FenveTor.Hyperion.Content
                     _stream.Write(buffer, offset, count);
             }
         }
-
-        #region IContentStreamCallback Members
-
-        public void Write(byte[] buffer, int offset, int count)
-        {
-            //Each Buffer of data will be written out to the response.
-            try
-            {
-                if ((count > 0) && (HttpContext.Current.Response.IsClientConnected))
-                {
-                    HttpContext.Current.Response.OutputStream.Write(buffer, offset, count);
-                    HttpContext.Current.Response.Flush();
-                }
-            }
-            catch (Exception ex)
-            {
-                LogFacade.WriteError(@"IContentStreamCallback::Write()->" + ex.ToString(), Logging.LogCategory.UI);
-            }
-        }
-
-        #endregion
     }
 }
