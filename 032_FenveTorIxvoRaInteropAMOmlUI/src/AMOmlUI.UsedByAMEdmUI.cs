@@ -1,5 +1,5 @@
 // Interfaces of the AMOmlUI type library that AMEdmUI (025) and 015 use but that this part did not
-// ship; added by T11. Members: those the AMEdmUI coclasses implement for them and the callers call.
+// ship. Members: those the AMEdmUI coclasses implement for them and the callers call.
 // The shipped code gives no IIDs for them, so fixed name-based ones stand in.
 namespace FenveTor.IxvoRa.Interop.AMOmlUI
 {

@@ -2421,7 +2421,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             if (repoEx == null)
             {
                 // A repository without the raw interface (the in-memory stand-in of the vault
-                // server, 009's tests): the wrapped calls throw for a missing object, and an empty
+                // server): the wrapped calls throw for a missing object, and an empty
                 // path or ID names none.
                 if (String.IsNullOrEmpty(objectPathOrID))
                     return false;

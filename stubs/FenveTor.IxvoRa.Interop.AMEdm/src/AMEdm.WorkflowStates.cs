@@ -1,4 +1,4 @@
-// Stand-in for the vault server's COM type library AMEdm (interop assembly FenveTor.IxvoRa.Interop.AMEdm): interfaces the meridian proxy (016, issue T14) casts to.
+// Stand-in for the vault server's COM type library AMEdm (interop assembly FenveTor.IxvoRa.Interop.AMEdm): interfaces the meridian proxy (016) casts to.
 namespace FenveTor.IxvoRa.Interop.AMEdm
 {
     public partial interface IAMDocumentType14 : IAMDocumentType

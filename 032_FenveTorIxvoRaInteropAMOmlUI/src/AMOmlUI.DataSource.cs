@@ -1,4 +1,4 @@
-// Members of the AMOmlUI type library's interfaces that the vault API (015, issue T13) calls and this part's declarations lacked.
+// Members of the AMOmlUI type library's interfaces that the vault API (015) calls and this part's declarations lacked.
 using System.Runtime.CompilerServices;
 
 namespace FenveTor.IxvoRa.Interop.AMOmlUI

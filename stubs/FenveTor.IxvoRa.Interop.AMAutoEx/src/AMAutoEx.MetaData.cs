@@ -1,4 +1,4 @@
-// Stand-in for the vault's COM type library AMAutoEx (interop assembly FenveTor.IxvoRa.Interop.AMAutoEx): members the meridian proxy (016, issue T14) calls.
+// Stand-in for the vault's COM type library AMAutoEx (interop assembly FenveTor.IxvoRa.Interop.AMAutoEx): members the meridian proxy (016) calls.
 using FenveTor.IxvoRa.Interop.AMAutoSO;
 
 namespace FenveTor.IxvoRa.Interop.AMAutoEx

@@ -1,4 +1,4 @@
-// Members of the AMOm type library's interfaces that the vault API (015, issue T13) calls and this part's declarations lacked.
+// Members of the AMOm type library's interfaces that the vault API (015) calls and this part's declarations lacked.
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;

@@ -1,4 +1,4 @@
-// Members and classes of the AMMInetObjects type library (the web vault's HTTP objects) that the vault API (015, issue T13) uses and this part lacked; the classes stand in for the COM classes, which no web vault server answers here.
+// Members and classes of the AMMInetObjects type library (the web vault's HTTP objects) that the vault API (015) uses and this part lacked; the classes stand in for the COM classes, which no web vault server answers here.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

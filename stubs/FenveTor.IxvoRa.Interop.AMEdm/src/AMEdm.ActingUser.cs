@@ -1,4 +1,4 @@
-// Stand-in for the vault server's COM type library AMEdm (interop assembly FenveTor.IxvoRa.Interop.AMEdm): the session's acting user, which the package part (010, issue T17) sets before it imports.
+// Stand-in for the vault server's COM type library AMEdm (interop assembly FenveTor.IxvoRa.Interop.AMEdm): the session's acting user, which the package part (010) sets before it imports.
 namespace FenveTor.IxvoRa.Interop.AMEdm
 {
     public partial interface IAMDocumentRepository14

@@ -1,4 +1,4 @@
-// Stand-in for the vault server's COM type library AMEdm (interop assembly FenveTor.IxvoRa.Interop.AMEdm): the interfaces and members the vault API (015, issue T13) queries beyond the others here.
+// Stand-in for the vault server's COM type library AMEdm (interop assembly FenveTor.IxvoRa.Interop.AMEdm): the interfaces and members the vault API (015) queries beyond the others here.
 namespace FenveTor.IxvoRa.Interop.AMEdm
 {
     public enum WORKFLOW_INTERLOCK_TYPE

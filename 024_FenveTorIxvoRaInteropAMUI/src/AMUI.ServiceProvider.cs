@@ -1,4 +1,4 @@
-// Members and classes of the AMUI type library that the vault API (015, issue T13) uses and this part lacked; AMStallClass stands in for the COM class of the stall service, which keeps objects for the client and holds none here.
+// Members and classes of the AMUI type library that the vault API (015) uses and this part lacked; AMStallClass stands in for the COM class of the stall service, which keeps objects for the client and holds none here.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
