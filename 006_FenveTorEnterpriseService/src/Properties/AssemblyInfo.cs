@@ -1,10 +1,14 @@
 using System;
 
 using FenveTor.EnterpriseService.Common.MetaData;
+using FenveTor.EnterpriseService.Services.Analytics;
 using FenveTor.EnterpriseService.Services.Configuration;
 using FenveTor.EnterpriseService.Services.DmsManagement;
+using FenveTor.EnterpriseService.Services.LayerTranslation;
 using FenveTor.EnterpriseService.Services.Licensing;
+using FenveTor.EnterpriseService.Services.Meridian360;
 using FenveTor.EnterpriseService.Services.MicrosoftDirectory;
+using FenveTor.EnterpriseService.Services.Scanning;
 
 // The program's own services, hosted by its discovery like those of the service parts.
 [assembly: AssemblyServiceComponent("Enterprise services", new Type[]
@@ -18,4 +22,8 @@ using FenveTor.EnterpriseService.Services.MicrosoftDirectory;
     typeof(MicrosoftAzureDirectoryService),
     typeof(LicensingService),
     typeof(DmsManagementService),
+    typeof(AnalyticsService),
+    typeof(LayerTranslationService),
+    typeof(Meridian360ConfigurationService),
+    typeof(ScanningService),
 })]

@@ -5,15 +5,19 @@ using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.LayerTranslation;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Packages;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
 using FenveTor.EnterpriseService.Data.Settings;
 using FenveTor.EnterpriseService.Data.UserPreferences;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
+using FenveTor.EnterpriseService.Services.LayerTranslation;
+using FenveTor.EnterpriseService.Services.Meridian360;
 
 namespace FenveTor.EnterpriseService.Services.Configuration
 {
     /// <summary>
     /// Members of IConfigurationService that the service class lacked, written on the DAOs that
-    /// exist: app locations and toggles (DbSettingsDao) and global settings (DbUserPreferencesDao).
+    /// exist: app locations and toggles (DbSettingsDao) and global settings (DbUserPreferencesDao),
+    /// and on the task engine.
     /// </summary>
     public sealed partial class ConfigurationService
     {
@@ -71,21 +75,25 @@ namespace FenveTor.EnterpriseService.Services.Configuration
         }
 
         /// <summary>
-        /// No task of the program purges imported portal packages (the scheduler's
-        /// ImportedPortalPackagePurge has no task behind it), so there is nothing to enqueue.
+        /// Queues the task that deletes the content of imported portal packages from the shared
+        /// drive.
         /// </summary>
         public TaskToken ExecuteImportedPortaPackagePurgeTask(int RequestedByUserID)
         {
-            throw new NotSupportedException("No imported portal package purge task is part of this program.");
+            var input = new ImportedPortalPackagePurgeTaskInput()
+            {
+                Description = "Purging the content of imported portal packages",
+                Process = ExecProcessModel.Regular,
+                RequestedByUserID = RequestedByUserID,
+                UseSurrogateProcess = false,
+            };
+
+            return TaskManagement.TaskExecution.Engine.EnqueueExecutionRequest<ImportedPortalPackagePurgeTask, ImportedPortalPackagePurgeTaskInput>(input);
         }
 
-        /// <summary>
-        /// No task or DAO of the program stores layer translations (DbLayerTranslationDao has no
-        /// members), so there is nothing to enqueue.
-        /// </summary>
         public TaskToken ImportLayerTranslations(LayerTranslationsImportInput input)
         {
-            throw new NotSupportedException("No layer translation import task is part of this program.");
+            return TaskManagement.TaskExecution.Engine.EnqueueExecutionRequest<LayerTranslationsImportTask, LayerTranslationsImportInput>(input);
         }
     }
 }
