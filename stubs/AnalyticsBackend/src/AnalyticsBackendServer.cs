@@ -63,7 +63,6 @@ namespace AnalyticsBackend
                         if (_file != null)
                             File.AppendAllText(_file, body.Replace("\n", " ") + Environment.NewLine);
                     }
-                    Console.WriteLine(body);
                     response.StatusCode = 204;
                 }
                 else if (path.Equals("/events", StringComparison.OrdinalIgnoreCase) && context.Request.HttpMethod == "GET")
