@@ -27,7 +27,7 @@ namespace FenveTor.MeridianToExplorer.Sql
             ObjectTagRevisionTable = new SqlRevisionTable(this, BusinessObjectCategory.ObjectTag);
             DocumentTable = new SqlItemTable(this, BusinessObjectCategory.Document);
             ObjectTagTable = new SqlItemTable(this, BusinessObjectCategory.ObjectTag);
-            AreaKeywordTable = new SqlKeywordTable(this, BusinessObjectCategory.Folder);
+            AreaKeywordTable = new SqlKeywordTable(this, BusinessObjectCategory.Project);
             DocumentKeywordTable = new SqlKeywordTable(this, BusinessObjectCategory.Document);
             ObjectTagKeywordTable = new SqlKeywordTable(this, BusinessObjectCategory.ObjectTag);
             DocumentRelationTable = new SqlRelationTable(this, BusinessObjectCategory.Document);

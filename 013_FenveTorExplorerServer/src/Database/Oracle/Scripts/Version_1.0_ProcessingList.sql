@@ -27,7 +27,10 @@ CREATE TABLE LnkProcessingListDocument (
   DocumentRevisionID NUMBER(10) NULL,
   Failed NUMBER(1) NULL,
   "COMMENT" NVARCHAR2(1000) NULL,
-  Processed TIMESTAMP NULL
+  Processed NUMBER(1) NULL,
+  Options CLOB NULL,
+  Added TIMESTAMP NULL,
+  LastExported TIMESTAMP NULL
 )
 GO
 CREATE TABLE LnkProcessingListObjectTag (
@@ -36,7 +39,10 @@ CREATE TABLE LnkProcessingListObjectTag (
   ObjectTagRevisionID NUMBER(10) NULL,
   Failed NUMBER(1) NULL,
   "COMMENT" NVARCHAR2(1000) NULL,
-  Processed TIMESTAMP NULL
+  Processed NUMBER(1) NULL,
+  Options CLOB NULL,
+  Added TIMESTAMP NULL,
+  LastExported TIMESTAMP NULL
 )
 GO
 CREATE TABLE LnkProcessingListSecurity (
@@ -44,4 +50,8 @@ CREATE TABLE LnkProcessingListSecurity (
   ProcessingListID NUMBER(10) NULL,
   UserID NUMBER(10) NULL
 )
+GO
+CREATE VIEW LnkProcessingListDoc AS SELECT * FROM LnkProcessingListDocument
+GO
+CREATE VIEW LnkProcessingListTag AS SELECT * FROM LnkProcessingListObjectTag
 GO

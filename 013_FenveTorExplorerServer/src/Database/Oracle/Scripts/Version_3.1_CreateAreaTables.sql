@@ -48,7 +48,8 @@ CREATE TABLE Area (
   SecProfileID NUMBER(10) NULL,
   StateChanged TIMESTAMP NULL,
   StateText NVARCHAR2(1000) NULL,
-  ToDoAction NVARCHAR2(1000) NULL
+  ToDoAction NVARCHAR2(1000) NULL,
+  ProjectNumber NVARCHAR2(1000) NULL
 )
 GO
 CREATE TABLE LnkKeywordArea (
@@ -87,4 +88,12 @@ CREATE TABLE ImportArea (
   GlobalID NUMBER(10) NULL,
   Imported TIMESTAMP NULL
 )
+GO
+CREATE TABLE AreaTableDefinition (
+  TableName NVARCHAR2(1000) NULL,
+  UnderlyingName NVARCHAR2(1000) NULL,
+  Relation CLOB NULL
+)
+GO
+CREATE SEQUENCE Area_SEQ
 GO

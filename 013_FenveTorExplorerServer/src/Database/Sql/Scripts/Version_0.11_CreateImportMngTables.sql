@@ -7,7 +7,8 @@ CREATE TABLE [ImportSource] (
   [SERVER] NVARCHAR(1000) NULL,
   [STREAMROOT] NVARCHAR(1000) NULL,
   [WebAccessID] INT NULL,
-  [WebAccessRoot] NVARCHAR(1000) NULL
+  [WebAccessRoot] NVARCHAR(1000) NULL,
+  [MeridianSettings] NVARCHAR(MAX) NULL
 )
 GO
 CREATE TABLE [ImportDocument] (
@@ -39,5 +40,15 @@ GO
 CREATE TABLE [ImportObjectTagRevision] (
   [ID] INT NOT NULL PRIMARY KEY,
   [GlobalID] INT NULL
+)
+GO
+CREATE TABLE [ImportJob] (
+  [ID] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  [JobName] NVARCHAR(1000) NULL,
+  [ImportSourceID] INT NULL,
+  [LastCompleted] BIGINT NULL,
+  [CurrentImport] BIGINT NULL,
+  [CurrentFileCount] INT NULL,
+  [CurrentFilesImported] INT NULL
 )
 GO

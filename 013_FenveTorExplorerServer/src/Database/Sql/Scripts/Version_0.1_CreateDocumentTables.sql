@@ -1,7 +1,8 @@
 -- Sql data model update 0.1 CreateDocumentTables: the tables the data access objects use, in their plainest form.
 CREATE TABLE [DocumentRoot] (
   [ID] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
-  [Name] NVARCHAR(1000) NULL
+  [Name] NVARCHAR(1000) NULL,
+  [DocumentNumber] NVARCHAR(1000) NULL
 )
 GO
 CREATE TABLE [DocumentTypeGroup] (
@@ -130,5 +131,15 @@ CREATE TABLE [DocumentRevisionIndex] (
   [Data] VARBINARY(MAX) NULL,
   [DocumentRevisionId] INT NULL,
   [FtiContent] NVARCHAR(MAX) NULL
+)
+GO
+CREATE TABLE [DocumentTableDefinition] (
+  [TableName] NVARCHAR(1000) NULL,
+  [UnderlyingName] NVARCHAR(1000) NULL,
+  [Relation] NVARCHAR(MAX) NULL
+)
+GO
+CREATE TABLE [DocumentRevisionCustom] (
+  [DocumentRevisionID] INT NULL
 )
 GO

@@ -1,7 +1,8 @@
 -- Sql data model update 0.2 CreateObjectTagTables: the tables the data access objects use, in their plainest form.
 CREATE TABLE [ObjectTagRoot] (
   [ID] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
-  [Name] NVARCHAR(1000) NULL
+  [Name] NVARCHAR(1000) NULL,
+  [ObjectTagNumber] NVARCHAR(1000) NULL
 )
 GO
 CREATE TABLE [ObjectTagTypeGroup] (
@@ -123,5 +124,15 @@ GO
 CREATE TABLE [ObjectTagDocumentRelationExt] (
   [GlobalID] INT NULL,
   [RevisionID] INT NULL
+)
+GO
+CREATE TABLE [ObjectTagTableDefinition] (
+  [TableName] NVARCHAR(1000) NULL,
+  [UnderlyingName] NVARCHAR(1000) NULL,
+  [Relation] NVARCHAR(MAX) NULL
+)
+GO
+CREATE TABLE [ObjectTagRevisionCustom] (
+  [ObjectTagRevisionID] INT NULL
 )
 GO

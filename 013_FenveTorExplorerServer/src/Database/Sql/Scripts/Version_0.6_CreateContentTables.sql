@@ -8,7 +8,11 @@ CREATE TABLE [DocumentRevisionContent] (
   [HASH] BIT NULL,
   [LocationName] NVARCHAR(1000) NULL,
   [SIZE] BIGINT NULL,
-  [StreamPath] NVARCHAR(1000) NULL
+  [StreamPath] NVARCHAR(1000) NULL,
+  [CreationDate] DATETIME NULL,
+  [CreatedByUserID] INT NULL,
+  [ModificationDate] DATETIME NULL,
+  [ModifiedByUserID] INT NULL
 )
 GO
 CREATE TABLE [DocumentRevisionContentData] (

@@ -27,7 +27,10 @@ CREATE TABLE [LnkProcessingListDocument] (
   [DocumentRevisionID] INT NULL,
   [Failed] BIT NULL,
   [Comment] NVARCHAR(1000) NULL,
-  [Processed] DATETIME NULL
+  [Processed] BIT NULL,
+  [Options] NVARCHAR(MAX) NULL,
+  [Added] DATETIME NULL,
+  [LastExported] DATETIME NULL
 )
 GO
 CREATE TABLE [LnkProcessingListObjectTag] (
@@ -36,7 +39,10 @@ CREATE TABLE [LnkProcessingListObjectTag] (
   [ObjectTagRevisionID] INT NULL,
   [Failed] BIT NULL,
   [Comment] NVARCHAR(1000) NULL,
-  [Processed] DATETIME NULL
+  [Processed] BIT NULL,
+  [Options] NVARCHAR(MAX) NULL,
+  [Added] DATETIME NULL,
+  [LastExported] DATETIME NULL
 )
 GO
 CREATE TABLE [LnkProcessingListSecurity] (

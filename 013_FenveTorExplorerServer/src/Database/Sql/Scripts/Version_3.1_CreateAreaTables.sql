@@ -48,7 +48,8 @@ CREATE TABLE [Area] (
   [SecProfileID] INT NULL,
   [StateChanged] DATETIME NULL,
   [StateText] NVARCHAR(1000) NULL,
-  [ToDoAction] NVARCHAR(1000) NULL
+  [ToDoAction] NVARCHAR(1000) NULL,
+  [ProjectNumber] NVARCHAR(1000) NULL
 )
 GO
 CREATE TABLE [LnkKeywordArea] (
@@ -86,5 +87,15 @@ CREATE TABLE [ImportArea] (
   [Flag2] BIT NULL,
   [GlobalID] INT NULL,
   [Imported] DATETIME NULL
+)
+GO
+CREATE TABLE [AreaTableDefinition] (
+  [TableName] NVARCHAR(1000) NULL,
+  [UnderlyingName] NVARCHAR(1000) NULL,
+  [Relation] NVARCHAR(MAX) NULL
+)
+GO
+CREATE TABLE [AreaCustom] (
+  [AreaID] INT NULL
 )
 GO

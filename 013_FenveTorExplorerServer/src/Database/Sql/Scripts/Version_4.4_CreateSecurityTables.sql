@@ -63,3 +63,10 @@ CREATE TABLE [SecUserAssignment] (
   [UserID] INT NULL
 )
 GO
+CREATE TABLE [SecTagProperty] (
+  [ID] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  [AreaID] INT NULL,
+  [PropertyID] INT NULL,
+  [PropertyLevel] INT NULL
+)
+GO

@@ -29,3 +29,19 @@ CREATE TABLE [ObjectTagComment] (
   [DisplayName] NVARCHAR(1000) NULL
 )
 GO
+CREATE TABLE [DocumentAttachment] (
+  [ID] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  [CommentID] INT NULL,
+  [DisplayName] NVARCHAR(1000) NULL,
+  [Type] NVARCHAR(50) NULL,
+  [Content] VARBINARY(MAX) NULL
+)
+GO
+CREATE TABLE [ObjectTagAttachment] (
+  [ID] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  [CommentID] INT NULL,
+  [DisplayName] NVARCHAR(1000) NULL,
+  [Type] NVARCHAR(50) NULL,
+  [Content] VARBINARY(MAX) NULL
+)
+GO
