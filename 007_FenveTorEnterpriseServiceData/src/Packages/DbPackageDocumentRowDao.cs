@@ -167,6 +167,7 @@ namespace FenveTor.EnterpriseService.Data.Packages {
                         // expects column 0 to be the action name as a string and column 1 an Int32
                         // count.
                         command.CommandText = GetImportPackageStats_Query(packageID);
+                        AddParameterWithValue(command, "packageID", packageID);
 
                         (newDocumentsCount_Scanning, skippedDocumentsCount_Scanning, matchedDocumentsCount_Scanning) = RetryPolicy.Execute(() =>
                         {

@@ -14,10 +14,11 @@ namespace FenveTor.EnterpriseService.Data.Oracle.Packages
         /// <summary>
         /// Rows per scanning action: the user's choice where made, else the default one. The count
         /// is cast so that the reader can take it as Int32.
+        /// The package comes as the parameter packageID, which the caller adds to the command.
         /// </summary>
         protected override string GetImportPackageStats_Query(int packageID)
         {
-            return $"SELECT COALESCE(ActionUser, ActionDefault), CAST(COUNT(ID) AS NUMBER(10)) FROM BCPackageDocumentRow WHERE PackageID={packageID} GROUP BY COALESCE(ActionUser, ActionDefault)";
+            return "SELECT COALESCE(ActionUser, ActionDefault), CAST(COUNT(ID) AS NUMBER(10)) FROM BCPackageDocumentRow WHERE PackageID=:packageID GROUP BY COALESCE(ActionUser, ActionDefault)";
         }
     }
 }

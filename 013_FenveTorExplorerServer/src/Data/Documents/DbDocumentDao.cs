@@ -384,9 +384,11 @@ namespace FenveTor.ExplorerServer.Data.Documents
 		public void SetDocumentLockForArea(int documentId, int lockAreaID)
 		{
 			// A lock area ID of zero or below clears the lock by writing NULL.
-			string lockAreaIDValue = (lockAreaID > 0) ? lockAreaID.ToString() : "NULL";
-			string commandText = string.Format("UPDATE Document SET LockAreaID={0} WHERE ID={1}", lockAreaIDValue, documentId);
-			this.ExecuteNonQuery(CommandType.Text, commandText);
+			DbParameterCollection parameters = CreateDbParameters();
+			IDbDataParameter lockAreaParam = parameters.AddWithValue(Util.Var("lockArea"), (lockAreaID > 0) ? (object)lockAreaID : DBNull.Value);
+			IDbDataParameter documentParam = parameters.AddWithValue(Util.Var("doc"), documentId);
+			string commandText = string.Format("UPDATE Document SET LockAreaID={0} WHERE ID={1}", lockAreaParam.ParameterName, documentParam.ParameterName);
+			this.ExecuteNonQuery(CommandType.Text, commandText, parameters);
 		}
 
 		/// <summary>
@@ -483,8 +485,10 @@ namespace FenveTor.ExplorerServer.Data.Documents
 		}
 		public int GetDocumentIDFromRevisionID(int revisionID)
 		{
-			string commandText = string.Format("SELECT DOCUMENTID FROM DOCUMENTREVISION WHERE ID={0}", revisionID.ToString());
-			object revObj = ExecuteScalar(CommandType.Text, commandText);
+			DbParameterCollection parameters = CreateDbParameters();
+			IDbDataParameter revisionParam = parameters.AddWithValue(Util.Var("rev"), revisionID);
+			string commandText = string.Format("SELECT DOCUMENTID FROM DOCUMENTREVISION WHERE ID={0}", revisionParam.ParameterName);
+			object revObj = ExecuteScalar(CommandType.Text, commandText, parameters);
 			if (revObj == null)
 				return -1;
 			return Convert.ToInt32(revObj);
@@ -492,8 +496,10 @@ namespace FenveTor.ExplorerServer.Data.Documents
 
 		public int GetCurrentRevisionID(int documentID)
 		{
-			string commandText = string.Format("SELECT ID FROM DOCUMENTREVISION WHERE DOCUMENTID={0} AND IsLatestRevision=1", documentID.ToString());
-			object revObj = ExecuteScalar(CommandType.Text, commandText);
+			DbParameterCollection parameters = CreateDbParameters();
+			IDbDataParameter documentParam = parameters.AddWithValue(Util.Var("doc"), documentID);
+			string commandText = string.Format("SELECT ID FROM DOCUMENTREVISION WHERE DOCUMENTID={0} AND IsLatestRevision=1", documentParam.ParameterName);
+			object revObj = ExecuteScalar(CommandType.Text, commandText, parameters);
 			if (revObj == null)
 				return -1;
 			return Convert.ToInt32(revObj);
@@ -960,15 +966,18 @@ dbParameters);
 
 		private int GetMasterCopyIDForInnerQuery(Document documentObject)
 		{
+			DbParameterCollection parameters = CreateDbParameters();
+			IDbDataParameter documentParam = parameters.AddWithValue(Util.Var("doc"), documentObject.ID);
 			string commandText = string.Format(" SELECT MasterID" +
 							" FROM AreaDocumentRelation " +
 							" Where ProjectCopyID = {0}"
-							, documentObject.ID);
+							, documentParam.ParameterName);
 
 			IDbCommand dbCommand = CreateCommand();
 
             dbCommand.CommandText = commandText;
             dbCommand.CommandType = CommandType.Text;
+            parameters.AssociateToCommand(dbCommand);
             // When no relation row exists, Convert.ToInt32 turns the null scalar into 0.
             return Convert.ToInt32(dbCommand.ExecuteScalar());
 		}
@@ -977,13 +986,16 @@ dbParameters);
 		{
 			List<int> projectIDcollection = new List<int>();
 
+			DbParameterCollection parameters = CreateDbParameters();
+			IDbDataParameter documentParam = parameters.AddWithValue(Util.Var("doc"), documentObject.ID);
 			string commandText = string.Format(" SELECT ProjectCopyID" +
 							" FROM AreaDocumentRelation " +
 							" Where MasterID = {0} "
-							, documentObject.ID);
+							, documentParam.ParameterName);
 			IDbCommand dbCommand = CreateCommand();
             dbCommand.CommandText = commandText;
             dbCommand.CommandType = CommandType.Text;
+            parameters.AssociateToCommand(dbCommand);
             using(IDataReader dataReader =dbCommand.ExecuteReader())
             {
                 while (dataReader.Read())
@@ -1051,6 +1063,8 @@ dbParameters);
                 if (groupedProps.Keys.Count > 0)
                 {
                     StringBuilder sb = new StringBuilder();
+                    // Every UPDATE of the batch names the revision through this one parameter.
+                    IDbDataParameter revisionParam = dbParameters.AddWithValue(Util.Var("rev"), revisionID);
                     int paramIdx = 1;
                     foreach (string tableName in groupedProps.Keys)
                     {
@@ -1073,7 +1087,7 @@ dbParameters);
                             // The DocumentRevision table is keyed by its own ID, while the other
                             // owner tables reference the revision through DocumentRevisionID.
                             string wherevals = (tableName.Equals("DocumentRevision", StringComparison.OrdinalIgnoreCase)) ? "ID" : "DocumentRevisionID";
-                            sb.AppendFormat("UPDATE {0} SET {1} WHERE {2}={3} ", tableName, setValues, wherevals, revisionID.ToString());
+                            sb.AppendFormat("UPDATE {0} SET {1} WHERE {2}={3} ", tableName, setValues, wherevals, revisionParam.ParameterName);
                         }
                     }
                     //execute the command

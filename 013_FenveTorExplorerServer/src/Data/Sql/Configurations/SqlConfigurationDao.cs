@@ -956,8 +956,11 @@ namespace FenveTor.ExplorerServer.Data.Sql.Configurations
                     string.Format(" SELECT dr_id, tmpData FROM (", selectText) +
                     string.Format(" SELECT  ROW_NUMBER() OVER (ORDER BY dr.id ASC) AS Rw, dr.id as dr_id, {0} as tmpData", selectText) +
                     " from DocumentRevision dr  where  dr.islatestrevision = 1 " +
-                    string.Format(" ) WithRowNumbers WHERE  Rw >= {0} AND Rw < {1} ", fromValue.ToString(), toValue.ToString());
-                    ExecuteNonQuery(CommandType.Text, cmdText);
+                    string.Format(" ) WithRowNumbers WHERE  Rw >= {0} AND Rw < {1} ", Util.Var("fromValue"), Util.Var("toValue"));
+                    var rowBounds = CreateDbParameters();
+                    rowBounds.AddWithValue(Util.Var("fromValue"), fromValue);
+                    rowBounds.AddWithValue(Util.Var("toValue"), toValue);
+                    ExecuteNonQuery(CommandType.Text, cmdText, rowBounds);
 
                     fromValue = toValue;
                     // Row-number windows after the first pass are 10000 wide. With 25000 revisions
@@ -1010,8 +1013,11 @@ namespace FenveTor.ExplorerServer.Data.Sql.Configurations
                     string.Format(" SELECT dr_id, tmpData FROM (", selectText) +
                     string.Format(" SELECT  ROW_NUMBER() OVER (ORDER BY dr.id ASC) AS Rw, dr.id as dr_id, {0} as tmpData", selectText) +
                     " from ObjectTagRevision dr  where dr.islatestrevision = 1 " +
-                    string.Format(" ) WithRowNumbers WHERE  Rw >= {0} AND Rw < {1} ", fromValue.ToString(), toValue.ToString());
-                    ExecuteNonQuery(CommandType.Text, cmdText);
+                    string.Format(" ) WithRowNumbers WHERE  Rw >= {0} AND Rw < {1} ", Util.Var("fromValue"), Util.Var("toValue"));
+                    var rowBounds = CreateDbParameters();
+                    rowBounds.AddWithValue(Util.Var("fromValue"), fromValue);
+                    rowBounds.AddWithValue(Util.Var("toValue"), toValue);
+                    ExecuteNonQuery(CommandType.Text, cmdText, rowBounds);
 
                     fromValue = toValue;
                     // Windows after the first pass are 10000 wide, the same as in the document
@@ -1043,14 +1049,103 @@ namespace FenveTor.ExplorerServer.Data.Sql.Configurations
             ExecuteNonQuery(CommandType.Text, cmdText);
         }
 
+        /// <summary>
+        /// Rows read into each result table of the query console; the rest are skipped.
+        /// </summary>
+        private const int MaxQueryResultRows = 1000;
+
+        /// <summary>
+        /// Lists the tables, views, procedures, triggers and functions of the repository database,
+        /// leaving out those SQL Server ships.
+        /// </summary>
         protected override List<DbItemDto> GetDatabaseObjectsCore()
         {
-            return new List<DbItemDto>();
+            const string commandText = "SELECT object_id, name, type FROM sys.objects " +
+                                       " WHERE is_ms_shipped = 0 AND type IN ('U','V','P','TR','FN','IF','TF') ORDER BY type, name";
+
+            string repositoryName = Context.Repository.Name;
+            return QueryWithRowMapperDelegate(
+                CommandType.Text,
+                commandText,
+                (dataReader, rowNum) => new DbItemDto()
+                {
+                    RepositoryName = repositoryName,
+                    Category = FenveTor.EnterpriseService.Contracts.DataContracts.Configurations.DbProviderCategory.SqlServer,
+                    ID = Util.GetInt32(dataReader, 0, -1).ToString(),
+                    Title = Util.GetString(dataReader, 1, ""),
+                    Type = ToDbObjectType(Util.GetString(dataReader, 2, "").Trim())
+                }).ToList();
         }
 
+        private static DbObjectType ToDbObjectType(string sysObjectType)
+        {
+            switch (sysObjectType)
+            {
+                case "U": return DbObjectType.Table;
+                case "V": return DbObjectType.View;
+                case "P": return DbObjectType.StoreProcedure;
+                case "TR": return DbObjectType.Trigger;
+                default: return DbObjectType.Function;
+            }
+        }
+
+        /// <summary>
+        /// Runs the query text as one batch in the caller's transaction. Each result set becomes a
+        /// table of at most MaxQueryResultRows rows; a batch without result sets gives one result
+        /// with the number of rows it changed. The transaction is committed only when asked.
+        /// </summary>
         protected override List<QueryResult> ExecuteQueriesCore(string queryText, bool commit)
         {
-            return new List<QueryResult>();
+            var results = new List<QueryResult>();
+            using (IDbCommand command = Util.CreateCommand())
+            {
+                command.CommandType = CommandType.Text;
+                command.CommandText = queryText;
+                int recordsAffected;
+                using (IDataReader dataReader = command.ExecuteReader())
+                {
+                    do
+                    {
+                        if (dataReader.FieldCount == 0)
+                            continue;
+
+                        var table = new DataTable();
+                        for (int i = 0; i < dataReader.FieldCount; i++)
+                        {
+                            string name = dataReader.GetName(i);
+                            // Unnamed or repeated columns get the table's own ColumnN names.
+                            table.Columns.Add(string.IsNullOrEmpty(name) || table.Columns.Contains(name) ? null : name, dataReader.GetFieldType(i));
+                        }
+
+                        var result = new QueryResult { Table = table };
+                        var values = new object[dataReader.FieldCount];
+                        while (dataReader.Read())
+                        {
+                            if (table.Rows.Count == MaxQueryResultRows)
+                            {
+                                result.SkippedMoreRows = true;
+                                break;
+                            }
+                            dataReader.GetValues(values);
+                            table.Rows.Add(values);
+                        }
+                        result.AffectedRecords = table.Rows.Count;
+                        results.Add(result);
+                    }
+                    while (dataReader.NextResult());
+
+                    dataReader.Close();
+                    recordsAffected = dataReader.RecordsAffected;
+                }
+
+                if (results.Count == 0)
+                    results.Add(new QueryResult { AffectedRecords = recordsAffected });
+            }
+
+            if (commit)
+                (Util.TransactionManager.AmbientTransactionProperties as FenveTor.ExplorerServer.Data.Transactions.DbWrappedTransactionBase)?.Commit();
+
+            return results;
         }
 
         protected override void DropAllDocumentPropertyIndexesCore()
@@ -1130,9 +1225,11 @@ namespace FenveTor.ExplorerServer.Data.Sql.Configurations
 
             //Update index flag to whole table property
             string sqlCmd = string.Format("UPDATE {0} SET Indexed=0 WHERE PropertyType={1} OR PropertyType IS NULL",
-                propertyTableName, (int)PropertyType.Regular);
+                propertyTableName, Util.Var("regular"));
+            var regularParams = CreateDbParameters();
+            regularParams.AddWithValue(Util.Var("regular"), (int)PropertyType.Regular);
 
-            ExecuteNonQuery(CommandType.Text, sqlCmd);
+            ExecuteNonQuery(CommandType.Text, sqlCmd, regularParams);
 
             if (indexProperties.Count > 0)
             {
@@ -1140,12 +1237,13 @@ namespace FenveTor.ExplorerServer.Data.Sql.Configurations
 
                 //Name in: (...)query but if we have more than 1K some properties will not be added to the query. 
                 //Second, real world huge deployments 30+ Millions of documents, PCUpdate will go forever, there will be no disk space.
+                var nameParams = CreateDbParameters();
                 cmdText.AppendFormat("UPDATE {0} SET Indexed=1 WHERE Name IN (", propertyTableName);
                 cmdText.Append(string.Join(",",
-                    indexProperties.Select(p => string.Format("'{0}'", p.Name.Replace("'", "''"))).ToArray()));
+                    indexProperties.Select((p, i) => nameParams.AddWithValue(Util.Var("name" + i), p.Name).ParameterName).ToArray()));
                 cmdText.AppendFormat(")");
 
-                ExecuteNonQuery(CommandType.Text, cmdText.ToString());
+                ExecuteNonQuery(CommandType.Text, cmdText.ToString(), nameParams);
             }
 
             // The cache is cleared because the Indexed flags in the property tables have just
