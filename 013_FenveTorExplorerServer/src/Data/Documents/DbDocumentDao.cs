@@ -738,8 +738,7 @@ dbParameters);
 					return emptyRefCollection;
 				}
 
-				string[] refTypeIds = referenceTypesFilter.Select(p => p.ID).ToArray();
-				// Reference type IDs are inlined into the SQL rather than passed as parameters.
+				string[] refTypeIds = referenceTypesFilter.Select((p, i) => parameters.AddWithValue(Util.Var("refType" + i), p.ID).ParameterName).ToArray();
 				whereClause = whereClause + string.Format(" AND DOCUMENTREFERENCE.ReferenceTypeID IN({0})", string.Join(",", refTypeIds));
 			}
 		    whereClause += Util.GetWhereClauseForProfileList(BusinessObjectCategory.Document, String.Empty);
@@ -752,6 +751,10 @@ dbParameters);
 								out combinedReferenceSql, out combinedRowCountSql);
 			//this applies paging
 			string resultQuerySqlCommand = string.Empty;
+			// The row bounds of a page are parameters of the page query only; they leave the
+			// collection before the row count runs.
+			IDbDataParameter firstRowParam = null;
+			IDbDataParameter lastRowParam = null;
 			if (pageIndex > -1 && pageSize > 0)
 			{
 				var newProperties = new DbPropertyDefinitionCollection();
@@ -769,7 +772,9 @@ dbParameters);
 				resultQuerySqlCommand = string.Format("{0} ({1}) {2} COMBINDED ", row, combinedReferenceSql, Util.Alias);
 				// pageIndex acts as a row offset, not a page number. pageIndex 20 with pageSize 10
 				// keeps row numbers 21 to 30.
-				resultQuerySqlCommand = string.Format(" SELECT * FROM ({0}) {3} WITHROWNUMBERS WHERE RW >= {1} AND RW <= {2} ", resultQuerySqlCommand, pageIndex + 1, pageIndex + pageSize, Util.Alias);
+				firstRowParam = parameters.AddWithValue(Util.Var("firstRow"), pageIndex + 1);
+				lastRowParam = parameters.AddWithValue(Util.Var("lastRow"), pageIndex + pageSize);
+				resultQuerySqlCommand = string.Format(" SELECT * FROM ({0}) {3} WITHROWNUMBERS WHERE RW >= {1} AND RW <= {2} ", resultQuerySqlCommand, firstRowParam.ParameterName, lastRowParam.ParameterName, Util.Alias);
 			}
 			else
 			{
@@ -803,6 +808,11 @@ dbParameters);
 					return objTagReference;
 				}
 				, parameters);
+			if (firstRowParam != null)
+			{
+				parameters.Remove(firstRowParam);
+				parameters.Remove(lastRowParam);
+			}
 
 
 			//the second break from standard query - if we cant find any results (without running
