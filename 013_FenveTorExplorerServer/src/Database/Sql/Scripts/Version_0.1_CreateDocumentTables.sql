@@ -128,7 +128,7 @@ CREATE TABLE [DocumentReferenceExt] (
 GO
 CREATE TABLE [DocumentRevisionIndex] (
   [ID] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
-  [Data] VARBINARY(MAX) NULL,
+  [Data] NVARCHAR(MAX) NULL,
   [DocumentRevisionId] INT NULL,
   [FtiContent] NVARCHAR(MAX) NULL
 )

@@ -105,7 +105,7 @@ CREATE TABLE [ObjectTagReferenceExt] (
 GO
 CREATE TABLE [ObjectTagRevisionIndex] (
   [ID] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
-  [Data] VARBINARY(MAX) NULL,
+  [Data] NVARCHAR(MAX) NULL,
   [FtiContent] NVARCHAR(MAX) NULL,
   [ObjectTagRevisionId] INT NULL
 )

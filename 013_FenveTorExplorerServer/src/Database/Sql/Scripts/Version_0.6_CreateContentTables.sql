@@ -28,7 +28,7 @@ CREATE TABLE [DocumentRevisionContentData] (
 GO
 CREATE TABLE [DocumentRevisionContentIndex] (
   [ID] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
-  [Data] VARBINARY(MAX) NULL,
+  [Data] NVARCHAR(MAX) NULL,
   [DocumentRevisionContentID] INT NULL
 )
 GO
