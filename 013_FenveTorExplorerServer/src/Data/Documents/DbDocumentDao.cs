@@ -384,9 +384,11 @@ namespace FenveTor.ExplorerServer.Data.Documents
 		public void SetDocumentLockForArea(int documentId, int lockAreaID)
 		{
 			// A lock area ID of zero or below clears the lock by writing NULL.
-			string lockAreaIDValue = (lockAreaID > 0) ? lockAreaID.ToString() : "NULL";
-			string commandText = string.Format("UPDATE Document SET LockAreaID={0} WHERE ID={1}", lockAreaIDValue, documentId);
-			this.ExecuteNonQuery(CommandType.Text, commandText);
+			DbParameterCollection parameters = CreateDbParameters();
+			IDbDataParameter lockAreaParam = parameters.AddWithValue(Util.Var("lockArea"), (lockAreaID > 0) ? (object)lockAreaID : DBNull.Value);
+			IDbDataParameter documentParam = parameters.AddWithValue(Util.Var("doc"), documentId);
+			string commandText = string.Format("UPDATE Document SET LockAreaID={0} WHERE ID={1}", lockAreaParam.ParameterName, documentParam.ParameterName);
+			this.ExecuteNonQuery(CommandType.Text, commandText, parameters);
 		}
 
 		/// <summary>
@@ -483,8 +485,10 @@ namespace FenveTor.ExplorerServer.Data.Documents
 		}
 		public int GetDocumentIDFromRevisionID(int revisionID)
 		{
-			string commandText = string.Format("SELECT DOCUMENTID FROM DOCUMENTREVISION WHERE ID={0}", revisionID.ToString());
-			object revObj = ExecuteScalar(CommandType.Text, commandText);
+			DbParameterCollection parameters = CreateDbParameters();
+			IDbDataParameter revisionParam = parameters.AddWithValue(Util.Var("rev"), revisionID);
+			string commandText = string.Format("SELECT DOCUMENTID FROM DOCUMENTREVISION WHERE ID={0}", revisionParam.ParameterName);
+			object revObj = ExecuteScalar(CommandType.Text, commandText, parameters);
 			if (revObj == null)
 				return -1;
 			return Convert.ToInt32(revObj);
@@ -492,8 +496,10 @@ namespace FenveTor.ExplorerServer.Data.Documents
 
 		public int GetCurrentRevisionID(int documentID)
 		{
-			string commandText = string.Format("SELECT ID FROM DOCUMENTREVISION WHERE DOCUMENTID={0} AND IsLatestRevision=1", documentID.ToString());
-			object revObj = ExecuteScalar(CommandType.Text, commandText);
+			DbParameterCollection parameters = CreateDbParameters();
+			IDbDataParameter documentParam = parameters.AddWithValue(Util.Var("doc"), documentID);
+			string commandText = string.Format("SELECT ID FROM DOCUMENTREVISION WHERE DOCUMENTID={0} AND IsLatestRevision=1", documentParam.ParameterName);
+			object revObj = ExecuteScalar(CommandType.Text, commandText, parameters);
 			if (revObj == null)
 				return -1;
 			return Convert.ToInt32(revObj);
@@ -732,8 +738,7 @@ dbParameters);
 					return emptyRefCollection;
 				}
 
-				string[] refTypeIds = referenceTypesFilter.Select(p => p.ID).ToArray();
-				// Reference type IDs are inlined into the SQL rather than passed as parameters.
+				string[] refTypeIds = referenceTypesFilter.Select((p, i) => parameters.AddWithValue(Util.Var("refType" + i), p.ID).ParameterName).ToArray();
 				whereClause = whereClause + string.Format(" AND DOCUMENTREFERENCE.ReferenceTypeID IN({0})", string.Join(",", refTypeIds));
 			}
 		    whereClause += Util.GetWhereClauseForProfileList(BusinessObjectCategory.Document, String.Empty);
@@ -746,6 +751,10 @@ dbParameters);
 								out combinedReferenceSql, out combinedRowCountSql);
 			//this applies paging
 			string resultQuerySqlCommand = string.Empty;
+			// The row bounds of a page are parameters of the page query only; they leave the
+			// collection before the row count runs.
+			IDbDataParameter firstRowParam = null;
+			IDbDataParameter lastRowParam = null;
 			if (pageIndex > -1 && pageSize > 0)
 			{
 				var newProperties = new DbPropertyDefinitionCollection();
@@ -763,7 +772,9 @@ dbParameters);
 				resultQuerySqlCommand = string.Format("{0} ({1}) {2} COMBINDED ", row, combinedReferenceSql, Util.Alias);
 				// pageIndex acts as a row offset, not a page number. pageIndex 20 with pageSize 10
 				// keeps row numbers 21 to 30.
-				resultQuerySqlCommand = string.Format(" SELECT * FROM ({0}) {3} WITHROWNUMBERS WHERE RW >= {1} AND RW <= {2} ", resultQuerySqlCommand, pageIndex + 1, pageIndex + pageSize, Util.Alias);
+				firstRowParam = parameters.AddWithValue(Util.Var("firstRow"), pageIndex + 1);
+				lastRowParam = parameters.AddWithValue(Util.Var("lastRow"), pageIndex + pageSize);
+				resultQuerySqlCommand = string.Format(" SELECT * FROM ({0}) {3} WITHROWNUMBERS WHERE RW >= {1} AND RW <= {2} ", resultQuerySqlCommand, firstRowParam.ParameterName, lastRowParam.ParameterName, Util.Alias);
 			}
 			else
 			{
@@ -797,6 +808,11 @@ dbParameters);
 					return objTagReference;
 				}
 				, parameters);
+			if (firstRowParam != null)
+			{
+				parameters.Remove(firstRowParam);
+				parameters.Remove(lastRowParam);
+			}
 
 
 			//the second break from standard query - if we cant find any results (without running
@@ -960,15 +976,18 @@ dbParameters);
 
 		private int GetMasterCopyIDForInnerQuery(Document documentObject)
 		{
+			DbParameterCollection parameters = CreateDbParameters();
+			IDbDataParameter documentParam = parameters.AddWithValue(Util.Var("doc"), documentObject.ID);
 			string commandText = string.Format(" SELECT MasterID" +
 							" FROM AreaDocumentRelation " +
 							" Where ProjectCopyID = {0}"
-							, documentObject.ID);
+							, documentParam.ParameterName);
 
 			IDbCommand dbCommand = CreateCommand();
 
             dbCommand.CommandText = commandText;
             dbCommand.CommandType = CommandType.Text;
+            parameters.AssociateToCommand(dbCommand);
             // When no relation row exists, Convert.ToInt32 turns the null scalar into 0.
             return Convert.ToInt32(dbCommand.ExecuteScalar());
 		}
@@ -977,13 +996,16 @@ dbParameters);
 		{
 			List<int> projectIDcollection = new List<int>();
 
+			DbParameterCollection parameters = CreateDbParameters();
+			IDbDataParameter documentParam = parameters.AddWithValue(Util.Var("doc"), documentObject.ID);
 			string commandText = string.Format(" SELECT ProjectCopyID" +
 							" FROM AreaDocumentRelation " +
 							" Where MasterID = {0} "
-							, documentObject.ID);
+							, documentParam.ParameterName);
 			IDbCommand dbCommand = CreateCommand();
             dbCommand.CommandText = commandText;
             dbCommand.CommandType = CommandType.Text;
+            parameters.AssociateToCommand(dbCommand);
             using(IDataReader dataReader =dbCommand.ExecuteReader())
             {
                 while (dataReader.Read())
@@ -1051,6 +1073,8 @@ dbParameters);
                 if (groupedProps.Keys.Count > 0)
                 {
                     StringBuilder sb = new StringBuilder();
+                    // Every UPDATE of the batch names the revision through this one parameter.
+                    IDbDataParameter revisionParam = dbParameters.AddWithValue(Util.Var("rev"), revisionID);
                     int paramIdx = 1;
                     foreach (string tableName in groupedProps.Keys)
                     {
@@ -1073,7 +1097,7 @@ dbParameters);
                             // The DocumentRevision table is keyed by its own ID, while the other
                             // owner tables reference the revision through DocumentRevisionID.
                             string wherevals = (tableName.Equals("DocumentRevision", StringComparison.OrdinalIgnoreCase)) ? "ID" : "DocumentRevisionID";
-                            sb.AppendFormat("UPDATE {0} SET {1} WHERE {2}={3} ", tableName, setValues, wherevals, revisionID.ToString());
+                            sb.AppendFormat("UPDATE {0} SET {1} WHERE {2}={3} ", tableName, setValues, wherevals, revisionParam.ParameterName);
                         }
                     }
                     //execute the command
