@@ -118,6 +118,23 @@ namespace FenveTor.EnterpriseService.TaskManagement
             }
 
             /// <summary>
+            /// Queues a request for the task with the given definition id in the persistent queue
+            /// and starts it, like the typed overload; for callers that know the task only by its id.
+            /// </summary>
+            public static TaskToken EnqueueExecutionRequest(string definitionID, TaskInputBase input)
+            {
+                if (TaskCatalog.FindTaskType(definitionID) == null)
+                    throw new InvalidOperationException(string.Format("No task is defined for '{0}'.", definitionID));
+
+                var token = NewToken();
+                GetQueueStore().QueueRequest(new DbTaskRequestDto(definitionID, input.UniqueInputID, SerializeInput(input)),
+                    token, input.Description, input.RequestedByUserID, input.RequestedFromMachine);
+
+                Dispatch(token, input.TargetClusterName);
+                return token;
+            }
+
+            /// <summary>
             /// Runs the task at once on this machine, keeping its input, status and output in
             /// memory; needs no configuration database.
             /// </summary>
