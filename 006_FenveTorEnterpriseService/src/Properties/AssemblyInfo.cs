@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 
 using FenveTor.EnterpriseService.Common.MetaData;
 using FenveTor.EnterpriseService.Services.Configuration;
@@ -21,3 +22,5 @@ using FenveTor.EnterpriseService.Services.Scheduler;
     typeof(DmsManagementService),
     typeof(TaskSchedulerService),
 })]
+
+[assembly: InternalsVisibleTo("Enterprise.Tests")]

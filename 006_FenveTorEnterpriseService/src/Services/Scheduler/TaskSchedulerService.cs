@@ -279,18 +279,24 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
             if (!TaskIDs.TryGetValue(schedule.Type, out taskID))
                 throw new NotSupportedException(string.Format("No task runs schedules of kind {0}.", schedule.Type));
 
-            return CreateInputs(schedule).Select(input =>
-            {
-                input.Process = schedule.ExecMode;
-                input.RequestedByUserName = schedule.UserName;
-                return TaskExecution.Engine.EnqueueExecutionRequest(taskID, input);
-            }).ToList();
+            return CreateInputs(schedule).Select(input => TaskExecution.Engine.EnqueueExecutionRequest(taskID, input)).ToList();
         }
 
         /// <summary>
-        /// The input of the task a schedule runs.
+        /// The inputs of the task a schedule runs, with the schedule's exec mode.
         /// </summary>
-        internal static IEnumerable<TaskInputBase> CreateInputs(ScheduleDefinitionDto schedule)
+        internal static List<TaskInputBase> CreateInputs(ScheduleDefinitionDto schedule)
+        {
+            var inputs = CreateInputsOfKind(schedule).ToList();
+            foreach (var input in inputs)
+            {
+                input.Process = schedule.ExecMode;
+                input.RequestedByUserName = schedule.UserName;
+            }
+            return inputs;
+        }
+
+        private static IEnumerable<TaskInputBase> CreateInputsOfKind(ScheduleDefinitionDto schedule)
         {
             string repository = schedule.Source == null ? schedule.TaskName : schedule.Source.Name;
             switch (schedule.Type)

@@ -26,7 +26,7 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
         /// </summary>
         internal static void Register(string uniqueID, string description, TriggerDto when, bool enabled)
         {
-            using (var service = new Win.TaskService())
+            using (var service = OpenService())
             {
                 var definition = service.NewTask();
                 definition.RegistrationInfo.Description = description;
@@ -48,7 +48,7 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
         internal static void Fill(ScheduleSpecDto spec)
         {
             spec.Path = GetPath(spec.UniqueID);
-            using (var service = new Win.TaskService())
+            using (var service = OpenService())
             {
                 var task = service.GetTask(spec.Path);
                 if (task == null)
@@ -71,7 +71,7 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
 
         internal static void Toggle(string uniqueID)
         {
-            using (var service = new Win.TaskService())
+            using (var service = OpenService())
             {
                 var task = GetTask(service, uniqueID);
                 task.Enabled = !task.Enabled;
@@ -80,12 +80,24 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
 
         internal static void Delete(string uniqueID)
         {
-            using (var service = new Win.TaskService())
+            using (var service = OpenService())
             {
                 var folder = service.GetFolder("\\" + FolderName);
                 if (folder != null)
                     folder.DeleteTask(uniqueID, false);
             }
+        }
+
+        /// <summary>
+        /// Off Windows the library cannot find the scheduler: its type initializer fails, and the
+        /// half-made service then fails again in its finalizer, which ends the process; so it is
+        /// not made there.
+        /// </summary>
+        private static Win.TaskService OpenService()
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                throw new PlatformNotSupportedException("The Windows Task Scheduler is not on this machine.");
+            return new Win.TaskService();
         }
 
         private static Win.Task GetTask(Win.TaskService service, string uniqueID)
