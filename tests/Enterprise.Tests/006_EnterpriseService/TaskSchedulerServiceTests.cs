@@ -99,6 +99,16 @@ namespace Enterprise.Tests.EnterpriseService
         }
 
         [Fact]
+        public void ScheduleSwitch_AsksTheRunningServiceToLaunch()
+        {
+            // What a fired Windows task runs; other starts go on to hosting. Mono's WCF client has
+            // no session channels, which the service's message-secured binding needs.
+            Assert.False(ScheduledLaunch.TryRun(new[] { "/c" }));
+            var call = Assert.Throws<InvalidOperationException>(() => ScheduledLaunch.TryRun(new[] { "/SCHEDULE", "a1" }));
+            Assert.Contains("IRequestSessionChannel", call.Message);
+        }
+
+        [Fact]
         public void ChangeTrigger_LoadsTheSchedule()
         {
             Assert.Throws<SqlException>(() => _service.ChangeTriggerConfig(new ScheduleSpecDto { UniqueID = "a1" }, Daily()));

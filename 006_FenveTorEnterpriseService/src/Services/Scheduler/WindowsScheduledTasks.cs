@@ -33,7 +33,7 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
                 definition.Settings.Enabled = enabled;
                 definition.Triggers.Add(CreateTrigger(when));
                 string program = Assembly.GetEntryAssembly().Location;
-                definition.Actions.Add(new Win.ExecAction(program, "/schedule " + uniqueID, System.IO.Path.GetDirectoryName(program)));
+                definition.Actions.Add(new Win.ExecAction(program, ScheduledLaunch.Switch + " " + uniqueID, System.IO.Path.GetDirectoryName(program)));
 
                 var folder = service.GetFolder("\\" + FolderName) ?? service.RootFolder.CreateFolder(FolderName);
                 folder.RegisterTaskDefinition(uniqueID, definition, Win.TaskCreation.CreateOrUpdate,

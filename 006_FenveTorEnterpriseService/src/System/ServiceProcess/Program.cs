@@ -9,6 +9,10 @@ namespace System.ServiceProcess
 
         public static void Main(string[] args)
         {
+            // A schedule's Windows task starts the program with "/schedule <id>".
+            if (FenveTor.EnterpriseService.Services.Scheduler.ScheduledLaunch.TryRun(args))
+                return;
+
             ServiceBase[] ServicesToRun;
             ServicesToRun = new ServiceBase[] { new WinEnterpriseService() };
             ProgHelper.DoWork(ServicesToRun, args);
