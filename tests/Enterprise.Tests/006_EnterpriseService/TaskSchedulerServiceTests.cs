@@ -16,6 +16,7 @@ using FenveTor.EnterpriseService.Services.Configuration;
 using FenveTor.EnterpriseService.Services.Scheduler;
 using FenveTor.EnterpriseService.TaskManagement;
 using FenveTor.EnterpriseService.TaskManagement.Data;
+using Polly.CircuitBreaker;
 using Xunit;
 using Win = Microsoft.Win32.TaskScheduler;
 using WcfCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
@@ -43,6 +44,17 @@ namespace Enterprise.Tests.EnterpriseService
             AppConfigManager.DataPath = _previousDataPath;
         }
 
+        /// <summary>
+        /// The first database command fails: with a SqlException, or with Polly's
+        /// BrokenCircuitException while the process-wide breaker of SQL calls is open (transient
+        /// SQL errors of another test open it for 30 seconds).
+        /// </summary>
+        private static void AssertStopsAtTheDatabase(Action job)
+        {
+            var failure = Record.Exception(job);
+            Assert.True(failure is SqlException || failure is BrokenCircuitException, failure == null ? "no failure" : failure.ToString());
+        }
+
         private static TriggerDto Daily()
         {
             return new TriggerDto { Type = TriggerType.Daily, UserName = "CORP\\svc", Password = "pw", Daily = new DailyTrigger { StartDate = new DateTime(2030, 1, 1, 2, 30, 0), RecurFrequency = 1 } };
@@ -54,9 +66,9 @@ namespace Enterprise.Tests.EnterpriseService
             var source = new List<DmsSpecification> { new MeridianSpecification { Name = "Vault" } };
             var target = new List<DmsSpecification> { new ExplorerSpecification { Name = "Portal" } };
 
-            Assert.Throws<SqlException>(() => _service.SchedulePublishTask("Job", source, target, Daily(), ExecProcessModel.Normal));
-            Assert.Throws<SqlException>(() => _service.ScheduleUserSyncTask(new UserSyncConfiguration { Name = "Directory" }, Daily(), ExecProcessModel.AppDomain));
-            Assert.Throws<SqlException>(() => _service.GetAll());
+            AssertStopsAtTheDatabase(() => _service.SchedulePublishTask("Job", source, target, Daily(), ExecProcessModel.Normal));
+            AssertStopsAtTheDatabase(() => _service.ScheduleUserSyncTask(new UserSyncConfiguration { Name = "Directory" }, Daily(), ExecProcessModel.AppDomain));
+            AssertStopsAtTheDatabase(() => _service.GetAll());
         }
 
         [Fact]
@@ -68,11 +80,11 @@ namespace Enterprise.Tests.EnterpriseService
         [Fact]
         public void LaunchNow_LoadsTheSchedule_AndItsTaskRunsInTheEngine()
         {
-            Assert.Throws<SqlException>(() => _service.LaunchNow(new ScheduleSpecDto { UniqueID = "a1" }));
+            AssertStopsAtTheDatabase(() => _service.LaunchNow(new ScheduleSpecDto { UniqueID = "a1" }));
 
             // The loaded schedule goes to the engine's request queue (here the first command) ...
             var purge = new ScheduleDefinitionDto { UniqueID = "a1", Type = ScheduledTaskType.DataPurge, ExecMode = ExecProcessModel.Isolated };
-            Assert.Throws<SqlException>(() => TaskSchedulerService.Launch(purge));
+            AssertStopsAtTheDatabase(() => TaskSchedulerService.Launch(purge));
 
             // ... where the engine finds the task of its kind by id and runs it with the schedule's mode.
             var input = TaskSchedulerService.CreateInputs(purge).Single();
@@ -111,7 +123,7 @@ namespace Enterprise.Tests.EnterpriseService
         [Fact]
         public void ChangeTrigger_LoadsTheSchedule()
         {
-            Assert.Throws<SqlException>(() => _service.ChangeTriggerConfig(new ScheduleSpecDto { UniqueID = "a1" }, Daily()));
+            AssertStopsAtTheDatabase(() => _service.ChangeTriggerConfig(new ScheduleSpecDto { UniqueID = "a1" }, Daily()));
         }
 
         [Fact]
@@ -119,7 +131,7 @@ namespace Enterprise.Tests.EnterpriseService
         {
             var spec = new ScheduleSpecDto { UniqueID = "a1" };
             Assert.Throws<PlatformNotSupportedException>(() => _service.ToggleTaskStatus(spec));
-            Assert.Throws<SqlException>(() => _service.DeleteSchedule(spec));
+            AssertStopsAtTheDatabase(() => _service.DeleteSchedule(spec));
         }
 
         [Fact]
@@ -127,8 +139,8 @@ namespace Enterprise.Tests.EnterpriseService
         {
             WcfCatalog.Wcf.Catalog.EnlistService(typeof(TaskSchedulerService));
 
-            Assert.Throws<SqlException>(() => new UserSyncConfigurationService().LoadScheduleHistory("Directory"));
-            Assert.Throws<SqlException>(() => new DaldeVikConfigurationService().LoadRepositoryTask("Main", ScheduledTaskType.ThumbnailGen));
+            AssertStopsAtTheDatabase(() => new UserSyncConfigurationService().LoadScheduleHistory("Directory"));
+            AssertStopsAtTheDatabase(() => new DaldeVikConfigurationService().LoadRepositoryTask("Main", ScheduledTaskType.ThumbnailGen));
         }
 
         [Fact]
