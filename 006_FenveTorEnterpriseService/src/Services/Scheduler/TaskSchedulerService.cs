@@ -319,6 +319,7 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
                 case ScheduledTaskType.BuildTextIndexes:
                     return new[] { new DbIndexRepairInput { RepositoryName = repository, Description = schedule.Type + " (" + repository + ")" } };
                 default:
+                    // The content import and removal, the remaining kinds of the task table.
                     return new[] { new RepositoryTaskInput { RepositoryName = repository, Description = schedule.Type + " (" + repository + ")" } };
             }
         }
