@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 
 using FenveTor.EnterpriseService.Common.MetaData;
 using FenveTor.EnterpriseService.Services.Analytics;
@@ -9,6 +10,7 @@ using FenveTor.EnterpriseService.Services.Licensing;
 using FenveTor.EnterpriseService.Services.Meridian360;
 using FenveTor.EnterpriseService.Services.MicrosoftDirectory;
 using FenveTor.EnterpriseService.Services.Scanning;
+using FenveTor.EnterpriseService.Services.Scheduler;
 
 // The program's own services, hosted by its discovery like those of the service parts.
 [assembly: AssemblyServiceComponent("Enterprise services", new Type[]
@@ -26,4 +28,7 @@ using FenveTor.EnterpriseService.Services.Scanning;
     typeof(LayerTranslationService),
     typeof(Meridian360ConfigurationService),
     typeof(ScanningService),
+    typeof(TaskSchedulerService),
 })]
+
+[assembly: InternalsVisibleTo("Enterprise.Tests")]
