@@ -16,7 +16,6 @@ namespace FenveTor.EnterpriseService.ServerUtility.Licensing
     {
         public LicensingSettings()
         {
-            Licenses = new List<RegisteredLicense>();
             RestrictedGroups = new Dictionary<string, List<string>>();
             SiteInfo = new LicensingSiteInfo();
         }
@@ -26,15 +25,13 @@ namespace FenveTor.EnterpriseService.ServerUtility.Licensing
 
         public LicensingSiteInfo SiteInfo { get; set; }
 
-        public List<RegisteredLicense> Licenses { get; set; }
-
         /// <summary>Licence codes that the members of a user group may claim, by group.</summary>
         public Dictionary<string, List<string>> RestrictedGroups { get; set; }
     }
 
     /// <summary>
-    /// Claims licences from the licence server for the users of the Enterprise Server and keeps
-    /// the licences it holds, the site registration and the licence restrictions of user groups.
+    /// Claims licences from the licence server for the users of the Enterprise Server, registers
+    /// licences with it, and keeps the site registration and the licence restrictions of user groups.
     /// </summary>
     public sealed class LicenseManager
     {
@@ -77,7 +74,7 @@ namespace FenveTor.EnterpriseService.ServerUtility.Licensing
                 try
                 {
                     object claimed;
-                    IAMPoolMgr2 poolManager = new AMLicenseServerClass();
+                    IAMPoolMgr2 poolManager = ConnectLicenseServer();
                     if (bReserveLicense)
                         poolManager.ClaimReservedLicense(requirement.ProductCode, requirement.Domain, requirement.User, out claimed);
                     else
@@ -98,8 +95,8 @@ namespace FenveTor.EnterpriseService.ServerUtility.Licensing
                 }
                 catch (Exception ex)
                 {
-                    details.Message = ex.Message;
-                    LogFacade.WriteWarning(string.Format("No '{0}' licence for '{1}': {2}", requirement.ProductCode, requirement.User, ex.Message), Logging.LogCategory.ApplicationUtility);
+                    details.Message = ex.GetBaseException().Message;
+                    LogFacade.WriteWarning(string.Format("No '{0}' licence for '{1}': {2}", requirement.ProductCode, requirement.User, details.Message), Logging.LogCategory.ApplicationUtility);
                 }
 
                 if (details.Claimed)
@@ -162,7 +159,9 @@ namespace FenveTor.EnterpriseService.ServerUtility.Licensing
         }
 
         /// <summary>
-        /// Hands a claimed licence over to another user; false when the old user holds none.
+        /// Hands a claimed licence over to another user: the new user's licence is claimed from the
+        /// licence server, then the old user's is given up. False when the old user holds none or
+        /// the licence server refuses the claim.
         /// </summary>
         public bool ChangeLicenseUserLM(string productCode, string oldUser, string newUser)
         {
@@ -172,7 +171,10 @@ namespace FenveTor.EnterpriseService.ServerUtility.Licensing
                 if (held == null)
                     return false;
 
-                held.UserName = newUser;
+                if (!ClaimRequiredLicense(new RequiredLicense(productCode, newUser, false, held.DomainName), false).Claimed)
+                    return false;
+
+                _claimedLicenses.Remove(held);
                 return true;
             }
         }
@@ -211,7 +213,7 @@ namespace FenveTor.EnterpriseService.ServerUtility.Licensing
             uint flags = 0;
             if (string.IsNullOrEmpty(siteInfo.RegisteredOrganization))
                 flags |= 0x02;
-            if (settings.Licenses.Count == 0)
+            if (GetRegisteredLicenses().Count == 0)
                 flags |= 0x04;
             siteInfo.RegistrationFlags = flags;
             return siteInfo;
@@ -233,27 +235,25 @@ namespace FenveTor.EnterpriseService.ServerUtility.Licensing
             UpdateSettings(settings => settings.SiteInfo.SiteID = siteID);
         }
 
+        /// <summary>
+        /// The licences that the licence server holds.
+        /// </summary>
         public List<RegisteredLicense> GetRegisteredLicenses()
         {
-            return LoadSettings().Licenses;
+            return ConnectLicenseServer().GetRegisteredLicenses().Select(RegisteredLicense.ParseString).ToList();
         }
 
         /// <summary>
-        /// Stores the licence, in place of a stored licence of the same serial.
+        /// Registers the licence with the licence server; a refusal is thrown.
         /// </summary>
         public void AddLicense(RegisteredLicense license)
         {
-            UpdateSettings(settings =>
-            {
-                settings.Licenses.RemoveAll(l => l.IsSameLicenseSerial(license));
-                license.Date = DateTime.Now;
-                settings.Licenses.Add(license);
-            });
+            ConnectLicenseServer().RegisterLicense(license.FullLicenseKey);
         }
 
         public void DeleteLicense(RegisteredLicense license)
         {
-            UpdateSettings(settings => settings.Licenses.RemoveAll(l => l.IsSameLicenseSerial(license)));
+            ConnectLicenseServer().UnregisterLicense(license.FullLicenseKey);
         }
 
         #endregion
@@ -266,9 +266,8 @@ namespace FenveTor.EnterpriseService.ServerUtility.Licensing
         /// </summary>
         public List<string> GetLicenseRestrictedGroups(out List<string> licenseCodes)
         {
-            var settings = LoadSettings();
-            licenseCodes = settings.Licenses.Select(l => l.PartNumber).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
-            return settings.RestrictedGroups.Keys.ToList();
+            licenseCodes = GetRegisteredLicenses().Select(l => l.PartNumber).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            return LoadSettings().RestrictedGroups.Keys.ToList();
         }
 
         public List<string> GetLicenseCodesForRestrictedGroup(string userGroup)
@@ -327,6 +326,17 @@ namespace FenveTor.EnterpriseService.ServerUtility.Licensing
             SetLicensingConfiguration(string.Empty, true);
         }
 
+        /// <summary>
+        /// The licence server that the settings name; with none named, the one on this machine.
+        /// </summary>
+        private IAMPoolMgr2 ConnectLicenseServer()
+        {
+            string serverName = LoadSettings().LicenseServerName;
+            if (string.IsNullOrEmpty(serverName))
+                return new AMLicenseServerClass();
+            return (IAMPoolMgr2)Activator.CreateInstance(Type.GetTypeFromCLSID(typeof(AMLicenseServerClass).GUID, serverName, true));
+        }
+
         #endregion
 
         private LicensingSettings LoadSettings()
@@ -334,7 +344,6 @@ namespace FenveTor.EnterpriseService.ServerUtility.Licensing
             lock (_syncRoot)
             {
                 var settings = AppConfigManager.GetConfigurationOrDefault<LicensingSettings>();
-                settings.Licenses = settings.Licenses ?? new List<RegisteredLicense>();
                 settings.RestrictedGroups = new Dictionary<string, List<string>>(settings.RestrictedGroups ?? new Dictionary<string, List<string>>(), StringComparer.OrdinalIgnoreCase);
                 settings.SiteInfo = settings.SiteInfo ?? new LicensingSiteInfo();
                 return settings;

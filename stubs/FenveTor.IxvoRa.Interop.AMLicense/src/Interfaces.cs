@@ -23,6 +23,14 @@ namespace FenveTor.IxvoRa.Interop.AMLicense
     {
         void ClaimLicense(string productCode, string domain, string user, out object claimed);
         void ClaimReservedLicense(string productCode, string domain, string user, out object claimed);
+
+        /// <summary>Registers a licence key ("quantity.part.serial.key[.authorization]").</summary>
+        void RegisterLicense(string licenseKey);
+
+        void UnregisterLicense(string licenseKey);
+
+        /// <summary>The licence keys that the licence server holds.</summary>
+        string[] GetRegisteredLicenses();
     }
 
     /// <summary>Coclass interface of AMLicenseServerClass.</summary>

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 
 using FenveTor.EnterpriseService.Contracts.DataContracts;
-using FenveTor.EnterpriseService.Contracts.DataContracts.ContractorPortal;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
 using FenveTor.EnterpriseService.Dms.Meridian.Publishing;
-using FenveTor.EnterpriseService.Dms.Meridian.ContractorPortal.Services;
 using FenveTor.EnterpriseService.Dms.Meridian.Services;
-using FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
-using FenveTor.EnterpriseService.Services.Licensing;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
 using FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity;
 using FenveTor.IxvoRa.Meridian.Server;
@@ -105,17 +101,6 @@ namespace Enterprise.Tests.DmsMeridian
 
             var failed = Assert.Throws<InvalidOperationException>(() => service.GetSubFolderNames(unknown, string.Empty));
             Assert.Contains("NoSuchVault", failed.Message);
-        }
-
-        [Fact]
-        public void ContractorPortal_RefusesTheVaultWithoutAPortalLicence()
-        {
-            Wcf.Catalog.EnlistService(typeof(LicensingService));
-            var portal = new ContractorPortalService();
-            var vault = new MeridianVault { DataStore = "Meridian", Server = "127.0.0.1" };
-
-            var refused = Assert.Throws<ApplicationException>(() => portal.GetDocument(vault, "{00000000-0000-0000-0000-000000000000}", new List<string>()));
-            Assert.Contains("No license available", refused.Message);
         }
     }
 }

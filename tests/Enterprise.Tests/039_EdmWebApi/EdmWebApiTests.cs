@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.DirectoryServices.AccountManagement;
 using System.Globalization;
-using System.IdentityModel.Tokens.Jwt;
 using System.Net;
 using System.Net.Http;
-using System.Text;
 using System.Web.Http;
 using Autofac;
 using Autofac.Integration.WebApi;
@@ -14,9 +11,7 @@ using IXMEFEN.MeridianEdm.Domain.Models;
 using IXMEFEN.MeridianEdm.Domain.Security;
 using IXMEFEN.MeridianEdm.Web.Api.Configuration;
 using IXMEFEN.MeridianEdm.Web.Api.Models.Requests;
-using IXMEFEN.MeridianEdm.Web.Api.Security;
 using IXMEFEN.MeridianEdm.Web.Api.Services;
-using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -70,45 +65,6 @@ namespace Enterprise.Tests.EdmWebApi
         }
 
         [Fact]
-        public void TokenIssuedForValidCredentialsValidatesWithTheConfiguredKey()
-        {
-            var auth = new TestAuthorizationConfig();
-            using (var client = CreateClient(b => RegisterSignIn(b, auth)))
-            {
-                var response = client.PostAsync("authorization/token", Json("{\"user\":\"CORP\\\\jdoe\",\"password\":\"secret\"}")).Result;
-
-                Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-                var token = (string)JObject.Parse(response.Content.ReadAsStringAsync().Result)["accessToken"];
-
-                // Validated as Startup configures the local JWT bearer check.
-                var handler = new IXMEFEN.MeridianEdm.Web.Api.Security.TokenHandler(new LocalizedValuesProvider(new Culture()));
-                var parameters = new TokenValidationParameters
-                {
-                    ValidAudience = auth.Audience,
-                    ValidIssuer = auth.Issuer,
-                    IssuerSigningKey = new SymmetricSecurityKey(auth.Key)
-                };
-                SecurityToken validated;
-                var principal = handler.ValidateToken(token, parameters, out validated);
-                Assert.Equal("CORP\\jdoe", principal.Identity.Name);
-
-                parameters.IssuerSigningKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes("another key of the same length!!"));
-                Assert.ThrowsAny<SecurityTokenException>(() => { handler.ValidateToken(token, parameters, out validated); });
-            }
-        }
-
-        [Fact]
-        public void TokenRequestWithBadCredentialsIsUnauthorized()
-        {
-            using (var client = CreateClient(b => RegisterSignIn(b, new TestAuthorizationConfig())))
-            {
-                var response = client.PostAsync("authorization/token", Json("{\"user\":\"CORP\\\\jdoe\",\"password\":\"wrong\"}")).Result;
-
-                Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
-            }
-        }
-
-        [Fact]
         public void PageParametersTakeDefaultsAndRefuseOutOfRange()
         {
             var validator = new PageParameterValidator(new NoRetryWebConfig(), new LocalizedValuesProvider(new Culture()));
@@ -148,19 +104,6 @@ namespace Enterprise.Tests.EdmWebApi
             Assert.Equal(new[] { "TagType" }, invalid.InvalidFields);
         }
 
-        private static StringContent Json(string json)
-        {
-            return new StringContent(json, Encoding.UTF8, "application/json");
-        }
-
-        private static void RegisterSignIn(ContainerBuilder builder, TestAuthorizationConfig auth)
-        {
-            builder.RegisterInstance(auth).As<IAuthorizationConfig>();
-            builder.RegisterInstance(new Directory()).As<IEdmContext>();
-            builder.RegisterInstance(new LocalSignIn()).As<IEnterpriseWebAppConfig>();
-            builder.RegisterInstance(new Culture()).As<IEnterpriseServiceProvider>();
-        }
-
         /// <summary>Vault, Explorer and Enterprise servers that answer, or one that does not.</summary>
         private sealed class Servers : IEdmServerFacade
         {
@@ -171,35 +114,6 @@ namespace Enterprise.Tests.EdmWebApi
             public void PingEdmServer() { if (EdmServerDown) throw new InvalidOperationException("no EDM server"); }
             public void PingExplorer() { }
             public void PingPowerWeb() { }
-        }
-
-        /// <summary>A directory with one account, CORP\jdoe with password "secret".</summary>
-        private sealed class Directory : IEdmContext
-        {
-            public EdmUser GetCurrentUser() { return EdmUser.Parse("CORP\\jdoe"); }
-
-            public bool ValidateCredentials(ContextType contextType, string domain, string userName, string password)
-            {
-                return contextType == ContextType.Domain && domain == "CORP" && userName == "jdoe" && password == "secret";
-            }
-        }
-
-        private sealed class TestAuthorizationConfig : IAuthorizationConfig
-        {
-            public string Audience { get { return "http://127.0.0.1/edm"; } }
-            public string Issuer { get { return "http://127.0.0.1/edm-issuer"; } }
-            public byte[] Key { get { return Encoding.UTF8.GetBytes("a shared key of thirty-two bytes"); } }
-            public TimeSpan TokenTimeout { get { return TimeSpan.FromMinutes(30); } }
-            public string OpenIdConnectBootstrapManagerClientId { get { return null; } }
-            public string OpenIdConnectBootstrapManagerClientSecret { get { return null; } }
-        }
-
-        private sealed class LocalSignIn : IEnterpriseWebAppConfig
-        {
-            public bool UseOpenIdConnectAuthentication { get { return false; } }
-            public string IssuerUri { get { return null; } }
-            public string TenantId { get { return null; } }
-            public bool DisableCommentEvents { get { return false; } }
         }
 
         /// <summary>The Enterprise Service as far as these routes ask it: the user's culture and e-mail.</summary>

@@ -4,8 +4,8 @@ namespace FenveTor.IxvoRa.Interop.AMLicense
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// The licence server stand-in. There is no licence server here, so every claim is refused:
-    /// no licence is ever handed out.
+    /// The licence server stand-in. There is no licence server here, so every claim and every
+    /// registration is refused: no licence is ever held or handed out.
     /// </summary>
     public partial class AMLicenseServerClass : AMLicenseServer
     {
@@ -22,6 +22,21 @@ namespace FenveTor.IxvoRa.Interop.AMLicense
         {
             license = null;
             throw Refuse(productCode, userName);
+        }
+
+        public void RegisterLicense(string licenseKey)
+        {
+            throw new COMException("The licence server refuses the registration of " + licenseKey + ".", RefusedHResult);
+        }
+
+        public void UnregisterLicense(string licenseKey)
+        {
+            throw new COMException("The licence server holds no licence " + licenseKey + ".", RefusedHResult);
+        }
+
+        public string[] GetRegisteredLicenses()
+        {
+            return new string[0];
         }
 
         private static COMException Refuse(string productCode, string userName)
