@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Licensing;
 using FenveTor.EnterpriseService.Services.Licensing;
 using Xunit;
@@ -6,8 +9,10 @@ namespace Enterprise.Tests.ServerUtility
 {
     /// <summary>
     /// Licence claims of the Enterprise Service's licensing service, which LicenseManager asks of
-    /// the licence server.
+    /// the licence server. The licensing settings are kept in a temporary folder, and
+    /// AppConfigManager.DataPath is one setting for the whole process.
     /// </summary>
+    [Collection("AppConfigManager.DataPath")]
     public class LicenseManagerTests
     {
         [Fact]
@@ -32,9 +37,12 @@ namespace Enterprise.Tests.ServerUtility
         public void Claim_GoesToTheLicenceServerThatTheSettingsName()
         {
             var service = new LicensingService();
-            service.SetLicenseServerName("licence-host");
+            string saved = AppConfigManager.DataPath;
+            AppConfigManager.DataPath = Path.Combine(Path.GetTempPath(), "licensing-" + Guid.NewGuid().ToString("N"));
             try
             {
+                service.SetLicenseServerName("licence-host");
+
                 LicenseDetails claim = service.ClaimLicense(LicenseCodes.BCMeridianBCSLicense, @"CORP\jdoe", false);
 
                 Assert.False(claim.Claimed);
@@ -42,7 +50,8 @@ namespace Enterprise.Tests.ServerUtility
             }
             finally
             {
-                service.ClearLicenseServerName();
+                Directory.Delete(AppConfigManager.DataPath, true);
+                AppConfigManager.DataPath = saved;
             }
         }
     }
