@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
+using FenveTor.EnterpriseService.Contracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Licensing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
 using FenveTor.EnterpriseService.Data.Publishing;
+using FenveTor.EnterpriseService.ServerUtility.Licensing;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
 using FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity;
@@ -261,10 +264,30 @@ namespace FenveTor.Publisher.Modules
 
         private void Render(IRenderModule module, PublishWorkItem workItem)
         {
+            ClaimModuleLicense(module);
             JobConfiguration.SetRenditionSettings(workItem);
             module.Process(workItem);
             workItem.Content.RenderEngineOutput.FullPath = workItem.Target.ContentFilePath;
             workItem.Content.RenderEngineOutput.FileName = workItem.Target.Name;
+        }
+
+        /// <summary>
+        /// Claims the product licence the module names, for the server that renders (the job's
+        /// target cluster, else this machine); a refusal stops the item with its reason.
+        /// </summary>
+        private void ClaimModuleLicense(IRenderModule module)
+        {
+            string productCode = module.Configuration.LicensingProductCode;
+            if (string.IsNullOrEmpty(productCode))
+                return;
+
+            string hostName = JobConfiguration.Publishing.TargetClusterName;
+            if (string.IsNullOrEmpty(hostName))
+                hostName = MachineName.GetLocalMachineName(bFQDN: true);
+
+            var license = LicenseManager.Instance.ClaimRequiredLicense(new RequiredLicense(productCode, hostName, true), bReserveLicense: false);
+            if (!license.Claimed)
+                throw new InvalidOperationException(string.Format("No '{0}' license available. {1}", productCode, license.Message));
         }
 
         /// <summary>
