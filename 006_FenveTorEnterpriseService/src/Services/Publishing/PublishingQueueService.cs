@@ -71,7 +71,7 @@ namespace FenveTor.EnterpriseService.Services.Publishing
         /// Queues the documents for the job, waiting to be processed. With preventDuplicate a
         /// document still waiting in the job's queue stops the whole batch; else with
         /// continueOnDuplicate such documents are left out, and without it all are queued.
-        /// Returns the items queued.
+        /// Returns the items queued; a job set to run on added items is kicked for them.
         /// </summary>
         public Collection<QueueItem> EnqueueItems(string jobName, DmsSpecification source, DmsSpecification target, IEnumerable<QueueDocument> documents, string requestUserName = null, bool preventDuplicate = true, bool continueOnDuplicate = false)
         {
@@ -104,7 +104,12 @@ namespace FenveTor.EnterpriseService.Services.Publishing
 
             if (mode == BatchCommitKind.AllUnique && duplicates.Count > 0)
                 return new Collection<QueueItem>();
-            return new Collection<QueueItem>(items.Where(item => !duplicates.ContainsKey(item)).ToList());
+            var queued = new Collection<QueueItem>(items.Where(item => !duplicates.ContainsKey(item)).ToList());
+
+            var job = queued.Count > 0 ? PersistanceHelper.GetDao<DbPublishDao>().GetByName(jobName, false) : null;
+            if (job != null && job.ExecuteOnItemAdd)
+                ProcessQueue(jobName, source, target, requestUserName);
+            return queued;
         }
 
         public QueueItem GetItemById(int itemId, IEnumerable<string> propertyNames = null)
@@ -128,11 +133,12 @@ namespace FenveTor.EnterpriseService.Services.Publishing
         }
 
         /// <summary>
-        /// The item waits to be processed again, as new: no retries, no earlier outcome.
+        /// The item waits to be processed again, as new: no retries, no earlier outcome. A job
+        /// set to run on restarted items is kicked for it.
         /// </summary>
         public void RestartItem(int itemId, string requestUserName = null)
         {
-            UpdateItem(itemId, item =>
+            var restarted = UpdateItem(itemId, item =>
             {
                 item.Status = QueueItemStatus.AwaitingProcessing;
                 item.RetryCount = 0;
@@ -144,6 +150,10 @@ namespace FenveTor.EnterpriseService.Services.Publishing
                 item.ObsoleteDate = null;
                 item.ObsoleteComments = null;
             });
+
+            var job = PersistanceHelper.GetDao<DbPublishDao>().GetByName(restarted.JobName, false);
+            if (job != null && job.ExecuteOnItemRestart)
+                ProcessQueueEx(job.Name, FindSystem(job.SourceSystems, restarted.SourceName), FindSystem(job.TargetSystems, restarted.TargetName), restarted.ItemId, requestUserName);
         }
 
         public void MarkItemAsObsolete(int itemId, string requestUserName = null)
@@ -312,7 +322,7 @@ namespace FenveTor.EnterpriseService.Services.Publishing
             return systems.FirstOrDefault(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
         }
 
-        private static void UpdateItem(int itemId, Action<QueueItem> change)
+        private static QueueItem UpdateItem(int itemId, Action<QueueItem> change)
         {
             var dao = QueueDao;
             var item = dao.GetById(itemId);
@@ -320,6 +330,7 @@ namespace FenveTor.EnterpriseService.Services.Publishing
                 throw new ArgumentException(string.Format("The queue item {0} does not exist.", itemId), "itemId");
             change(item);
             dao.Update(item);
+            return item;
         }
     }
 }
