@@ -11,6 +11,8 @@ using FenveTor.EnterpriseService.Services.Meridian360;
 using FenveTor.EnterpriseService.Services.MicrosoftDirectory;
 using FenveTor.EnterpriseService.Services.Scanning;
 using FenveTor.EnterpriseService.Services.Scheduler;
+using FenveTor.EnterpriseService.Services.Publishing;
+using FenveTor.EnterpriseService.Services.Renditions;
 
 // The program's own services, hosted by its discovery like those of the service parts.
 [assembly: AssemblyServiceComponent("Enterprise services", new Type[]
@@ -29,6 +31,9 @@ using FenveTor.EnterpriseService.Services.Scheduler;
     typeof(Meridian360ConfigurationService),
     typeof(ScanningService),
     typeof(TaskSchedulerService),
+    typeof(PublishingConfigurationService),
+    typeof(PublishingQueueService),
+    typeof(RenditionService),
 })]
 
 [assembly: InternalsVisibleTo("Enterprise.Tests")]
