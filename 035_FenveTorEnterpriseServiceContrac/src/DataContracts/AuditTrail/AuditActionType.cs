@@ -1030,86 +1030,162 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.AuditTrail
         [EnumMember]
         [Description("Init audit")]
         BC_ATACT_AUDIT_INIT,
+        // Added members: each has a value and a Description of its own, as ExplorerAuditTrailer (036)
+        // maps an action name to its member by Description.
         // Names the Explorer server (013) uses.
+        [EnumMember, Description("CLEAR_SOURCE")]
         CLEAR_SOURCE = 200,
+        [EnumMember, Description("COLL_A_DWC")]
         COLL_A_DWC = 201,
+        [EnumMember, Description("COLL_A_OT")]
         COLL_A_OT = 202,
+        [EnumMember, Description("COLL_R_DWC")]
         COLL_R_DWC = 203,
+        [EnumMember, Description("COLL_R_OT")]
         COLL_R_OT = 204,
+        [EnumMember, Description("CheckOutNatively")]
         CheckOutNatively = 205,
+        [EnumMember, Description("CheckOutPDF")]
         CheckOutPDF = 206,
+        [EnumMember, Description("CommentAdded")]
         CommentAdded = 207,
+        [EnumMember, Description("CommentDeleted")]
         CommentDeleted = 208,
+        [EnumMember, Description("CommentUpdated")]
         CommentUpdated = 209,
+        [EnumMember, Description("DeploymentPerformed")]
         DeploymentPerformed = 210,
+        [EnumMember, Description("ModifyItem")]
         ModifyItem = 211,
+        [EnumMember, Description("PCI_ADD_DOC")]
         PCI_ADD_DOC = 212,
+        [EnumMember, Description("PCI_ADD_OBJT")]
         PCI_ADD_OBJT = 213,
+        [EnumMember, Description("PCI_RM_DOC")]
         PCI_RM_DOC = 214,
+        [EnumMember, Description("PCI_RM_OBJT")]
         PCI_RM_OBJT = 215,
+        [EnumMember, Description("PLDET_E_INCLCT")]
         PLDET_E_INCLCT = 216,
+        [EnumMember, Description("PLDET_E_JOB")]
         PLDET_E_JOB = 217,
+        [EnumMember, Description("PLDET_E_NAME_COL")]
         PLDET_E_NAME_COL = 218,
+        [EnumMember, Description("PLDET_E_NAME_PCK")]
         PLDET_E_NAME_PCK = 219,
+        [EnumMember, Description("PLDET_E_RECIP")]
         PLDET_E_RECIP = 220,
+        [EnumMember, Description("PLDET_E_TYPE")]
         PLDET_E_TYPE = 221,
+        [EnumMember, Description("PLSC_CHAGE_ST_COL")]
         PLSC_CHAGE_ST_COL = 222,
+        [EnumMember, Description("PLSC_CHAGE_ST_PCK")]
         PLSC_CHAGE_ST_PCK = 223,
+        [EnumMember, Description("PLS_DEL_COL")]
         PLS_DEL_COL = 224,
+        [EnumMember, Description("PLS_DEL_PCK")]
         PLS_DEL_PCK = 225,
+        [EnumMember, Description("PLS_NEW_COL")]
         PLS_NEW_COL = 226,
+        [EnumMember, Description("PLS_NEW_PCK")]
         PLS_NEW_PCK = 227,
+        [EnumMember, Description("SubUpdateProjectProperty")]
         SubUpdateProjectProperty = 228,
+        [EnumMember, Description("UpdateGlobalAssignment")]
         UpdateGlobalAssignment = 229,
+        [EnumMember, Description("UpdateProfileWithRole")]
         UpdateProfileWithRole = 230,
+        [EnumMember, Description("UpdateSecurityPropertyLevels")]
         UpdateSecurityPropertyLevels = 231,
+        [EnumMember, Description("UpdateUserAssigmentForArea")]
         UpdateUserAssigmentForArea = 232,
+        [EnumMember, Description("DocumentPropertyValueChanged")]
         DocumentPropertyValueChanged = 233,
-        // Names the Enterprise Service program (006) uses; same value where they mean the same.
-        AddedUser = CreateUser,
-        AddedGroup = CreateUserGroup,
-        UpdatedUser = UpdateUser,
-        UpdatedGroup = UpdateUserGroup,
-        DeletedUser = DeleteUser,
-        DeletedGroup = DeleteUserGroup,
-        AssignedMembers = AddUserToGroup,
-        RemovedMembers = RemoveUserFromGroup,
-        AssignedSubGroups = AddGroupToGroup,
-        RemovedSubGroups = RemoveGroupFromGroup,
-        AssignedEnterprisePermissions = UpdateApplicationPermissions,
-        Logoff = UserLogoff,
-        Repeat = RestartJob,
-        Cancel = CancelJob,
+        // Names the Enterprise Service program (006) uses.
+        [EnumMember, Description("AddedUser")]
+        AddedUser = 234,
+        [EnumMember, Description("AddedGroup")]
+        AddedGroup = 235,
+        [EnumMember, Description("UpdatedUser")]
+        UpdatedUser = 236,
+        [EnumMember, Description("UpdatedGroup")]
+        UpdatedGroup = 237,
+        [EnumMember, Description("DeletedUser")]
+        DeletedUser = 238,
+        [EnumMember, Description("DeletedGroup")]
+        DeletedGroup = 239,
+        [EnumMember, Description("AssignedMembers")]
+        AssignedMembers = 240,
+        [EnumMember, Description("RemovedMembers")]
+        RemovedMembers = 241,
+        [EnumMember, Description("AssignedSubGroups")]
+        AssignedSubGroups = 242,
+        [EnumMember, Description("RemovedSubGroups")]
+        RemovedSubGroups = 243,
+        [EnumMember, Description("AssignedEnterprisePermissions")]
+        AssignedEnterprisePermissions = 244,
+        [EnumMember, Description("Logoff")]
+        Logoff = 245,
+        [EnumMember, Description("Repeat")]
+        Repeat = 246,
+        [EnumMember, Description("Cancel")]
+        Cancel = 247,
         // Names the vault module (009) uses.
-        MeridianVaultRegistered,
-        MeridianVaultUnregistered,
-        // Names the package part (010) uses; same value where they mean the same.
-        Packaged_imported_as_is = PackageImportDocument,
-        Packaged_imported_as_new_Revision = PackageImportNewRevision,
-        Packaged_imported_as_new_Version = PackageImportAsNewVersion,
+        [EnumMember, Description("MeridianVaultRegistered")]
+        MeridianVaultRegistered = 248,
+        [EnumMember, Description("MeridianVaultUnregistered")]
+        MeridianVaultUnregistered = 249,
+        // Names the package part (010) uses.
+        [EnumMember, Description("Packaged_imported_as_is")]
+        Packaged_imported_as_is = 256,
+        [EnumMember, Description("Packaged_imported_as_new_Revision")]
+        Packaged_imported_as_new_Revision = 257,
+        [EnumMember, Description("Packaged_imported_as_new_Version")]
+        Packaged_imported_as_new_Version = 258,
+        [EnumMember, Description("Packaged_imported_as_new_Release")]
         Packaged_imported_as_new_Release = 250,
-        ExportHybridpartsAdded = PackageImportAddHybridPart,
-        ExportRelatedPartsAdded = PackageImportCreateReference,
-        ThumbnailUpdated = PackageImportUpdateThumbnail,
-        ImportProfileCreate = CreateImportProfile,
-        ImportProfileDelete = DeleteImportProfile,
-        ImportProfileSave = EditImportProfile,
+        [EnumMember, Description("ExportHybridpartsAdded")]
+        ExportHybridpartsAdded = 259,
+        [EnumMember, Description("ExportRelatedPartsAdded")]
+        ExportRelatedPartsAdded = 260,
+        [EnumMember, Description("ThumbnailUpdated")]
+        ThumbnailUpdated = 261,
+        [EnumMember, Description("ImportProfileCreate")]
+        ImportProfileCreate = 262,
+        [EnumMember, Description("ImportProfileDelete")]
+        ImportProfileDelete = 263,
+        [EnumMember, Description("ImportProfileSave")]
+        ImportProfileSave = 264,
+        [EnumMember, Description("ImportPackageCreate")]
         ImportPackageCreate = 251,
+        [EnumMember, Description("ImportPackageDelete")]
         ImportPackageDelete = 252,
+        [EnumMember, Description("ImportStartTask")]
         ImportStartTask = 253,
+        [EnumMember, Description("ImportStateChange")]
         ImportStateChange = 254,
+        [EnumMember, Description("InternalAction")]
         InternalAction = 255,
         // Names the DMS Explorer module (008) uses.
-        BringRepositoryOnline = RepositoryOnline,
-        TakeRepositoryOffline = RepositoryOffline,
-        DeleteExplorerRepository = RepositoryUnregister,
-        ConfigurationImported = ImportRepositoryConfiguration,
-        DatabaseRegistered = NewRepository,
-        DatabaseUpgraded = RepositoryUpgrade,
+        [EnumMember, Description("BringRepositoryOnline")]
+        BringRepositoryOnline = 265,
+        [EnumMember, Description("TakeRepositoryOffline")]
+        TakeRepositoryOffline = 266,
+        [EnumMember, Description("DeleteExplorerRepository")]
+        DeleteExplorerRepository = 267,
+        [EnumMember, Description("ConfigurationImported")]
+        ConfigurationImported = 268,
+        [EnumMember, Description("DatabaseRegistered")]
+        DatabaseRegistered = 269,
+        [EnumMember, Description("DatabaseUpgraded")]
+        DatabaseUpgraded = 270,
         // Names the web application (014) uses.
-        Download = DownloadNative,
-        GetDocumentVersion = DownloadRendition,
+        [EnumMember, Description("Download")]
+        Download = 271,
+        [EnumMember, Description("GetDocumentVersion")]
+        GetDocumentVersion = 272,
         // Names the web application's grid data (014 ExplorerData) uses.
-        DownloadFile = DownloadNative,
+        [EnumMember, Description("DownloadFile")]
+        DownloadFile = 273,
     }
 }
