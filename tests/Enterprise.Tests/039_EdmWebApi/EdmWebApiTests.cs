@@ -29,7 +29,7 @@ namespace Enterprise.Tests.EdmWebApi
     /// </summary>
     public class EdmWebApiTests
     {
-        private static HttpClient CreateClient(Action<ContainerBuilder> outside)
+        internal static HttpClient CreateClient(Action<ContainerBuilder> outside)
         {
             var config = new HttpConfiguration();
             WebApiConfig.Register(config);
