@@ -90,7 +90,7 @@ namespace Enterprise.Tests.QuadeLor
         [Fact]
         public void LwsClientGetsTokenThroughRefreshAtTokenEndpoint()
         {
-            var tenant = "t21-" + Guid.NewGuid().ToString("N");
+            var tenant = "tenant-" + Guid.NewGuid().ToString("N");
             using (var service = new SignInStandIn())
             {
                 TokenStore.Save(UserId(tenant), "rt-1");
@@ -122,7 +122,7 @@ namespace Enterprise.Tests.QuadeLor
         [Fact]
         public void RejectedRefreshTokenIsDroppedAndCancelledSignInGivesNull()
         {
-            var tenant = "t21-" + Guid.NewGuid().ToString("N");
+            var tenant = "tenant-" + Guid.NewGuid().ToString("N");
             using (var service = new SignInStandIn())
             {
                 TokenStore.Save(UserId(tenant), "revoked");

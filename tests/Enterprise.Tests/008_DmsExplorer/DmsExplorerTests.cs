@@ -47,7 +47,7 @@ namespace Enterprise.Tests.DmsExplorer
         public void BatchOperationStartsTheExplorerServerForItsCommands()
         {
             var previous = AppConfigManager.DataPath;
-            AppConfigManager.DataPath = Path.Combine(Path.GetTempPath(), "t17-008-" + Guid.NewGuid().ToString("N"));
+            AppConfigManager.DataPath = Path.Combine(Path.GetTempPath(), "dms-explorer-" + Guid.NewGuid().ToString("N"));
             try
             {
                 AppConfigManager.SetConfiguration(new DbConnectionConfig { Provider = DbProviderCategory.Sql, ConnectionString = "Data Source=127.0.0.1,1;Initial Catalog=explorer;Connect Timeout=1" });
@@ -102,7 +102,7 @@ namespace Enterprise.Tests.DmsExplorer
             var service = new BCDataPackageService();
             service.TestPackageUri(Path.GetTempPath(), null, null);
 
-            var missing = Path.Combine(Path.GetTempPath(), "t17-008-" + Guid.NewGuid().ToString("N"));
+            var missing = Path.Combine(Path.GetTempPath(), "dms-explorer-" + Guid.NewGuid().ToString("N"));
             var refused = Assert.Throws<PackageException>(() => service.TestPackageUri(missing, null, null));
             Assert.Contains(missing, refused.Message);
         }

@@ -34,7 +34,7 @@ namespace Enterprise.Tests.DmsMeridian
         {
             using (var repository = new BCRepository("Meridian"))
             {
-                BCFolder plant = repository.Root.NewFolder("T16 Plant");
+                BCFolder plant = repository.Root.NewFolder("Plant");
                 plant.NewFolder("Pumps");
                 plant.NewFolder("Valves");
                 repository.Commit();
@@ -42,7 +42,7 @@ namespace Enterprise.Tests.DmsMeridian
 
             var service = new BCMeridianConfigurationService();
 
-            Assert.Equal(new[] { "Pumps", "Valves" }, service.GetSubFolderNames(Vault, "\\T16 Plant").OrderBy(name => name));
+            Assert.Equal(new[] { "Pumps", "Valves" }, service.GetSubFolderNames(Vault, "\\Plant").OrderBy(name => name));
             // A path that names no folder gives an empty ID rather than an error.
             Assert.Equal(string.Empty, service.GetFolderIDFromPath(Vault, "\\No Such Folder"));
         }
@@ -67,15 +67,15 @@ namespace Enterprise.Tests.DmsMeridian
                 Assert.IsType<TargetAdapter>(job.TargetAdapter);
 
                 var log = new WorkItemLog();
-                var item = new PublishWorkItem(new QueueItem { ItemId = "T16 Sync.txt", DocumentPath = "T16 Sync.txt" }, log);
+                var item = new PublishWorkItem(new QueueItem { ItemId = "Sync.txt", DocumentPath = "Sync.txt" }, log);
                 job.ProcessWorkItem(item);
 
                 // The target adapter finds no document at the path, makes it in the vault and checks
                 // it out. Loading its content goes through the vault's client component (a Windows
                 // COM server), which is not on this machine, so the item ends there.
                 string steps = log.ToString();
-                Assert.Contains("The document path 'T16 Sync.txt' was not found.", steps);
-                Assert.Contains("Creating the document 'T16 Sync.txt' of type 'Document'.", steps);
+                Assert.Contains("The document path 'Sync.txt' was not found.", steps);
+                Assert.Contains("Creating the document 'Sync.txt' of type 'Document'.", steps);
                 Assert.Contains("Checking out the document", steps);
                 Assert.Contains("Loading the document content from", steps);
                 Assert.Equal(WorkItemStatus.Failed, item.Status);

@@ -15,7 +15,7 @@ namespace Enterprise.Tests.ExplorerServer
         [Fact]
         public void SqlUpgradeCommandWritesEveryScriptItLists()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "t9-sql-" + System.Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "explorer-sql-" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             var command = new SqlUpgradeDatabaseCommand(new DbConnectionSpecification { ServerName = "127.0.0.1", DatabaseName = "Explorer" });
 

@@ -37,7 +37,7 @@ namespace Enterprise.Tests.MeridianServices
         {
             string dir = Path.GetDirectoryName(typeof(PortalExportQueue).Assembly.Location);
             string shell = Path.Combine(dir, "FenveTor.PortalExportShell.exe");
-            string received = Path.Combine(Path.GetTempPath(), "t20-shell-args-" + Guid.NewGuid().ToString("N"));
+            string received = Path.Combine(Path.GetTempPath(), "shell-args-" + Guid.NewGuid().ToString("N"));
             // A recording shell in place of the real one: it writes its arguments one a line.
             File.WriteAllText(shell, "#!/bin/sh\nfor a in \"$@\"; do echo \"$a\"; done > " + received + ".tmp && mv " + received + ".tmp " + received + "\n");
             Process.Start("chmod", "+x \"" + shell + "\"").WaitForExit();
