@@ -1,5 +1,4 @@
-// Members and classes of the AMUI type library that the vault API (015) uses and this part lacked; AMStallClass stands in for the COM class of the stall service, which keeps objects for the client and holds none here.
-using System.Collections.Generic;
+// Members of the AMUI type library that the vault API (015) uses and this part lacked; the IIDs of IAMStall and AMStall are not known, so they carry none.
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -29,15 +28,5 @@ namespace FenveTor.IxvoRa.Interop.AMUI
     // Coclass interface of AMStallClass.
     public partial interface AMStall : IAMStall
     {
-    }
-
-    public class AMStallClass : AMStall
-    {
-        private readonly List<object> _kept = new List<object>();
-
-        public void Clean()
-        {
-            _kept.Clear();
-        }
     }
 }
