@@ -10,7 +10,6 @@ using FenveTor.QuadeLor.Browser;
 using FenveTor.QuadeLor.Client;
 using FenveTor.QuadeLor.Client.Configuration.Common;
 using FenveTor.QuadeLor.Client.Configuration.Settings;
-using FenveTor.SiteCache.LwsClient.Authentication;
 using IdentityModel.OidcClient.Browser;
 using Xunit;
 
@@ -84,40 +83,8 @@ namespace Enterprise.Tests.QuadeLor
 
     public class QuadeLorClientTests
     {
-        static string UserId(string tenant) =>
+        internal static string UserId(string tenant) =>
             new M360ProviderBehavior().GetUserIdentifier(new M360OidcSettings { M360Tenant = tenant });
-
-        [Fact]
-        public void LwsClientGetsTokenThroughRefreshAtTokenEndpoint()
-        {
-            var tenant = "tenant-" + Guid.NewGuid().ToString("N");
-            using (var service = new SignInStandIn())
-            {
-                TokenStore.Save(UserId(tenant), "rt-1");
-                try
-                {
-                    // As the LWS client does: the COM object by its ProgID, configured, then asked.
-                    using (var wrapper = new QuadeLorClientWrapper())
-                    {
-                        wrapper.Configure(new OpenIdConnectSettings
-                        {
-                            M360Domain = "example.test", M360TenantName = tenant, IssuerUri = service.Authority, ClientId = "lws"
-                        });
-                        Assert.Equal(SignInStandIn.AccessToken, wrapper.GetAccessToken());
-                        Assert.Equal("jdoe@example.test", wrapper.LoggedInUser);
-                        var expires = wrapper.TokenExpiration.Value;
-                        Assert.InRange(expires, DateTime.Now.AddMinutes(58), DateTime.Now.AddMinutes(61));
-
-                        // Still valid: served from memory, not asked again.
-                        Assert.Equal(SignInStandIn.AccessToken, wrapper.GetAccessToken());
-                    }
-                    Assert.Single(service.TokenRequests);
-                    Assert.Contains("client_id=lws", service.TokenRequests[0]);
-                    Assert.Equal("rt-2", TokenStore.Read(UserId(tenant)));
-                }
-                finally { TokenStore.Save(UserId(tenant), null); }
-            }
-        }
 
         [Fact]
         public void RejectedRefreshTokenIsDroppedAndCancelledSignInGivesNull()

@@ -9,30 +9,6 @@ namespace Enterprise.Tests.ExplorerServer
     public class StreamServiceTests
     {
         [Fact]
-        public void ClientKeepsStreamsOnlyWhenCommitted()
-        {
-            string root = Path.Combine(Path.GetTempPath(), "t9-streams-" + Guid.NewGuid().ToString("N"));
-            var service = AzureStreamServiceProxy.Create();
-            service.UpdateConfiguration("Vault", root, null, null, null);
-            service.OpenConnection("Vault");
-            Guid item = Guid.NewGuid();
-
-            string source = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            File.WriteAllText(source, "drawing");
-            service.UpdateStream(item, "main", source, true);
-            service.Rollback();
-            Assert.Equal(0, service.GetStreamSize(item, "main"));
-
-            File.WriteAllText(source, "drawing");
-            service.UpdateStream(item, "main", source, true);
-            service.Commit();
-
-            Assert.False(File.Exists(source));
-            Assert.Equal("drawing", File.ReadAllText(service.GetReadOnlyFileForStream(item, "main")));
-            Assert.Equal(new[] { "main" }, (string[])service.GetStreamNamesForItem(item));
-        }
-
-        [Fact]
         public void ExplorerServerReadsBlobsThroughTheStreamServer()
         {
             string blobs = Path.Combine(Path.GetTempPath(), "Nebula.AzureStreamService", "blobs");

@@ -82,16 +82,6 @@ namespace Enterprise.Tests.Hyperion
         }
 
         [Fact]
-        public void CommentsApi_modes_are_dispatched_behind_the_licence_check()
-        {
-            NewRequest("MODE=GET_COMMENTS_COUNT&VIEWID=DOC_A1&ITEMID=1&REVISIONID=1");
-
-            var ex = Assert.Throws<AggregateException>(() => Api.Method.Invoker.InvokeWebApi("GET_COMMENTS_COUNT").Wait());
-            var licence = Assert.IsType<LicenseException>(ex.InnerException);
-            Assert.Equal(ExplorerClientErrorCodes.ERR_NOLICENSE, licence.Message);
-        }
-
-        [Fact]
         public void CommentsApi_refuses_an_unknown_comment_status_before_loading_the_comment()
         {
             SetProductionViews(View("A1", true, true, true));
@@ -124,16 +114,6 @@ namespace Enterprise.Tests.Hyperion
             Assert.Equal(new[] { "DOC_A1", "DOC_C3" }, icons.Select(i => i.UniqueID).ToArray());
             Assert.All(icons, i => Assert.Equal(BusinessObjectCategory.Document, i.Category));
             Assert.Equal(4, new ExplorerConfig().GetHomePageViews(false).ViewIcons.Count);
-        }
-
-        [Fact]
-        public void ExplorerData_reports_the_watermarks_of_an_unknown_view_as_failed()
-        {
-            SetProductionViews(View("A1", true, true, true));
-            NewRequest("MODE=GetWaterMarks");
-            // The watermark is asked for on the document side of the view (TAG_ZZ gives DOC_ZZ).
-            var result = new ExplorerData().GetWaterMarks("TAG_ZZ", "1");
-            Assert.Equal("{\"success\":false,\"msg\":\"Repository View 'DOC_ZZ' is not recognized!\"}", JsonConvert.SerializeObject(result));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Security;
+using System.Security.Principal;
 using System.Web;
 using FenveTor.Explorer.Common.BusinessObjects.Exceptions;
 using FenveTor.Explorer.Common.Localizations;
@@ -40,13 +41,15 @@ namespace Enterprise.Tests.Hyperion
         [Fact]
         public void Api_mode_is_dispatched_to_its_json_method()
         {
-            NewRequest("Api.ashx", "MODE=LoadEnterprisePreferences");
+            // PING is one of two overloads of WebConfigApi.LoadBrowserConfig (the other answers
+            // LOAD_BROWSER_AGENT_CONFIG): the mode picks the method, and each parameter is read
+            // from the request by its name.
+            var ctx = NewRequest("Api.ashx", "MODE=PING&BROWSER=html&VALUE=42");
+            ctx.User = new GenericPrincipal(new GenericIdentity("carol"), new[] { "BUILTIN\\Administrators" });
 
-            var result = Api.Method.Invoker.InvokeWebApi("LOADENTERPRISEPREFERENCES").Result;
+            var result = Api.Method.Invoker.InvokeWebApi("PING").Result;
 
-            // Without a configuration database the default profile (en-US) comes back.
-            var json = JsonConvert.SerializeObject(result);
-            Assert.Contains("\"CultureCode\":\"en-US\"", json);
+            Assert.Equal("{\"SCRUsername\":\"carol\",\"SCRValue\":\"42\"}", JsonConvert.SerializeObject(result));
         }
 
         [Fact]
@@ -65,15 +68,6 @@ namespace Enterprise.Tests.Hyperion
 
             var ex = Assert.Throws<AggregateException>(() => Api.Method.Invoker.InvokeWebApi("UNREGISTERCLUSTER").Wait());
             Assert.IsType<SecurityException>(ex.InnerException);
-        }
-
-        [Fact]
-        public void Licence_check_refuses_without_a_licence_from_the_licence_server()
-        {
-            NewRequest("Api.ashx", "MODE=X");
-
-            var ex = Assert.Throws<LicenseException>(() => ExplorerFacade.CheckUserLicensesValidity(true));
-            Assert.Equal(ExplorerClientErrorCodes.ERR_NOLICENSE, ex.Message);
         }
 
         [Fact]

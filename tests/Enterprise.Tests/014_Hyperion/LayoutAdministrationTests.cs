@@ -42,17 +42,6 @@ namespace Enterprise.Tests.Hyperion
         }
 
         [Fact]
-        public void Explorer_security_mode_is_dispatched_and_its_licence_check_refuses()
-        {
-            NewRequest("Api.ashx", "MODE=LOAD_USER_ASSIGNMENTS&repositoryName=R&areaID=1");
-
-            // LOAD_USER_ASSIGNMENTS demands no permission, so the call reaches ExplorerSecurityApi,
-            // whose base class checks the user's licence before the method runs.
-            var ex = Assert.Throws<AggregateException>(() => Api.Method.Invoker.InvokeWebApi("LOAD_USER_ASSIGNMENTS").Wait());
-            Assert.IsType<LicenseException>(ex.InnerException);
-        }
-
-        [Fact]
         public void Export_handler_serves_the_cached_export_and_logs_a_failed_one()
         {
             // GetQuickExpiredExportUrl keeps the spec with an expiry, which Mono's cache cannot

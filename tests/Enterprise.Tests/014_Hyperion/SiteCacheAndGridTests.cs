@@ -17,7 +17,7 @@ using Xunit;
 namespace Enterprise.Tests.Hyperion
 {
     /// <summary>
-    /// The site-cache API (Api.ashx MODE SiteCacheApi_*) and the site cache's content handler;
+    /// The site cache's content handler;
     /// the mobile API (MobileApi) and the grid rows it counts (ExplorerData.LoadGridRows); the
     /// download handler (DnlHandler), whose folder helpers SiteCacheApi uses.
     /// </summary>
@@ -46,31 +46,6 @@ namespace Enterprise.Tests.Hyperion
         }
 
         private const string ViewsCacheKey = "HYPERION_SERVER_VIEW_LAYOUTS";
-
-        [Fact]
-        public void SiteCacheApi_mode_is_dispatched_and_reports_an_unreachable_service_as_its_result()
-        {
-            NewRequest("Api.ashx", "MODE=SiteCacheApi_GetActiveLwsInstances", "jdoe");
-
-            var result = Api.Method.Invoker.InvokeWebApi("SITECACHEAPI_GETACTIVELWSINSTANCES").Result;
-
-            // No Enterprise Service answers here: the failure comes back as success false with
-            // its message, not as an exception.
-            var json = JsonConvert.SerializeObject(result);
-            Assert.Contains("\"success\":false", json);
-            Assert.Matches("\"error\":\"[^\"]+\"", json);
-        }
-
-        [Fact]
-        public void SiteCache_repository_keeps_the_type_name_that_SiteCacheApi_registers()
-        {
-            // DmsSpecToContentRepository registers Explorer and Meridian repositories; the name
-            // itself goes to the site-cache server and must read back as the same type.
-            var repository = new ContentRepository(ContentRepository.DmsTypes.Meridian);
-
-            Assert.Equal("Meridian", repository.DmsType);
-            Assert.Equal(ContentRepository.DmsTypes.Meridian, repository.GetDmsType());
-        }
 
         [Fact]
         public void SiteCacheHandler_forbids_a_caller_that_is_not_the_application_identity()

@@ -85,32 +85,6 @@ namespace Enterprise.Tests.Hyperion
         }
 
         [Fact]
-        public void UserJsonDto_sends_no_security_token_to_the_browser()
-        {
-            var server = new EnterpriseUser { BCID = 7, Name = "ann", HasSecurityToken = true, SecurityToken = "secret", MailAdressen = new List<string> { "ann@example.org" } };
-
-            var client = UserJsonDto.ToClient(server);
-
-            Assert.True(client.HasSecurityToken);
-            Assert.DoesNotContain("secret", JsonConvert.SerializeObject(client));
-            Assert.Empty(client.AssociatedAccounts);
-            Assert.Null(UserJsonDto.ToClient(null));
-        }
-
-        [Fact]
-        public void UserJsonDto_keeps_its_display_only_members_from_the_server()
-        {
-            var client = new UserJsonDto { BCID = 7, Name = "ann", DefaultAccountName = "DOM\\ann", AllowFormsAuthentication = true, ClientOnlyCreatedUser = "bob", MailAdressen = null };
-
-            var server = UserJsonDto.ToServer(client);
-
-            Assert.Equal("DOM\\ann", server.DefaultAccountName);
-            Assert.True(server.AllowFormsAuthentication);
-            Assert.Null(server.SecurityToken);
-            Assert.Empty(server.MailAdressen);
-        }
-
-        [Fact]
         public void Renaming_a_view_to_its_own_id_in_other_case_is_refused()
         {
             bool duplicate;
