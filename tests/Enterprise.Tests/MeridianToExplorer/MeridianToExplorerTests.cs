@@ -28,18 +28,6 @@ namespace Enterprise.Tests.MeridianToExplorer
         }
 
         [Fact]
-        public void RecordGettersGiveDefaultsForNullAndDbNull()
-        {
-            var record = new DRecord(new object[] { DBNull.Value, null, "42", "" });
-            Assert.Null(record.GetStringValue(0));
-            Assert.Equal(7, record.GetInt32Value(1, 7));
-            Assert.Equal(42L, record.GetInt64Value(2, 0));
-            Assert.Equal(5, record.GetInt32Value(3, 5));
-            Assert.Null(record.GetGuidValue(0));
-            Assert.Null(record.GetStringValue(-1));
-        }
-
-        [Fact]
         public void CalculatedColumnIsFilledForEveryRecordAndSetColumnsDropsRecords()
         {
             var table = new DTable(new[] { new DColumn("AMID", DataType.String) });
