@@ -3,7 +3,9 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using FenveTor.EnterpriseService.Data;
+using Polly;
 using Polly.CircuitBreaker;
+using Polly.Wrap;
 using Xunit;
 
 namespace Enterprise.Tests.EnterpriseServiceData
@@ -45,6 +47,10 @@ namespace Enterprise.Tests.EnterpriseServiceData
                 Assert.Throws<SqlException>(() => policy.Execute(() => { runs++; throw SqlError(40501); }));
             Assert.Throws<BrokenCircuitException>(() => policy.Execute(() => { runs++; }));
             Assert.Equal(8, runs);
+
+            // The breakers are process-wide: close them again for the tests that follow.
+            foreach (var breaker in ((IPolicyWrap)policy).GetPolicies<ICircuitBreakerPolicy>())
+                breaker.Reset();
         }
     }
 }

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Reflection;
 using System.Web.Http;
+using System.Web.Http.Dispatcher;
 using Autofac;
 using Autofac.Integration.WebApi;
 using IXMEFEN.MeridianEdm.Domain.Facades;
@@ -30,8 +33,16 @@ namespace Enterprise.Tests.EdmWebApi
             WebApiConfig.Register(config);
             var scope = AutofacConfig.Configure().BeginLifetimeScope(outside);
             config.DependencyResolver = new AutofacWebApiDependencyResolver(scope);
+            config.Services.Replace(typeof(IAssembliesResolver), new WebBinAssemblies());
             config.EnsureInitialized();
             return new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://127.0.0.1/") };
+        }
+
+        /// <summary>The assemblies of the web bin: the project leaves the task scheduler library out of it.</summary>
+        private class WebBinAssemblies : DefaultAssembliesResolver
+        {
+            public override ICollection<Assembly> GetAssemblies() =>
+                base.GetAssemblies().Where(a => a.GetName().Name != "Microsoft.Win32.TaskScheduler").ToList();
         }
 
         [Fact]
