@@ -118,11 +118,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("GetWorklistFromMainArea");
         }
 
-        public bool HasPrivilege(string userName, ref object enclosureIDObj, ref object privilegeIDObj, ref object privilegeNameObj, ref object privilegeNameListObj, int p6)
-        {
-            throw State.NotKept("HasPrivilege");
-        }
-
         public object ImportDocument(IAMFolder p1, AMDocumentType p2, DWF_STATES p3, AMDocumentTemplate p4)
         {
             throw State.NotKept("ImportDocument");

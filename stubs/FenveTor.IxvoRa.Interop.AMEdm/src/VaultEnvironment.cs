@@ -300,11 +300,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<object>("SearchPropertyDefCollection"); }
         }
 
-        public void SetUserRolePrivileges(ref object roleNameOrIDAsObject, ref object privilegeNamesToDeleteAsObject, ref object privilegeNamesToAddAsObject, int p4)
-        {
-            throw State.NotKept("SetUserRolePrivileges");
-        }
-
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection StoredPropertyDefCollections
         {
             get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection>("StoredPropertyDefCollections"); }

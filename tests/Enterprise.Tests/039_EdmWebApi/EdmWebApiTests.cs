@@ -27,7 +27,7 @@ namespace Enterprise.Tests.EdmWebApi
     /// with the application's container (AutofacConfig); only the outside systems (vault servers,
     /// Explorer, directory) are replaced in a child scope.
     /// </summary>
-    public class EdmWebApiTests
+    public partial class EdmWebApiTests
     {
         private static HttpClient CreateClient(Action<ContainerBuilder> outside)
         {
