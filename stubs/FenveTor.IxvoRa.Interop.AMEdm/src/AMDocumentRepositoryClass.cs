@@ -78,16 +78,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("GetDistinctValues");
         }
 
-        public string GetDocumentIDWithGlobalID(string globalID)
-        {
-            throw State.NotKept("GetDocumentIDWithGlobalID");
-        }
-
-        public string GetFSObjectIDWithVersionID(string versionID)
-        {
-            throw State.NotKept("GetFSObjectIDWithVersionID");
-        }
-
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableView GetNavigationItems(AMNavigationView p1, ref object objNavigationPath, object p3, int p4)
         {
             throw State.NotKept("GetNavigationItems");

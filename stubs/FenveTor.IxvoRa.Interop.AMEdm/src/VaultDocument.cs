@@ -7,11 +7,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     {
         private readonly StandInState State = new StandInState("VaultDocument");
 
-        public object ContentStorage
-        {
-            get { return State.Get<object>("ContentStorage"); }
-        }
-
         public object GetStream(object renditionStorage, int p2)
         {
             throw State.NotKept("GetStream");
@@ -62,11 +57,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("CopyEx");
         }
 
-        public string CreateGlobalID()
-        {
-            throw State.NotKept("CreateGlobalID");
-        }
-
         public void DeleteOutGoingDocRefWithID(string docRefID)
         {
             throw State.NotKept("DeleteOutGoingDocRefWithID");
@@ -110,12 +100,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetReferencedDocuments(IAMDocRefType4 p1, bool recursive, int p3, bool incoming)
         {
             throw State.NotKept("GetReferencedDocuments");
-        }
-
-        public string GlobalID
-        {
-            get { return State.Get<string>("GlobalID"); }
-            set { State.Set("GlobalID", value); }
         }
 
         public bool HasRedlines
@@ -211,26 +195,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<bool>("CanEditRenditionRedlines"); }
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.AMStorage RedlineStorage
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.AMStorage>("RedlineStorage"); }
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.AMStorage RenditionRedlinesStorage
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.AMStorage>("RenditionRedlinesStorage"); }
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.AMStorage RenditionStorage
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.AMStorage>("RenditionStorage"); }
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.AMStorage ThumbnailStorage
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.AMStorage>("ThumbnailStorage"); }
-        }
-
         public string GetStreamInfo(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool relativePath, bool p3, ref bool streamExists, bool p5, ref int streamSizeLSW, ref int streamSizeMSW)
         {
             throw State.NotKept("GetStreamInfo");
@@ -272,12 +236,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         {
             get { return State.Get<string>("ImportedFrom"); }
             set { State.Set("ImportedFrom", value); }
-        }
-
-        public int Size
-        {
-            get { return State.Get<int>("Size"); }
-            set { State.Set("Size", value); }
         }
 
         public void BeginDraftVersionWithComment(string message, out string nextVersionNumber)
@@ -413,11 +371,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public int VersionCount
         {
             get { return State.Get<int>("VersionCount"); }
-        }
-
-        public string VersionID
-        {
-            get { return State.Get<string>("VersionID"); }
         }
 
         public string VersionName

@@ -86,9 +86,9 @@ namespace FenveTor.IxvoRa.Interop.ICImport
         }
 
         /// <summary>
-        /// Renames the document and saves the properties, given as { names[], values[] }. The
-        /// in-memory vault keeps no content streams or title blocks, so the content files and
-        /// readTitleBlock are not applied.
+        /// Renames the document, saves the properties, given as { names[], values[] }, and stores
+        /// the source and rendition content files as the document's content and rendition streams.
+        /// The in-memory vault keeps no title blocks, so readTitleBlock is not applied.
         /// </summary>
         public void UpdateDocument(object underlyingObject, string documentTypeName, string documentName, string revisionNumber, object properties, string sourceContentFile, string renditionContentFile, bool readTitleBlock)
         {
@@ -103,6 +103,26 @@ namespace FenveTor.IxvoRa.Interop.ICImport
                 object values = namesAndValues[1];
                 Repository.SavePropertyValuesEx(underlyingObject, ref names, 0, ref values);
             }
+            storeFile(underlyingObject, ((AMDocument)underlyingObject).ContentStorage, sourceContentFile);
+            storeFile(underlyingObject, ((IAMDocument14)underlyingObject).RenditionStorage, renditionContentFile);
+        }
+
+        /// <summary>Writes a file into a storage of the document as a new version of that storage.</summary>
+        private static void storeFile(object document, object storage, string file)
+        {
+            if (string.IsNullOrEmpty(file))
+            {
+                return;
+            }
+            byte[] content = System.IO.File.ReadAllBytes(file);
+            var holder = ((FenveTor.IxvoRa.Interop.AMOm.IPersistAMObject)document).AMObject;
+            var amStorage = (FenveTor.IxvoRa.Interop.AMOm.AMStorage)storage;
+            System.Guid iid = new System.Guid("0000000C-0000-0000-C000-000000000046");
+            holder.BeginNewStorageVersion(amStorage);
+            var stream = (System.Runtime.InteropServices.ComTypes.IStream)holder.GetStream(amStorage, 0x1002, ref iid);
+            stream.Write(content, content.Length, System.IntPtr.Zero);
+            stream.Commit(0);
+            holder.EndNewStorageVersion(amStorage, 0);
         }
 
         public void ValidatePropertyValidationRules(object propertiesMapped, object propertiesToBeValidated)

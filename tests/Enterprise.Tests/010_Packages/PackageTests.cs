@@ -94,7 +94,7 @@ namespace Enterprise.Tests.Packages
 
         /// <summary>
         /// Imports a package row as a new document into the stand-in vault, with its content from
-        /// the package's content folder.
+        /// the package's content folder, which the document then holds.
         /// </summary>
         [Fact]
         public void ImportRevisionCreatesDocumentInVault()
@@ -121,6 +121,8 @@ namespace Enterprise.Tests.Packages
             {
                 var document = repository.GetFSObject(id);
                 Assert.Equal("\\Package P1\\A-100.txt", document.Path);
+                // The content file "pump" is the document's content.
+                Assert.Equal(4, document.Size);
             }
         }
     }
