@@ -354,11 +354,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<string>("AssociatedExplorerRepositoryName"); }
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleQuery(IAMSearchQuery theSearchQuery, ref object attribNames, int sortOn, object scope)
-        {
-            throw State.NotKept("ExecuteSimpleQuery");
-        }
-
         public object GetDistinctValues2(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, bool useEffectivity, int p3)
         {
             throw State.NotKept("GetDistinctValues2");

@@ -7,11 +7,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     {
         private readonly StandInState State = new StandInState("VaultEnvironment");
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllDocumentProperties
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection>("AllDocumentProperties"); }
-        }
-
         public void ApplyTmpFieldPathDefinition()
         {
             throw State.NotKept("ApplyTmpFieldPathDefinition");

@@ -212,11 +212,16 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public object NewSearchQuery()
         {
             VaultStore openStore = Store;
-            return VaultObjectHandler.Create(new VaultObjectHandler(), @"IAMSearchQuery\d*", "AMSearchQuery");
+            return VaultObjectHandler.Create(new VaultObjectHandler(), @"IAMSearchQuery\d*", "AMSearchQuery", "IAMFilterChangedDocuments");
         }
 
         /// <summary>The documents whose display name matches the query's wildcard (* and ?), by name.</summary>
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery(IAMSearchQuery searchQuery, object propertyDefs, int sortOn, object scope)
+        {
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultCollection.Create(matchingDocuments(searchQuery));
+        }
+
+        private System.Collections.Generic.List<IAMFSObject> matchingDocuments(IAMSearchQuery searchQuery)
         {
             string wildcard = searchQuery == null ? null : searchQuery.DisplayNameWildCard;
             var pattern = string.IsNullOrEmpty(wildcard) ? null : new System.Text.RegularExpressions.Regex(
@@ -224,7 +229,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             var found = Store.Documents().FindAll(d => pattern == null || pattern.IsMatch(d.DisplayName ?? string.Empty));
             found.Sort((a, b) => string.Compare(a.DisplayName, b.DisplayName, StringComparison.OrdinalIgnoreCase));
-            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultCollection.Create(found);
+            return found;
         }
 
         private static object[] asArray(object value)

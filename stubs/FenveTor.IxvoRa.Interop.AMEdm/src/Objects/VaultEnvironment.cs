@@ -10,5 +10,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         {
             _store = store;
         }
+
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllDocumentProperties
+        {
+            get { return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultPropertySets.AllDefinitions(_store); }
+        }
     }
 }

@@ -57,11 +57,33 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         private object SetAt(int index)
         {
+            return HandlerAt(index).Self;
+        }
+
+        private VaultPropertySet HandlerAt(int index)
+        {
             var set = _sets[index];
             var handler = new VaultPropertySet(set.Value);
             handler["Name"] = set.Key;
             handler["ID"] = IDOf(set.Key);
-            return VaultObjectHandler.Create(handler, @"IAMPropertySet\d*", "AMPropertySet");
+            handler.Self = VaultObjectHandler.Create(handler, @"IAMPropertySet\d*", "AMPropertySet");
+            return handler;
+        }
+
+        /// <summary>The definitions of every property set of the vault (IAMTableViewROCollection), indexed from 0 or by "Set.Name".</summary>
+        public static object AllDefinitions(VaultStore store)
+        {
+            var sets = new VaultPropertySets(store);
+            var definitions = new VaultPropertyDefs();
+            for (int i = 0; i < sets._sets.Count; i++)
+            {
+                VaultPropertySet set = sets.HandlerAt(i);
+                foreach (string name in sets._sets[i].Value)
+                {
+                    definitions.Add(sets._sets[i].Key + "." + name, set.GetPropertyDefWithName(name));
+                }
+            }
+            return VaultObjectHandler.Create(definitions, @"IAMTableViewROCollection\d*", "AMTableViewROCollection");
         }
 
         public int Count()
@@ -96,6 +118,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     {
         private readonly List<string> _names;
 
+        /// <summary>The set object that the handler serves.</summary>
+        public object Self;
+
         public VaultPropertySet(List<string> names)
         {
             _names = names;
@@ -110,7 +135,40 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             handler["Name"] = found;
             handler["DisplayName"] = found;
             handler["ID"] = "{PD-" + (this["Name"] + "." + found).ToUpperInvariant() + "}";
+            handler["PropertySet"] = Self;
             return VaultObjectHandler.Create(handler, @"DAMPropertyDef\d*", "AMPropertyDef", @"IAMPropertyDef\d*");
+        }
+    }
+
+    /// <summary>A read-only collection of property definitions, indexed from 0 or by full name.</summary>
+    internal sealed class VaultPropertyDefs : VaultObjectHandler
+    {
+        private readonly List<KeyValuePair<string, object>> _definitions = new List<KeyValuePair<string, object>>();
+
+        public void Add(string fullName, object definition)
+        {
+            _definitions.Add(new KeyValuePair<string, object>(fullName, definition));
+        }
+
+        public int Count()
+        {
+            return _definitions.Count;
+        }
+
+        public int get_Index(ref object Key)
+        {
+            if (Key is int)
+                return (int)Key >= 0 && (int)Key < _definitions.Count ? (int)Key : -1;
+            string name = Convert.ToString(Key);
+            return _definitions.FindIndex(d => string.Equals(d.Key, name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public object Item(ref object Key)
+        {
+            int index = get_Index(ref Key);
+            if (index < 0)
+                throw VaultStore.NotFound(Convert.ToString(Key));
+            return _definitions[index].Value;
         }
     }
 }
