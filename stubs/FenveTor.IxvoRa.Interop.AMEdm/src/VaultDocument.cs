@@ -117,11 +117,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("IncomingDocuments");
         }
 
-        public object LoadProperties(string propertySetName)
-        {
-            throw State.NotKept("LoadProperties");
-        }
-
         public string LockID
         {
             get { return State.Get<string>("LockID"); }

@@ -23,6 +23,7 @@ namespace Enterprise.Tests.Meridian
 
                 repository.SavePropertyValue(document, "Custom.Title", "Feed pump");
                 Assert.Equal("Feed pump", repository.LoadPropertyValue(document, "Custom.Title"));
+                Assert.Equal("Feed pump", document.LoadProperties("Custom")["Title"].Value);
 
                 BCSearchQuery query = repository.NewSearchQuery();
                 query.DisplayNameWildCard = "Pump P-1*";
@@ -45,6 +46,12 @@ namespace Enterprise.Tests.Meridian
             using (var licenseServer = new BCLicenseServer())
             {
                 var refused = Assert.Throws<MeridianException>(() => licenseServer.ClaimLicense("M--SCS", "DOMAIN", "user"));
+                Assert.IsType<COMException>(refused.InnerException);
+            }
+            // The licence server the vault server names refuses too.
+            using (var server = new BCServer("127.0.0.1"))
+            {
+                var refused = Assert.Throws<MeridianException>(() => server.LicenseServer.ClaimLicense("M--SCS", "DOMAIN", "user"));
                 Assert.IsType<COMException>(refused.InnerException);
             }
         }

@@ -30,6 +30,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             return VaultObjectHandler.Create(server, @"IAMServer\d*", "DAMServer");
         }
 
+        /// <summary>The licence server the vault server uses: the stand-in, which refuses every claim.</summary>
+        public object get_LicenseServer()
+        {
+            return new FenveTor.IxvoRa.Interop.AMLicense.AMLicenseServerClass();
+        }
+
         public object get_InstalledDataStores()
         {
             return new object[] { DataStoreName };
