@@ -10,8 +10,8 @@ using Nebula.StreamService.Client;
 namespace Nebula
 {
     /// <summary>
-    /// Streams of an item live in LocalFolderPath\&lt;datastore&gt;\&lt;item id&gt;\&lt;stream name&gt;; blobs in
-    /// LocalFolderPath\blobs. Updates, deletions and copies are held until Commit and dropped on
+    /// Streams of an item live in LocalFolderPath\&lt;datastore&gt;\&lt;item id&gt;\&lt;stream name&gt;; the blob
+    /// of a stream is that file, named &lt;datastore&gt;/&lt;item id&gt;/&lt;stream name&gt;. Updates, deletions and copies are held until Commit and dropped on
     /// Rollback. Read-only files handed out are copies, so the stored streams stay untouched.
     /// </summary>
     [ComVisible(true)]
@@ -68,7 +68,7 @@ namespace Nebula
 
         public string GetReadOnlyFileForBlob(string blobName, long size)
         {
-            string source = Path.Combine(LocalFolderPath, "blobs", blobName.Replace('/', Path.DirectorySeparatorChar).Replace('\\', Path.DirectorySeparatorChar));
+            string source = Path.Combine(LocalFolderPath, blobName.Replace('/', Path.DirectorySeparatorChar).Replace('\\', Path.DirectorySeparatorChar));
             if (!File.Exists(source))
             {
                 throw new FileNotFoundException(string.Format("No blob {0}.", blobName), source);

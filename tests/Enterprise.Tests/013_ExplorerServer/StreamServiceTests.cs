@@ -35,10 +35,14 @@ namespace Enterprise.Tests.ExplorerServer
         [Fact]
         public void ExplorerServerReadsBlobsThroughTheStreamServer()
         {
-            string blobs = Path.Combine(Path.GetTempPath(), "Nebula.AzureStreamService", "blobs");
-            Directory.CreateDirectory(blobs);
-            string name = Guid.NewGuid().ToString("N");
-            File.WriteAllText(Path.Combine(blobs, name), "rendition");
+            var service = AzureStreamServiceProxy.Create();
+            service.OpenConnection("Vault");
+            Guid item = Guid.NewGuid();
+            string source = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            File.WriteAllText(source, "rendition");
+            service.UpdateStream(item, "rendition", source, true);
+            service.Commit();
+            string name = service.GetStreamBlobName(item, "rendition");
 
             string file = AzureStreamServiceProxyHelper.GetReadOnlyFileForBlob(name, 9);
 
