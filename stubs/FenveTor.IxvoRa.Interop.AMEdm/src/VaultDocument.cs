@@ -190,26 +190,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<bool>("CanEditRenditionRedlines"); }
         }
 
-        public string GetStreamInfo(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool relativePath, bool p3, ref bool streamExists, bool p5, ref int streamSizeLSW, ref int streamSizeMSW)
-        {
-            throw State.NotKept("GetStreamInfo");
-        }
-
-        public string GetStreamPath(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool relativePath)
-        {
-            throw State.NotKept("GetStreamPath");
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
-        {
-            throw State.NotKept("IncomingDocRefsEx");
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
-        {
-            throw State.NotKept("OutgoingDocRefsEx");
-        }
-
         public bool Archive
         {
             get { return State.Get<bool>("Archive"); }

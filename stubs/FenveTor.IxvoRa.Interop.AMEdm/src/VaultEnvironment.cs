@@ -250,11 +250,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("NewReport");
         }
 
-        public object NewStoredPropertyDefCollection(string name)
-        {
-            throw State.NotKept("NewStoredPropertyDefCollection");
-        }
-
         public object NewStoredSearchQuery(string name)
         {
             throw State.NotKept("NewStoredSearchQuery");
@@ -293,11 +288,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public object SearchPropertyDefCollection
         {
             get { return State.Get<object>("SearchPropertyDefCollection"); }
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection StoredPropertyDefCollections
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection>("StoredPropertyDefCollections"); }
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection StoredSearchQueries

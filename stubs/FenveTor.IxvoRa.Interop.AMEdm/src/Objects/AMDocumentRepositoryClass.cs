@@ -2,6 +2,7 @@
 namespace FenveTor.IxvoRa.Interop.AMEdm
 {
     using System;
+    using System.Linq;
 
     /// <summary>
     /// A session on a vault of the in-memory server: opening it makes the vault on first use; its
@@ -190,10 +191,18 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             }
         }
 
-        /// <summary>Reads property values of an object of the vault; a property never saved reads as null.</summary>
+        /// <summary>
+        /// Reads property values of an object of the vault (of a document, its own ones too); a
+        /// property never saved reads as null.
+        /// </summary>
         public object LoadPropertyValuesEx(object underlyingObject, ref object propIDsOrNames, int p3)
         {
             object[] names = asArray(propIDsOrNames);
+            var document = Store.Find(((IAMFSObject)underlyingObject).ID) as VaultDocument;
+            if (document != null)
+            {
+                return names.Select(n => document.Value(Convert.ToString(n))).ToArray();
+            }
             var stored = Store.PropertyValues(((IAMFSObject)underlyingObject).ID);
             object[] values = new object[names.Length];
             lock (stored)
@@ -232,7 +241,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             return found;
         }
 
-        private static object[] asArray(object value)
+        internal static object[] asArray(object value)
         {
             Array array = value as Array;
             if (array == null)

@@ -17,28 +17,60 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             if (since.Kind == DateTimeKind.Utc) since = since.ToLocalTime();
             var documents = matchingDocuments(theSearchQuery).FindAll(d => d.Modified >= since);
             string[] names = asArray(attribNames).Select(Convert.ToString).Where(n => n != "AMID" && n != "CLSID").ToArray();
-            var rows = documents.Select(d => (object)new object[] { d.ID, "AMDocument" }.Concat(names.Select(n => DocumentValue((VaultDocument)d, n))).ToArray()).ToList();
+            var rows = documents.Select(d => (object)new object[] { d.ID, "AMDocument" }.Concat(names.Select(n => ((VaultDocument)d).Value(n))).ToArray()).ToList();
             return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultFolderQueryResult.Create(documents, rows, names.Length + 2);
         }
+    }
 
-        private object DocumentValue(VaultDocument document, string name)
+    internal partial class VaultDocument : IAMVersionable9
+    {
+        /// <summary>The value of a property of the document, by full name; a property never saved is null.</summary>
+        internal object Value(string name)
         {
             switch (name)
             {
-                case "CommonPropertySet._INTERNALNAME": return document.Name;
-                case "CommonPropertySet._DISPLAYNAME": return document.DisplayName;
-                case "AMDocumentPropertySet._GLOBALID": return document.GlobalID;
-                case "AMFSObjectPropertySet._MODIFIED": return document.Modified;
-                case "AMFSObjectPropertySet._CREATED": return document.Created;
-                case "AMFSObjectPropertySet._CREATEDBY": return document.CreatedBy;
-                case "AMFSObjectPropertySet._SIZE": return document.Size;
+                case "CommonPropertySet._INTERNALNAME": return Name;
+                case "CommonPropertySet._DISPLAYNAME": return DisplayName;
+                case "AMDocumentPropertySet._GLOBALID": return GlobalID;
+                case "AMFSObjectPropertySet._MODIFIED": return Modified;
+                case "AMFSObjectPropertySet._CREATED": return Created;
+                case "AMFSObjectPropertySet._CREATEDBY": return CreatedBy;
+                case "AMFSObjectPropertySet._MODIFIEDBY": return ModifiedBy;
+                case "AMDocumentPropertySet.*class%.CommonPropertySet._INTERNALNAME": return ((IAMDocumentType6)(_documentType ?? _store.DefaultDocumentType)).Name;
+                case "AMFSObjectPropertySet._SIZE": return Size;
             }
-            var stored = Store.PropertyValues(document.ID);
+            var stored = _store.PropertyValues(_id);
             lock (stored)
             {
                 object value;
                 return stored.TryGetValue(name, out value) ? value : null;
             }
+        }
+
+        /// <summary>The references to the document: none, as the in-memory vault makes no references (NewDocRef is not kept).</summary>
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
+        {
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultFolderQueryResult.Create(new System.Collections.Generic.List<IAMFSObject>(), new System.Collections.Generic.List<object>(), 0);
+        }
+
+        /// <summary>The references from the document: none, as the in-memory vault makes no references.</summary>
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
+        {
+            return IncomingDocRefsEx(p1, recursive, ref varAddAttributeNames);
+        }
+
+        /// <summary>
+        /// The versions of the document (the in-memory vault keeps one), each row ID, class,
+        /// internal name, display name, then the values of the given definitions.
+        /// </summary>
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection get_VersionsEx2(ref object PropertyDefs, int Flags)
+        {
+            var names = PropertyDefs is FenveTor.IxvoRa.Interop.AMOm.IAMTableView definitions
+                ? ((object[])definitions.GetMultipleRowColumns(0, -1)).Cast<object[]>().Select(d => d[7] + "." + d[2])
+                : AMDocumentRepositoryClass.asArray(PropertyDefs).Select(Convert.ToString);
+            object[] row = new object[] { _id, "AMDocument", Name, DisplayName }.Concat(names.Select(Value)).ToArray();
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultFolderQueryResult.Create(
+                new System.Collections.Generic.List<IAMFSObject> { this }, new System.Collections.Generic.List<object> { row }, row.Length);
         }
     }
 }

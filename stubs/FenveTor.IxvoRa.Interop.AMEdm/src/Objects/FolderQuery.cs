@@ -92,7 +92,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public object GetMultipleRowColumns(int startRow, int numberOfRows)
         {
-            return _rows.Skip(startRow).Take(numberOfRows).ToArray();
+            return _rows.Skip(startRow).Take(numberOfRows < 0 ? _rows.Count : numberOfRows).ToArray();
         }
     }
 }

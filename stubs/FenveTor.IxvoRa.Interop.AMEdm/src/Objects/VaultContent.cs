@@ -58,6 +58,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     internal partial class VaultDocument : AMOm.IPersistAMObject
     {
         private readonly string _versionID = Guid.NewGuid().ToString("B").ToUpperInvariant();
+
+        internal VaultStore Store { get { return _store; } }
         private string _globalID;
 
         public object ContentStorage { get { return new VaultStorage("Content"); } }
@@ -96,6 +98,26 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             return _globalID = Guid.NewGuid().ToString("B").ToUpperInvariant();
         }
 
+        /// <summary>
+        /// Whether the stream of the storage (null: the content) exists, its size, and its name
+        /// "{document ID}\storage", which is the path relative to the vault's streams (the
+        /// in-memory vault has no stream folder, so the full path is the same).
+        /// </summary>
+        public string GetStreamInfo(AMOm.AMStorage p1, bool relativePath, bool p3, ref bool streamExists, bool p5, ref int streamSizeLSW, ref int streamSizeMSW)
+        {
+            string name = p1 == null ? "Content" : ((VaultStorage)p1).Name;
+            byte[] content = _store.ReadStream(_id, name);
+            streamExists = content != null;
+            streamSizeLSW = content == null ? 0 : content.Length;
+            streamSizeMSW = 0;
+            return GetStreamPath(p1, relativePath);
+        }
+
+        public string GetStreamPath(AMOm.AMStorage p1, bool relativePath)
+        {
+            return _id + "\\" + (p1 == null ? "Content" : ((VaultStorage)p1).Name);
+        }
+
         string AMOm.IPersistAMObject.GetClassID()
         {
             return "AMDocument";
@@ -109,7 +131,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         /// <summary>The object holding the document's streams.</summary>
         AMOm.IAMObject AMOm.IPersistAMObject.AMObject
         {
-            get { return (AMOm.IAMObject)VaultObjectHandler.Create(new VaultStreamHolder(_store, _id), @"IAMObject\d*", "DAMObject\\d*", "AMObject"); }
+            get { return (AMOm.IAMObject)VaultObjectHandler.Create(new VaultStreamHolder(this), @"IAMObject\d*", "DAMObject\\d*", "AMObject", "IAMExtendedObject"); }
         }
     }
 
@@ -128,7 +150,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     /// <summary>
     /// The storage object of a document (IAMObject): its streams by storage, a new storage version
-    /// replacing the stream when it ends, or leaving the previous one when it is aborted.
+    /// replacing the stream when it ends, or leaving the previous one when it is aborted; its
+    /// attributes (IAMExtendedObject) are the document's property values.
     /// </summary>
     internal sealed class VaultStreamHolder : VaultObjectHandler
     {
@@ -136,11 +159,20 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         private readonly string _id;
         private readonly Dictionary<string, byte[]> _previous = new Dictionary<string, byte[]>();
 
-        public VaultStreamHolder(VaultStore store, string id)
+        private readonly VaultDocument _document;
+
+        public VaultStreamHolder(VaultDocument document)
         {
-            _store = store;
-            _id = id;
-            this["LongID"] = id;
+            _document = document;
+            _store = document.Store;
+            _id = document.ID;
+            this["LongID"] = _id;
+        }
+
+        /// <summary>An attribute by name; _FTUPDATED (last indexed) is the time the document last changed.</summary>
+        public object GetAttribute(string name)
+        {
+            return name == "_FTUPDATED" ? _document.Modified : _document.Value(name);
         }
 
         public object get_Class()

@@ -7,12 +7,54 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     internal sealed partial class VaultStore
     {
-        /// <summary>The names ("Set.Name") of every property a value was saved for.</summary>
+        /// <summary>
+        /// The properties every vault has (their sets are the vault's own): those of a document that
+        /// the stand-in keeps (VaultDocument.Value), and the document type, rendition format,
+        /// rendition date and workflow status, which it keeps only when a value is saved for them.
+        /// </summary>
+        private static readonly string[] SystemPropertyNames =
+        {
+            "CommonPropertySet._INTERNALNAME", "CommonPropertySet._DISPLAYNAME", "AMDocumentPropertySet._GLOBALID",
+            "AMVersionablePropertySet._VERSIONNUMBER", "AMFSObjectPropertySet._SIZE", "AMFSObjectPropertySet._CREATEDBY",
+            "AMFSObjectPropertySet._CREATED", "AMFSObjectPropertySet._MODIFIEDBY", "AMFSObjectPropertySet._MODIFIED",
+            "AMDocumentPropertySet.*class%.CommonPropertySet._INTERNALNAME", "BCRenditionPropertySet._FORMAT",
+            "AMDocumentWorkFlowPropertySet._STATUS", "AMDocumentPropertySet._RENDITION_UPDATED",
+        };
+
+        /// <summary>
+        /// The kind of value (PROPERTYTYPE_*) of a property: that of the values saved for it, the
+        /// date and number kinds of the vault's own dates and sizes, else text.
+        /// </summary>
+        public int PropertyKind(string fullName)
+        {
+            object value;
+            lock (_propertyValues)
+            {
+                value = _propertyValues.Values.Select(v => { lock (v) return v.TryGetValue(fullName, out var saved) ? saved : null; }).FirstOrDefault(v => v != null);
+            }
+            if (value == null && (fullName.EndsWith("._CREATED") || fullName.EndsWith("._MODIFIED") || fullName.EndsWith("._RENDITION_UPDATED"))) return 8;
+            if (value == null && fullName.EndsWith("._SIZE")) return 3;
+            switch (Convert.GetTypeCode(value))
+            {
+                case TypeCode.Boolean: return 7;
+                case TypeCode.Byte: return 2;
+                case TypeCode.Int16:
+                case TypeCode.Int32: return 3;
+                case TypeCode.Int64: return 4;
+                case TypeCode.Single: return 5;
+                case TypeCode.Double: return 6;
+                case TypeCode.Decimal: return 9;
+                case TypeCode.DateTime: return 8;
+                default: return 1;
+            }
+        }
+
+        /// <summary>The names ("Set.Name") of the vault's own properties and of every property a value was saved for.</summary>
         public List<string> PropertyNames()
         {
             lock (_propertyValues)
             {
-                return _propertyValues.Values.SelectMany(v => { lock (v) return v.Keys.ToList(); })
+                return SystemPropertyNames.Concat(_propertyValues.Values.SelectMany(v => { lock (v) return v.Keys.ToList(); }))
                     .Distinct(StringComparer.OrdinalIgnoreCase).ToList();
             }
         }
@@ -39,6 +81,18 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public static object Create(VaultStore store)
         {
             return VaultObjectHandler.Create(new VaultPropertySets(store), @"IAMTableViewCollection\d*", "AMTableViewCollection", @"IAMTableView\d*");
+        }
+
+        public int get_RowCount()
+        {
+            return _sets.Count;
+        }
+
+        /// <summary>Rows of the sets: ID, class, name, display name.</summary>
+        public object GetMultipleRowColumns(int startRow, int numberOfRows)
+        {
+            return _sets.Skip(startRow).Take(numberOfRows < 0 ? _sets.Count : numberOfRows)
+                .Select(set => (object)new object[] { IDOf(set.Key), "AMPropertySet", set.Key, set.Key }).ToArray();
         }
 
         public static object Find(VaultStore store, string objectID)
@@ -80,10 +134,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
                 VaultPropertySet set = sets.HandlerAt(i);
                 foreach (string name in sets._sets[i].Value)
                 {
-                    definitions.Add(sets._sets[i].Key + "." + name, set.GetPropertyDefWithName(name));
+                    definitions.Add(sets._sets[i].Key, name, set.GetPropertyDefWithName(name), store.PropertyKind(sets._sets[i].Key + "." + name));
                 }
             }
-            return VaultObjectHandler.Create(definitions, @"IAMTableViewROCollection\d*", "AMTableViewROCollection");
+            return VaultObjectHandler.Create(definitions, @"IAMTableViewROCollection\d*", "AMTableViewROCollection", "IAMTableView");
         }
 
         public int Count()
@@ -144,10 +198,23 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     internal sealed class VaultPropertyDefs : VaultObjectHandler
     {
         private readonly List<KeyValuePair<string, object>> _definitions = new List<KeyValuePair<string, object>>();
+        private readonly List<object> _rows = new List<object>();
 
-        public void Add(string fullName, object definition)
+        public void Add(string setName, string name, object definition, int kind)
         {
-            _definitions.Add(new KeyValuePair<string, object>(fullName, definition));
+            _definitions.Add(new KeyValuePair<string, object>(setName + "." + name, definition));
+            _rows.Add(new object[] { "{PD-" + (setName + "." + name).ToUpperInvariant() + "}", "AMPropertyDef", name, name, kind, null, null, setName });
+        }
+
+        public int get_RowCount()
+        {
+            return _rows.Count;
+        }
+
+        /// <summary>Rows of the definitions: ID, class, name, display name, kind of value, two columns kept empty, set name.</summary>
+        public object GetMultipleRowColumns(int startRow, int numberOfRows)
+        {
+            return _rows.Skip(startRow).Take(numberOfRows < 0 ? _rows.Count : numberOfRows).ToArray();
         }
 
         public int Count()

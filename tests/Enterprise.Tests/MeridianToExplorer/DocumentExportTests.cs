@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using FenveTor.EnterpriseService.Contracts.DataContracts;
+using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
+using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
+using FenveTor.IxvoRa.Meridian.Server;
+using FenveTor.MeridianToExplorer.Common;
+using FenveTor.MeridianToExplorer.Common.DataObjects;
+using FenveTor.MeridianToExplorer.Meridian;
+using FenveTor.MeridianToExplorer.Meridian.Readers;
+using FenveTor.MeridianToExplorer.Meridian.Support;
+using Xunit;
+
+namespace Enterprise.Tests.MeridianToExplorer
+{
+    public class DocumentExportTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "m2e-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
+        }
+
+        /// <summary>
+        /// The exporter's document read: the documents changed in the stand-in vault are found by
+        /// its change query, read by the parallel reader through a stored property collection, and
+        /// go to the data file with their names.
+        /// </summary>
+        [Fact]
+        public void DocumentsChangedInVaultAreExportedToDataFile()
+        {
+            var vault = new MeridianSpecification { DataStore = "Meridian", Server = "127.0.0.1" };
+            string documentId;
+            DateTime since;
+            using (var repository = new BCRepository(vault.DataStore, vault.Server))
+            {
+                since = repository.ServerTime.ToUniversalTime().AddSeconds(-1);
+                var folder = repository.Root.NewFolder("Export " + Guid.NewGuid().ToString("N"));
+                var document = folder.NewDocument(null);
+                document.DisplayName = "P-101.dwg";
+                documentId = document.ID;
+                repository.Commit();
+            }
+            var data = new ExplorerSyncData { ExportStartTime = DateTime.UtcNow.Ticks };
+            data.Settings.PublishJobName = "Sync job";
+            // The document has no content; the exporter's setting lets it go without.
+            data.Settings.IgnoreMissingStreams = true;
+            data.Source.MeridianVault = vault;
+            data.Source.MeridianVaultSettings = new VaultRegSettingsData();
+            // The vault's configuration: its one document type, the vault's default.
+            data.Source.Configuration = new MeridianVaultConfiguration { DocumentTypes = new List<DmsMetaDataDefinition> { new DmsMetaDataDefinition("Document") } };
+            data.Settings.Mappings = new List<MetaDataMapCollection> { new MetaDataMapCollection { MapCategory = MetadataCategory.Document }, new MetaDataMapCollection { MapCategory = MetadataCategory.Asset } };
+            CombinedDocumentReader.SetDocumentDataColumns(data, new List<DmsMetaDataDefinition>(), new List<DmsMetaDataDefinition>());
+            MeridianUtils.CreateStoredPropertyDefCollection(vault.DataStore, vault.Server, MeridianExporter.CustomDocumentProperties_StoredPropertyDefCollectionName,
+                DocumentVersionedPropertiesReader.ColumnsReadFromTableView.Select(p => new DmsMetaDataDefinition(p.ColumnName)).ToList());
+
+            List<string> ids;
+            using (var repository = new BCRepository(vault.DataStore, vault.Server))
+            {
+                ids = DocumentReader.GetModifiedDocuments(since, "", repository, 1).ToList();
+            }
+            Assert.Equal(new[] { documentId }, ids);
+            var log = new ParallelDocumentReader(new WorkerInput(data, Guid.NewGuid()) { CustomPropertyNames = new List<string>() }, (a, b, c, d) => { }, new CancellationTokenSource(), 1)
+                .ReadDocuments(ids, data);
+            Assert.Empty(log.GetFailedDocumentIds());
+
+            var table = ExplorerSyncData.LoadFromFile(data.WriteToFile(_folder)).DocumentData.PropertiesPerDocument;
+            var row = Assert.Single(table.DataRecords);
+            Assert.Equal(documentId, row.GetStringValue(table.GetSourcePropertyIndex("AMID")));
+            Assert.Equal("P-101.dwg", row.GetStringValue(table.GetSourcePropertyIndex("CommonPropertySet._DISPLAYNAME")));
+        }
+    }
+}
