@@ -120,16 +120,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("GetGlobalSearchQuery");
         }
 
-        public object GetLookupListWithID(string objectID)
-        {
-            throw State.NotKept("GetLookupListWithID");
-        }
-
-        public object GetLookupListWithName(string name)
-        {
-            throw State.NotKept("GetLookupListWithName");
-        }
-
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetMappedDocumentTypes(string extension)
         {
             throw State.NotKept("GetMappedDocumentTypes");
@@ -195,11 +185,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<System.DateTime>("LastChanged"); }
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection LookupLists
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection>("LookupLists"); }
-        }
-
         public string Name
         {
             get { return State.Get<string>("Name"); }
@@ -228,11 +213,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public object NewGlobalSearchQuery(string name)
         {
             throw State.NotKept("NewGlobalSearchQuery");
-        }
-
-        public object NewLookupList(string name)
-        {
-            throw State.NotKept("NewLookupList");
         }
 
         public object NewNavigationView(string name)

@@ -55,8 +55,11 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public string Name { get; private set; }
     }
 
-    internal partial class VaultDocument : AMOm.IPersistAMObject
+    internal partial class VaultDocument : AMOm.IPersistAMObject, IAMDocument16
     {
+        /// <summary>The ID of the document's model in the cloud viewer, as set on it.</summary>
+        public string ForgeID { get; set; }
+
         private readonly string _versionID = Guid.NewGuid().ToString("B").ToUpperInvariant();
 
         internal VaultStore Store { get { return _store; } }

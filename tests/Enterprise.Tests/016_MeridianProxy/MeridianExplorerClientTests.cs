@@ -1,0 +1,28 @@
+using FenveTor.EnterpriseService.Contracts.DataContracts;
+using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
+using FenveTor.IxvoRa.Meridian.Server;
+using FenveTor.MeridianProxy.Explorer;
+using Xunit;
+
+namespace Enterprise.Tests.MeridianProxy
+{
+    public class MeridianExplorerClientTests
+    {
+        /// <summary>The web viewer finds the cloud model of a document by its version's ID alone.</summary>
+        [Fact]
+        public void ForgeIdOfADocumentIsFoundByItsVersion()
+        {
+            var context = new MeridianClientContext { Vault = new MeridianSpecification { DataStore = "Meridian", Server = "" } };
+            string version;
+            using (var repository = new BCRepository("Meridian", ""))
+            {
+                var document = repository.Root.NewFolder("Forge").NewDocument(null);
+                document.ForgeID = "urn:model-1";
+                version = document.Versionable.VersionID;
+                repository.Commit();
+            }
+
+            Assert.Equal("urn:model-1", new MeridianExplorerClient().GetForgeID(context, null, version));
+        }
+    }
+}
