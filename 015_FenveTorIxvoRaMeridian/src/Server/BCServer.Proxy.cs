@@ -29,10 +29,10 @@ namespace FenveTor.IxvoRa.Meridian.Server
             return CreateServiceProvider((BCServiceProviderType)serviceProviderType);
         }
 
-        /// <summary>A service provider on this repository, holding the services of the given kind.</summary>
+        /// <summary>The repository's service provider of the given kind (client and server, or server only).</summary>
         public BCServiceProvider CreateServiceProvider(BCServiceProviderType serviceProviderType)
         {
-            return new BCServiceProvider(this);
+            return new BCServiceProvider((FenveTor.IxvoRa.Interop.AMUI.DAMServiceProvider)LateBound.Call(TheRepository, "CreateServiceProvider", (int)serviceProviderType));
         }
     }
 

@@ -113,7 +113,17 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
                 .SelectMany(a => a.GetExportedTypes())
                 .Where(t => t.IsInterface && patterns.Any(p => Regex.IsMatch(t.Name, "^(" + p + ")$")))
                 .ToArray();
-            string key = string.Join(";", patterns);
+            return Create(handler, string.Join(";", patterns), interfaces);
+        }
+
+        /// <summary>An object implementing the given interfaces (of another type library), each member forwarding to the handler.</summary>
+        public static object Create(VaultObjectHandler handler, params Type[] interfaces)
+        {
+            return Create(handler, string.Join(";", interfaces.Select(i => i.AssemblyQualifiedName)), interfaces);
+        }
+
+        private static object Create(VaultObjectHandler handler, string key, Type[] interfaces)
+        {
             Type type;
             lock (Types)
             {
