@@ -4,6 +4,11 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     using System;
     using System.Collections.Generic;
 
+    public partial interface IAMDocumentRepository14
+    {
+        object CreateServiceProvider(int serviceProviderType);
+    }
+
     public partial class AMDocumentRepositoryClass
     {
         /// <summary>
