@@ -21,7 +21,7 @@ namespace Enterprise.Tests.MeridianProxy
         {
             using (var repository = new BCRepository("Meridian", ""))
             {
-                var document = repository.Root.NewFolder("Viewer").NewDocument(null);
+                var document = repository.Root.NewFolder("Viewer " + System.Guid.NewGuid().ToString("N")).NewDocument(null);
                 repository.Commit();
                 return document.Versionable.VersionID;
             }
