@@ -16,7 +16,7 @@ namespace Enterprise.Tests.MeridianProxy
             string version;
             using (var repository = new BCRepository("Meridian", ""))
             {
-                var document = repository.Root.NewFolder("Forge").NewDocument(null);
+                var document = repository.Root.NewFolder("Forge " + System.Guid.NewGuid().ToString("N")).NewDocument(null);
                 document.ForgeID = "urn:model-1";
                 version = document.Versionable.VersionID;
                 repository.Commit();
