@@ -116,6 +116,9 @@ namespace Enterprise.Tests.DmsMeridian
 
             var refused = Assert.Throws<ApplicationException>(() => portal.GetDocument(vault, "{00000000-0000-0000-0000-000000000000}", new List<string>()));
             Assert.Contains("No license available", refused.Message);
+            // The document list is refused by the same check, before the vault's properties are read.
+            refused = Assert.Throws<ApplicationException>(() => portal.GetDocuments(vault, 10, new List<string>()));
+            Assert.Contains("No license available", refused.Message);
         }
     }
 }

@@ -27,7 +27,18 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             server["DefaultDataStore"] = DataStoreName;
             // The Enterprise Service the vault server is joined to (IAMServer11), on this machine.
             server["EnterpriseServerAddress"] = "127.0.0.1:8686";
-            return VaultObjectHandler.Create(server, @"IAMServer\d*", "DAMServer");
+            return VaultObjectHandler.Create(server, @"IAMServer\d*", "DAMServer", @"IAMServerInfo\d*");
+        }
+
+        /// <summary>The version of the in-memory server: that of this assembly.</summary>
+        public int get_VersionNumber()
+        {
+            return typeof(VaultServer).Assembly.GetName().Version.Major;
+        }
+
+        public int get_BuildNumber()
+        {
+            return typeof(VaultServer).Assembly.GetName().Version.Build;
         }
 
         /// <summary>The licence server the vault server uses: the stand-in, which refuses every claim.</summary>
