@@ -78,16 +78,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("GetDistinctValues");
         }
 
-        public string GetDocumentIDWithGlobalID(string globalID)
-        {
-            throw State.NotKept("GetDocumentIDWithGlobalID");
-        }
-
-        public string GetFSObjectIDWithVersionID(string versionID)
-        {
-            throw State.NotKept("GetFSObjectIDWithVersionID");
-        }
-
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableView GetNavigationItems(AMNavigationView p1, ref object objNavigationPath, object p3, int p4)
         {
             throw State.NotKept("GetNavigationItems");
@@ -116,11 +106,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetWorklistFromMainArea()
         {
             throw State.NotKept("GetWorklistFromMainArea");
-        }
-
-        public bool HasPrivilege(string userName, ref object enclosureIDObj, ref object privilegeIDObj, ref object privilegeNameObj, ref object privilegeNameListObj, int p6)
-        {
-            throw State.NotKept("HasPrivilege");
         }
 
         public object ImportDocument(IAMFolder p1, AMDocumentType p2, DWF_STATES p3, AMDocumentTemplate p4)
@@ -367,11 +352,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public string AssociatedExplorerRepositoryName
         {
             get { return State.Get<string>("AssociatedExplorerRepositoryName"); }
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleQuery(IAMSearchQuery theSearchQuery, ref object attribNames, int sortOn, object scope)
-        {
-            throw State.NotKept("ExecuteSimpleQuery");
         }
 
         public object GetDistinctValues2(FenveTor.IxvoRa.Interop.AMOm.AMPropertyDef p1, bool useEffectivity, int p3)

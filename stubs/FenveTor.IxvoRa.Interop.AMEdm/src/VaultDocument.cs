@@ -7,11 +7,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     {
         private readonly StandInState State = new StandInState("VaultDocument");
 
-        public object ContentStorage
-        {
-            get { return State.Get<object>("ContentStorage"); }
-        }
-
         public object GetStream(object renditionStorage, int p2)
         {
             throw State.NotKept("GetStream");
@@ -62,11 +57,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("CopyEx");
         }
 
-        public string CreateGlobalID()
-        {
-            throw State.NotKept("CreateGlobalID");
-        }
-
         public void DeleteOutGoingDocRefWithID(string docRefID)
         {
             throw State.NotKept("DeleteOutGoingDocRefWithID");
@@ -112,12 +102,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("GetReferencedDocuments");
         }
 
-        public string GlobalID
-        {
-            get { return State.Get<string>("GlobalID"); }
-            set { State.Set("GlobalID", value); }
-        }
-
         public bool HasRedlines
         {
             get { return State.Get<bool>("HasRedlines"); }
@@ -131,11 +115,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocuments(IAMDocRefType4 p1, bool recursive)
         {
             throw State.NotKept("IncomingDocuments");
-        }
-
-        public object LoadProperties(string propertySetName)
-        {
-            throw State.NotKept("LoadProperties");
         }
 
         public string LockID
@@ -211,46 +190,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<bool>("CanEditRenditionRedlines"); }
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.AMStorage RedlineStorage
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.AMStorage>("RedlineStorage"); }
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.AMStorage RenditionRedlinesStorage
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.AMStorage>("RenditionRedlinesStorage"); }
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.AMStorage RenditionStorage
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.AMStorage>("RenditionStorage"); }
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.AMStorage ThumbnailStorage
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.AMStorage>("ThumbnailStorage"); }
-        }
-
-        public string GetStreamInfo(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool relativePath, bool p3, ref bool streamExists, bool p5, ref int streamSizeLSW, ref int streamSizeMSW)
-        {
-            throw State.NotKept("GetStreamInfo");
-        }
-
-        public string GetStreamPath(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool relativePath)
-        {
-            throw State.NotKept("GetStreamPath");
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
-        {
-            throw State.NotKept("IncomingDocRefsEx");
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
-        {
-            throw State.NotKept("OutgoingDocRefsEx");
-        }
-
         public bool Archive
         {
             get { return State.Get<bool>("Archive"); }
@@ -272,12 +211,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         {
             get { return State.Get<string>("ImportedFrom"); }
             set { State.Set("ImportedFrom", value); }
-        }
-
-        public int Size
-        {
-            get { return State.Get<int>("Size"); }
-            set { State.Set("Size", value); }
         }
 
         public void BeginDraftVersionWithComment(string message, out string nextVersionNumber)
@@ -413,11 +346,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public int VersionCount
         {
             get { return State.Get<int>("VersionCount"); }
-        }
-
-        public string VersionID
-        {
-            get { return State.Get<string>("VersionID"); }
         }
 
         public string VersionName

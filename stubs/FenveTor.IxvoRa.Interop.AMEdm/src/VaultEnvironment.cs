@@ -7,11 +7,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     {
         private readonly StandInState State = new StandInState("VaultEnvironment");
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllDocumentProperties
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection>("AllDocumentProperties"); }
-        }
-
         public void ApplyTmpFieldPathDefinition()
         {
             throw State.NotKept("ApplyTmpFieldPathDefinition");
@@ -125,16 +120,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("GetGlobalSearchQuery");
         }
 
-        public object GetLookupListWithID(string objectID)
-        {
-            throw State.NotKept("GetLookupListWithID");
-        }
-
-        public object GetLookupListWithName(string name)
-        {
-            throw State.NotKept("GetLookupListWithName");
-        }
-
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetMappedDocumentTypes(string extension)
         {
             throw State.NotKept("GetMappedDocumentTypes");
@@ -200,11 +185,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<System.DateTime>("LastChanged"); }
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection LookupLists
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection>("LookupLists"); }
-        }
-
         public string Name
         {
             get { return State.Get<string>("Name"); }
@@ -235,11 +215,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("NewGlobalSearchQuery");
         }
 
-        public object NewLookupList(string name)
-        {
-            throw State.NotKept("NewLookupList");
-        }
-
         public object NewNavigationView(string name)
         {
             throw State.NotKept("NewNavigationView");
@@ -253,11 +228,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public object NewReport(string name)
         {
             throw State.NotKept("NewReport");
-        }
-
-        public object NewStoredPropertyDefCollection(string name)
-        {
-            throw State.NotKept("NewStoredPropertyDefCollection");
         }
 
         public object NewStoredSearchQuery(string name)
@@ -298,16 +268,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public object SearchPropertyDefCollection
         {
             get { return State.Get<object>("SearchPropertyDefCollection"); }
-        }
-
-        public void SetUserRolePrivileges(ref object roleNameOrIDAsObject, ref object privilegeNamesToDeleteAsObject, ref object privilegeNamesToAddAsObject, int p4)
-        {
-            throw State.NotKept("SetUserRolePrivileges");
-        }
-
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection StoredPropertyDefCollections
-        {
-            get { return State.Get<FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection>("StoredPropertyDefCollections"); }
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection StoredSearchQueries

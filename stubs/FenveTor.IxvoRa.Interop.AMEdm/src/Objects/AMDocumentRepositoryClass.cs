@@ -2,6 +2,7 @@
 namespace FenveTor.IxvoRa.Interop.AMEdm
 {
     using System;
+    using System.Linq;
 
     /// <summary>
     /// A session on a vault of the in-memory server: opening it makes the vault on first use; its
@@ -190,10 +191,18 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             }
         }
 
-        /// <summary>Reads property values of an object of the vault; a property never saved reads as null.</summary>
+        /// <summary>
+        /// Reads property values of an object of the vault (of a document, its own ones too); a
+        /// property never saved reads as null.
+        /// </summary>
         public object LoadPropertyValuesEx(object underlyingObject, ref object propIDsOrNames, int p3)
         {
             object[] names = asArray(propIDsOrNames);
+            var document = Store.Find(((IAMFSObject)underlyingObject).ID) as VaultDocument;
+            if (document != null)
+            {
+                return names.Select(n => document.Value(Convert.ToString(n))).ToArray();
+            }
             var stored = Store.PropertyValues(((IAMFSObject)underlyingObject).ID);
             object[] values = new object[names.Length];
             lock (stored)
@@ -212,11 +221,16 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public object NewSearchQuery()
         {
             VaultStore openStore = Store;
-            return VaultObjectHandler.Create(new VaultObjectHandler(), @"IAMSearchQuery\d*", "AMSearchQuery");
+            return VaultObjectHandler.Create(new VaultObjectHandler(), @"IAMSearchQuery\d*", "AMSearchQuery", "IAMFilterChangedDocuments");
         }
 
         /// <summary>The documents whose display name matches the query's wildcard (* and ?), by name.</summary>
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery(IAMSearchQuery searchQuery, object propertyDefs, int sortOn, object scope)
+        {
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultCollection.Create(matchingDocuments(searchQuery));
+        }
+
+        private System.Collections.Generic.List<IAMFSObject> matchingDocuments(IAMSearchQuery searchQuery)
         {
             string wildcard = searchQuery == null ? null : searchQuery.DisplayNameWildCard;
             var pattern = string.IsNullOrEmpty(wildcard) ? null : new System.Text.RegularExpressions.Regex(
@@ -224,10 +238,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             var found = Store.Documents().FindAll(d => pattern == null || pattern.IsMatch(d.DisplayName ?? string.Empty));
             found.Sort((a, b) => string.Compare(a.DisplayName, b.DisplayName, StringComparison.OrdinalIgnoreCase));
-            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultCollection.Create(found);
+            return found;
         }
 
-        private static object[] asArray(object value)
+        internal static object[] asArray(object value)
         {
             Array array = value as Array;
             if (array == null)

@@ -27,7 +27,24 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             server["DefaultDataStore"] = DataStoreName;
             // The Enterprise Service the vault server is joined to (IAMServer11), on this machine.
             server["EnterpriseServerAddress"] = "127.0.0.1:8686";
-            return VaultObjectHandler.Create(server, @"IAMServer\d*", "DAMServer");
+            return VaultObjectHandler.Create(server, @"IAMServer\d*", "DAMServer", @"IAMServerInfo\d*");
+        }
+
+        /// <summary>The version of the in-memory server: that of this assembly.</summary>
+        public int get_VersionNumber()
+        {
+            return typeof(VaultServer).Assembly.GetName().Version.Major;
+        }
+
+        public int get_BuildNumber()
+        {
+            return typeof(VaultServer).Assembly.GetName().Version.Build;
+        }
+
+        /// <summary>The licence server the vault server uses: the stand-in, which refuses every claim.</summary>
+        public object get_LicenseServer()
+        {
+            return new FenveTor.IxvoRa.Interop.AMLicense.AMLicenseServerClass();
         }
 
         public object get_InstalledDataStores()
@@ -107,7 +124,17 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
                 .SelectMany(a => a.GetExportedTypes())
                 .Where(t => t.IsInterface && patterns.Any(p => Regex.IsMatch(t.Name, "^(" + p + ")$")))
                 .ToArray();
-            string key = string.Join(";", patterns);
+            return Create(handler, string.Join(";", patterns), interfaces);
+        }
+
+        /// <summary>An object implementing the given interfaces (of another type library), each member forwarding to the handler.</summary>
+        public static object Create(VaultObjectHandler handler, params Type[] interfaces)
+        {
+            return Create(handler, string.Join(";", interfaces.Select(i => i.AssemblyQualifiedName)), interfaces);
+        }
+
+        private static object Create(VaultObjectHandler handler, string key, Type[] interfaces)
+        {
             Type type;
             lock (Types)
             {
