@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using FenveTor.ExplorerServer.Data.Content;
+using Nebula.StreamService.Client;
 using Xunit;
 
 namespace Enterprise.Tests.ExplorerServer

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.DirectoryServices.AccountManagement;
 using System.Globalization;
 using System.Linq;
 using System.Net;
@@ -7,6 +8,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
@@ -14,7 +16,9 @@ using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.IxvoRa.Meridian.Server;
 using IXMEFEN.MeridianEdm.Domain.Facades;
+using IXMEFEN.MeridianEdm.Domain.Models;
 using IXMEFEN.MeridianEdm.Domain.Security;
+using IXMEFEN.MeridianEdm.Web.Api.Configuration;
 using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -63,8 +67,50 @@ namespace Enterprise.Tests.EdmWebApi
             config.MessageHandlers.Insert(0, authentication);
             config.DependencyResolver = new Autofac.Integration.WebApi.AutofacWebApiDependencyResolver(
                 IXMEFEN.MeridianEdm.Web.Api.Configuration.AutofacConfig.Configure().BeginLifetimeScope(outside));
+            config.Services.Replace(typeof(System.Web.Http.Dispatcher.IAssembliesResolver), new WebBinAssemblies());
             config.EnsureInitialized();
             return new HttpClient(new System.Web.Http.HttpServer(config)) { BaseAddress = new Uri("http://127.0.0.1/") };
+        }
+
+        private static StringContent Json(string json)
+        {
+            return new StringContent(json, Encoding.UTF8, "application/json");
+        }
+
+        private static void RegisterSignIn(ContainerBuilder builder, TestAuthorizationConfig auth)
+        {
+            builder.RegisterInstance(auth).As<IAuthorizationConfig>();
+            builder.RegisterInstance(new Directory()).As<IEdmContext>();
+            builder.RegisterInstance(new LocalSignIn()).As<IEnterpriseWebAppConfig>();
+        }
+
+        /// <summary>A directory with one account, CORP\jdoe with password "secret".</summary>
+        private sealed class Directory : IEdmContext
+        {
+            public EdmUser GetCurrentUser() { return EdmUser.Parse("CORP\\jdoe"); }
+
+            public bool ValidateCredentials(ContextType contextType, string domain, string userName, string password)
+            {
+                return contextType == ContextType.Domain && domain == "CORP" && userName == "jdoe" && password == "secret";
+            }
+        }
+
+        private sealed class TestAuthorizationConfig : IAuthorizationConfig
+        {
+            public string Audience { get { return "http://127.0.0.1/edm"; } }
+            public string Issuer { get { return "http://127.0.0.1/edm-issuer"; } }
+            public byte[] Key { get { return Encoding.UTF8.GetBytes("a shared key of thirty-two bytes"); } }
+            public TimeSpan TokenTimeout { get { return TimeSpan.FromMinutes(30); } }
+            public string OpenIdConnectBootstrapManagerClientId { get { return null; } }
+            public string OpenIdConnectBootstrapManagerClientSecret { get { return null; } }
+        }
+
+        private sealed class LocalSignIn : IEnterpriseWebAppConfig
+        {
+            public bool UseOpenIdConnectAuthentication { get { return false; } }
+            public string IssuerUri { get { return null; } }
+            public string TenantId { get { return null; } }
+            public bool DisableCommentEvents { get { return false; } }
         }
 
         /// <summary>The local bearer check that Startup installs: the token's signature, issuer and audience.</summary>
