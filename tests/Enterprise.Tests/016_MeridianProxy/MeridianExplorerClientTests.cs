@@ -24,5 +24,25 @@ namespace Enterprise.Tests.MeridianProxy
 
             Assert.Equal("urn:model-1", new MeridianExplorerClient().GetForgeID(context, null, version));
         }
+
+        /// <summary>
+        /// The web viewer's watermark of a version is set by the vault script's function for the
+        /// version's document; a vault whose script lacks the function gives no watermark.
+        /// </summary>
+        [Fact]
+        public void WatermarkOfAVersionStopsAtTheVaultScriptFunction()
+        {
+            var context = new MeridianClientContext { Vault = new MeridianSpecification { DataStore = "Meridian", Server = "" } };
+            string version;
+            using (var repository = new BCRepository("Meridian", ""))
+            {
+                version = repository.Root.NewFolder("Print " + System.Guid.NewGuid().ToString("N")).NewDocument(null).Versionable.VersionID;
+                repository.Commit();
+            }
+
+            var error = Assert.Throws<System.MissingMethodException>(() => new MeridianExplorerClient().GetWatermark(context, null, version, null));
+
+            Assert.Contains("DraftPrint_SetWaterMark", error.Message);
+        }
     }
 }
