@@ -1431,9 +1431,8 @@ dbParameters);
             string joinedCommand = Util.CreateJoin(usedTables,null, Util.Tables.DocumentRevision);
 
             StringBuilder commandTextBuilder = new StringBuilder();
-            string[] ids = revisionIds.Select(p => p.ToString()).ToArray();
-            // Revision IDs are ints, so they are inlined into the IN list. The list is never empty
-            // here, because the caller returns early.
+            // One parameter per revision ID. The list is never empty here, because the caller returns early.
+            string[] ids = revisionIds.Select((id, i) => parameters.AddWithValue(Util.Var("rev" + i), id).ParameterName).ToArray();
             string whereStatement = string.Format("DOCUMENTREVISION.ID in ({0})", string.Join(",", ids));
             commandTextBuilder.AppendFormat("SELECT {0} FROM {1} {2} {3} {4} {5}", selectString, Util.Tables.DocumentRevision.UnderlyingName, joinedCommand, (string.IsNullOrEmpty(whereStatement) ? string.Empty : string.Format(" WHERE {0}", whereStatement)), (string.IsNullOrEmpty(orderByClause) ? string.Empty : string.Format(" {0}", orderByClause)), string.Empty);
 
