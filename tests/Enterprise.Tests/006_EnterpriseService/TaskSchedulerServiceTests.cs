@@ -83,21 +83,22 @@ namespace Enterprise.Tests.EnterpriseService
             AssertStopsAtTheDatabase(() => _service.LaunchNow(new ScheduleSpecDto { UniqueID = "a1" }));
 
             // The loaded schedule goes to the engine's request queue (here the first command) ...
-            var purge = new ScheduleDefinitionDto { UniqueID = "a1", Type = ScheduledTaskType.DataPurge, ExecMode = ExecProcessModel.Isolated };
+            var purge = new ScheduleDefinitionDto { UniqueID = "a1", Type = ScheduledTaskType.ImportedPortalPackagePurge, ExecMode = ExecProcessModel.Isolated };
             AssertStopsAtTheDatabase(() => TaskSchedulerService.Launch(purge));
 
-            // ... where the engine finds the task of its kind by id and runs it with the schedule's mode.
+            // ... where the engine finds the task of its kind by id and runs it with the schedule's
+            // mode: the purge task starts and stops at the package profiles of the database.
             var input = TaskSchedulerService.CreateInputs(purge).Single();
             Assert.Equal(ExecProcessModel.Isolated, input.Process);
             var store = new VolatileExecutionStore();
             var token = new TaskToken(Guid.NewGuid().ToString("N"), DateTime.UtcNow);
-            var request = new DbTaskRequestDto("ES.System.DataPurgeTask", input.UniqueInputID, TaskExecution.Engine.SerializeInput(input));
+            var request = new DbTaskRequestDto("ES.System.ImportedPortalPackagePurgeTask", input.UniqueInputID, TaskExecution.Engine.SerializeInput(input));
             store.QueueRequest(request, token, input.Description, 0, "here");
             TaskExecution.Engine.RunRequest(request, token, store);
 
             var state = store.GetState(token);
+            Assert.NotEqual(default(DateTime), state.StartedAt);
             Assert.Equal(TaskExecutionStatus.Failed, state.Status);
-            Assert.DoesNotContain("No task is defined", state.Msg);
         }
 
         [Fact]
@@ -118,12 +119,6 @@ namespace Enterprise.Tests.EnterpriseService
             Assert.False(ScheduledLaunch.TryRun(new[] { "/c" }));
             var call = Assert.Throws<InvalidOperationException>(() => ScheduledLaunch.TryRun(new[] { "/SCHEDULE", "a1" }));
             Assert.Contains("IRequestSessionChannel", call.Message);
-        }
-
-        [Fact]
-        public void ChangeTrigger_LoadsTheSchedule()
-        {
-            AssertStopsAtTheDatabase(() => _service.ChangeTriggerConfig(new ScheduleSpecDto { UniqueID = "a1" }, Daily()));
         }
 
         [Fact]

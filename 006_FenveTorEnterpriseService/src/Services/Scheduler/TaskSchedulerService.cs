@@ -22,6 +22,7 @@ using FenveTor.EnterpriseService.Dms.Explorer.Tasks.Thumbnails;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.ServerUtility.Inspectors;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
+using FenveTor.EnterpriseService.Services.Meridian360;
 using FenveTor.EnterpriseService.TaskManagement;
 using WcfCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 
@@ -46,6 +47,7 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
             { ScheduledTaskType.BatchPublish, "ES.Publishing.PublishingTask" },
             { ScheduledTaskType.SyncAD, "ES.BCMeridian.UserSyncTask" },
             { ScheduledTaskType.DataPurge, "ES.System.DataPurgeTask" },
+            { ScheduledTaskType.ImportedPortalPackagePurge, "ES.System.ImportedPortalPackagePurgeTask" },
             { ScheduledTaskType.ThumbnailGen, "ES.DaldeVik.ThumbnailTask" },
             { ScheduledTaskType.BuildIndexes, "ES.DaldeVik.BuildIndexTask" },
             { ScheduledTaskType.BuildTextIndexes, "ES.DaldeVik.BuildTextIndexTask" },
@@ -313,6 +315,8 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
                     return new[] { new UserSyncInput { SyncConfiguration = configuration, Description = "Directory Accounts synchronization - " + configuration.Name } };
                 case ScheduledTaskType.DataPurge:
                     return new[] { new DataPurgeTaskInput { Description = "Purging old and obsolete data" } };
+                case ScheduledTaskType.ImportedPortalPackagePurge:
+                    return new[] { new ImportedPortalPackagePurgeTaskInput { Description = "Purging the content of imported portal packages" } };
                 case ScheduledTaskType.ThumbnailGen:
                     return new[] { new ThumbnailTaskInput { RepositoryName = repository, Description = "Thumbnail generation (" + repository + ")" } };
                 case ScheduledTaskType.BuildIndexes:
