@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Packages;
@@ -26,19 +27,33 @@ namespace FenveTor.EnterpriseService.Services.Meridian360
 
         protected override void ExecuteCore(ExecutionContext context)
         {
-            string folder = ImportPackageService.GetLocalFolderForMeridian360ImportPackages();
+            var profiles = PersistanceHelper.GetDao<DbImportProfileDao>().GetImportProfiles(-1, -1, null);
             int total;
-            var packages = PersistanceHelper.GetDao<DbImportPackageDao>().GetImportPackages(0, 0, null, null, null, 0, int.MaxValue, out total)
-                .Where(p => DoneStates.Contains(p.Status) && !string.IsNullOrWhiteSpace(p.ContentFolderOrFile))
-                .ToList();
+            var packages = PersistanceHelper.GetDao<DbImportPackageDao>().GetImportPackages(0, 0, null, null, null, 0, int.MaxValue, out total);
+
+            int purged = Purge(ImportPackageService.GetLocalFolderForMeridian360ImportPackages(), profiles, packages);
+            context.Progress.ReportProgress(100, string.Format("Content of {0} imported portal packages purged.", purged));
+        }
+
+        /// <summary>
+        /// A package came from the portal when its profile names a Meridian 360 tenancy (as the
+        /// importer tells it); only content inside the portal folder is deleted.
+        /// </summary>
+        internal int Purge(string folder, IEnumerable<ImportProfile> profiles, IEnumerable<ImportPackage> packages)
+        {
+            var portalProfileIDs = profiles.Where(p => !string.IsNullOrEmpty(p.Meridian360Name)).Select(p => p.ID).ToList();
+            string root = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 
             int purged = 0;
-            foreach (var package in packages)
+            foreach (var package in packages.Where(p => portalProfileIDs.Contains(p.ProfileID) && DoneStates.Contains(p.Status) && !string.IsNullOrWhiteSpace(p.ContentFolderOrFile)))
             {
                 if (CancellationPending)
                     throw new TaskCancellationException();
 
-                string path = Path.Combine(folder, package.ContentFolderOrFile);
+                string path = Path.GetFullPath(Path.Combine(root, package.ContentFolderOrFile));
+                if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+                    continue;
+
                 if (File.Exists(path))
                 {
                     File.Delete(path);
@@ -50,7 +65,7 @@ namespace FenveTor.EnterpriseService.Services.Meridian360
                     purged++;
                 }
             }
-            context.Progress.ReportProgress(100, string.Format("Content of {0} imported portal packages purged.", purged));
+            return purged;
         }
     }
 }
