@@ -121,6 +121,23 @@ namespace Enterprise.Tests.EnterpriseService
             var inputs = cluster.Engines.SelectMany(e => e.InputFileTypes).SelectMany(g => g.Items).Select(t => t.Extension).ToList();
             Assert.Contains("dwg", inputs);
             Assert.Contains("dgn", inputs);
+            // One capability per engine, though the DWG engine has two names.
+            Assert.Equal(cluster.Engines.Count, cluster.Engines.Select(e => e.GetType()).Distinct().Count());
+        }
+
+        // The options 008's package creator asks for: those stored on the server, else the
+        // contract's defaults.
+        [Fact]
+        public void PublishCapability_IsTheStoredOptions_OrTheDefaults()
+        {
+            var service = new PublishingConfigurationService();
+            Assert.True(service.GetPublishCapability().EnableCopyMeridianRevisions);
+            Assert.False(service.GetPublishCapability().KeepPackageTempFiles);
+
+            AppConfigManager.SetConfiguration(new PublishingCapability { KeepPackageTempFiles = true, RetryWriteRendition = 3 });
+            var stored = service.GetPublishCapability();
+            Assert.True(stored.KeepPackageTempFiles);
+            Assert.Equal(3, stored.RetryWriteRendition);
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.ServiceModel;
+using FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Contracts.Publishing;
@@ -122,11 +123,12 @@ namespace FenveTor.EnterpriseService.Services.Publishing
         }
 
         /// <summary>
-        /// The publishing options of this server, as the publisher starts each job with them.
+        /// The publishing options stored on this server (kept with AppConfigManager), the
+        /// contract's defaults when none are stored.
         /// </summary>
         public PublishingCapability GetPublishCapability()
         {
-            return new PublishingCapability();
+            return AppConfigManager.GetConfigurationOrDefault<PublishingCapability>();
         }
 
         public void RemovePublishingConfigurationByName(string name, PendingItemRemoveKind removeType, int requestedByUserID)

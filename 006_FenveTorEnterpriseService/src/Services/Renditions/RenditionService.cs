@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.ServiceModel;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
@@ -30,7 +31,7 @@ namespace FenveTor.EnterpriseService.Services.Renditions
         public Collection<RenderingClusterCapability> GetRenderCapabilities()
         {
             var cluster = new RenderingClusterCapability { ScannedOnce = true };
-            foreach (RenderingEngineKind kind in Enum.GetValues(typeof(RenderingEngineKind)))
+            foreach (RenderingEngineKind kind in Enum.GetValues(typeof(RenderingEngineKind)).Cast<RenderingEngineKind>().Distinct())
             {
                 var moduleType = ModuleCatalog.FindRenderModuleType(kind);
                 if (moduleType == null)
