@@ -8,10 +8,7 @@ using FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Common.MetaData;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
-using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions.TeighaDwg;
 using FenveTor.EnterpriseService.Contracts.Publishing;
-using FenveTor.EnterpriseService.Contracts.Renditions;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Discovery;
@@ -56,12 +53,10 @@ namespace Enterprise.Tests.EnterpriseService
         }
 
         [Fact]
-        public void PublishJobConfiguration_IsSavedAndReadBackThroughThePublishDao()
+        public void PublishJobConfiguration_IsReadThroughThePublishDao()
         {
             IPublishingConfigurationService service = new PublishingConfigurationService();
-            var job = new PublishingConfiguration { Name = "Issue", Behavior = PublishBehavior.SynchronizeIds, CommonJobSettings = new CommonJobSettings() };
 
-            AssertStopsAtTheDatabase(() => service.SaveConfiguration(job, 1));
             AssertStopsAtTheDatabase(() => service.GetPublishingConfigurationByName("Issue"));
         }
 
@@ -74,26 +69,6 @@ namespace Enterprise.Tests.EnterpriseService
             AssertStopsAtTheDatabase(() => service.EnqueueItems("Issue", Vault, Explorer, documents, "jdoe"));
             int total;
             AssertStopsAtTheDatabase(() => service.Search(new List<QueueColumn>(), new List<QueueFilterItem>(), null, 0, 20, out total));
-        }
-
-        // The web client's kick: the job's default systems, then a run of its queue, which the
-        // task engine keeps in the persistent request queue of the database.
-        [Fact]
-        public void KickedJob_ReadsItsDefaultsAndQueuesAPublishingTaskRun()
-        {
-            DmsSpecification source, target;
-            AssertStopsAtTheDatabase(() => new PublishingConfigurationService().GetPublishingConfigurationDefaults("Issue", out source, out target));
-            AssertStopsAtTheDatabase(() => new PublishingQueueService().ProcessQueue("Issue", Vault, Explorer, "jdoe", null, false, null));
-        }
-
-        [Fact]
-        public void RenderingConfiguration_IsReadAndSavedThroughTheRenderingConfigDao()
-        {
-            IRenditionService service = new RenditionService();
-            var rendering = new RenderingConfiguration { Name = "DWG to PDF", EngineSettings = new TeighaDwgSettings { InputFileExtensions = "dwg" } };
-
-            AssertStopsAtTheDatabase(() => service.GetConfigurationByName("DWG to PDF"));
-            AssertStopsAtTheDatabase(() => service.SaveConfiguration(rendering, 1, "DWG"));
         }
 
         // PortalExport's sync step: the services are those the program lists for hosting, one

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
@@ -63,13 +64,9 @@ namespace FenveTor.EnterpriseService.Services.LayerTranslation
             return Dao.GetRules(tableID);
         }
 
-        /// <summary>
-        /// The rules of the named table; none when there is no such table.
-        /// </summary>
         public List<LayerTranslationRule> GetLayerTranslationRulesByName(string tableName)
         {
-            var table = Dao.GetTableByName(tableName);
-            return table == null ? new List<LayerTranslationRule>() : Dao.GetRules(table.ID);
+            throw new NotSupportedException();
         }
 
         public void UpdateLayerTranslationRules(int tableID, List<LayerTranslationRule> rulesData)

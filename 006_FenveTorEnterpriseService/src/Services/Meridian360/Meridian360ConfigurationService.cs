@@ -75,9 +75,12 @@ namespace FenveTor.EnterpriseService.Services.Meridian360
             return true;
         }
 
+        /// <summary>
+        /// Not asked of tenancies: no caller asks the tenancy service for its system's category.
+        /// </summary>
         public DmsCategory GetSystemCategory()
         {
-            return DmsCategory.Meridian360;
+            throw new NotSupportedException("GetSystemCategory");
         }
 
         /// <summary>

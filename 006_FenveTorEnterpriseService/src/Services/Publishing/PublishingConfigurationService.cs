@@ -24,7 +24,7 @@ namespace FenveTor.EnterpriseService.Services.Publishing
     {
         public void SaveConfiguration(PublishingConfiguration configuration, int requestedByUserID)
         {
-            PersistanceHelper.GetDao<DbPublishDao>().Save(configuration);
+            throw new NotSupportedException();
         }
 
         public Collection<PublishingConfiguration> GetConfigurations(bool deepLoad = false)

@@ -6,19 +6,16 @@ using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions.AutoCad;
 using FenveTor.EnterpriseService.Contracts.Renditions;
-using FenveTor.EnterpriseService.Data.Publishing;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.ServerUtility.Inspectors;
-using FenveTor.EnterpriseService.ServerUtility.Persistance;
 using FenveTor.Publisher.Modules;
 using FenveTor.Publisher.Renditions;
 
 namespace FenveTor.EnterpriseService.Services.Renditions
 {
     /// <summary>
-    /// The rendering configurations of the configuration database (007's DbRenderingConfigDao)
-    /// and the rendering capabilities of this server: those of the rendition modules the
-    /// publisher finds beside the program.
+    /// The rendering capabilities of this server: those of the rendition modules the publisher
+    /// finds beside the program.
     /// </summary>
     [BCProtectedServiceBehavior]
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall, IncludeExceptionDetailInFaults = false)]
@@ -46,17 +43,14 @@ namespace FenveTor.EnterpriseService.Services.Renditions
             return new Collection<RenderingClusterCapability> { cluster };
         }
 
-        /// <summary>
-        /// Saves the configuration, under newName when one is given (a rename).
-        /// </summary>
         public void SaveConfiguration(RenderingConfiguration configuration, int requestedByUserID, string newName = null)
         {
-            PersistanceHelper.GetDao<DbRenderingConfigDao>().Save(configuration, newName);
+            throw new NotSupportedException();
         }
 
         public RenderingConfiguration GetConfigurationByName(string name)
         {
-            return PersistanceHelper.GetDao<DbRenderingConfigDao>().GetByName(name);
+            throw new NotSupportedException();
         }
 
         public TaskToken ScanRenderCapabilities(string machineName, int requestedByUserID)

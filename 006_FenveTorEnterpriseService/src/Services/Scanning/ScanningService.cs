@@ -38,19 +38,14 @@ namespace FenveTor.EnterpriseService.Services.Scanning
             return scanActivityManifest;
         }
 
-        /// <summary>
-        /// Scans in the background, in memory; the scanned manifest is the task's output.
-        /// </summary>
         public TaskToken ScanAsync(ScanActivityManifest manifest)
         {
-            var input = new ScanTaskInput { ActivityManifest = manifest, Description = "Scanning files" };
-            return TaskManagement.TaskExecution.Engine.EnqueueVolatileRequest<ScanTask, ScanTaskInput>(input);
+            throw new NotSupportedException();
         }
 
         public ScanActivityManifest GetScanAsyncResult(TaskToken token)
         {
-            var output = TaskManagement.TaskExecution.Engine.GetOutputData<ScanTaskOutput>(token);
-            return output == null ? null : output.ActivityManifest;
+            throw new NotSupportedException();
         }
 
         private static void Scan(ScanActivityManifest manifest, ScanFileActivity activity)

@@ -153,24 +153,17 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
 
         public ScheduleSpecDto ScheduleDataPurgeTask(string userName, TriggerDto when, ExecProcessModel execMode)
         {
-            return ScheduleOwnTask(ScheduledTaskType.DataPurge, "Data purge", userName, when, execMode);
+            throw new NotSupportedException();
         }
 
         public ScheduleSpecDto ScheduleImportPackagePurgeTask(string userName, TriggerDto when, ExecProcessModel execMode)
         {
-            return ScheduleOwnTask(ScheduledTaskType.ImportedPortalPackagePurge, "Imported package purge", userName, when, execMode);
+            throw new NotSupportedException();
         }
 
         public ScheduleSpecDto ScheduleRepositoryTask(string repositoryName, ScheduledTaskType tasktype, TriggerDto when, ExecProcessModel execMode, string taskDescription, string requestedByUserName)
         {
-            return CreateSchedule(new ScheduleDefinitionDto
-            {
-                Type = tasktype,
-                TaskName = repositoryName,
-                UserName = requestedByUserName,
-                ExecMode = execMode,
-                Source = new ExplorerSpecification { Name = repositoryName }
-            }, when, taskDescription ?? string.Format("{0} - {1}", tasktype, repositoryName));
+            throw new NotSupportedException();
         }
 
         private static ScheduleSpecDto ScheduleOwnTask(ScheduledTaskType type, string name, string userName, TriggerDto when, ExecProcessModel execMode)
@@ -193,7 +186,7 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
 
         public void UpdatePublishTask(string jobName, DmsSpecification source, DmsSpecification target)
         {
-            Dao.UpdatePublishTask(jobName, source, target);
+            throw new NotSupportedException();
         }
 
         public BatchPublishData GetBatchItems(string uniqueID)
