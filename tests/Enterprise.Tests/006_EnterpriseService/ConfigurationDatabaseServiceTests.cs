@@ -35,11 +35,11 @@ namespace Enterprise.Tests.EnterpriseService
         }
 
         /// <summary>
-        /// 014's layer translation page saves a table (it looks the name up first) and lists the
-        /// tables; both go to the layer translation tables.
+        /// 014's layer translation page looks a table's name up (before it saves the table) and
+        /// lists the tables; both go to the layer translation tables.
         /// </summary>
         [Fact]
-        public void LayerTranslationTableSaveAndListReachTheDatabase()
+        public void LayerTranslationTableLookupAndListReachTheDatabase()
         {
             var service = new LayerTranslationService();
 
@@ -65,10 +65,10 @@ namespace Enterprise.Tests.EnterpriseService
         }
 
         /// <summary>
-        /// 014's Meridian 360 page registers the tenancy, saves its settings and reads them back.
+        /// 014's Meridian 360 page registers the tenancy and saves its settings.
         /// </summary>
         [Fact]
-        public void Meridian360SettingsSaveReachesTheDatabase()
+        public void Meridian360TenancyRegistrationAndSettingsSaveReachTheDatabase()
         {
             var service = new Meridian360ConfigurationService();
             var spec = new Meridian360Specification { TenancySubDomain = "acme", UserName = "svc" };
