@@ -22,6 +22,7 @@ using FenveTor.EnterpriseService.Dms.Explorer.Tasks.Thumbnails;
 using FenveTor.EnterpriseService.ServerUtility;
 using FenveTor.EnterpriseService.ServerUtility.Inspectors;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
+using FenveTor.EnterpriseService.Services.Meridian360;
 using FenveTor.EnterpriseService.TaskManagement;
 using WcfCatalog = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 
@@ -46,6 +47,7 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
             { ScheduledTaskType.BatchPublish, "ES.Publishing.PublishingTask" },
             { ScheduledTaskType.SyncAD, "ES.BCMeridian.UserSyncTask" },
             { ScheduledTaskType.DataPurge, "ES.System.DataPurgeTask" },
+            { ScheduledTaskType.ImportedPortalPackagePurge, "ES.System.ImportedPortalPackagePurgeTask" },
             { ScheduledTaskType.ThumbnailGen, "ES.DaldeVik.ThumbnailTask" },
             { ScheduledTaskType.BuildIndexes, "ES.DaldeVik.BuildIndexTask" },
             { ScheduledTaskType.BuildTextIndexes, "ES.DaldeVik.BuildTextIndexTask" },
@@ -151,24 +153,17 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
 
         public ScheduleSpecDto ScheduleDataPurgeTask(string userName, TriggerDto when, ExecProcessModel execMode)
         {
-            return ScheduleOwnTask(ScheduledTaskType.DataPurge, "Data purge", userName, when, execMode);
+            throw new NotSupportedException();
         }
 
         public ScheduleSpecDto ScheduleImportPackagePurgeTask(string userName, TriggerDto when, ExecProcessModel execMode)
         {
-            return ScheduleOwnTask(ScheduledTaskType.ImportedPortalPackagePurge, "Imported package purge", userName, when, execMode);
+            throw new NotSupportedException();
         }
 
         public ScheduleSpecDto ScheduleRepositoryTask(string repositoryName, ScheduledTaskType tasktype, TriggerDto when, ExecProcessModel execMode, string taskDescription, string requestedByUserName)
         {
-            return CreateSchedule(new ScheduleDefinitionDto
-            {
-                Type = tasktype,
-                TaskName = repositoryName,
-                UserName = requestedByUserName,
-                ExecMode = execMode,
-                Source = new ExplorerSpecification { Name = repositoryName }
-            }, when, taskDescription ?? string.Format("{0} - {1}", tasktype, repositoryName));
+            throw new NotSupportedException();
         }
 
         private static ScheduleSpecDto ScheduleOwnTask(ScheduledTaskType type, string name, string userName, TriggerDto when, ExecProcessModel execMode)
@@ -191,7 +186,7 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
 
         public void UpdatePublishTask(string jobName, DmsSpecification source, DmsSpecification target)
         {
-            Dao.UpdatePublishTask(jobName, source, target);
+            throw new NotSupportedException();
         }
 
         public BatchPublishData GetBatchItems(string uniqueID)
@@ -313,6 +308,8 @@ namespace FenveTor.EnterpriseService.Services.Scheduler
                     return new[] { new UserSyncInput { SyncConfiguration = configuration, Description = "Directory Accounts synchronization - " + configuration.Name } };
                 case ScheduledTaskType.DataPurge:
                     return new[] { new DataPurgeTaskInput { Description = "Purging old and obsolete data" } };
+                case ScheduledTaskType.ImportedPortalPackagePurge:
+                    return new[] { new ImportedPortalPackagePurgeTaskInput { Description = "Purging the content of imported portal packages" } };
                 case ScheduledTaskType.ThumbnailGen:
                     return new[] { new ThumbnailTaskInput { RepositoryName = repository, Description = "Thumbnail generation (" + repository + ")" } };
                 case ScheduledTaskType.BuildIndexes:
