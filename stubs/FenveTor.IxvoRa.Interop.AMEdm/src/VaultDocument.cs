@@ -34,22 +34,22 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public bool CanEditContent
         {
-            get { return State.Get<bool>("CanEditContent"); }
+            get { return UserHasPrivilege("_DOCUMENT_EDIT"); }
         }
 
         public bool CanEditRedlines
         {
-            get { return State.Get<bool>("CanEditRedlines"); }
+            get { return UserHasPrivilege("_DOCUMENT_EDITREDLINESOUTSIDEWF"); }
         }
 
         public bool CanViewContent
         {
-            get { return State.Get<bool>("CanViewContent"); }
+            get { return UserHasPrivilege("_DOCUMENT_VIEWCONTENT"); }
         }
 
         public bool CanViewRedlines
         {
-            get { return State.Get<bool>("CanViewRedlines"); }
+            get { return UserHasPrivilege("_DOCUMENT_VIEWREDLINES"); }
         }
 
         public IAMDocument5 CopyEx(IAMFolder4 p1, int p2)
@@ -97,11 +97,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("GetDocumentInfo");
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetReferencedDocuments(IAMDocRefType4 p1, bool recursive, int p3, bool incoming)
-        {
-            throw State.NotKept("GetReferencedDocuments");
-        }
-
         public bool HasRedlines
         {
             get { return State.Get<bool>("HasRedlines"); }
@@ -121,11 +116,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         {
             get { return State.Get<string>("LockID"); }
             set { State.Set("LockID", value); }
-        }
-
-        public AMDocRef NewDocRef(ref object oDestDocumentID, IAMDocRefType4 p2)
-        {
-            throw State.NotKept("NewDocRef");
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection OutgoingDocRefs(IAMDocRefType4 p1, bool recursive)
@@ -354,10 +344,11 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             set { State.Set("VersionName", value); }
         }
 
+        /// <summary>The number of the document's version, kept as its property AMVersionablePropertySet._VERSIONNUMBER.</summary>
         public string VersionNr
         {
-            get { return State.Get<string>("VersionNr"); }
-            set { State.Set("VersionNr", value); }
+            get { return System.Convert.ToString(Value("AMVersionablePropertySet._VERSIONNUMBER")); }
+            set { var stored = _store.PropertyValues(_id); lock (stored) stored["AMVersionablePropertySet._VERSIONNUMBER"] = value; }
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection Versions

@@ -86,15 +86,20 @@ namespace FenveTor.IxvoRa.Interop.ICImport
         }
 
         /// <summary>
-        /// Renames the document, saves the properties, given as { names[], values[] }, and stores
-        /// the source and rendition content files as the document's content and rendition streams.
-        /// The in-memory vault keeps no title blocks, so readTitleBlock is not applied.
+        /// Renames the document, gives its version the revision number, saves the properties, given
+        /// as { names[], values[] }, and stores the source and rendition content files as the
+        /// document's content and rendition streams. The in-memory vault keeps no title blocks, so
+        /// readTitleBlock is not applied.
         /// </summary>
         public void UpdateDocument(object underlyingObject, string documentTypeName, string documentName, string revisionNumber, object properties, string sourceContentFile, string renditionContentFile, bool readTitleBlock)
         {
             if (!string.IsNullOrEmpty(documentName))
             {
                 ((IAMFSObject)underlyingObject).DisplayName = documentName;
+            }
+            if (!string.IsNullOrEmpty(revisionNumber))
+            {
+                ((IAMVersionable5)underlyingObject).VersionNr = revisionNumber;
             }
             object[] namesAndValues = properties as object[];
             if (namesAndValues != null && namesAndValues.Length == 2)

@@ -45,12 +45,14 @@ namespace Enterprise.Tests.MeridianProxy
         }
 
         /// <summary>
-        /// The feedback proxy opens the vault the context names and reads the rights of a
-        /// document there; the stand-in vault grants no redline or view rights by itself.
+        /// The feedback proxy opens the vault the context names, as the context's user, and reads
+        /// that user's rights on a document there: none until a role of the user holds the view
+        /// content and redline privileges.
         /// </summary>
         [Fact]
-        public void FeedbackReadsDocumentRightsFromTheContextVault()
+        public void FeedbackReadsDocumentRightsFromTheUsersRoles()
         {
+            const string user = "CORP\\feedback-reviewer";
             string documentId;
             using (var repository = new BCRepository(DataStore, Server))
             {
@@ -59,11 +61,27 @@ namespace Enterprise.Tests.MeridianProxy
                 documentId = document.ID;
                 repository.Commit();
             }
+            var context = Context();
+            context.NoImpersonation = true;
+            context.FullUserName = user;
 
             IExplorerFeedback feedback = new ExplorerFeedback();
-            Assert.False(feedback.CanEditRedlines(Context(), documentId, false));
-            Assert.False(feedback.CanViewContent(Context(), documentId, false));
-            Assert.Throws<MeridianException>(() => feedback.CanViewContent(Context(), "{00000000-0000-0000-0000-000000000001}", false));
+            Assert.False(feedback.CanEditRedlines(context, documentId, false));
+            Assert.False(feedback.CanViewContent(context, documentId, false));
+            using (var repository = new BCRepository(DataStore, Server))
+            {
+                repository.Environment.SetUserRolePrivileges(user, null, new[] { "_DOCUMENT_VIEWCONTENT", "_DOCUMENT_EDITREDLINESOUTSIDEWF" }, 0);
+                try
+                {
+                    Assert.True(feedback.CanEditRedlines(context, documentId, false));
+                    Assert.True(feedback.CanViewContent(context, documentId, false));
+                }
+                finally
+                {
+                    repository.Environment.SetUserRolePrivileges(user, null, null, RolePrivilegesFlags.ROLE_PRIVILEGES_DELETE_ALL);
+                }
+            }
+            Assert.Throws<MeridianException>(() => feedback.CanViewContent(context, "{00000000-0000-0000-0000-000000000001}", false));
         }
 
         [Fact]

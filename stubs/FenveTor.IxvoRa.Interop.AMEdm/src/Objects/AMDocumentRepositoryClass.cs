@@ -135,6 +135,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             {
                 throw VaultStore.NotFound(id);
             }
+            if (item is VaultDocument document) document.Session = this;
             return item;
         }
 

@@ -47,13 +47,13 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             }
         }
 
-        /// <summary>The references to the document: none, as the in-memory vault makes no references (NewDocRef is not kept).</summary>
+        /// <summary>The reference rows to the document: none, as the in-memory vault keeps no rows of its references (GetReferencedDocuments lists them).</summary>
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
         {
             return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultFolderQueryResult.Create(new System.Collections.Generic.List<IAMFSObject>(), new System.Collections.Generic.List<object>(), 0);
         }
 
-        /// <summary>The references from the document: none, as the in-memory vault makes no references.</summary>
+        /// <summary>The reference rows from the document: none, as the in-memory vault keeps no rows of its references.</summary>
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
         {
             return IncomingDocRefsEx(p1, recursive, ref varAddAttributeNames);

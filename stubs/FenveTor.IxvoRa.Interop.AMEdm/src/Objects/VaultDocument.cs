@@ -26,6 +26,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             _modified = _created;
             _modifiedBy = _createdBy;
             store.Add(this);
+            // As a vault server does, the new document gets its global ID and the number of its first version.
+            CreateGlobalID();
+            VersionNr = "1";
         }
 
         public string ID

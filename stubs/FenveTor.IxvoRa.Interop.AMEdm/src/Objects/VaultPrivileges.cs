@@ -63,6 +63,26 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         }
     }
 
+    internal partial class VaultDocument
+    {
+        /// <summary>
+        /// The session that last handed the document out (GetFSObject): the stand-in shares one
+        /// object per document among sessions, so the rights are those of that session's user.
+        /// </summary>
+        internal AMDocumentRepositoryClass Session;
+
+        /// <summary>
+        /// Whether a role of the session's user (else the process's user) holds the privilege; the
+        /// rights to view and edit content and redlines come from _DOCUMENT_VIEWCONTENT,
+        /// _DOCUMENT_EDIT, _DOCUMENT_VIEWREDLINES and _DOCUMENT_EDITREDLINESOUTSIDEWF (the stand-in's
+        /// documents are in no workflow).
+        /// </summary>
+        private bool UserHasPrivilege(string privilege)
+        {
+            return _store.UserHasPrivilege(Session != null ? Session.User : System.Environment.UserName, privilege);
+        }
+    }
+
     internal partial class VaultEnvironment
     {
         public void SetUserRolePrivileges(ref object roleNameOrIDAsObject, ref object privilegeNamesToDeleteAsObject, ref object privilegeNamesToAddAsObject, int p4)
