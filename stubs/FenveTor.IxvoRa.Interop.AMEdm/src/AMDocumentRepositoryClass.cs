@@ -284,11 +284,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("RemoveAndPurgeSelection");
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery(IAMFolderSearchQuery searchQuery, object propertyDefs, int sortOn, object scope)
-        {
-            throw State.NotKept("ExecuteFolderQuery");
-        }
-
         public bool DetectChangedDocuments
         {
             get { return State.Get<bool>("DetectChangedDocuments"); }

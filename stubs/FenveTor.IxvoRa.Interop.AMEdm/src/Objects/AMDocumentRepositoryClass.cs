@@ -221,22 +221,35 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public object NewSearchQuery()
         {
             VaultStore openStore = Store;
-            return VaultObjectHandler.Create(new VaultObjectHandler(), @"IAMSearchQuery\d*", "AMSearchQuery", "IAMFilterChangedDocuments");
+            return VaultObjectHandler.Create(new VaultSearchQuery(), @"IAMSearchQuery\d*", "AMSearchQuery", "IAMFilterChangedDocuments", "IAMDocumentFilterEx", "IAMSearchArea");
         }
 
-        /// <summary>The documents whose display name matches the query's wildcard (* and ?), by name.</summary>
+        /// <summary>The documents that match the query (see matchingDocuments), by name, each row AMID and class.</summary>
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery(IAMSearchQuery searchQuery, object propertyDefs, int sortOn, object scope)
         {
-            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultCollection.Create(matchingDocuments(searchQuery));
+            var documents = matchingDocuments(searchQuery);
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultFolderQueryResult.Create(documents, documents.Select(d => (object)new object[] { d.ID, "AMDocument" }).ToList(), 2);
         }
 
+        /// <summary>
+        /// The documents whose display name matches the query's wildcard (* and ?), that lie in the
+        /// folder the query is limited to (with or without its subfolders) and whose property values
+        /// pass the query's property filters, by name.
+        /// </summary>
         private System.Collections.Generic.List<IAMFSObject> matchingDocuments(IAMSearchQuery searchQuery)
         {
             string wildcard = searchQuery == null ? null : searchQuery.DisplayNameWildCard;
             var pattern = string.IsNullOrEmpty(wildcard) ? null : new System.Text.RegularExpressions.Regex(
                 "^" + System.Text.RegularExpressions.Regex.Escape(wildcard).Replace(@"\*", ".*").Replace(@"\?", ".") + "$",
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            var found = Store.Documents().FindAll(d => pattern == null || pattern.IsMatch(d.DisplayName ?? string.Empty));
+            var area = searchQuery as IAMSearchArea;
+            int areaLimit = area == null ? 0 : area.SearchAreaLimit;
+            string folder = areaLimit == 0 ? null : (area.SearchFolderPath ?? string.Empty).TrimEnd('\\') + "\\";
+            bool logicalOR = searchQuery is IAMDocumentFilterEx filter && filter.LogicalOR;
+            var found = Store.Documents().FindAll(d => (pattern == null || pattern.IsMatch(d.DisplayName ?? string.Empty))
+                && (folder == null || (areaLimit == 1 ? d.Path.StartsWith(folder, StringComparison.OrdinalIgnoreCase)
+                    : string.Equals(d.Path.Substring(0, d.Path.LastIndexOf('\\') + 1), folder, StringComparison.OrdinalIgnoreCase)))
+                && VaultSearchQuery.Matches(searchQuery == null ? null : searchQuery.PropertyFilters, logicalOR, ((VaultDocument)d).Value));
             found.Sort((a, b) => string.Compare(a.DisplayName, b.DisplayName, StringComparison.OrdinalIgnoreCase));
             return found;
         }

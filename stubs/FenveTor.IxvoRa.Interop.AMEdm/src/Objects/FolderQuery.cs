@@ -7,33 +7,47 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial class AMDocumentRepositoryClass
     {
-        /// <summary>A new folder search query of the open vault; it keeps the change date set on it.</summary>
+        /// <summary>A new folder search query of the open vault; it keeps the change date and the property filters set on it.</summary>
         public object NewFolderSearchQuery()
         {
             VaultStore openStore = Store;
-            return VaultObjectHandler.Create(new VaultObjectHandler(), @"IAMFolderSearchQuery\d*", "IAMFilterChangedFolders");
+            return VaultObjectHandler.Create(new VaultSearchQuery(), @"IAMFolderSearchQuery\d*", "IAMFilterChangedFolders");
         }
 
         /// <summary>
         /// The folders of the vault (not the root) created since the query's change date (the stand-in
-        /// keeps no other change time of a folder), each row AMID, class, then the requested properties.
+        /// keeps no other change time of a folder) whose property values pass the query's property
+        /// filters, each row AMID, class, then the requested properties.
         /// </summary>
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleFolderQuery(IAMFolderSearchQuery p1, ref object attribNames, int sortOn, object scope)
         {
-            DateTime since = p1 is IAMFilterChangedFolders changed ? changed.OnlyIncludeObjectsChangedSince : DateTime.MinValue;
+            var folders = matchingFolders(p1);
+            string[] names = asArray(attribNames).Select(Convert.ToString).ToArray();
+            var rows = folders.Select(f => (object)new object[] { f.ID, "AMFolder" }.Concat(names.Select(n => FolderValue(f, n))).ToArray()).ToList();
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultFolderQueryResult.Create(folders.Cast<IAMFSObject>().ToList(), rows, names.Length + 2);
+        }
+
+        /// <summary>The folders that match the query (see ExecuteSimpleFolderQuery), each row AMID and class.</summary>
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery(IAMFolderSearchQuery searchQuery, object propertyDefs, int sortOn, object scope)
+        {
+            var folders = matchingFolders(searchQuery);
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultFolderQueryResult.Create(folders.Cast<IAMFSObject>().ToList(), folders.Select(f => (object)new object[] { f.ID, "AMFolder" }).ToList(), 2);
+        }
+
+        private List<VaultFolder> matchingFolders(IAMFolderSearchQuery query)
+        {
+            DateTime since = query is IAMFilterChangedFolders changed ? changed.OnlyIncludeObjectsChangedSince : DateTime.MinValue;
             var folders = new List<VaultFolder>();
             var pending = new Queue<VaultFolder>(new[] { Store.Root });
             while (pending.Count > 0)
             {
                 foreach (VaultFolder child in pending.Dequeue().Items().OfType<VaultFolder>())
                 {
-                    if (child.Created >= since) folders.Add(child);
+                    if (child.Created >= since && VaultSearchQuery.Matches(query.PropertyFilters, query.LogicalOR, n => FolderValue(child, n))) folders.Add(child);
                     pending.Enqueue(child);
                 }
             }
-            string[] names = asArray(attribNames).Select(Convert.ToString).ToArray();
-            var rows = folders.Select(f => (object)new object[] { f.ID, "AMFolder" }.Concat(names.Select(n => FolderValue(f, n))).ToArray()).ToList();
-            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultFolderQueryResult.Create(folders.Cast<IAMFSObject>().ToList(), rows, names.Length + 2);
+            return folders;
         }
 
         private object FolderValue(VaultFolder folder, string name)
