@@ -28,18 +28,24 @@ namespace Enterprise.Tests.MeridianToExplorer
         /// <summary>
         /// The exporter's document read: the documents changed in the stand-in vault are found by
         /// its change query, read by the parallel reader through a stored property collection, and
-        /// go to the data file with their names.
+        /// go to the data file with their names. The vault is the whole process's, so only this
+        /// test's two documents are looked at among those found: the one changed since the time
+        /// asked, not the one made before it.
         /// </summary>
         [Fact]
         public void DocumentsChangedInVaultAreExportedToDataFile()
         {
             var vault = new MeridianSpecification { DataStore = "Meridian", Server = "127.0.0.1" };
-            string documentId;
+            string earlierId, documentId;
             DateTime since;
             using (var repository = new BCRepository(vault.DataStore, vault.Server))
             {
-                since = repository.ServerTime.ToUniversalTime().AddSeconds(-1);
                 var folder = repository.Root.NewFolder("Export " + Guid.NewGuid().ToString("N"));
+                earlierId = folder.NewDocument(null).ID;
+                repository.Commit();
+                Thread.Sleep(20);
+                since = repository.ServerTime.ToUniversalTime();
+                Thread.Sleep(20);
                 var document = folder.NewDocument(null);
                 document.DisplayName = "P-101.dwg";
                 documentId = document.ID;
@@ -61,7 +67,7 @@ namespace Enterprise.Tests.MeridianToExplorer
             List<string> ids;
             using (var repository = new BCRepository(vault.DataStore, vault.Server))
             {
-                ids = DocumentReader.GetModifiedDocuments(since, "", repository, 1).ToList();
+                ids = DocumentReader.GetModifiedDocuments(since, "", repository, 1).Where(id => id == earlierId || id == documentId).ToList();
             }
             Assert.Equal(new[] { documentId }, ids);
             var log = new ParallelDocumentReader(new WorkerInput(data, Guid.NewGuid()) { CustomPropertyNames = new List<string>() }, (a, b, c, d) => { }, new CancellationTokenSource(), 1)
