@@ -16,13 +16,11 @@ namespace Enterprise.Tests.MeridianProxy
             return new MeridianClientContext { Vault = new MeridianSpecification { DataStore = "Meridian", Server = "" } };
         }
 
-        private static string NewDocument(string remarks)
+        private static string NewDocument()
         {
             using (var repository = new BCRepository("Meridian", ""))
             {
                 var document = repository.Root.NewFolder("Feedback " + Guid.NewGuid().ToString("N")).NewDocument(null);
-                if (remarks != null)
-                    repository.SavePropertyValue(document, "Custom.ChangeManagementRemarks", remarks);
                 repository.Commit();
                 return document.ID;
             }
@@ -35,7 +33,7 @@ namespace Enterprise.Tests.MeridianProxy
         [Fact]
         public void RemarksAreNotKeptWhenTheVaultScriptLacksTheHook()
         {
-            string id = NewDocument(null);
+            string id = NewDocument();
             IExplorerFeedback feedback = new ExplorerFeedback();
 
             var error = Assert.Throws<MeridianProxyException>(() => feedback.UpdateChangeManagementRemarks(Context(), id, "Valve is missing", "Damage"));
@@ -48,13 +46,13 @@ namespace Enterprise.Tests.MeridianProxy
         }
 
         /// <summary>
-        /// The feedback page reads the document's remarks through the script objects, then asks
-        /// the vault's script for the properties to show, which this vault's script lacks.
+        /// The feedback page opens the document through the script objects, then asks the vault's
+        /// script for the properties to show, which this vault's script lacks.
         /// </summary>
         [Fact]
-        public void FeedbackPageReadsTheRemarksThenStopsAtTheVaultScriptProperties()
+        public void FeedbackPageStopsAtTheVaultScriptProperties()
         {
-            string id = NewDocument("Valve is missing");
+            string id = NewDocument();
 
             var error = Assert.Throws<MeridianProxyException>(() => new ExplorerFeedback().GetFeedbackPageData(Context(), id));
 
