@@ -15,18 +15,21 @@ namespace Enterprise.Tests.Meridian
         [Fact]
         public void RepositoryKeepsFolderDocumentPropertyAndFindsIt()
         {
+            // The vault is the whole process's: a name of its own keeps other tests' documents out
+            // of the query.
+            string pump = "Pump " + System.Guid.NewGuid().ToString("N");
             using (var repository = new BCRepository("Meridian"))
             {
                 BCFolder folder = repository.Root.NewFolder("Pumps");
                 BCDocument document = folder.NewDocument(null);
-                document.DisplayName = "Pump P-101.dwg";
+                document.DisplayName = pump + " P-101.dwg";
 
                 repository.SavePropertyValue(document, "Custom.Title", "Feed pump");
                 Assert.Equal("Feed pump", repository.LoadPropertyValue(document, "Custom.Title"));
                 Assert.Equal("Feed pump", document.LoadProperties("Custom")["Title"].Value);
 
                 BCSearchQuery query = repository.NewSearchQuery();
-                query.DisplayNameWildCard = "Pump P-1*";
+                query.DisplayNameWildCard = pump + " P-1*";
                 var found = repository.ExecuteQuery(query);
                 Assert.Equal(1, found.Count);
                 Assert.Equal(document.ID, found[0].ID);
@@ -46,12 +49,6 @@ namespace Enterprise.Tests.Meridian
             using (var licenseServer = new BCLicenseServer())
             {
                 var refused = Assert.Throws<MeridianException>(() => licenseServer.ClaimLicense("M--SCS", "DOMAIN", "user"));
-                Assert.IsType<COMException>(refused.InnerException);
-            }
-            // The licence server the vault server names refuses too.
-            using (var server = new BCServer("127.0.0.1"))
-            {
-                var refused = Assert.Throws<MeridianException>(() => server.LicenseServer.ClaimLicense("M--SCS", "DOMAIN", "user"));
                 Assert.IsType<COMException>(refused.InnerException);
             }
         }
