@@ -36,21 +36,27 @@ namespace Enterprise.Tests.EnterpriseServiceData
         public void TransientSqlErrorsOpenTheBreakerOthersPassThrough()
         {
             var policy = SqlPolicyBuilder.Default.DefaultPolicy;
+            // The breakers are process-wide: closed before, whatever earlier tests met, and again
+            // after, for the tests that follow.
+            var breakers = ((IPolicyWrap)policy).GetPolicies<ICircuitBreakerPolicy>().ToList();
+            breakers.ForEach(b => b.Reset());
             var runs = 0;
+            try
+            {
+                for (var i = 0; i < 4; i++)
+                    Assert.Throws<SqlException>(() => policy.Execute(() => { runs++; throw SqlError(208); }));
+                Assert.Throws<InvalidOperationException>(() => SqlPolicyBuilder.Default.TransientErrorsPolicy.Execute(() => { runs++; throw new InvalidOperationException(); }));
+                Assert.Equal(5, runs);
 
-            for (var i = 0; i < 4; i++)
-                Assert.Throws<SqlException>(() => policy.Execute(() => { runs++; throw SqlError(208); }));
-            Assert.Throws<InvalidOperationException>(() => SqlPolicyBuilder.Default.TransientErrorsPolicy.Execute(() => { runs++; throw new InvalidOperationException(); }));
-            Assert.Equal(5, runs);
-
-            for (var i = 0; i < 3; i++)
-                Assert.Throws<SqlException>(() => policy.Execute(() => { runs++; throw SqlError(40501); }));
-            Assert.Throws<BrokenCircuitException>(() => policy.Execute(() => { runs++; }));
-            Assert.Equal(8, runs);
-
-            // The breakers are process-wide: close them again for the tests that follow.
-            foreach (var breaker in ((IPolicyWrap)policy).GetPolicies<ICircuitBreakerPolicy>())
-                breaker.Reset();
+                for (var i = 0; i < 3; i++)
+                    Assert.Throws<SqlException>(() => policy.Execute(() => { runs++; throw SqlError(40501); }));
+                Assert.Throws<BrokenCircuitException>(() => policy.Execute(() => { runs++; }));
+                Assert.Equal(8, runs);
+            }
+            finally
+            {
+                breakers.ForEach(b => b.Reset());
+            }
         }
     }
 }

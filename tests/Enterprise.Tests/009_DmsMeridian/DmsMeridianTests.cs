@@ -28,9 +28,11 @@ namespace Enterprise.Tests.DmsMeridian
         [Fact]
         public void ConfigurationService_ListsTheSubFoldersOfAVaultFolder()
         {
+            // The vault is the whole process's: a folder of this test's own.
+            string plantName = "Plant " + Guid.NewGuid().ToString("N");
             using (var repository = new BCRepository("Meridian"))
             {
-                BCFolder plant = repository.Root.NewFolder("Plant");
+                BCFolder plant = repository.Root.NewFolder(plantName);
                 plant.NewFolder("Pumps");
                 plant.NewFolder("Valves");
                 repository.Commit();
@@ -38,7 +40,7 @@ namespace Enterprise.Tests.DmsMeridian
 
             var service = new BCMeridianConfigurationService();
 
-            Assert.Equal(new[] { "Pumps", "Valves" }, service.GetSubFolderNames(Vault, "\\Plant").OrderBy(name => name));
+            Assert.Equal(new[] { "Pumps", "Valves" }, service.GetSubFolderNames(Vault, "\\" + plantName).OrderBy(name => name));
             // A path that names no folder gives an empty ID rather than an error.
             Assert.Equal(string.Empty, service.GetFolderIDFromPath(Vault, "\\No Such Folder"));
         }
@@ -63,15 +65,17 @@ namespace Enterprise.Tests.DmsMeridian
                 Assert.IsType<TargetAdapter>(job.TargetAdapter);
 
                 var log = new WorkItemLog();
-                var item = new PublishWorkItem(new QueueItem { ItemId = "Sync.txt", DocumentPath = "Sync.txt" }, log);
+                // A name of its own: no other test's document is at that path of the shared vault.
+                string name = "Sync " + Guid.NewGuid().ToString("N") + ".txt";
+                var item = new PublishWorkItem(new QueueItem { ItemId = name, DocumentPath = name }, log);
                 job.ProcessWorkItem(item);
 
                 // The target adapter finds no document at the path, makes it in the vault and checks
                 // it out. Loading its content goes through the vault's client component (a Windows
                 // COM server), which is not on this machine, so the item ends there.
                 string steps = log.ToString();
-                Assert.Contains("The document path 'Sync.txt' was not found.", steps);
-                Assert.Contains("Creating the document 'Sync.txt' of type 'Document'.", steps);
+                Assert.Contains("The document path '" + name + "' was not found.", steps);
+                Assert.Contains("Creating the document '" + name + "' of type 'Document'.", steps);
                 Assert.Contains("Checking out the document", steps);
                 Assert.Contains("Loading the document content from", steps);
                 Assert.Equal(WorkItemStatus.Failed, item.Status);

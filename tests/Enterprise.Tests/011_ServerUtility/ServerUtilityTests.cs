@@ -144,6 +144,8 @@ namespace Enterprise.Tests.ServerUtility
         {
             string previousDataPath = AppConfigManager.DataPath;
             AppConfigManager.DataPath = Path.Combine(Path.GetTempPath(), "011-" + Guid.NewGuid().ToString("N"));
+            // The facade is process-wide: one an earlier test left would be taken as it is.
+            PersistanceHelper.Reset();
             try
             {
                 Assert.False(PersistanceHelper.IsReady);

@@ -23,6 +23,7 @@ namespace Enterprise.Tests.Hyperion
     public class Meridian360Tests : IDisposable
     {
         private readonly string _dataPath = Path.Combine(Path.GetTempPath(), "hyperion-m-" + Guid.NewGuid().ToString("N"));
+        private readonly string _previousDataPath = AppConfigManager.DataPath;
 
         public Meridian360Tests()
         {
@@ -36,7 +37,7 @@ namespace Enterprise.Tests.Hyperion
         public void Dispose()
         {
             HttpContext.Current = null;
-            AppConfigManager.DataPath = null;
+            AppConfigManager.DataPath = _previousDataPath;
             if (Directory.Exists(_dataPath))
                 Directory.Delete(_dataPath, true);
         }

@@ -30,18 +30,26 @@ namespace Enterprise.Tests.EnterpriseServiceCommon
         public void LogFacadeWritesToTheEventLogThatGetLogReads()
         {
             // Mono keeps event logs only in a file store named by this variable.
+            string previous = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE");
             Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + NewTempDirectory());
-            string id = Guid.NewGuid().ToString("N");
+            try
+            {
+                string id = Guid.NewGuid().ToString("N");
 
-            LogFacade.WriteError("job failed " + id, LogCategory.Task);
-            LogFacade.WriteWarning("job slow " + id, LogCategory.Task);
+                LogFacade.WriteError("job failed " + id, LogCategory.Task);
+                LogFacade.WriteWarning("job slow " + id, LogCategory.Task);
 
-            var errors = BCEvents.GetLog((int)System.Diagnostics.EventLogEntryType.Error, 0, 50);
-            Assert.Contains(errors.Items, e => e.Message == "[Task] job failed " + id && e.EventType == "Error");
-            Assert.DoesNotContain(errors.Items, e => e.Message.Contains("job slow " + id));
+                var errors = BCEvents.GetLog((int)System.Diagnostics.EventLogEntryType.Error, 0, 50);
+                Assert.Contains(errors.Items, e => e.Message == "[Task] job failed " + id && e.EventType == "Error");
+                Assert.DoesNotContain(errors.Items, e => e.Message.Contains("job slow " + id));
 
-            var all = BCEvents.GetLog(0, 0, 50);
-            Assert.Contains(all.Items, e => e.Message == "[Task] job slow " + id && e.EventType == "Warning");
+                var all = BCEvents.GetLog(0, 0, 50);
+                Assert.Contains(all.Items, e => e.Message == "[Task] job slow " + id && e.EventType == "Warning");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", previous);
+            }
         }
 
         /// <summary>

@@ -49,14 +49,27 @@ namespace Enterprise.Tests.EdmWebApi
 
                 Assert.Empty(JArray.Parse(client.GetAsync("vaults").Result.Content.ReadAsStringAsync().Result));
 
-                using (var repository = new BCRepository(RegisteredVault.Vault.DataStore, RegisteredVault.Vault.Server))
+                SetListContent(null, new[] { "_ENCLOSURE_LISTCONTENT" });
+                try
                 {
-                    repository.Environment.SetUserRolePrivileges("CORP\\jdoe", null, new[] { "_ENCLOSURE_LISTCONTENT" }, 0);
-                }
-                var response = client.GetAsync("vaults").Result;
+                    var response = client.GetAsync("vaults").Result;
 
-                Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-                Assert.Equal("Plant", (string)JArray.Parse(response.Content.ReadAsStringAsync().Result).Single()["id"]);
+                    Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+                    Assert.Equal("Plant", (string)JArray.Parse(response.Content.ReadAsStringAsync().Result).Single()["id"]);
+                }
+                finally
+                {
+                    // The vault is the whole process's: the role goes back to holding nothing.
+                    SetListContent(new[] { "_ENCLOSURE_LISTCONTENT" }, null);
+                }
+            }
+        }
+
+        private static void SetListContent(string[] remove, string[] add)
+        {
+            using (var repository = new BCRepository(RegisteredVault.Vault.DataStore, RegisteredVault.Vault.Server))
+            {
+                repository.Environment.SetUserRolePrivileges("CORP\\jdoe", remove, add, 0);
             }
         }
 
