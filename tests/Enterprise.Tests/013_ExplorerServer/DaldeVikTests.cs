@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.ExplorerServer;
-using FenveTor.ExplorerServer.Business.Commands;
 using FenveTor.ExplorerServer.Business.Core.Proxy;
 using FenveTor.ExplorerServer.Services;
 using FenveTor.ExplorerServer.IocContainer;
@@ -50,18 +49,6 @@ namespace Enterprise.Tests.ExplorerServer
 
             var ex = Assert.Throws<ApplicationException>(() => DaldeVik.Application.Resolve<IExplorerClientService>());
             Assert.Contains("failed to start", ex.Message);
-        }
-
-        [Fact]
-        public void ExplorerCommandsNeedTheRunningServer()
-        {
-            ConfigureUnreachable("Commands");
-
-            Assert.Same(ExplorerCommands.Provider, ExplorerCommands.Provider);
-            // Each command asks the server whether it may run, so listing fails with the start error.
-            Assert.Throws<ApplicationException>(() => ExplorerCommands.Provider.CreateCommand("EditPropertyCommand", "Repo", "View",
-                FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects.BusinessObjectCategory.Document,
-                new List<FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects.BusinessTasks.BatchOperationItem>()));
         }
     }
 

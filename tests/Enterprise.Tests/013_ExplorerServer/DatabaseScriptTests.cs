@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.ExplorerServer.Database.Oracle;
 using FenveTor.ExplorerServer.Database.Sql;
@@ -12,6 +13,17 @@ namespace Enterprise.Tests.ExplorerServer
 {
     public class DatabaseScriptTests
     {
+        /// <summary>The import state that the sync import reads and writes, whose table both providers' scripts create.</summary>
+        private static readonly string[] ImportJobColumns =
+            { "JobName", "ImportSourceID", "LastCompleted", "CurrentImport", "CurrentFileCount", "CurrentFilesImported" };
+
+        private static void AssertCreatesImportJob(IEnumerable<string> statements, string createTable)
+        {
+            string table = Assert.Single(statements, s => s.Contains(createTable));
+            foreach (var column in ImportJobColumns)
+                Assert.Contains(column, table);
+        }
+
         [Fact]
         public void SqlUpgradeCommandWritesEveryScriptItLists()
         {
@@ -29,6 +41,7 @@ namespace Enterprise.Tests.ExplorerServer
                 Assert.True(File.Exists(Path.Combine(folder, "CreateExplorerDb_" + name + ".sql")), name);
             }
             Assert.Contains("CREATE TABLE", File.ReadAllText(Path.Combine(folder, "CreateExplorerDb_CreateDocumentTables.sql")));
+            AssertCreatesImportJob(Directory.GetFiles(folder).SelectMany(f => Regex.Split(File.ReadAllText(f), @"^GO\s*$", RegexOptions.Multiline)), "CREATE TABLE [ImportJob]");
         }
 
         [Fact]
@@ -51,14 +64,17 @@ namespace Enterprise.Tests.ExplorerServer
             var command = new OracleUpgradeDatabaseCommand("XE", "explorer", "secret");
             var updates = (IEnumerable)typeof(OracleUpgradeDatabaseCommand).GetMethod("GetUpgradeList", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(command, null);
             int count = 0;
+            var all = new List<string>();
             foreach (var update in updates)
             {
                 var read = update.GetType().GetMethod("GetEmbeddedScriptResource", BindingFlags.Instance | BindingFlags.NonPublic);
                 var statements = (List<string>)read.Invoke(update, new object[] { "Explorer" });
                 Assert.NotNull(statements);
+                all.AddRange(statements);
                 count++;
             }
             Assert.Equal(99, count);
+            AssertCreatesImportJob(all, "CREATE TABLE ImportJob");
         }
 
         private static List<string> SqlUpgradeDatabaseCommandNames()
