@@ -12,7 +12,7 @@ namespace Enterprise.Tests.SiteCache
     public class SiteCacheServiceTests
     {
         [Fact]
-        public void RegisteredServersAreKeptInTheConfigurationDatabase()
+        public void RegisteringAndListingServersGoToTheConfigurationDatabase()
         {
             // As 006 hosts it: a new instance per call, over the configuration database the host
             // registered. SQL Server is not here, so the database at 127.0.0.1 does not answer.

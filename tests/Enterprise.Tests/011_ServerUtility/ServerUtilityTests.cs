@@ -140,7 +140,7 @@ namespace Enterprise.Tests.ServerUtility
         }
 
         [Fact]
-        public void PersistanceHelper_ChoosesTheDaoFacadeByProvider()
+        public void PersistanceHelper_GivesTheSqlDaosOnceASqlDatabaseIsRegistered()
         {
             string previousDataPath = AppConfigManager.DataPath;
             AppConfigManager.DataPath = Path.Combine(Path.GetTempPath(), "011-" + Guid.NewGuid().ToString("N"));

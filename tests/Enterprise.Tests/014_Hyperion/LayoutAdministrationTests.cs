@@ -42,7 +42,7 @@ namespace Enterprise.Tests.Hyperion
         }
 
         [Fact]
-        public void Export_handler_serves_the_cached_export_and_logs_a_failed_one()
+        public void Export_handler_answers_a_cached_export_that_fails_with_an_empty_response()
         {
             // GetQuickExpiredExportUrl keeps the spec with an expiry, which Mono's cache cannot
             // set outside a web host; the spec is cached here as it would be.

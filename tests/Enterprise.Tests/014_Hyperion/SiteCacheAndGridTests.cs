@@ -83,7 +83,7 @@ namespace Enterprise.Tests.Hyperion
         }
 
         [Fact]
-        public void MobileApi_mode_is_dispatched_and_counts_grid_rows_of_the_clients_view()
+        public void MobileApi_result_count_mode_is_dispatched_to_the_grid_rows_which_refuse_an_unknown_view()
         {
             // There is no Explorer server here: the production views are given to the web cache
             // the way LayoutFacade keeps them, and the session already holds the client licence.
