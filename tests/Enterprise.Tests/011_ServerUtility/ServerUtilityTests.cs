@@ -140,10 +140,12 @@ namespace Enterprise.Tests.ServerUtility
         }
 
         [Fact]
-        public void PersistanceHelper_ChoosesTheDaoFacadeByProvider()
+        public void PersistanceHelper_GivesTheSqlDaosOnceASqlDatabaseIsRegistered()
         {
             string previousDataPath = AppConfigManager.DataPath;
             AppConfigManager.DataPath = Path.Combine(Path.GetTempPath(), "011-" + Guid.NewGuid().ToString("N"));
+            // The facade is process-wide: one an earlier test left would be taken as it is.
+            PersistanceHelper.Reset();
             try
             {
                 Assert.False(PersistanceHelper.IsReady);
