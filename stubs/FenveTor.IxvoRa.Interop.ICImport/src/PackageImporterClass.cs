@@ -45,9 +45,19 @@ namespace FenveTor.IxvoRa.Interop.ICImport
             throw State.NotKept("CreateReplacedVersion");
         }
 
+        /// <summary>
+        /// The new revision of the document docID, named documentName: the in-memory vault keeps the
+        /// latest version of a document only, so it is the document itself, which UpdateDocument then
+        /// gives the revision's properties and content.
+        /// </summary>
         public object CreateRevision(string docID, string documentTypeName, string documentName, bool forceNewRevision)
         {
-            throw State.NotKept("CreateRevision");
+            IAMFSObject document = Repository.GetFSObject(docID);
+            if (!string.IsNullOrEmpty(documentName))
+            {
+                document.DisplayName = documentName;
+            }
+            return document;
         }
 
         public object CreateVersion(string docID, string documentTypeName, string documentName)
