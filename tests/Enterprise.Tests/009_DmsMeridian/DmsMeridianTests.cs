@@ -6,7 +6,9 @@ using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
 using FenveTor.EnterpriseService.Dms.Meridian.Publishing;
+using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.EnterpriseService.Dms.Meridian.Services;
+using FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
 using FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity;
 using FenveTor.IxvoRa.Meridian.Server;
@@ -90,6 +92,58 @@ namespace Enterprise.Tests.DmsMeridian
                 adapter.Initialize(job);
                 Assert.False(adapter.Valid);
                 Assert.Equal("Copying the revisions is disabled.", adapter.ValidationMessage);
+            }
+        }
+
+        /// <summary>
+        /// The Enterprise Service's vault configuration service, whose vault registrations (kept in
+        /// its database) are the stand-in vault while a test sets them.
+        /// </summary>
+        private sealed class RegisteredVaults : BCMeridianConfigurationService, IMeridianConfiguration
+        {
+            internal static MeridianSpecification Registered;
+
+            public new List<MeridianSpecification> GetVaultCollection(string server) { return Registered == null ? new List<MeridianSpecification>() : new List<MeridianSpecification> { Registered }; }
+
+            public new DmsSpecification LoadRegisteredSystem(string name, DmsCategory dmsCategory) { return null; }
+        }
+
+        /// <summary>
+        /// A job's vault source adapter, asked for the items of a global ID, finds the document by a
+        /// property filter on the global ID property and lists it before its folders.
+        /// </summary>
+        [Fact]
+        public void SourceAdapter_ListsTheDocumentOfARequestedGlobalID()
+        {
+            string globalID = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
+            string folderName = "Linked " + Guid.NewGuid().ToString("N"), id;
+            using (var repository = new BCRepository("Meridian"))
+            {
+                BCFolder folder = repository.Root.NewFolder(folderName);
+                folder.NewDocument(null).GlobalID = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
+                BCDocument document = folder.NewDocument(null);
+                document.GlobalID = globalID;
+                id = document.ID;
+                repository.Commit();
+            }
+
+            if (!Wcf.Catalog.EnlistedServices.Contains(typeof(RegisteredVaults)))
+                Wcf.Catalog.EnlistService(typeof(RegisteredVaults));
+            RegisteredVaults.Registered = Vault;
+            try
+            {
+                var job = new JobConfiguration(new PublishingConfiguration { Name = "by global ID", SourceDmsCategory = DmsCategory.Meridian, TargetDmsCategory = DmsCategory.LocalFileSystem },
+                    Vault, new FileSystemSpecification { Name = "target", Category = DmsCategory.LocalFileSystem }, new CustomExecutionContext(new PublishingTaskInput { JobName = "by global ID", DocumentID = globalID }), System.IO.Path.GetTempPath());
+                var adapter = new SourceAdapter();
+                adapter.Initialize(job);
+
+                var items = ((IPublishSourceItemProvider)adapter).GetModifiedItems(null, null);
+                Assert.Equal(id, items[0].ItemID);
+                Assert.Equal(folderName, items[1].Name);
+            }
+            finally
+            {
+                RegisteredVaults.Registered = null;
             }
         }
 

@@ -93,6 +93,91 @@ namespace Enterprise.Tests.Packages
         }
 
         /// <summary>
+        /// A second package brings a new revision of the same document numbers: the scan's lookup
+        /// finds each document of the first import by its number property within the import folder
+        /// (a blank number finds the one whose number is empty), and the import revises it with the
+        /// new content.
+        /// </summary>
+        [Fact]
+        public void SecondImportFindsThePreviousDocumentsByNumberAndRevisesThem()
+        {
+            var vault = new MeridianSpecification { DataStore = "Meridian" };
+            var user = new EnterpriseUser { DefaultAccountName = "tester" };
+            string folder = "\\Package " + Guid.NewGuid().ToString("N");
+            string[] numbers = { "A-" + Guid.NewGuid().ToString("N"), "B-" + Guid.NewGuid().ToString("N"), "" };
+            File.WriteAllText(Path.Combine(_root, "content", "docs", "rev2.txt"), "pump, rev 2");
+            Func<int, string, string, ImportPackageDocumentRow> row = (i, revision, content) =>
+            {
+                var r = new ImportPackageDocumentRow { ValueDocumentNumber = numbers[i], ValueRevisionNumber = revision, ValueDocumentName = "Doc" + i + ".txt", ValueSourceContentPath = content, ValueFileType = "", ValueRenditionContentPath = "", ValueRenditionFormat = "" };
+                // The scan maps the document number to the vault's number property.
+                r.ValueCustom.Add(new PropertyValue("Custom.DocumentNumber", numbers[i]));
+                return r;
+            };
+
+            var ids = new string[numbers.Length];
+            using (var importer = new PackageImporter(vault, new ImportPackage { ID = 1, Name = "P1" }, Profile(null), user, Path.Combine(_root, "content")))
+            {
+                for (int i = 0; i < numbers.Length; i++)
+                    importer.ImportRevision(DocumentImportAction.ImportAsNew, ref ids[i], new List<Tuple<string, ImportPackageReferenceRow>>(), new List<ImportPackageDocumentRow>(), row(i, "1", "docs/A-100.txt"), folder,
+                        out var audit, out var performed, out var skipped, out var feedback);
+                importer.CommitChanges();
+            }
+
+            using (var importer = new PackageImporter(vault, new ImportPackage { ID = 2, Name = "P2" }, Profile(null), user, Path.Combine(_root, "content")))
+            {
+                for (int i = 0; i < numbers.Length; i++)
+                {
+                    string id = importer.FindDocumentByDocumentNumber(numbers[i], "Custom.DocumentNumber", folder, string.Empty, string.Empty, out string path);
+                    Assert.Equal(ids[i], id);
+                    Assert.Equal(folder + "\\Doc" + i + ".txt", path);
+                    importer.ImportRevision(DocumentImportAction.ConvertToRevision, ref id, new List<Tuple<string, ImportPackageReferenceRow>>(), new List<ImportPackageDocumentRow>(), row(i, "2", "docs/rev2.txt"), folder,
+                        out var audit, out var performed, out var skipped, out var feedback);
+                    Assert.Equal(DocumentImportAction.ConvertToRevision, performed);
+                }
+                importer.CommitChanges();
+            }
+
+            using (var repository = new BCRepository("Meridian"))
+            {
+                // Each document now holds the new revision's content.
+                Assert.All(ids, id => Assert.Equal(11, repository.GetFSObject(id).Size));
+            }
+        }
+
+        /// <summary>
+        /// The scan finds the target project of a row by the project-number property of its folder;
+        /// a number that no folder holds, or that several hold, is refused.
+        /// </summary>
+        [Fact]
+        public void FindTargetProjectFindsTheFolderWithTheProjectNumber()
+        {
+            string number = "P-" + Guid.NewGuid().ToString("N");
+            string target;
+            using (var repository = new BCRepository("Meridian"))
+            {
+                BCFolder projects = repository.Root.NewFolder("Projects " + number);
+                BCFolder plant = projects.NewFolder("Plant");
+                repository.SavePropertyValue(plant, "Custom.ProjectNumber", number);
+                repository.SavePropertyValue(projects.NewFolder("Old plant"), "Custom.ProjectNumber", number + "-2");
+                repository.SavePropertyValue(projects.NewFolder("New plant"), "Custom.ProjectNumber", number + "-2");
+                target = plant.ID;
+                repository.Commit();
+            }
+
+            using (var importer = new PackageImporter(new MeridianSpecification { DataStore = "Meridian" }, new ImportPackage { ID = 1, Name = "P1" }, Profile(null), new EnterpriseUser { DefaultAccountName = "tester" }, _root))
+            {
+                Assert.Equal(target, importer.FindTargetProject("Custom.ProjectNumber", " " + number + " "));
+
+                var several = Assert.Throws<PackageImporterException>(() => importer.FindTargetProject("Custom.ProjectNumber", number + "-2"));
+                Assert.Equal(ImportSkipped.TargetProjectNotFound, several.ImportSkippedReason);
+                Assert.StartsWith("2 target projects found", several.Message);
+                var none = Assert.Throws<PackageImporterException>(() => importer.FindTargetProject("Custom.ProjectNumber", number + "-3"));
+                Assert.Equal(ImportSkipped.TargetProjectNotFound, none.ImportSkippedReason);
+                Assert.StartsWith("Cannot find target project", none.Message);
+            }
+        }
+
+        /// <summary>
         /// Imports a package row as a new document into the stand-in vault, with its content from
         /// the package's content folder, which the document then holds.
         /// </summary>
