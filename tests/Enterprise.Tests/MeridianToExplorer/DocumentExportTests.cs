@@ -63,9 +63,10 @@ namespace Enterprise.Tests.MeridianToExplorer
             {
                 ids = DocumentReader.GetModifiedDocuments(since, "", repository, 1).ToList();
             }
-            Assert.Equal(new[] { documentId }, ids);
+            // Documents other tests changed in the shared vault within that second are listed too.
+            Assert.Contains(documentId, ids);
             var log = new ParallelDocumentReader(new WorkerInput(data, Guid.NewGuid()) { CustomPropertyNames = new List<string>() }, (a, b, c, d) => { }, new CancellationTokenSource(), 1)
-                .ReadDocuments(ids, data);
+                .ReadDocuments(new List<string> { documentId }, data);
             Assert.Empty(log.GetFailedDocumentIds());
 
             var table = ExplorerSyncData.LoadFromFile(data.WriteToFile(_folder)).DocumentData.PropertiesPerDocument;
