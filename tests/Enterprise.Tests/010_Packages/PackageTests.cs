@@ -93,6 +93,40 @@ namespace Enterprise.Tests.Packages
         }
 
         /// <summary>
+        /// Imports a package row as a new document into the stand-in vault, with its content from
+        /// the package's content folder, which the document then holds.
+        /// </summary>
+        [Fact]
+        public void ImportRevisionCreatesDocumentInVault()
+        {
+            var profile = Profile(null);
+            var vault = new MeridianSpecification { DataStore = "Meridian" };
+            var user = new EnterpriseUser { DefaultAccountName = "tester" };
+            var row = new ImportPackageDocumentRow { ValueDocumentNumber = "A-100", ValueDocumentName = "A-100.txt", ValueSourceContentPath = @"docs/A-100.txt", ValueFileType = "", ValueRenditionContentPath = "", ValueRenditionFormat = "" };
+
+            string id = null;
+            using (var importer = new PackageImporter(vault, new ImportPackage { ID = 1, Name = "P1" }, profile, user, Path.Combine(_root, "content")))
+            {
+                importer.ImportRevision(DocumentImportAction.ImportAsNew, ref id, new List<Tuple<string, ImportPackageReferenceRow>>(), new List<ImportPackageDocumentRow>(), row, "\\Package P1",
+                    out var audit, out var performed, out var skipped, out var feedback);
+                // Without a file type in the row, it is named after the document name's extension.
+                Assert.Equal("TXT File", importer.Repository.LoadPropertyValue(importer.Repository.GetFSObject(id), "AMFSObjectPropertySet._FILETYPE"));
+                importer.CommitChanges();
+
+                Assert.Equal(DocumentImportAction.ImportAsNew, performed);
+                Assert.Equal(AuditActionType.Packaged_imported_as_is, audit.Records[0].ActionType);
+            }
+
+            using (var repository = new BCRepository("Meridian"))
+            {
+                var document = repository.GetFSObject(id);
+                Assert.Equal("\\Package P1\\A-100.txt", document.Path);
+                // The content file "pump" is the document's content.
+                Assert.Equal(4, document.Size);
+            }
+        }
+
+        /// <summary>
         /// A second package brings a new revision of the same document numbers: the scan's lookup
         /// finds each document of the first import by its number property within the import folder
         /// (a blank number finds the one whose number is empty), and the import revises it with the
@@ -174,40 +208,6 @@ namespace Enterprise.Tests.Packages
                 var none = Assert.Throws<PackageImporterException>(() => importer.FindTargetProject("Custom.ProjectNumber", number + "-3"));
                 Assert.Equal(ImportSkipped.TargetProjectNotFound, none.ImportSkippedReason);
                 Assert.StartsWith("Cannot find target project", none.Message);
-            }
-        }
-
-        /// <summary>
-        /// Imports a package row as a new document into the stand-in vault, with its content from
-        /// the package's content folder, which the document then holds.
-        /// </summary>
-        [Fact]
-        public void ImportRevisionCreatesDocumentInVault()
-        {
-            var profile = Profile(null);
-            var vault = new MeridianSpecification { DataStore = "Meridian" };
-            var user = new EnterpriseUser { DefaultAccountName = "tester" };
-            var row = new ImportPackageDocumentRow { ValueDocumentNumber = "A-100", ValueDocumentName = "A-100.txt", ValueSourceContentPath = @"docs/A-100.txt", ValueFileType = "", ValueRenditionContentPath = "", ValueRenditionFormat = "" };
-
-            string id = null;
-            using (var importer = new PackageImporter(vault, new ImportPackage { ID = 1, Name = "P1" }, profile, user, Path.Combine(_root, "content")))
-            {
-                importer.ImportRevision(DocumentImportAction.ImportAsNew, ref id, new List<Tuple<string, ImportPackageReferenceRow>>(), new List<ImportPackageDocumentRow>(), row, "\\Package P1",
-                    out var audit, out var performed, out var skipped, out var feedback);
-                // Without a file type in the row, it is named after the document name's extension.
-                Assert.Equal("TXT File", importer.Repository.LoadPropertyValue(importer.Repository.GetFSObject(id), "AMFSObjectPropertySet._FILETYPE"));
-                importer.CommitChanges();
-
-                Assert.Equal(DocumentImportAction.ImportAsNew, performed);
-                Assert.Equal(AuditActionType.Packaged_imported_as_is, audit.Records[0].ActionType);
-            }
-
-            using (var repository = new BCRepository("Meridian"))
-            {
-                var document = repository.GetFSObject(id);
-                Assert.Equal("\\Package P1\\A-100.txt", document.Path);
-                // The content file "pump" is the document's content.
-                Assert.Equal(4, document.Size);
             }
         }
     }
