@@ -69,10 +69,9 @@ namespace Enterprise.Tests.MeridianToExplorer
             {
                 ids = DocumentReader.GetModifiedDocuments(since, "", repository, 1).Where(id => id == earlierId || id == documentId).ToList();
             }
-            // Documents other tests changed in the shared vault within that second are listed too.
-            Assert.Contains(documentId, ids);
+            Assert.Equal(new[] { documentId }, ids);
             var log = new ParallelDocumentReader(new WorkerInput(data, Guid.NewGuid()) { CustomPropertyNames = new List<string>() }, (a, b, c, d) => { }, new CancellationTokenSource(), 1)
-                .ReadDocuments(new List<string> { documentId }, data);
+                .ReadDocuments(ids, data);
             Assert.Empty(log.GetFailedDocumentIds());
 
             var table = ExplorerSyncData.LoadFromFile(data.WriteToFile(_folder)).DocumentData.PropertiesPerDocument;
