@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
@@ -134,6 +135,9 @@ namespace Enterprise.Tests.DmsMeridian
             if (!Wcf.Catalog.EnlistedServices.Contains(typeof(RegisteredVaults)))
                 Wcf.Catalog.EnlistService(typeof(RegisteredVaults));
             RegisteredVaults.Registered = Vault;
+            string previousDataPath = AppConfigManager.DataPath;
+            // The adapter keeps its publisher settings in the data folder.
+            AppConfigManager.DataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "vault-source-" + Guid.NewGuid().ToString("N"));
             try
             {
                 var job = new JobConfiguration(new PublishingConfiguration { Name = "by global ID", SourceDmsCategory = DmsCategory.Meridian, TargetDmsCategory = DmsCategory.LocalFileSystem },
@@ -148,6 +152,7 @@ namespace Enterprise.Tests.DmsMeridian
             finally
             {
                 RegisteredVaults.Registered = null;
+                AppConfigManager.DataPath = previousDataPath;
             }
         }
 
