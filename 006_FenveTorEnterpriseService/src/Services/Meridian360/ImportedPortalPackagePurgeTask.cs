@@ -37,12 +37,14 @@ namespace FenveTor.EnterpriseService.Services.Meridian360
 
         /// <summary>
         /// A package came from the portal when its profile names a Meridian 360 tenancy (as the
-        /// importer tells it); only content inside the portal folder is deleted.
+        /// importer tells it); only content strictly inside the portal folder is deleted, its names
+        /// compared as the file system compares them (ignoring case on Windows only).
         /// </summary>
         internal int Purge(string folder, IEnumerable<ImportProfile> profiles, IEnumerable<ImportPackage> packages)
         {
             var portalProfileIDs = profiles.Where(p => !string.IsNullOrEmpty(p.Meridian360Name)).Select(p => p.ID).ToList();
             string root = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            var comparison = Environment.OSVersion.Platform == PlatformID.Win32NT ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
 
             int purged = 0;
             foreach (var package in packages.Where(p => portalProfileIDs.Contains(p.ProfileID) && DoneStates.Contains(p.Status) && !string.IsNullOrWhiteSpace(p.ContentFolderOrFile)))
@@ -50,8 +52,8 @@ namespace FenveTor.EnterpriseService.Services.Meridian360
                 if (CancellationPending)
                     throw new TaskCancellationException();
 
-                string path = Path.GetFullPath(Path.Combine(root, package.ContentFolderOrFile));
-                if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+                string path = Path.GetFullPath(Path.Combine(root, package.ContentFolderOrFile)).TrimEnd(Path.DirectorySeparatorChar);
+                if (!path.StartsWith(root, comparison))
                     continue;
 
                 if (File.Exists(path))
