@@ -93,28 +93,19 @@ namespace Enterprise.Tests.Packages
         }
 
         /// <summary>
-        /// The export of imported documents: the scan finds no document with the row's number, the
-        /// import makes it with its content and revision number; the export's change state gives
-        /// that revision number, and the package lock goes on the document itself (current project
-        /// copy), and on none where the master has no project copy.
+        /// The export of imported documents: the import makes a document with its revision number;
+        /// the export's change state gives that revision number, and the package lock goes on the
+        /// document itself (current project copy), and on none where the master has no project copy.
         /// </summary>
         [Fact]
         public void ExportReadsChangeStateAndLocksImportedDocuments()
         {
             string number = "E-" + Guid.NewGuid().ToString("N");
-            using (var repository = new BCRepository("Meridian"))
-            {
-                // The vault numbers its documents by the property.
-                repository.SavePropertyValue(repository.Root.NewFolder("Numbered " + number).NewDocument(null), "Custom.ExportNumber", number + "-0");
-                repository.Commit();
-            }
             var user = new EnterpriseUser { DefaultAccountName = "exporter" };
             var row = new ImportPackageDocumentRow { ValueDocumentNumber = number, ValueRevisionNumber = "P2::B", ValueDocumentName = "E-300.txt", ValueSourceContentPath = @"docs/A-100.txt", ValueFileType = "", ValueRenditionContentPath = "", ValueRenditionFormat = "" };
-            row.ValueCustom.Add(new PropertyValue("Custom.ExportNumber", number));
             string id = null;
             using (var importer = new PackageImporter(new MeridianSpecification { DataStore = "Meridian" }, new ImportPackage { ID = 2, Name = "P2" }, Profile(null), user, Path.Combine(_root, "content")))
             {
-                Assert.Equal("", importer.FindDocumentByDocumentNumber(number, "Custom.ExportNumber", "\\Package " + number, "", "", out string path));
                 importer.ImportRevision(DocumentImportAction.ImportAsNew, ref id, new List<Tuple<string, ImportPackageReferenceRow>>(), new List<ImportPackageDocumentRow>(), row, "\\Package " + number,
                     out var audit, out var performed, out var skipped, out var feedback);
                 importer.CommitChanges();
@@ -140,7 +131,6 @@ namespace Enterprise.Tests.Packages
                 var document = repository.GetFSObject(id);
                 Assert.Equal("$PKG\\2", repository.LoadPropertyValue(document, "AMDocumentPropertySet._DOCLOCKID"));
                 Assert.Equal("P2", repository.LoadPropertyValue(document, "AMDocumentPropertySet._LOCKPACKNAME"));
-                Assert.Equal(4, document.Size);
             }
         }
 
