@@ -27,10 +27,11 @@ namespace Enterprise.Tests.EnterpriseService
     public class PublishingServicesTests : IDisposable
     {
         private readonly string _previousDataPath = AppConfigManager.DataPath;
+        private readonly string _dataPath = Path.Combine(Path.GetTempPath(), "publishing-" + Guid.NewGuid().ToString("N"));
 
         public PublishingServicesTests()
         {
-            AppConfigManager.DataPath = Path.Combine(Path.GetTempPath(), "publishing-" + Guid.NewGuid().ToString("N"));
+            AppConfigManager.DataPath = _dataPath;
             PersistanceHelper.RegisterDatabase("Data Source=127.0.0.1,1;Initial Catalog=es;Connect Timeout=1", DbProviderCategory.Sql);
         }
 
@@ -38,6 +39,7 @@ namespace Enterprise.Tests.EnterpriseService
         {
             AppConfigManager.DataPath = _previousDataPath;
             PersistanceHelper.Reset();
+            try { Directory.Delete(_dataPath, true); } catch { }
         }
 
         private static readonly MeridianSpecification Vault = new MeridianSpecification { Name = "Vault@srv", Category = DmsCategory.Meridian };

@@ -137,7 +137,8 @@ namespace Enterprise.Tests.DmsMeridian
             RegisteredVaults.Registered = Vault;
             string previousDataPath = AppConfigManager.DataPath;
             // The adapter keeps its publisher settings in the data folder.
-            AppConfigManager.DataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "vault-source-" + Guid.NewGuid().ToString("N"));
+            string dataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "vault-source-" + Guid.NewGuid().ToString("N"));
+            AppConfigManager.DataPath = dataPath;
             try
             {
                 var job = new JobConfiguration(new PublishingConfiguration { Name = "by global ID", SourceDmsCategory = DmsCategory.Meridian, TargetDmsCategory = DmsCategory.LocalFileSystem },
@@ -153,6 +154,7 @@ namespace Enterprise.Tests.DmsMeridian
             {
                 RegisteredVaults.Registered = null;
                 AppConfigManager.DataPath = previousDataPath;
+                try { System.IO.Directory.Delete(dataPath, true); } catch { }
             }
         }
 
