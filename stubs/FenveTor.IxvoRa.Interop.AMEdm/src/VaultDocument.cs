@@ -112,10 +112,11 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("IncomingDocuments");
         }
 
+        /// <summary>The lock of the document, kept as its property AMDocumentPropertySet._DOCLOCKID.</summary>
         public string LockID
         {
-            get { return State.Get<string>("LockID"); }
-            set { State.Set("LockID", value); }
+            get { return Value("AMDocumentPropertySet._DOCLOCKID") as string; }
+            set { var stored = _store.PropertyValues(_id); lock (stored) stored["AMDocumentPropertySet._DOCLOCKID"] = value; }
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection OutgoingDocRefs(IAMDocRefType4 p1, bool recursive)

@@ -208,6 +208,13 @@ namespace Enterprise.Tests.Packages
                         out var audit, out var performed, out var skipped, out var feedback);
                 importer.CommitChanges();
             }
+            // The first document is locked for an earlier package, as the export does.
+            var exporter = new PackageExporter(new MeridianContext { Vault = "Meridian", Server = "", ProjectID = "" }, user, 1);
+            string globalID;
+            using (var repository = new BCRepository("Meridian"))
+                globalID = repository.GetFSObject(ids[0]).GlobalID;
+            exporter.LockDocumentForPackage(globalID, "$PKG\\1", "P1", true, false, true, true);
+            var before = exporter.GetDocumentChangeState(new List<string> { globalID })[0];
 
             using (var importer = new PackageImporter(vault, new ImportPackage { ID = 2, Name = "P2" }, Profile(null), user, Path.Combine(_root, "content")))
             {
@@ -227,7 +234,14 @@ namespace Enterprise.Tests.Packages
             {
                 // Each document now holds the new revision's content.
                 Assert.All(ids, id => Assert.Equal(11, repository.GetFSObject(id).Size));
+                // The revision cleared the package lock.
+                var first = (BCDocument)repository.GetFSObject(ids[0]);
+                Assert.Null(first.LockID);
+                Assert.Null(repository.LoadPropertyValue(first, "AMDocumentPropertySet._LOCKPACKNAME"));
             }
+            // The change state gives the time of the revision.
+            var after = exporter.GetDocumentChangeState(new List<string> { globalID })[0];
+            Assert.True(after.Modified > before.Modified && after.FTUpdated > before.FTUpdated);
         }
 
         /// <summary>

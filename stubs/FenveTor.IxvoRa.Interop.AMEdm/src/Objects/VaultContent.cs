@@ -192,7 +192,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             {
                 throw new COMException("The object has no stream " + name + ".", unchecked((int)0x80030002));
             }
-            return new VaultStream(create ? new byte[0] : content, (mode & 0x3) != 0 ? (Action<byte[]>)(bytes => _store.WriteStream(_id, name, bytes)) : null);
+            return new VaultStream(create ? new byte[0] : content, (mode & 0x3) != 0 ? (Action<byte[]>)(bytes => { _store.WriteStream(_id, name, bytes); _document.Modified = DateTime.Now; }) : null);
         }
 
         public void BeginNewStorageVersion(AMOm.AMStorage storage)
