@@ -177,7 +177,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public bool CanEditRenditionRedlines
         {
-            get { return State.Get<bool>("CanEditRenditionRedlines"); }
+            get { return UserHasPrivilege("_DOCUMENT_EDITRENDITIONREDLINES"); }
         }
 
         public bool Archive

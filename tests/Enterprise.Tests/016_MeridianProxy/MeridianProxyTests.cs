@@ -47,7 +47,7 @@ namespace Enterprise.Tests.MeridianProxy
         /// <summary>
         /// The feedback proxy opens the vault the context names, as the context's user, and reads
         /// that user's rights on a document there: none until a role of the user holds the view
-        /// content and redline privileges.
+        /// content, redline and rendition redline privileges.
         /// </summary>
         [Fact]
         public void FeedbackReadsDocumentRightsFromTheUsersRoles()
@@ -67,13 +67,15 @@ namespace Enterprise.Tests.MeridianProxy
 
             IExplorerFeedback feedback = new ExplorerFeedback();
             Assert.False(feedback.CanEditRedlines(context, documentId, false));
+            Assert.False(feedback.CanEditRedlines(context, documentId, true));
             Assert.False(feedback.CanViewContent(context, documentId, false));
             using (var repository = new BCRepository(DataStore, Server))
             {
-                repository.Environment.SetUserRolePrivileges(user, null, new[] { "_DOCUMENT_VIEWCONTENT", "_DOCUMENT_EDITREDLINESOUTSIDEWF" }, 0);
+                repository.Environment.SetUserRolePrivileges(user, null, new[] { "_DOCUMENT_VIEWCONTENT", "_DOCUMENT_EDITREDLINESOUTSIDEWF", "_DOCUMENT_EDITRENDITIONREDLINES" }, 0);
                 try
                 {
                     Assert.True(feedback.CanEditRedlines(context, documentId, false));
+                    Assert.True(feedback.CanEditRedlines(context, documentId, true));
                     Assert.True(feedback.CanViewContent(context, documentId, false));
                 }
                 finally

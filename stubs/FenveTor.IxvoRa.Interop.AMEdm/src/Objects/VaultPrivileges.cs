@@ -75,7 +75,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         /// Whether a role of the session's user (else the process's user) holds the privilege; the
         /// rights to view and edit content and redlines come from _DOCUMENT_VIEWCONTENT,
         /// _DOCUMENT_EDIT, _DOCUMENT_VIEWREDLINES and _DOCUMENT_EDITREDLINESOUTSIDEWF (the stand-in's
-        /// documents are in no workflow).
+        /// documents are in no workflow), the right to edit rendition redlines from
+        /// _DOCUMENT_EDITRENDITIONREDLINES.
         /// </summary>
         private bool UserHasPrivilege(string privilege)
         {
