@@ -72,6 +72,11 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         /// </summary>
         internal readonly List<object> DocRefTypes = new List<object>();
 
+        /// <summary>
+        /// The document types made in the vault besides its default one (IAMDocumentType objects).
+        /// </summary>
+        internal readonly List<object> DocumentTypes = new List<object>();
+
         private AMDocumentType _defaultDocumentType;
 
         /// <summary>
@@ -133,16 +138,29 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         /// </summary>
         public static object NewDocRefType(VaultStore store, string name)
         {
+            return NewType(store, name, "AMDocRefType", store.DocRefTypes);
+        }
+
+        /// <summary>
+        /// A new document type of the vault, kept with the vault.
+        /// </summary>
+        public static object NewDocumentType(VaultStore store, string name)
+        {
+            return NewType(store, name, "AMDocumentType", store.DocumentTypes);
+        }
+
+        private static object NewType(VaultStore store, string name, string coclass, List<object> types)
+        {
             var handler = new VaultObjectHandler();
             handler["ID"] = store.NewID();
             handler["Name"] = name;
             handler["DisplayName"] = name;
-            object docRefType = Keep(VaultObjectHandler.Create(handler, @"IAMDocRefType\d*", "AMDocRefType"), handler);
-            lock (store.DocRefTypes)
+            object type = Keep(VaultObjectHandler.Create(handler, "I" + coclass + @"\d*", coclass), handler);
+            lock (types)
             {
-                store.DocRefTypes.Add(docRefType);
+                types.Add(type);
             }
-            return docRefType;
+            return type;
         }
 
         public int Count()

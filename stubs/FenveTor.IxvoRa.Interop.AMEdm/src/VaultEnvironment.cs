@@ -72,7 +72,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection DocumentTypes
         {
-            get { return VaultTypeList.Create(new System.Collections.Generic.List<object> { _store.DefaultDocumentType }); }
+            get
+            {
+                var types = new System.Collections.Generic.List<object> { _store.DefaultDocumentType };
+                lock (_store.DocumentTypes) types.AddRange(_store.DocumentTypes);
+                return VaultTypeList.Create(types);
+            }
         }
 
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection ExtensionMappings
@@ -202,7 +207,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public object NewDocumentType(string name)
         {
-            throw State.NotKept("NewDocumentType");
+            return VaultTypeList.NewDocumentType(_store, name);
         }
 
         public object NewExtensionMapping(string name)

@@ -25,8 +25,8 @@ namespace FenveTor.IxvoRa.Interop.ICImport
 
         /// <summary>
         /// A new document named documentName in the folder at path (a backslash path from the
-        /// vault root; missing folders are made). The in-memory vault keeps no document types, so
-        /// documentTypeName is not applied.
+        /// vault root; missing folders are made), of the vault's document type named documentTypeName
+        /// (none named: the default type).
         /// </summary>
         public object CreateNewDocument(string path, string documentTypeName, string documentName)
         {
@@ -35,7 +35,9 @@ namespace FenveTor.IxvoRa.Interop.ICImport
             {
                 folder = (IAMFolder4)(folder.HasChildWithDisplayName(name) ? folder.get_FSObjectWithDisplayName(0, name) : folder.NewFolderWithName(name));
             }
-            AMDocument document = folder.NewDocument(null, null);
+            object documentType = documentTypeName;
+            AMDocument document = folder.NewDocument(string.IsNullOrEmpty(documentTypeName) ? null
+                : (AMDocumentType)((IAMEDMEnvironment9)Repository.Environment).DocumentTypes.Item(ref documentType), null);
             ((IAMFSObject)document).DisplayName = documentName;
             return document;
         }

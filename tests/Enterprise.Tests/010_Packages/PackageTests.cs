@@ -180,9 +180,9 @@ namespace Enterprise.Tests.Packages
 
         /// <summary>
         /// A second package brings a new revision of the same document numbers: the scan's lookup
-        /// finds each document of the first import by its number property within the import folder
-        /// (a blank number finds the one whose number is empty), and the import revises it with the
-        /// new content.
+        /// finds each document of the first import by its number property and the row's document type
+        /// within the import folder (a blank number finds the one whose number is empty), and the
+        /// import revises it with the new content.
         /// </summary>
         [Fact]
         public void SecondImportFindsThePreviousDocumentsByNumberAndRevisesThem()
@@ -192,9 +192,17 @@ namespace Enterprise.Tests.Packages
             string folder = "\\Package " + Guid.NewGuid().ToString("N");
             string[] numbers = { "A-" + Guid.NewGuid().ToString("N"), "B-" + Guid.NewGuid().ToString("N"), "" };
             File.WriteAllText(Path.Combine(_root, "content", "docs", "rev2.txt"), "pump, rev 2");
+            string type = "Sheet " + Guid.NewGuid().ToString("N");
+            using (var repository = new BCRepository("Meridian"))
+            {
+                // The rows name a type of their own; a document of another type with the first number is not theirs.
+                repository.Environment.NewDocumentType(type);
+                repository.SavePropertyValue(repository.Root.NewFolder(folder.Substring(1)).NewDocument(null), "Custom.DocumentNumber", numbers[0]);
+                repository.Commit();
+            }
             Func<int, string, string, ImportPackageDocumentRow> row = (i, revision, content) =>
             {
-                var r = new ImportPackageDocumentRow { ValueDocumentNumber = numbers[i], ValueRevisionNumber = revision, ValueDocumentName = "Doc" + i + ".txt", ValueSourceContentPath = content, ValueFileType = "", ValueRenditionContentPath = "", ValueRenditionFormat = "" };
+                var r = new ImportPackageDocumentRow { ValueDocumentType = type, ValueDocumentNumber = numbers[i], ValueRevisionNumber = revision, ValueDocumentName = "Doc" + i + ".txt", ValueSourceContentPath = content, ValueFileType = "", ValueRenditionContentPath = "", ValueRenditionFormat = "" };
                 // The scan maps the document number to the vault's number property.
                 r.ValueCustom.Add(new PropertyValue("Custom.DocumentNumber", numbers[i]));
                 return r;
@@ -213,7 +221,7 @@ namespace Enterprise.Tests.Packages
             {
                 for (int i = 0; i < numbers.Length; i++)
                 {
-                    string id = importer.FindDocumentByDocumentNumber(numbers[i], "Custom.DocumentNumber", folder, string.Empty, string.Empty, out string path);
+                    string id = importer.FindDocumentByDocumentNumber(numbers[i], "Custom.DocumentNumber", folder, string.Empty, type, out string path);
                     Assert.Equal(ids[i], id);
                     Assert.Equal(folder + "\\Doc" + i + ".txt", path);
                     importer.ImportRevision(DocumentImportAction.ConvertToRevision, ref id, new List<Tuple<string, ImportPackageReferenceRow>>(), new List<ImportPackageDocumentRow>(), row(i, "2", "docs/rev2.txt"), folder,

@@ -234,8 +234,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         /// <summary>
         /// The documents whose display name matches the query's wildcard (* and ?), that lie in the
-        /// folder the query is limited to (with or without its subfolders) and whose property values
-        /// pass the query's property filters, by name.
+        /// folder the query is limited to (with or without its subfolders), whose type is one of the
+        /// query's document type filters and whose property values pass its property filters, by name.
         /// </summary>
         private System.Collections.Generic.List<IAMFSObject> matchingDocuments(IAMSearchQuery searchQuery)
         {
@@ -250,6 +250,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             var found = Store.Documents().FindAll(d => (pattern == null || pattern.IsMatch(d.DisplayName ?? string.Empty))
                 && (folder == null || (areaLimit == 1 ? d.Path.StartsWith(folder, StringComparison.OrdinalIgnoreCase)
                     : string.Equals(d.Path.Substring(0, d.Path.LastIndexOf('\\') + 1), folder, StringComparison.OrdinalIgnoreCase)))
+                && VaultSearchQuery.MatchesType(searchQuery == null ? null : searchQuery.DocumentTypeFilters, ((VaultDocument)d).DocumentType ?? Store.DefaultDocumentType)
                 && VaultSearchQuery.Matches(searchQuery == null ? null : searchQuery.PropertyFilters, logicalOR, ((VaultDocument)d).Value));
             found.Sort((a, b) => string.Compare(a.DisplayName, b.DisplayName, StringComparison.OrdinalIgnoreCase));
             return found;

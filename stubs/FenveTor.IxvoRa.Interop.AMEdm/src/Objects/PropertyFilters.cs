@@ -7,12 +7,14 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     using System.Text.RegularExpressions;
 
     /// <summary>
-    /// A document or folder search query: it keeps what is set on it, the area it is limited to, and
-    /// its property filters, each made by NewPropertyFilter (which adds it to the query's filters).
+    /// A document or folder search query: it keeps what is set on it, the area it is limited to, its
+    /// property filters, each made by NewPropertyFilter (which adds it to the query's filters), and
+    /// the document types added to its document type filters.
     /// </summary>
     internal sealed class VaultSearchQuery : VaultObjectHandler
     {
         private readonly List<object> _filters = new List<object>();
+        private readonly List<object> _documentTypes = new List<object>();
 
         public object NewPropertyFilter(string name)
         {
@@ -26,6 +28,23 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection get_PropertyFilters()
         {
             return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection)VaultObjectHandler.Create(new Filters(_filters), @"IAMTableViewCollection\d*", "AMTableViewCollection");
+        }
+
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection get_DocumentTypeFilters()
+        {
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection)VaultObjectHandler.Create(new Filters(_documentTypes), @"IAMTableViewCollection\d*", "AMTableViewCollection");
+        }
+
+        /// <summary>Whether a document type is one of the document type filters; without any, every type is.</summary>
+        internal static bool MatchesType(FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection documentTypes, object documentType)
+        {
+            int count = documentTypes == null ? 0 : documentTypes.Count();
+            for (int i = 0; i < count; i++)
+            {
+                object key = i;
+                if (documentTypes.Item(ref key) == documentType) return true;
+            }
+            return count == 0;
         }
 
         public void LimitSearchArea(int areaLimit, string folderPath)
