@@ -87,11 +87,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("EndNewThumbnailVersion");
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetDocReferences(IAMDocRefType4 p1, bool recursive, int p3, bool incoming)
-        {
-            throw State.NotKept("GetDocReferences");
-        }
-
         public void GetDocumentInfo(int p1, out int theFlags, out System.DateTime modifiedDate, out string lockID, out string path)
         {
             throw State.NotKept("GetDocumentInfo");

@@ -63,11 +63,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             get { return State.Get<AMConfigurableFolder>("ConfigurableFolder"); }
         }
 
-        public string CreateGlobalID()
-        {
-            throw State.NotKept("CreateGlobalID");
-        }
-
         public string FolderTypeDisplayName
         {
             get { return State.Get<string>("FolderTypeDisplayName"); }
@@ -81,12 +76,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetCreatableFolderTypes(out bool allowNoType)
         {
             throw State.NotKept("GetCreatableFolderTypes");
-        }
-
-        public string GlobalID
-        {
-            get { return State.Get<string>("GlobalID"); }
-            set { State.Set("GlobalID", value); }
         }
 
         public AMConfigurableFolder NewConfigurableFolder(AMFolderType p1, string name)

@@ -47,18 +47,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             }
         }
 
-        /// <summary>The reference rows to the document: none, as the in-memory vault keeps no rows of its references (GetReferencedDocuments lists them).</summary>
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
-        {
-            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultFolderQueryResult.Create(new System.Collections.Generic.List<IAMFSObject>(), new System.Collections.Generic.List<object>(), 0);
-        }
-
-        /// <summary>The reference rows from the document: none, as the in-memory vault keeps no rows of its references.</summary>
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
-        {
-            return IncomingDocRefsEx(p1, recursive, ref varAddAttributeNames);
-        }
-
         /// <summary>
         /// The versions of the document (the in-memory vault keeps one), each row ID, class,
         /// internal name, display name, then the values of the given definitions.

@@ -56,7 +56,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             {
                 case "CommonPropertySet._INTERNALNAME": return folder.Name;
                 case "CommonPropertySet._DISPLAYNAME": return folder.DisplayName;
-                case "_GLOBALID": return folder.ID;
+                case "_GLOBALID": return folder.GlobalID;
                 case "*XC4800880716f11d1b47b000000000000%": return ((VaultFolder)folder.ParentFolder).ID;
                 case "_FTUPDATED":
                 case "AMFSObjectPropertySet._CREATED": return folder.Created;
@@ -71,21 +71,21 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         }
     }
 
-    /// <summary>The rows of a query result (IAMTableViewROCollection and IAMTableView of AMOm).</summary>
+    /// <summary>The rows of a query result (IAMTableViewROCollection and IAMTableView of AMOm): its objects, each with a row led by its ID.</summary>
     internal sealed class VaultFolderQueryResult : VaultObjectHandler
     {
-        private readonly List<IAMFSObject> _items;
+        private readonly System.Collections.IList _items;
         private readonly List<object> _rows;
         private readonly int _columns;
 
-        private VaultFolderQueryResult(List<IAMFSObject> items, List<object> rows, int columns)
+        private VaultFolderQueryResult(System.Collections.IList items, List<object> rows, int columns)
         {
             _items = items;
             _rows = rows;
             _columns = columns;
         }
 
-        public static object Create(List<IAMFSObject> items, List<object> rows, int columns)
+        public static object Create(System.Collections.IList items, List<object> rows, int columns)
         {
             return VaultObjectHandler.Create(new VaultFolderQueryResult(items, rows, columns), @"IAMTableViewROCollection\d*", "AMTableViewROCollection", @"IAMTableView");
         }
@@ -101,7 +101,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public int get_RowCount() { return _rows.Count; }
         public int get_ColumnCount() { return _columns; }
         public object Item(ref object Key) { return _items[(int)Key]; }
-        public string GetRowAMID(int row) { return _items[row].ID; }
+        public string GetRowAMID(int row) { return Convert.ToString(((object[])_rows[row])[0]); }
         public object GetRowColumn(int row, int column) { return ((object[])_rows[row])[column]; }
 
         public object GetMultipleRowColumns(int startRow, int numberOfRows)

@@ -14,6 +14,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         private readonly string _createdBy = System.Environment.UserName;
         private VaultFolder _parent;
         private string _name;
+        private string _globalID;
 
         internal VaultFolder(VaultStore store, VaultFolder parent, string name)
         {
@@ -22,6 +23,8 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             _parent = parent;
             _name = name;
             store.Add(this);
+            // As a vault server does, the new folder gets its global ID.
+            CreateGlobalID();
         }
 
         internal IAMFSObject Child(string displayName)
@@ -65,6 +68,17 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public string ID
         {
             get { return _id; }
+        }
+
+        public string GlobalID
+        {
+            get { return _globalID; }
+            set { _globalID = value; }
+        }
+
+        public string CreateGlobalID()
+        {
+            return _globalID = Guid.NewGuid().ToString("B").ToUpperInvariant();
         }
 
         public string Name
