@@ -4,6 +4,7 @@ using System.Linq;
 
 using FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
+using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
 using FenveTor.EnterpriseService.Dms.Meridian.Publishing;
@@ -115,20 +116,26 @@ namespace Enterprise.Tests.DmsMeridian
 
         /// <summary>
         /// A job's vault source adapter, asked for the items of a global ID, finds the document by a
-        /// property filter on the global ID property and lists it before its folders.
+        /// property filter on the global ID property and lists it before its folders, by their global
+        /// IDs. A target DMS job reads a reference between two documents from both ends.
         /// </summary>
         [Fact]
         public void SourceAdapter_ListsTheDocumentOfARequestedGlobalID()
         {
             string globalID = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
-            string folderName = "Linked " + Guid.NewGuid().ToString("N"), id;
+            string folderName = "Linked " + Guid.NewGuid().ToString("N"), refType = "Ref " + Guid.NewGuid().ToString("N"), id, otherId, otherGlobalID;
+            string[] folderIDs;
             using (var repository = new BCRepository("Meridian"))
             {
                 BCFolder folder = repository.Root.NewFolder(folderName);
-                folder.NewDocument(null).GlobalID = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
-                BCDocument document = folder.NewDocument(null);
+                folderIDs = new[] { folder.GlobalID, repository.Root.GlobalID };
+                BCDocument other = folder.NewDocument(repository.Environment.DefaultDocumentType);
+                other.GlobalID = otherGlobalID = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
+                BCDocument document = folder.NewDocument(repository.Environment.DefaultDocumentType);
                 document.GlobalID = globalID;
                 id = document.ID;
+                otherId = other.ID;
+                document.NewDocRef(otherId, repository.Environment.NewDocRefType(refType));
                 repository.Commit();
             }
 
@@ -148,6 +155,22 @@ namespace Enterprise.Tests.DmsMeridian
                 var items = ((IPublishSourceItemProvider)adapter).GetModifiedItems(null, null);
                 Assert.Equal(id, items[0].ItemID);
                 Assert.Equal(folderName, items[1].Name);
+                Assert.All(folderIDs, Assert.NotNull);
+                Assert.Equal(folderIDs, items.Skip(1).Select(i => i.ItemID));
+
+                // The reading of an item's references (a whole item's reading first loads the vault registration from SQL Server).
+                job.Publishing.TargetDmsCategory = DmsCategory.TargetDms;
+                typeof(SourceAdapter).GetMethod("InitializeAimSettings", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(adapter, null);
+                Func<string, string> references = itemID =>
+                {
+                    var item = new PublishWorkItem(new QueueItem { ItemId = itemID }, null);
+                    using (var repository = new BCRepository("Meridian"))
+                        typeof(SourceAdapter).GetMethod("ReadReferences", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Invoke(adapter, new object[] { item, repository.GetFSObject(itemID), repository, (Action<string>)(m => { }) });
+                    return string.Join(";", item.ExtendedData.Relations.Cast<DmsEntityReference>().Select(r => r.RelatedGlobalID + " " + r.Direction + " " + r.TypeName));
+                };
+                Assert.Equal(otherGlobalID + " " + DmsEntityReferenceDirection.Outgoing + " " + refType, references(id));
+                Assert.Equal(globalID + " " + DmsEntityReferenceDirection.Incoming + " " + refType, references(otherId));
             }
             finally
             {

@@ -146,7 +146,8 @@ namespace Enterprise.Tests.Packages
 
         /// <summary>
         /// Imports a package row as a new document into the stand-in vault, with its content from
-        /// the package's content folder, which the document then holds.
+        /// the package's content folder, which the document then holds, and its reference row's
+        /// reference to another document of the vault.
         /// </summary>
         [Fact]
         public void ImportRevisionCreatesDocumentInVault()
@@ -155,11 +156,19 @@ namespace Enterprise.Tests.Packages
             var vault = new MeridianSpecification { DataStore = "Meridian" };
             var user = new EnterpriseUser { DefaultAccountName = "tester" };
             var row = new ImportPackageDocumentRow { ValueDocumentNumber = "A-100", ValueDocumentName = "A-100.txt", ValueSourceContentPath = @"docs/A-100.txt", ValueFileType = "", ValueRenditionContentPath = "", ValueRenditionFormat = "" };
+            string target, refType = "Ref " + Guid.NewGuid().ToString("N");
+            using (var repository = new BCRepository("Meridian"))
+            {
+                repository.Environment.NewDocRefType(refType);
+                target = repository.Root.NewFolder("Target " + Guid.NewGuid().ToString("N")).NewDocument(null).ID;
+                repository.Commit();
+            }
+            var references = new List<Tuple<string, ImportPackageReferenceRow>> { Tuple.Create(target, new ImportPackageReferenceRow { ReferenceName = "Pump", ReferenceType = refType }) };
 
             string id = null;
             using (var importer = new PackageImporter(vault, new ImportPackage { ID = 1, Name = "P1" }, profile, user, Path.Combine(_root, "content")))
             {
-                importer.ImportRevision(DocumentImportAction.ImportAsNew, ref id, new List<Tuple<string, ImportPackageReferenceRow>>(), new List<ImportPackageDocumentRow>(), row, "\\Package P1",
+                importer.ImportRevision(DocumentImportAction.ImportAsNew, ref id, references, new List<ImportPackageDocumentRow>(), row, "\\Package P1",
                     out var audit, out var performed, out var skipped, out var feedback);
                 // Without a file type in the row, it is named after the document name's extension.
                 Assert.Equal("TXT File", importer.Repository.LoadPropertyValue(importer.Repository.GetFSObject(id), "AMFSObjectPropertySet._FILETYPE"));
@@ -175,6 +184,8 @@ namespace Enterprise.Tests.Packages
                 Assert.Equal("\\Package P1\\A-100.txt", document.Path);
                 // The content file "pump" is the document's content.
                 Assert.Equal(4, document.Size);
+                var reference = Assert.Single(((BCDocument)document).GetDocReferences());
+                Assert.Equal(new[] { target, "Pump" }, new[] { reference.Destination.ID, reference.DisplayName });
             }
         }
 

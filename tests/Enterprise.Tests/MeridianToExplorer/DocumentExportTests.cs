@@ -30,18 +30,21 @@ namespace Enterprise.Tests.MeridianToExplorer
         /// its change query, read by the parallel reader through a stored property collection, and
         /// go to the data file with their names. The vault is the whole process's, so only this
         /// test's two documents are looked at among those found: the one changed since the time
-        /// asked, not the one made before it.
+        /// asked, not the one made before it. The reference reader lists the reference between
+        /// them from both ends.
         /// </summary>
         [Fact]
         public void DocumentsChangedInVaultAreExportedToDataFile()
         {
             var vault = new MeridianSpecification { DataStore = "Meridian", Server = "127.0.0.1" };
-            string earlierId, documentId;
+            string earlierId, documentId, refTypeId;
             DateTime since;
             using (var repository = new BCRepository(vault.DataStore, vault.Server))
             {
                 var folder = repository.Root.NewFolder("Export " + Guid.NewGuid().ToString("N"));
                 earlierId = folder.NewDocument(null).ID;
+                var refType = repository.Environment.NewDocRefType("Ref " + Guid.NewGuid().ToString("N"));
+                refTypeId = refType.ID;
                 repository.Commit();
                 Thread.Sleep(20);
                 since = repository.ServerTime.ToUniversalTime();
@@ -49,6 +52,7 @@ namespace Enterprise.Tests.MeridianToExplorer
                 var document = folder.NewDocument(null);
                 document.DisplayName = "P-101.dwg";
                 documentId = document.ID;
+                document.NewDocRef(earlierId, refType).DisplayName = "Pump";
                 repository.Commit();
             }
             var data = new ExplorerSyncData { ExportStartTime = DateTime.UtcNow.Ticks };
@@ -58,7 +62,7 @@ namespace Enterprise.Tests.MeridianToExplorer
             data.Source.MeridianVault = vault;
             data.Source.MeridianVaultSettings = new VaultRegSettingsData();
             // The vault's configuration: its one document type, the vault's default.
-            data.Source.Configuration = new MeridianVaultConfiguration { DocumentTypes = new List<DmsMetaDataDefinition> { new DmsMetaDataDefinition("Document") } };
+            data.Source.Configuration = new MeridianVaultConfiguration { DocumentTypes = new List<DmsMetaDataDefinition> { new DmsMetaDataDefinition("Document") }, DocumentReferenceTypesNamesByID = { { refTypeId, "Xref" } } };
             data.Settings.Mappings = new List<MetaDataMapCollection> { new MetaDataMapCollection { MapCategory = MetadataCategory.Document }, new MetaDataMapCollection { MapCategory = MetadataCategory.Asset } };
             CombinedDocumentReader.SetDocumentDataColumns(data, new List<DmsMetaDataDefinition>(), new List<DmsMetaDataDefinition>());
             MeridianUtils.CreateStoredPropertyDefCollection(vault.DataStore, vault.Server, MeridianExporter.CustomDocumentProperties_StoredPropertyDefCollectionName,
@@ -74,10 +78,19 @@ namespace Enterprise.Tests.MeridianToExplorer
                 .ReadDocuments(ids, data);
             Assert.Empty(log.GetFailedDocumentIds());
 
-            var table = ExplorerSyncData.LoadFromFile(data.WriteToFile(_folder)).DocumentData.PropertiesPerDocument;
+            var read = ExplorerSyncData.LoadFromFile(data.WriteToFile(_folder)).DocumentData;
+            var table = read.PropertiesPerDocument;
             var row = Assert.Single(table.DataRecords);
             Assert.Equal(documentId, row.GetStringValue(table.GetSourcePropertyIndex("AMID")));
             Assert.Equal("P-101.dwg", row.GetStringValue(table.GetSourcePropertyIndex("CommonPropertySet._DISPLAYNAME")));
+            // Source and destination with their versions, type name, name; the other end reads it as incoming.
+            var outgoing = Assert.Single(read.ReferencesPerRevision.DataRecords).Values.Take(6).Select(Convert.ToString).ToList();
+            Assert.Equal(new[] { documentId, earlierId, "Xref", "Pump" }, new[] { outgoing[0], outgoing[2], outgoing[4], outgoing[5] });
+            Assert.All(outgoing, Assert.NotEmpty);
+            var incoming = new List<DRecord>();
+            using (var repository = new BCRepository(vault.DataStore, vault.Server))
+                new DocumentReferenceReader(data.Source.Configuration).Read(earlierId, null, (BCDocument)repository.GetFSObject(earlierId), incoming);
+            Assert.Equal(outgoing, Assert.Single(incoming).Values.Take(6).Select(Convert.ToString));
         }
     }
 }
