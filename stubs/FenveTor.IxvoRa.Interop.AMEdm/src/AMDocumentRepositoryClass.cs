@@ -284,9 +284,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("RemoveAndPurgeSelection");
         }
 
+        /// <summary>Whether saved property values count as a change of the document (on until a caller turns it off).</summary>
         public bool DetectChangedDocuments
         {
-            get { return State.Get<bool>("DetectChangedDocuments"); }
+            get { return !State.Has("DetectChangedDocuments") || State.Get<bool>("DetectChangedDocuments"); }
             set { State.Set("DetectChangedDocuments", value); }
         }
 

@@ -132,6 +132,8 @@ namespace Enterprise.Tests.Packages
                 Assert.Equal("$PKG\\2", repository.LoadPropertyValue(document, "AMDocumentPropertySet._DOCLOCKID"));
                 Assert.Equal("P2", repository.LoadPropertyValue(document, "AMDocumentPropertySet._LOCKPACKNAME"));
             }
+            // The lock is written with change detection off: the document is not changed by it.
+            Assert.Equal(state.Modified, Assert.Single(exporter.GetDocumentChangeState(new List<string> { globalID })).Modified);
         }
 
         /// <summary>

@@ -173,7 +173,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public void Refresh()
         {
         }
-            /// <summary>Saves property values of an object of the vault, by property name; a document's modification time moves.</summary>
+            /// <summary>Saves property values of an object of the vault, by property name; a document's modification time moves while DetectChangedDocuments is on.</summary>
         public void SavePropertyValuesEx(object underlyingObject, ref object propDefs, int p3, ref object propValues)
         {
             object[] names = asArray(propDefs);
@@ -191,7 +191,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
                 }
             }
             var document = Store.Find(((IAMFSObject)underlyingObject).ID) as VaultDocument;
-            if (document != null) document.Modified = DateTime.Now;
+            if (document != null && DetectChangedDocuments) document.Modified = DateTime.Now;
         }
 
         /// <summary>
