@@ -35,6 +35,7 @@ namespace Enterprise.Tests.SiteCache
             }
             finally
             {
+                try { Directory.Delete(AppConfigManager.DataPath, true); } catch { }
                 AppConfigManager.DataPath = previousDataPath;
                 PersistanceHelper.Reset();
             }

@@ -37,6 +37,7 @@ namespace Enterprise.Tests.EnterpriseService
         public void Dispose()
         {
             _backend.Dispose();
+            try { Directory.Delete(AppConfigManager.DataPath, true); } catch { }
             AppConfigManager.DataPath = _previousDataPath;
             _service.RefreshConfiguration();
         }

@@ -30,6 +30,7 @@ namespace Enterprise.Tests.EnterpriseService
 
         public void Dispose()
         {
+            try { Directory.Delete(AppConfigManager.DataPath, true); } catch { }
             AppConfigManager.DataPath = _previousDataPath;
             PersistanceHelper.Reset();
         }

@@ -41,6 +41,7 @@ namespace Enterprise.Tests.EnterpriseService
         public void Dispose()
         {
             PersistanceHelper.Reset();
+            try { Directory.Delete(AppConfigManager.DataPath, true); } catch { }
             AppConfigManager.DataPath = _previousDataPath;
         }
 

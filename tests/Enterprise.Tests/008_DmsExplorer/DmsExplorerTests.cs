@@ -63,6 +63,7 @@ namespace Enterprise.Tests.DmsExplorer
             }
             finally
             {
+                try { Directory.Delete(AppConfigManager.DataPath, true); } catch { }
                 AppConfigManager.DataPath = previous;
             }
         }

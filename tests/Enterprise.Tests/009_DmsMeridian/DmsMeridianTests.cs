@@ -99,6 +99,7 @@ namespace Enterprise.Tests.DmsMeridian
                 Assert.False(adapter.Valid);
                 Assert.Equal("Copying the revisions is disabled.", adapter.ValidationMessage);
             }
+            System.IO.Directory.Delete(job.TemporaryPath, true);
         }
 
         /// <summary>

@@ -161,6 +161,7 @@ namespace Enterprise.Tests.ServerUtility
             }
             finally
             {
+                try { Directory.Delete(AppConfigManager.DataPath, true); } catch { }
                 AppConfigManager.DataPath = previousDataPath;
                 PersistanceHelper.Reset();
             }

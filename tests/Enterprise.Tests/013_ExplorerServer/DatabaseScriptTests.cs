@@ -42,6 +42,7 @@ namespace Enterprise.Tests.ExplorerServer
             }
             Assert.Contains("CREATE TABLE", File.ReadAllText(Path.Combine(folder, "CreateExplorerDb_CreateDocumentTables.sql")));
             AssertCreatesImportJob(Directory.GetFiles(folder).SelectMany(f => Regex.Split(File.ReadAllText(f), @"^GO\s*$", RegexOptions.Multiline)), "CREATE TABLE [ImportJob]");
+            Directory.Delete(folder, true);
         }
 
         [Fact]

@@ -38,6 +38,7 @@ namespace Enterprise.Tests.EnterpriseServiceCommon
             Assert.Equal(new[] { "Discovered.Services" }, found.Select(a => a.GetName().Name).ToArray());
             var ignored = File.ReadAllLines(Path.Combine(dir, "AssemblyServiceComponentAttribute.ignore"));
             Assert.Contains(Path.Combine(dir, "notes.dll").ToLower(), ignored);
+            Directory.Delete(dir, true);
         }
 
         /// <summary>

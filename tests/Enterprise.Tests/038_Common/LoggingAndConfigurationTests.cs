@@ -31,7 +31,8 @@ namespace Enterprise.Tests.EnterpriseServiceCommon
         {
             // Mono keeps event logs only in a file store named by this variable.
             string previous = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE");
-            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + NewTempDirectory());
+            string path = NewTempDirectory();
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + path);
             try
             {
                 string id = Guid.NewGuid().ToString("N");
@@ -49,6 +50,7 @@ namespace Enterprise.Tests.EnterpriseServiceCommon
             finally
             {
                 Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", previous);
+                try { Directory.Delete(path, true); } catch { }
             }
         }
 
@@ -117,6 +119,7 @@ namespace Enterprise.Tests.EnterpriseServiceCommon
             }
             finally
             {
+                Directory.Delete(AppConfigManager.DataPath, true);
                 AppConfigManager.DataPath = saved;
             }
         }

@@ -58,6 +58,7 @@ public class SampleExtension : IAMRegisterExtension { public void RegisterExtens
             Assert.Contains("Sample.Extension", File.ReadAllText(Path.Combine(support, "SampleExtension.wxi")));
             Assert.Contains("clsid:6B2F3C1E-2F57-4D7A-8A43-0C1D5E6F7A82", File.ReadAllText(Path.Combine(support, "Sample.htm")));
             Assert.Contains("Sample Extension", File.ReadAllText(Path.Combine(support, "Config.wxi")));
+            Directory.Delete(dir, true);
         }
 
         [Fact]

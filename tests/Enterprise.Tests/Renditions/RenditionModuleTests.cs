@@ -22,12 +22,17 @@ using Xunit;
 
 namespace Enterprise.Tests.Renditions
 {
-    public class RenditionModuleTests
+    public class RenditionModuleTests : IDisposable
     {
         // The host loads the rendition assemblies at start; the job finds modules among them.
         private static readonly Type[] Modules = { typeof(TeighaDwgModule), typeof(TeighaModule), typeof(AsposeModule) };
 
         private static readonly string Temp = Path.Combine(Path.GetTempPath(), "renditions-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Temp, true); } catch { }
+        }
 
         private static JobConfiguration NewJobConfiguration()
         {
