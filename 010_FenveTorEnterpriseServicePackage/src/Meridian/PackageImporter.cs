@@ -680,12 +680,15 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
             var projectLockID = ParseProjectLock(bcDoc.LockID);
 			if (!string.IsNullOrWhiteSpace(projectLockID))
 			{
-				using (var tmp = this.Repository.GetFSObject (projectLockID) as BCDocument)
-                {
-					if (tmp != null && IsLockedForPackage(tmp.LockID))
-					{
-						bcDoc = tmp;
-					}
+				var tmp = this.Repository.GetFSObject (projectLockID) as BCDocument;
+				if (tmp != null && IsLockedForPackage(tmp.LockID))
+				{
+					bcDoc.Dispose();
+					bcDoc = tmp;
+				}
+				else
+				{
+					tmp?.Dispose();
 				}
 			}
 

@@ -67,14 +67,16 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("DeriveEx");
         }
 
+        /// <summary>The display name of the document's type.</summary>
         public string DocumentTypeDisplayName
         {
-            get { return State.Get<string>("DocumentTypeDisplayName"); }
+            get { return ((IAMDocumentType6)DocumentType).DisplayName; }
         }
 
+        /// <summary>The name of the document's type.</summary>
         public string DocumentTypeName
         {
-            get { return State.Get<string>("DocumentTypeName"); }
+            get { return ((IAMDocumentType6)DocumentType).Name; }
         }
 
         public void EndNewRedlineVersion(bool abort)

@@ -118,21 +118,23 @@ namespace Enterprise.Tests.DmsMeridian
         /// <summary>
         /// A job's vault source adapter, asked for the items of a global ID, finds the document by a
         /// property filter on the global ID property and lists it before its folders, by their global
-        /// IDs. A target DMS job reads a reference between two documents from both ends.
+        /// IDs. A target DMS job reads a reference between two documents from both ends, one of them
+        /// made without a type (as the package import makes them), and gives the item its document's
+        /// type.
         /// </summary>
         [Fact]
         public void SourceAdapter_ListsTheDocumentOfARequestedGlobalID()
         {
             string globalID = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
-            string folderName = "Linked " + Guid.NewGuid().ToString("N"), refType = "Ref " + Guid.NewGuid().ToString("N"), id, otherId, otherGlobalID;
+            string folderName = "Linked " + Guid.NewGuid().ToString("N"), refType = "Ref " + Guid.NewGuid().ToString("N"), docType = "Sheet " + Guid.NewGuid().ToString("N"), id, otherId, otherGlobalID;
             string[] folderIDs;
             using (var repository = new BCRepository("Meridian"))
             {
                 BCFolder folder = repository.Root.NewFolder(folderName);
                 folderIDs = new[] { folder.GlobalID, repository.Root.GlobalID };
-                BCDocument other = folder.NewDocument(repository.Environment.DefaultDocumentType);
+                BCDocument other = folder.NewDocument(null);
                 other.GlobalID = otherGlobalID = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
-                BCDocument document = folder.NewDocument(repository.Environment.DefaultDocumentType);
+                BCDocument document = folder.NewDocument(repository.Environment.NewDocumentType(docType));
                 document.GlobalID = globalID;
                 id = document.ID;
                 otherId = other.ID;
@@ -173,6 +175,12 @@ namespace Enterprise.Tests.DmsMeridian
                 };
                 Assert.Equal(otherGlobalID + " " + DmsEntityReferenceDirection.Outgoing + " " + refType, references(id));
                 Assert.Equal(globalID + " " + DmsEntityReferenceDirection.Incoming + " " + refType, references(otherId));
+
+                var typed = new PublishWorkItem(new QueueItem { ItemId = id }, null);
+                using (var repository = new BCRepository("Meridian"))
+                    typeof(SourceAdapter).GetMethod("ReadEntityType", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(adapter, new object[] { typed, repository.GetFSObject(id) });
+                Assert.Equal(new[] { docType, docType }, new[] { typed.ExtendedData.ItemTypeName, typed.ExtendedData.ItemTypeDisplayName });
             }
             finally
             {

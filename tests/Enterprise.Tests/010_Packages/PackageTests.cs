@@ -185,7 +185,8 @@ namespace Enterprise.Tests.Packages
         /// A second package brings a new revision of the same document numbers: the scan's lookup
         /// finds each document of the first import by its number property and the row's document type
         /// within the import folder (a blank number finds the one whose number is empty), and the
-        /// import revises it with the new content.
+        /// import revises it with the new content. A document locked by its project copy, which is
+        /// locked for a package, is found as that copy.
         /// </summary>
         [Fact]
         public void SecondImportFindsThePreviousDocumentsByNumberAndRevisesThem()
@@ -253,6 +254,22 @@ namespace Enterprise.Tests.Packages
             // The change state gives the time of the revision.
             var after = exporter.GetDocumentChangeState(new List<string> { globalID })[0];
             Assert.True(after.Modified > before.Modified && after.FTUpdated > before.FTUpdated);
+
+            string copyID;
+            using (var repository = new BCRepository("Meridian"))
+            {
+                var copy = repository.Root.NewFolder("Project " + Guid.NewGuid().ToString("N")).NewDocument(null);
+                copy.LockID = "$PKG\\3";
+                copyID = copy.ID;
+                ((BCDocument)repository.GetFSObject(ids[1])).LockID = "$PRJ\\" + copyID;
+                repository.Commit();
+            }
+            using (var importer = new PackageImporter(vault, new ImportPackage { ID = 3, Name = "P3" }, Profile(null), user, Path.Combine(_root, "content")))
+            {
+                Assert.Equal(copyID, importer.FindDocumentByDocumentNumber(numbers[1], "Custom.DocumentNumber", folder, string.Empty, type, out string path));
+                using (var repository = new BCRepository("Meridian"))
+                    Assert.Equal(repository.GetFSObject(copyID).Path, path);
+            }
         }
 
         /// <summary>

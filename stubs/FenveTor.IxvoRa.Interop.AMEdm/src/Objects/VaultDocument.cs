@@ -3,7 +3,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 {
     using System;
 
-    /// <summary>A document of a vault: its name, place, type and the user who last changed it.</summary>
+    /// <summary>
+    /// A document of a vault: its name, place, type (made without one: the vault's default type)
+    /// and the user who last changed it.
+    /// </summary>
     internal partial class VaultDocument
     {
         private readonly VaultStore _store;
@@ -22,7 +25,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             _id = store.NewID();
             _parent = parent;
             _name = name;
-            _documentType = documentType;
+            _documentType = documentType ?? store.DefaultDocumentType;
             _modified = _created;
             _modifiedBy = _createdBy;
             store.Add(this);
