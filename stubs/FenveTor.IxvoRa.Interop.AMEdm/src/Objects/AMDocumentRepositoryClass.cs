@@ -252,7 +252,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             var found = Store.Documents().FindAll(d => (pattern == null || pattern.IsMatch(d.DisplayName ?? string.Empty))
                 && (folder == null || (areaLimit == 1 ? d.Path.StartsWith(folder, StringComparison.OrdinalIgnoreCase)
                     : string.Equals(d.Path.Substring(0, d.Path.LastIndexOf('\\') + 1), folder, StringComparison.OrdinalIgnoreCase)))
-                && VaultSearchQuery.MatchesType(searchQuery == null ? null : searchQuery.DocumentTypeFilters, ((VaultDocument)d).DocumentType ?? Store.DefaultDocumentType)
+                && VaultSearchQuery.MatchesType(searchQuery == null ? null : searchQuery.DocumentTypeFilters, ((VaultDocument)d).DocumentType)
                 && VaultSearchQuery.Matches(searchQuery == null ? null : searchQuery.PropertyFilters, logicalOR, ((VaultDocument)d).Value));
             found.Sort((a, b) => string.Compare(a.DisplayName, b.DisplayName, StringComparison.OrdinalIgnoreCase));
             return found;

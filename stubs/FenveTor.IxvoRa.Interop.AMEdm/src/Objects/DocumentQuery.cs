@@ -36,7 +36,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
                 case "AMFSObjectPropertySet._CREATED": return Created;
                 case "AMFSObjectPropertySet._CREATEDBY": return CreatedBy;
                 case "AMFSObjectPropertySet._MODIFIEDBY": return ModifiedBy;
-                case "AMDocumentPropertySet.*class%.CommonPropertySet._INTERNALNAME": return ((IAMDocumentType6)(_documentType ?? _store.DefaultDocumentType)).Name;
+                case "AMDocumentPropertySet.*class%.CommonPropertySet._INTERNALNAME": return ((IAMDocumentType6)_documentType).Name;
                 case "AMFSObjectPropertySet._SIZE": return Size;
             }
             var stored = _store.PropertyValues(_id);
