@@ -19,6 +19,9 @@ namespace FenveTor.QuadeLor.Browser
         /// </summary>
         private bool _isInitialized;
 
+        // True when this control created its environment in a session-only folder.
+        private bool _usesSessionFolder;
+
         // Timeout for initialization (30 seconds)
         private const int INIT_TIMEOUT_MS = 30000;
 
@@ -155,6 +158,7 @@ namespace FenveTor.QuadeLor.Browser
             else
             {
                 // SESSION-ONLY MODE: Use temp folder that gets deleted on exit
+                _usesSessionFolder = true;
                 userDataFolder = Path.Combine(
                     Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
                     "QuadeLor",
@@ -414,7 +418,7 @@ namespace FenveTor.QuadeLor.Browser
             {
                 // Only session-only folders are deleted; persistent folders keep the signed-in
                 // state for the next window.
-                if (!_enableCredentialPersistence)
+                if (_usesSessionFolder)
                 {
                     System.Diagnostics.Trace.WriteLine("[ExtendedWebView2] Credential persistence disabled, scheduling folder cleanup");
                     try
