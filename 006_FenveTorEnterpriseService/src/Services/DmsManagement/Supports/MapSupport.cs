@@ -29,7 +29,7 @@ namespace FenveTor.EnterpriseService.Services.DmsManagement.Supports
                     bool hasExp = !string.IsNullOrWhiteSpace(map.RawExpression);
                     // Names are compared ignoring case, so "Title" mapped to "title" counts as the
                     // same mapping.
-                    bool isSameMapping = map.Target.Name.Equals(map.Source.Name, StringComparison.OrdinalIgnoreCase);
+                    bool isSameMapping = string.Equals(map.Target.Name, map.Source.Name, StringComparison.OrdinalIgnoreCase);
 
                     // Non-raw maps are kept only when both source and target names are set. Raw
                     // maps depend only on the expression.
