@@ -114,7 +114,7 @@ namespace FenveTor.EnterpriseService.Services.MicrosoftDirectory
         private void GetUsersRecursively(GraphServiceClient graphClient, string groupId, Collection<MicrosoftDirectoryUser> users)
         {
             var members = graphClient.Groups[groupId].Members.Request().Select("id, displayName, city, companyName, country, department" +
-                          ", aboutMe, mail, jobTitle, userPrincipalName, postalCode, state, streetAdress").GetAsync().Result;
+                          ", aboutMe, mail, jobTitle, userPrincipalName, postalCode, state, streetAddress").GetAsync().Result;
 
 
             foreach (var member in members)
