@@ -244,7 +244,7 @@ namespace FenveTor.EnterpriseService.Services.MicrosoftDirectory
                         netbiosDomainName + @"\" + accountName : 
                         string.Empty,
                 PostOfficeBox = Convert.ToString(collection["postOfficeBox"].Value),
-                PostalCode = Convert.ToString(collection["postalAddress"].Value),
+                PostalCode = Convert.ToString(collection["postalCode"].Value),
                 PrincipalName = Convert.ToString(collection["userPrincipalName"].Value),
                 State = Convert.ToString(collection["st"].Value),
                 StreetAddress = Convert.ToString(collection["streetAddress"].Value),
@@ -311,7 +311,16 @@ namespace FenveTor.EnterpriseService.Services.MicrosoftDirectory
 
                     // Translating the SID to DOMAIN\account gives the trusted domain's name. That
                     // name is used to bind to the real object in its own domain by SID.
-                    string strSID = new SecurityIdentifier(modPath).Translate(typeof(NTAccount)).ToString();
+                    string strSID;
+                    try
+                    {
+                        strSID = new SecurityIdentifier(modPath).Translate(typeof(NTAccount)).ToString();
+                    }
+                    catch (IdentityNotMappedException)
+                    {
+                        DebugLogger.WriteError("   SID '" + modPath + "' to process ForeignSecurityPrincipals could not be translated, skipped.");
+                        continue;
+                    }
                     var arrSID = strSID.Split('\\');
                     // Only a DOMAIN\account result gives a domain to bind to. Any other form
                     // cannot be resolved, so the member is skipped.
@@ -480,12 +489,14 @@ namespace FenveTor.EnterpriseService.Services.MicrosoftDirectory
             string foundDomainName = string.Empty;
 
             string strServerAddress = serverAddress + "/CN=Partitions,CN=Configuration";
+            string netbiosFilter = "netbiosname=*";
             int indDC = searchPath.IndexOf("DC=");
             if (indDC != -1)
             {
                 string addressSuf = searchPath.Substring(indDC);
                 strServerAddress += ",";
                 strServerAddress += addressSuf;
+                netbiosFilter = "(&(netbiosname=*)(ncName=" + EscapeLdapFilterValue(addressSuf, false) + "))";
             }
 
             try
@@ -495,7 +506,7 @@ namespace FenveTor.EnterpriseService.Services.MicrosoftDirectory
                 {
                     using (DirectorySearcher searcher = new DirectorySearcher(directoryEntry))
                     {
-                        searcher.Filter = "netbiosname=*";
+                        searcher.Filter = netbiosFilter;
                         searcher.PageSize = 1000;
                         searcher.PropertiesToLoad.Add(@"cn");
 
@@ -751,7 +762,7 @@ namespace FenveTor.EnterpriseService.Services.MicrosoftDirectory
             // This matches people and foreign security principals whose memberOf contains the
             // group. It picks up members reached across referrals that the member attribute alone
             // may not list.
-            string groupMembership = "(memberOf=" + activeDirectoryGroup + ")";
+            string groupMembership = "(memberOf=" + EscapeLdapFilterValue(activeDirectoryGroup, false) + ")";
             string nonInternalMembership = "(&(objectCategory=person)(objectClass=user))";
             string internalMembership = "(objectClass=foreignSecurityPrincipal)";
             string leftMemberOfFilter = "(&" + groupMembership + nonInternalMembership + ")";
@@ -796,7 +807,7 @@ namespace FenveTor.EnterpriseService.Services.MicrosoftDirectory
         private IEnumerable<SearchResult> GetNestedADGroups(DirectoryEntry searchRoot, string activeDirectoryGroup)
         {
             const string strGroup = "(objectClass=group)";
-            string strMetOf = "(memberOf=" + activeDirectoryGroup + ")";
+            string strMetOf = "(memberOf=" + EscapeLdapFilterValue(activeDirectoryGroup, false) + ")";
             string memLeft = "(&" + strMetOf + strGroup + ")";
             string strUserMemberOf = memLeft;
 
