@@ -418,9 +418,11 @@ namespace FenveTor.EnterpriseService.Data.Abstract
                     }
                     RetryPolicy.Execute(() => transaction.Commit());
                 }
-                catch
+                catch (Exception e)
                 {
                     transaction.Rollback();
+                    LogFacade.WriteError(e, FenveTor.Logging.LogCategory.DataAccess);
+                    throw;
                 }
             }
         }
@@ -443,9 +445,11 @@ namespace FenveTor.EnterpriseService.Data.Abstract
                     }
                     RetryPolicy.Execute(() => transaction.Commit());
                 }
-                catch
+                catch (Exception e)
                 {
                     transaction.Rollback();
+                    LogFacade.WriteError(e, FenveTor.Logging.LogCategory.DataAccess);
+                    throw;
                 }
             }
         }
