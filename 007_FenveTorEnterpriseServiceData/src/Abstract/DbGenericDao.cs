@@ -100,9 +100,9 @@ namespace FenveTor.EnterpriseService.Data.Abstract
             // commands.
             using (IDbCommand command = scope.CreateCommand(120))
             {
-                // A null filter deletes nothing at all; clearing the table must go through
-                // DeleteAll.
-                if (filters != null)
+                // A null or empty filter deletes nothing at all; clearing the table must go
+                // through DeleteAll.
+                if (filters != null && filters.FilterItems.Count > 0)
                 {
                     string filterString = BuildFilterString(filters, command);
                     command.CommandType = CommandType.Text;
@@ -464,11 +464,12 @@ namespace FenveTor.EnterpriseService.Data.Abstract
                     filterString,
                     sortString);
 
-                // The whole read is retried as one unit; rows added before a failure stay in
-                // records, so a retry after a partial read can leave duplicates.
+                // The whole read is retried as one unit; records is cleared at the start of each
+                // attempt, so a retry after a partial read does not leave duplicates.
                 totalCount = RetryPolicy.Execute(() =>
                 {
                     var fetchRowCount = 0;
+                    records.Clear();
 
                     using (IDataReader reader = command.ExecuteReader())
                     {
@@ -477,10 +478,10 @@ namespace FenveTor.EnterpriseService.Data.Abstract
                             // Paging is done client-side: every matching row is read and counted,
                             // but only rows in [pageIndex, pageIndex + pageSize) are mapped.
                             // pageIndex is a row offset, not a page number; for example, pageIndex
-                            // 20 and pageSize 10 keep rows 20 to 29. pageIndex + pageSize can
-                            // overflow past int.MaxValue when pageSize is int.MaxValue and
-                            // pageIndex is positive.
-                            if (fetchRowCount >= pageIndex && fetchRowCount < pageIndex + pageSize)
+                            // 20 and pageSize 10 keep rows 20 to 29. The upper bound is checked as
+                            // an offset from pageIndex so it does not overflow when pageSize is
+                            // int.MaxValue.
+                            if (fetchRowCount >= pageIndex && fetchRowCount - pageIndex < pageSize)
                             {
                                 records.Add(ReadRow(reader));
                             }
@@ -574,12 +575,13 @@ namespace FenveTor.EnterpriseService.Data.Abstract
                 totalCount = RetryPolicy.Execute(() =>
                 {
                     var fetchRowCount = 0;
+                    values.Clear();
 
                     using (IDataReader reader = command.ExecuteReader())
                     {
                         while (reader.Read())
                         {
-                            if (fetchRowCount >= pageIndex && fetchRowCount < pageIndex + pageSize)
+                            if (fetchRowCount >= pageIndex && fetchRowCount - pageIndex < pageSize)
                             {
                                 ReadValue(reader);
                             }
