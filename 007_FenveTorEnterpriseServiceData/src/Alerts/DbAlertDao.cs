@@ -31,9 +31,9 @@ namespace FenveTor.EnterpriseService.Data.Alerts
         /// </summary>
         public Alert Load(int alertID)
         {
-            // all is false, so an alert whose audience rows all have Seen=1 is not found here and
-            // Load throws for it.
-            AlertCollection coll = GetAlerts(filterTypes: null, pageIndex: 0, pageSize: 2, all: false, user: null, markAsRead: false, alertIDFilter: new List<int> { alertID });
+            // all is true, so an alert is found here whether or not its audience rows have been
+            // seen.
+            AlertCollection coll = GetAlerts(filterTypes: null, pageIndex: 0, pageSize: 2, all: true, user: null, markAsRead: false, alertIDFilter: new List<int> { alertID });
             if (coll.Items.Count > 0)
             {
                 return coll.Items[0];
