@@ -234,19 +234,19 @@ end; ", connection))
         internal override string FormatMergeQuery(string tableName, string[] columnNames, string[] valueNames, string[] identityColumnNames)
         {
             // Columns are matched on the identity columns and every listed column is updated; only
-            // the first five format arguments appear in the text.
+            // the first six format arguments appear in the text.
             return String.Format(
                           @" MERGE INTO {0} TRGT 
-  USING (VALUES ({1})) SRC ({2})
+  USING (SELECT {1} FROM DUAL) SRC
   ON ({3}) 
   WHEN MATCHED THEN UPDATE SET {4} 
-  WHEN NOT MATCHED THEN INSERT ({2}) VALUES ({1}) ;",
+  WHEN NOT MATCHED THEN INSERT ({2}) VALUES ({5})",
                 tableName,
-                String.Join(",", valueNames),
+                String.Join(",", columnNames.Select((p, i) => String.Format("{0} {1}", valueNames[i], p)).ToArray()),
                 String.Join(",", columnNames),
                 String.Join(" AND ", identityColumnNames.Select(p => String.Format("TRGT.{0} = SRC.{0}", p)).ToArray()),
                 String.Join(", ", columnNames.Select(p => String.Format("TRGT.{0} = SRC.{0}", p)).ToArray()),
-                columnNames,
+                String.Join(",", columnNames.Select(p => String.Format("SRC.{0}", p)).ToArray()),
                 valueNames);
         }
 
