@@ -666,10 +666,10 @@ namespace FenveTor.EnterpriseService.Data.Oracle.Publishing
         protected override String FormatLoadDistinctQuery(QueueColumn column, String where, Int32 st, Int32 numOfRec)
         {
             return string.Format(@"SELECT {0}, ROWNUM FROM  (
-    SELECT {0}, ROW_NUMBER() OVER(ORDER BY {0}) FROM 
+    SELECT {0}, ROW_NUMBER() OVER(ORDER BY {0}) RN FROM 
         (SELECT DISTINCT {0} FROM BCPUBLISHINGQUEUE WHERE {1}) S
     ) PERSON 
-    WHERE ROWNUM > {2} AND ROWNUM <= {3}", string.Format("\"{0}\"", (column.Name ?? string.Empty).Replace("\"", "\"\"")), where, st, numOfRec);
+    WHERE RN > {2} AND RN <= {3}", string.Format("\"{0}\"", (column.Name ?? string.Empty).Replace("\"", "\"\"")), where, st, numOfRec);
         }
 
         #endregion
