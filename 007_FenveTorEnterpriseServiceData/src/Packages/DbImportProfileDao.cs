@@ -263,9 +263,13 @@ namespace FenveTor.EnterpriseService.Data.Packages
             ExecuteCommandInScope(
                 scope =>
                 {
-                    // The profile is read and updated through the public methods, which open their
-                    // own scopes instead of using this one.
-                    ImportProfile profile = GetImportProfile(profileID);
+                    // The profile is read and updated within this scope, together with the template.
+                    PropertyFilter filter = new PropertyFilter();
+                    if (profileID > 0)
+                        filter.AddFilter("ID", profileID, OperatorKind.EqualsTo);
+                    int totalCount = 0;
+                    List<ImportProfile> profiles = SelectCore(scope, 0, int.MaxValue, out totalCount, null, filter);
+                    ImportProfile profile = profiles.Count == 1 ? profiles[0] : null;
                     // An unknown profile ID is skipped silently and no template is written.
                     if (profile != null)
                     {
@@ -276,8 +280,10 @@ namespace FenveTor.EnterpriseService.Data.Packages
                         profile.ReferenceTable = referenceTableName;
                         List<ImportProfileMapping> mapping = null;
                         // Passing a null mapping list here hands null to the mapping replacement
-                        // in UpdateImportProfile.
-                        UpdateImportProfile(profile, mapping, null);
+                        // below.
+                        CheckedIfNameIsUniqueCore(scope, profile.Name, profile.ID);
+                        UpdateCore(scope, profile, null);
+                        DaoFacade.GetDao<DbImportProfileMappingDao>().ReplaceAllForProfileCore(scope, profile.ID, mapping);
                         UpdateImportPackageTemplateCore(scope, profileID, fileName, content);
                     }
                 });
