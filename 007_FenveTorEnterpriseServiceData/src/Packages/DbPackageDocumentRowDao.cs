@@ -212,7 +212,7 @@ namespace FenveTor.EnterpriseService.Data.Packages {
                                                 case DocumentImportAction.Update:
                                                 case DocumentImportAction.New_KeepExisting:
                                                 default:
-                                                    matchedDocumentsCount = count;
+                                                    matchedDocumentsCount += count;
                                                     break;
                                             }
                                         }
@@ -288,7 +288,7 @@ GROUP BY ActionPerformed";
                                                 case DocumentImportAction.Update:
                                                 case DocumentImportAction.New_KeepExisting:
                                                 default:
-                                                    updated = count;
+                                                    updated += count;
                                                     break;
                                             }
                                         }
