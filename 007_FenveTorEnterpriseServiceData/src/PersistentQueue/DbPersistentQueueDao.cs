@@ -1279,14 +1279,14 @@ namespace FenveTor.EnterpriseService.Data.PersistentQueue
                 var parameterPending = AddParameterWithValue(command, "Param7", TaskExecutionStatus.PENDING.ToString());
 
                 // Marks stalled requests as DEAD. A row qualifies when its state is not DEAD,
-                // PAUSED or ABORTING and its LastUpdateAt is more than 30 minutes old. It must
+                // PAUSED or ABORTING, its CompletedAt is not set and its LastUpdateAt is more than 30 minutes old. It must
                 // also be either PENDING or have a WorkerProcessID set. The state comparisons use
                 // UPPER on both sides, so stored casing does not matter. CompletedAt is set to the
                 // current UTC time.
                 command.CommandText = String.Format(@"UPDATE BCREQUESTQUEUE SET CompletedAt = {0}, ItemState = {1} WHERE  " +
                                                     "  UPPER(ITEMSTATE) <> UPPER({2}) AND UPPER(ITEMSTATE) <> UPPER({3}) AND UPPER(ITEMSTATE) <> UPPER({4}) " +
                                                     "  AND ( UPPER(ITEMSTATE) = UPPER({5}) OR NOT {7})" +
-                                                    "  AND ( LastUpdateAt < {6} ) ",
+                                                    "  AND ( LastUpdateAt < {6} ) AND CompletedAt IS NULL ",
                                                      parameterCompleteAt, parameterAborted, parameterDead, parameterPaused, parameterAborting,
                                                      parameterPending, parameterLimit, FormatExpressionIsNullOrEmpty("WorkerProcessID"));
 
