@@ -106,7 +106,7 @@ namespace FenveTor.EnterpriseService.Data.Publishing
         {
             // The lookup also falls back to the display name, but the queue, the configuration
             // rows and the incremental data are then addressed by the name found on the job.
-            // RemoveByNameCore is the exception: it receives the name exactly as passed in.
+            // RemoveByNameCore also receives the name found on the job.
             var job = GetByName(name);
 
             // An unknown name is a no-op. No connection is opened and nothing is thrown.
@@ -160,7 +160,7 @@ namespace FenveTor.EnterpriseService.Data.Publishing
 
                     // Runs on the same connection and transaction as the queue changes above, so a
                     // failure here also undoes the cancel, delete and rename.
-                    RemoveByNameCore(connection, tx, name);
+                    RemoveByNameCore(connection, tx, job.Name);
 
                     // Remove any incremental items but the configuration itself.
                     DaoFacade.GetDao<DbIncrementalPublishingDao>().RemoveDataForJobCore(connection, tx, job.Name);
