@@ -364,7 +364,7 @@ namespace FenveTor.EnterpriseService.Data.Publishing
             {
                 foreach (var f in filters)
                 {
-                    if (f.Name.Equals(COL_JOB_NAME, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(f.Name, COL_JOB_NAME, StringComparison.OrdinalIgnoreCase))
                     {
                         return true;
                     }
@@ -380,7 +380,7 @@ namespace FenveTor.EnterpriseService.Data.Publishing
             {
                 foreach (var eachFilter in filters)
                 {
-                    if (eachFilter.Name.Equals(COL_JOB_NAME, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(eachFilter.Name, COL_JOB_NAME, StringComparison.OrdinalIgnoreCase))
                     {
                         List<string> filterValues = new List<string>();
                         List<string> translateValues = new List<string>();
@@ -907,9 +907,9 @@ namespace FenveTor.EnterpriseService.Data.Publishing
                                 // Special Case for JobName
                                 if (allJobs != null && adminConfiguredColumn.Name.Equals(COL_JOB_NAME, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    // Only display names are lower-cased here, not qValue, so free
-                                    // text containing upper-case letters matches no job names.
-                                    foreach (var v in allJobs.Where(p => p.DisplayName.ToLowerInvariant().Contains(qValue)).Select(p => p.Name))
+                                    // Display names and qValue are both lower-cased here, so the
+                                    // match ignores case.
+                                    foreach (var v in allJobs.Where(p => p.DisplayName.ToLowerInvariant().Contains(qValue.ToLowerInvariant())).Select(p => p.Name))
                                     {
                                         if (freeTextBuilder.Length > 0)
                                         {
