@@ -526,9 +526,14 @@ namespace FenveTor.EnterpriseService.Data.Publishing.Incremental
 				//delete jobs on the array
 				foreach (var item in execList)
 				{
-					// This runs on a new connection, outside the caller's transaction, so the item
-					// deletes are not undone if the caller later rolls back.
-					RemovePendingDocuments(item, null);
+					// This runs on the caller's connection and transaction, so the item deletes are
+					// undone if the caller later rolls back.
+					using (var itemCommand = this.CreateDbCommand(connection, transaction))
+					{
+						string execIDParam = this.AddParameterWithValue(itemCommand, "execIDParam", item);
+						itemCommand.CommandText = string.Format("DELETE FROM BCPublishingIncItem WHERE ExecID = {0}", execIDParam);
+						itemCommand.ExecuteNonQuery();
+					}
 				}
 
 				// The exec rows are deleted only after their items, so no items are left pointing
