@@ -37,12 +37,12 @@ namespace FenveTor.EnterpriseService.Data.Sql.ResourceContent
                 SqlCommand cmd = new SqlCommand(string.Empty, conn);
                 cmd.CommandType = CommandType.Text;
 
-                // A null property value is not sent as NULL. SqlClient treats a null Value as a
+                // A null Value is not sent as NULL. SqlClient treats a null Value as a
                 // parameter that was not supplied.
                 SqlParameter resourceName = cmd.Parameters.AddWithValue("@ResourceName", dto.Name);
 
 
-                SqlParameter displayName = cmd.Parameters.AddWithValue("@DisplayName", dto.DisplayName);
+                SqlParameter displayName = cmd.Parameters.AddWithValue("@DisplayName", (object)dto.DisplayName ?? DBNull.Value);
 
                 // The type is stored by its name. Renaming an enum member changes what is written
                 // and what must be parsed back.
@@ -50,7 +50,9 @@ namespace FenveTor.EnterpriseService.Data.Sql.ResourceContent
 
                 SqlParameter userIDParam = cmd.Parameters.AddWithValue("@userID", dto.UserID);
 
-                SqlParameter dataParam = cmd.Parameters.AddWithValue("@Data", dto.Data);
+                SqlParameter dataParam = cmd.Parameters.AddWithValue("@Data", (object)dto.Data ?? DBNull.Value);
+                // Typed as VarBinary, so a null array is sent as a binary NULL, not as NVARCHAR.
+                dataParam.SqlDbType = SqlDbType.VarBinary;
 
                 // Placeholders come from ParameterName, so renaming a parameter above keeps the
                 // text in step.
