@@ -131,7 +131,7 @@ namespace FenveTor.EnterpriseService.Data.Sql
             // can place it directly in SQL text.
             parameterName = string.Format("@{0}", parameterName);
             var sqlDbCommand = command as SqlCommand;
-            sqlDbCommand.Parameters.AddWithValue(parameterName, parameterValue);
+            sqlDbCommand.Parameters.AddWithValue(parameterName, parameterValue ?? DBNull.Value);
             return parameterName;
         }
 
