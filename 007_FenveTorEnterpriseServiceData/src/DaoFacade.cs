@@ -101,26 +101,23 @@ namespace FenveTor.EnterpriseService.Data
         }
 
         private static object _connectionTestSyncObject = new object();
-        private static bool _connnectionTestResult = false;
-        private static string _connnectionTestMessage = string.Empty;
 
         /// <summary>
         /// This opens and closes a connection on a worker thread and waits at most 20 seconds. The
-        /// lock allows only one test at a time, because the result and message sit in shared static
-        /// fields.
+        /// lock allows only one test at a time; each test keeps its result and message in its own
+        /// captured locals.
         /// </summary>
         public static bool CheckConnectionAccess(DbProviderCategory dbCategory, string connectionString, out string errorMessage)
         {
             bool validDbConnection = false;
-            // This is reset outside the lock, so a concurrent caller can clear a message that
-            // another test is about to read.
-            _connnectionTestMessage = string.Empty;
+            bool testResult = false;
+            string testMessage = string.Empty;
 
             lock (_connectionTestSyncObject)
             {
                 Thread dbConnectionTestThread = new Thread(() =>
                 {
-                    _connnectionTestResult = true;
+                    testResult = true;
 
                     try
                     {
@@ -129,13 +126,13 @@ namespace FenveTor.EnterpriseService.Data
                             mssqlConnection.Open();
                             mssqlConnection.Close();
 
-                            _connnectionTestMessage = String.Empty;
+                            testMessage = String.Empty;
                         }
                     }
                     catch (Exception ex)
                     {
-                        _connnectionTestResult = false;
-                        _connnectionTestMessage = String.Format("Database connection failed. {0}", ex.Message);
+                        testResult = false;
+                        testMessage = String.Format("Database connection failed. {0}", ex.Message);
                     }
                 });
 
@@ -146,14 +143,14 @@ namespace FenveTor.EnterpriseService.Data
                 if (!dbConnectionTestThread.Join(new TimeSpan(0, 0, 20)))
                 {
                     // timed out
-                    errorMessage = _connnectionTestMessage;
+                    errorMessage = testMessage;
                     return validDbConnection;
                 }
 
-                validDbConnection = _connnectionTestResult;
+                validDbConnection = testResult;
             }
 
-            errorMessage = _connnectionTestMessage;
+            errorMessage = testMessage;
             return validDbConnection;
         }
     }

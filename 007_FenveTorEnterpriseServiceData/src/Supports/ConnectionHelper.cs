@@ -34,12 +34,13 @@ namespace FenveTor.EnterpriseService.Data.Supports
 			bool _ret = false;
 			errorMessage = string.Empty;
 
-			// The lock serialises tests because the result travels through a shared static field.
+			// The lock serialises tests; each test keeps its result in its own captured local.
 			lock (_connectionTestSyncObject)
 			{
+				bool testResult = false;
 				Thread t = new Thread(() =>
 				{
-					_connnectionTestResult = true;
+					testResult = true;
 					try
 					{
 						DbConnection connection;
@@ -61,7 +62,7 @@ namespace FenveTor.EnterpriseService.Data.Supports
 					}
 					catch (Exception)
 					{
-						_connnectionTestResult = false;
+						testResult = false;
 					}
 				});
 
@@ -76,7 +77,7 @@ namespace FenveTor.EnterpriseService.Data.Supports
 					return _ret;
 				}
 
-				_ret = _connnectionTestResult;
+				_ret = testResult;
 			}
 			return _ret;
 		}
@@ -85,7 +86,6 @@ namespace FenveTor.EnterpriseService.Data.Supports
 		#region circumstancial variables
 
 		private static object _connectionTestSyncObject = new object();
-		private static bool _connnectionTestResult = false; 
 		#endregion circumstancial variables
 	}
 }

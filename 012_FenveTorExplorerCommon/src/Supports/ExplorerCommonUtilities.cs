@@ -13,7 +13,6 @@ namespace FenveTor.Explorer.Common.Supports
     public static class ExplorerCommonUtilities
     {
         private static Object _connectionTestSyncObject = new Object();
-        private static Boolean _connnectionTestResult = false;
 
         /// <summary>
         /// Same check as IsActiveConnectionString, with the arguments in the other order.
@@ -29,12 +28,13 @@ namespace FenveTor.Explorer.Common.Supports
             Boolean result = false;
             errorMessage = String.Empty;
             String errorMessage2 = String.Empty;
-            // One test runs at a time because every call shares _connnectionTestResult.
+            // One test runs at a time; each test keeps its result in its own captured local.
             lock (_connectionTestSyncObject)
             {
+                Boolean testResult = false;
                 Thread th = new Thread(delegate ()
                 {
-                    _connnectionTestResult = true;
+                    testResult = true;
                     try
                     {
                         DbConnection connection;
@@ -55,7 +55,7 @@ namespace FenveTor.Explorer.Common.Supports
                     }
                     catch (Exception exp)
                     {
-                        _connnectionTestResult = false;
+                        testResult = false;
                         errorMessage2 = exp.Message;
                     }
                 });
@@ -71,7 +71,7 @@ namespace FenveTor.Explorer.Common.Supports
                     return result;
                 }
 
-                result = _connnectionTestResult;
+                result = testResult;
             }
             return result;
         }
