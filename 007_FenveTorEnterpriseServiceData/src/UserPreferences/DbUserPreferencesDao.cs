@@ -28,10 +28,10 @@ namespace FenveTor.EnterpriseService.Data.UserPreferences
                 throw new ArgumentNullException("user");
             }
 
-            // The existing row is removed first, so the save acts as a replace. If the stream then
-            // fails to read, the old setting is already gone.
-            RemoveUserSettings(settingName, user.BCID);
+            // The existing row is removed after the stream is read, so the save acts as a replace. If
+            // the stream fails to read, the old setting is kept.
             byte[] inputStreamBytes = ToByteArray(inputStream);
+            RemoveUserSettings(settingName, user.BCID);
             if (inputStreamBytes != null)
             {
                 SaveSetting(false, settingName, user, inputStreamBytes);
@@ -193,9 +193,10 @@ namespace FenveTor.EnterpriseService.Data.UserPreferences
                 {
                     cmd.CommandType = CommandType.Text;
                     string settingNameParam = AddParameterWithValue(cmd, "SettingsName", settingName);
-                    // This query does not filter by GlobalConfig or UserID, so it matches every
-                    // row with this name, and the last row that deserializes wins.
-                    cmd.CommandText = string.Format(@" SELECT Data FROM BCUserSettings WHERE SettingsName = {0} ", settingNameParam);
+                    string globalFlagParam = AddParameterWithValue(cmd, "GlobalFlag", true);
+                    // This query filters by GlobalConfig but not by UserID, so it matches every
+                    // global row with this name, and the last row that deserializes wins.
+                    cmd.CommandText = string.Format(@" SELECT Data FROM BCUserSettings WHERE SettingsName = {0} AND GlobalConfig = {1} ", settingNameParam, globalFlagParam);
 
                     try
                     {
