@@ -16,8 +16,8 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.ExplorerSystem
     internal sealed class ExplorerServerHelper
     {
         /// <summary>
-        /// This lock is not taken anywhere in this class, so two callers can both find the server
-        /// not running and both configure it.
+        /// This lock is taken around the running check and configuration, so only one caller
+        /// configures the server.
         /// </summary>
         private static readonly object syncInstance = new object();
 
@@ -51,14 +51,17 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.ExplorerSystem
 
             // Configure runs only when the server is not already running. A later change to the
             // database settings therefore has no effect until Restart.
-            if (!Application.IsRunning)
+            lock (syncInstance)
             {
-                DbConnectionConfig dbConnectionConfig = AppConfigManager.GetConfiguration<DbConnectionConfig>(null);
-                Application.Configure(new DatabaseDescriptor
+                if (!Application.IsRunning)
                 {
-                    ConnectionString = dbConnectionConfig.ConnectionString,
-                    Provider = dbConnectionConfig.Provider
-                });
+                    DbConnectionConfig dbConnectionConfig = AppConfigManager.GetConfiguration<DbConnectionConfig>(null);
+                    Application.Configure(new DatabaseDescriptor
+                    {
+                        ConnectionString = dbConnectionConfig.ConnectionString,
+                        Provider = dbConnectionConfig.Provider
+                    });
+                }
             }
         }
 
