@@ -62,9 +62,9 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.Configuration
 
             context.Progress.ReportProgress(90, "Saving...");
             var zipname = input.Path;
-            // The temp folder has a fixed name, so two exports running at once share it and may
-            // delete each other's files. Any leftover from an earlier run is wiped before writing.
-            var tempDir = Path.Combine(CommonUtilities.GetTempDirectory(), "EXPORTCONFIG");
+            // Each run gets its own temp folder, so exports running at once do not share files.
+            // Any existing folder of that name is wiped before writing.
+            var tempDir = Path.Combine(CommonUtilities.GetTempDirectory(), "EXPORTCONFIG_" + Guid.NewGuid().ToString("N"));
             if (Directory.Exists(tempDir))
             {
                 Directory.Delete(tempDir,true);
