@@ -46,6 +46,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.ImportContent
                     // still pointing at a stream path.
                     var contentItemIdsWithMismatchSource = ExplorerServerHelper.PublishService.GetDocumentContentItemsWithStreamPath(input.RepositoryName, true, false);
                     SetContentItemsToUseContentFromDatabase(context, input.RepositoryName, contentItemIdsWithMismatchSource);
+                    if (CancellationPending) return;
 
                     context.Progress.ReportProgress(100, "Completed.");
                     output.Succeeded = true;

@@ -40,6 +40,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.ImportContent
                     // whose source does not match the stream setting.
                     var contentItemIdsWithMismatchSource = ExplorerServerHelper.PublishService.GetDocumentContentItemsWithStreamPath(input.RepositoryName, false, true);
                     SetContentItemsToUseMeridianStreams(context, input.RepositoryName, contentItemIdsWithMismatchSource);
+                    if (CancellationPending) return;
 
                     context.Progress.ReportProgress(100, "Completed.");
                     output.Succeeded = true;
