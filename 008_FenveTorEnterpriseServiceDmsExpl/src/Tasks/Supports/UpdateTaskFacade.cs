@@ -84,8 +84,10 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.Supports
                 externalAppProcess.StartInfo.Arguments = arguments;
                 externalAppProcess.StartInfo.WorkingDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 externalAppProcess.Start();
-                // Output is redirected but never read, so a helper writing a lot may block until
-                // the timeout.
+                externalAppProcess.BeginOutputReadLine();
+                externalAppProcess.BeginErrorReadLine();
+                // Output is redirected and drained in the background so the helper does not block
+                // on a full pipe.
                 if (!externalAppProcess.WaitForExit(Convert.ToInt32(timeOut.TotalMilliseconds)))
                 {
                     externalAppProcess.Kill();
