@@ -132,9 +132,9 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.ContractorPortal.Helpers
 
                         result.Add(row);
 
-                        // The check is Count > limit, so up to limit + 1 rows are returned. A
+                        // The check is Count >= limit, so at most limit rows are returned. A
                         // limit of 0 or less means no limit.
-                        if (limit > 0 && result.Count > limit)
+                        if (limit > 0 && result.Count >= limit)
                             break;
                     }
                 }
@@ -180,7 +180,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.ContractorPortal.Helpers
 
                         result.Add(row);
 
-                        if (limit > 0 && result.Count > limit)
+                        if (limit > 0 && result.Count >= limit)
                             break;
                     }
                 }
