@@ -84,6 +84,8 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.ContractorPortal.Helpers
             foreach (BCFolder subfolder in folder.Elements(FSObjectKind.bcmFSOtFolder))
             {
                 FindFolders(repository, subfolder, foldertype, returnProps, limit, ref itemslist);
+                if (limit > 0 && itemslist.Count >= limit)
+                    return;
 
                 if (subfolder is BCProject)
                 {
@@ -113,7 +115,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.ContractorPortal.Helpers
                         itemslist.Add(retDict);
 
                         // Check limit
-                        if (limit > 0 && itemslist.Count > limit)
+                        if (limit > 0 && itemslist.Count >= limit)
                             return;
                     }
                 }
