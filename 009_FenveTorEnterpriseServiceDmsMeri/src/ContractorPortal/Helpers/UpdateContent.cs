@@ -48,8 +48,8 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.ContractorPortal.Helpers
                 if (tmpStream != null)
                 {
                     // Seek and Write report bytes moved through this pointer; one buffer holding
-                    // an int is reused and freed in finally.
-                    localPtr = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(int)));
+                    // a long is reused and freed in finally.
+                    localPtr = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(long)));
                     var array = new byte[8192];
                     tmpStream.Seek(0L, 0, localPtr);
                     // The target is sized up front from streamSize, so streamSize must equal the
