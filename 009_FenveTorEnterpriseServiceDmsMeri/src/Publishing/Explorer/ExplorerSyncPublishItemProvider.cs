@@ -246,6 +246,10 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing.Explorer
                     throw new PublishingException(
                         $"Export from '{meridianVault}' failed. {exception.Message}", exception);
                 }
+                finally
+                {
+                    ExportCompleted = true;
+                }
 
                 // This runs after ExportCompleted is true, so it reports final counts and returns
                 // false.
