@@ -129,7 +129,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
 
         /// <summary>
         /// When relations are resolved, the existing-rendition setting is temporarily swapped for
-        /// linked documents and then put back. An exception inside the ForEach skips the restore.
+        /// linked documents and then put back, even when an exception occurs inside the ForEach.
         /// </summary>
         protected override void ReadEntityCore(PublishWorkItem workItem, IEnumerable<DmsMetaDataDefinition> documentProperties)
         {
@@ -144,10 +144,16 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                     {
                         CommonJobSettings.PublishExistingRendition = JobConfiguration.Publishing.EntityGroup.UseRenditionForLinks;
                     }
-                    workItem.RelatedItems.ForEach(subItem => DoReadEntity(repository, subItem, documentProperties));
-                    if (JobConfiguration.PublishingCapability.EnableUseRenditionForLinkedDocuments)
+                    try
                     {
-                        CommonJobSettings.PublishExistingRendition = orgSetting;
+                        workItem.RelatedItems.ForEach(subItem => DoReadEntity(repository, subItem, documentProperties));
+                    }
+                    finally
+                    {
+                        if (JobConfiguration.PublishingCapability.EnableUseRenditionForLinkedDocuments)
+                        {
+                            CommonJobSettings.PublishExistingRendition = orgSetting;
+                        }
                     }
                 }
             }
@@ -1616,8 +1622,8 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
 
             if (workItem.WorkItemOptions.ExcludeNative == false)
             {
-                // The size is cast to uint. The 2 GB limit below is checked against the cast
-                // value.
+                // The vault's size is 32 bits, read as uint. It wraps for documents of 4 GB or
+                // more, so the content stream's own size is checked against the limit too.
                 workItem.Content.NativeContent.FileSize = (uint)revision.Size;
 
                 const long maxSize = 2147483648L;
@@ -1639,6 +1645,10 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                 else if (workItem.Content.NativeContent.FileSize > 0)
                 {
                     FenveTor.Publisher.Metadata.DmsContentInfo cInfo = MeridianContentHelper.GetContentStream(revision, streamRoot, false, true, streamPathAvailable);
+                    if (cInfo != null && cInfo.FileSize >= maxSize)
+                    {
+                        throw new InvalidOperationException("You cannot synchronize document longer then 2GB into Explorer repository");
+                    }
                     using (BCDocumentUI documentUI = new BCDocumentUI(revision))
                     {
                         if (!workItem.WorkItemOptions.UseContentReference)
