@@ -1129,9 +1129,8 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
 
             using (BCRepository repository = CreateMeridianTransaction(false))
             {
-                // Target.ID is passed where a global ID is expected and resolved to a document ID
-                // here.
-                string documentId = repository.GetDocumentIDWithGlobalID(workItem.Target.ID);
+                // Target.ID already holds the document ID.
+                string documentId = workItem.Target.ID;
 
                 BCDocument target = repository.GetFSObject(documentId) as BCDocument;
 
