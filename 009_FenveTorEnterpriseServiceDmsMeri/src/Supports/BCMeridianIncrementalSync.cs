@@ -446,7 +446,8 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Supports
                     var parent = document.ParentFolder;
                     while (parent != null)
                     {
-                        DateTime modified = (DateTime)parent.Extendable.GetAttribute("_FTUPDATED");
+                        var parentFtUpdated = parent.Extendable.GetAttribute("_FTUPDATED");
+                        DateTime? modified = parentFtUpdated is DateTime ? (DateTime?)(DateTime)parentFtUpdated : null;
                         var g = parent.GlobalID;
                         if (baselineAsStored.HasValue)
                         {
@@ -454,7 +455,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Supports
                             // and is either a regular folder or a project already imported at that
                             // time. Without a stored baseline, every ancestor up to the root is
                             // added.
-                            if (modified.Ticks < baselineAsStored.Value.Ticks && (!parent.IsProject || modified.Ticks == GetExplorerProjectImportedDate(g)))
+                            if (modified.HasValue && modified.Value.Ticks < baselineAsStored.Value.Ticks && (!parent.IsProject || modified.Value.Ticks == GetExplorerProjectImportedDate(g)))
                             {
                                 break;
                             }
