@@ -156,8 +156,16 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Supports
         internal static List<DmsMetaDataDefinition> GetAllReferenceTypes(BusinessObjectCategory category, string datastore, string machine, bool includeSystemTypes)
         {
             // The delegate runs only when the cache has no entry for this category, vault and
-            // environment timestamp. includeSystemTypes is captured but not part of the key, so
-            // results read with one flag value are returned for the other.
+            // environment timestamp. includeSystemTypes is not part of the key, so only results
+            // without system types are cached; with system types the vault is read directly.
+            if (includeSystemTypes)
+            {
+                using (BCRepository repository = new BCRepository(datastore, machine))
+                {
+                    return GetAllReferenceTypes(category, repository, new BCAimsModuleSettings(repository), true);
+                }
+            }
+
             Func<BCRepository /*repository*/, BCAimsModuleSettings /*aims*/, List<DmsMetaDataDefinition>> d = null;
 
             d = (repository, aims) =>
@@ -516,7 +524,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Supports
                     prop.DataType = FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects.DataType.Date;
                     break;
                 case PropertyValueKind.PropertyValueKind_Float:
-                    prop.DataType = FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects.DataType.Date;
+                    prop.DataType = FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects.DataType.Double;
                     break;
                 case PropertyValueKind.PropertyValueKind_Integer:
                     prop.DataType = FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects.DataType.Integer;
@@ -723,12 +731,12 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Supports
                                 _cache.Add(key, list);
                         }
                     }
-                }
 
-                // This lookup runs outside the lock. If the reader returned null, nothing was
-                // cached and this throws KeyNotFoundException, so readers must return a list,
-                // possibly empty.
-                return _cache[key];
+                    // This lookup runs inside the lock. If the reader returned null, nothing was
+                    // cached and this throws KeyNotFoundException, so readers must return a list,
+                    // possibly empty.
+                    return _cache[key];
+                }
             }
 
             private string CreateKey(BusinessObjectCategory category, string datastore, string server, string type, DateTime lastChanged)
