@@ -157,10 +157,14 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Supports
                                 __ActiveLocalMachineRoots.Add(productKeyName, keyName);
                             }
                         }
+                        else
+                        {
+                            keyName = __ActiveLocalMachineRoots[productKeyName];
+                        }
                     }
 
-                    // When another thread cached the key first, keyName stays empty here and this
-                    // call returns empty.
+                    // When another thread cached the key first, keyName is taken from the cache
+                    // under the lock.
                     return keyName;
                 }
                 catch (Exception)
