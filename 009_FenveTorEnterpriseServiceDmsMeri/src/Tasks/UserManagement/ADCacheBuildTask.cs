@@ -315,7 +315,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Tasks.UserManagement
 
         /// <summary>
         /// This updates existing group mappings in place. It does nothing if the cache has not been
-        /// built, and any read, parse or write failure is swallowed, leaving the file as it was.
+        /// built, and any read, parse or write failure is logged and rethrown to the caller.
         /// </summary>
         public static void UpdateADUserGroupCacheItem(UserGroupMapStorageItem[] items)
         {
@@ -341,14 +341,17 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Tasks.UserManagement
                     }
                     File.WriteAllText(completeFilePath, SerializationHelper.XmlSerialize<ADUserGroupsCache>(cachedGroupCache));
                 }
-                catch
-                { }
+                catch (Exception ex)
+                {
+                    DebugLogger.WriteError(ex);
+                    throw;
+                }
             }
         }
 
         /// <summary>
         /// This updates existing field mappings by BCID. It has the same rules as the group update:
-        /// it needs a built cache, failures are silent, and unknown ids are ignored.
+        /// it needs a built cache, failures are logged and rethrown, and unknown ids are ignored.
         /// </summary>
         public static void UpdateADUserFieldCacheItem(UserFieldMapStorageItem[] items)
         {
@@ -369,8 +372,11 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Tasks.UserManagement
                     }
                     File.WriteAllText(completeFilePath, SerializationHelper.XmlSerialize<ADUserFieldsMapCache>(cachedFieldCache));
                 }
-                catch
-                { }
+                catch (Exception ex)
+                {
+                    DebugLogger.WriteError(ex);
+                    throw;
+                }
             }
         }
 
