@@ -317,6 +317,7 @@ namespace FenveTor.EnterpriseService.Packages.Services
             ImportPackage package = PersistanceHelper.GetDao<DbImportPackageDao>()?.GetImportPackage(packageID, -1, null);
             if (package == null)
                 return inputFile;
+            CheckPermission(package, bcUserID, ImportProfilePermission.Read);
             if (package.Status < ImportPackageState.ScanningComplete)
                 return inputFile;
 
@@ -448,6 +449,7 @@ namespace FenveTor.EnterpriseService.Packages.Services
         public ImportPackage UpdateImportPackage(int bcUserID, ImportPackage package, byte[] inputFileContent, out bool nameAlreadyExist)
         {
             DbImportPackageDao dao = PersistanceHelper.GetDao<DbImportPackageDao>();
+            CheckPermission(dao.GetImportPackage(package.ID, -1, null), bcUserID, ImportProfilePermission.Create);
             CheckPermission(package, bcUserID, ImportProfilePermission.Create);
             dao.UpdateImportPackage(package, inputFileContent, out nameAlreadyExist);
             return dao.GetImportPackage(package.ID, -1, null);
@@ -503,7 +505,9 @@ namespace FenveTor.EnterpriseService.Packages.Services
         public void UpdateImportPackageInputFile(int bcUserID, ImportPackage package, string inputFilePath, byte[] inputFile)
         {
             DbImportPackageDao dao = PersistanceHelper.GetDao<DbImportPackageDao>();
+            CheckPermission(dao.GetImportPackage(package.ID, -1, null), bcUserID, ImportProfilePermission.Create);
             CheckPermission(package, bcUserID, ImportProfilePermission.Create);
+            CheckPermission(package, bcUserID, ImportProfilePermission.Delete);
             byte[] cleanupBytes = CleanUpPackageInputFile(package.ProfileID, inputFile);
             dao.UpdateInputFile(package.ID, inputFilePath, cleanupBytes);
             SetImportPackageState(bcUserID, package, ImportPackageState.NotStartedYet, "");
