@@ -58,10 +58,11 @@ namespace FenveTor.EnterpriseService.Packages.Support {
         }
 
         /// <summary>
-        /// Resets the column indexes to -1, meaning "not located", but keeps the row cache.
+        /// Resets the column indexes to -1, meaning "not located", and clears the row cache.
         /// </summary>
         public void NewSheet(string sheetName = null) {
             this.m_sheetName = sheetName;
+            this.m_DocRevToRowNum = null;
             this.m_colDocNumb = -1;
             this.m_colRevNumb = -1;
             this.m_colScanErr = -1;
@@ -94,9 +95,9 @@ namespace FenveTor.EnterpriseService.Packages.Support {
             var iCol = this.GetColumnNameIndex(headerRow, columnTitle);
             bool exists = iCol >= 0;
             if (!exists) {
-                // Cells.Count counts only existing cells, so with gaps in the header the new
-                // column can land on an occupied index.
-                iCol = headerRow.Cells.Count - 1;
+                // LastCellNum is one past the last cell, so the new column goes after every
+                // existing header cell, even with gaps.
+                iCol = headerRow.LastCellNum > 0 ? headerRow.LastCellNum - 1 : -1;
                 ICellStyle srcCellStyle = iCol < 0 ? null : headerRow.GetCell(iCol).CellStyle;
                 ICell cell = headerRow.CreateCell(iCol = iCol + 1);
                 ICellStyle trgCellStyle = WorkBook.CreateCellStyle();
@@ -403,11 +404,11 @@ namespace FenveTor.EnterpriseService.Packages.Support {
             IRow thisRow = this.GetDocumentRevisionRow(WorkBook, docNumber, revNumber);
             if (thisRow == null)
                 return false;
-            // A missing scan cell counts as handled, so the caller does not fall through to the
-            // reference sheets.
+            // A missing scan cell is created, so the result is recorded and the caller does not
+            // fall through to the reference sheets.
             ICell thisCell = thisRow.GetCell(this.m_colScanErr);
             if (thisCell == null)
-                return true;
+                thisCell = thisRow.CreateCell(this.m_colScanErr);
             string markerText = scanResult.ToString();
             if (this.m_isClonned) {
                 markerText = markerText + " [" + docNumber + " (" + revNumber + ")]";
