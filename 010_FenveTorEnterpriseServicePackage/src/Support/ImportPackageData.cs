@@ -244,9 +244,8 @@ namespace FenveTor.EnterpriseService.Packages.Support
             //Prepare Excel sheet columns and cells,
             hasScanError = metaData.docSheet.PrepareSheetColumn(_scanStatusColumnTitle, metaData.WorkBook, headerRow, new DocumentNumbers() { DocNumber = idxDocNum, RevNumber = idxRevnum });
 
-            // The loop stops at PhysicalNumberOfRows, which counts only rows that exist, so gaps
-            // in the sheet can leave the last rows unread.
-            for (int i = 1; i < sheet.PhysicalNumberOfRows; i++)
+            // The loop runs to LastRowNum, so gaps in the sheet do not leave the last rows unread.
+            for (int i = 1; i <= sheet.LastRowNum; i++)
             {
                 IRow row = sheet.GetRow(i);
                 // Skipping empty rows is done only when Meridian360Name is blank; otherwise every
@@ -254,9 +253,9 @@ namespace FenveTor.EnterpriseService.Packages.Support
                 if (string.IsNullOrWhiteSpace(profile.Meridian360Name) && row != null)//Checking for empty rows
                 {
                     bool isRowNull = true;
-                    // The loop starts at j = 1, so the first existing cell of the row is not
-                    // looked at when deciding whether the row is empty.
-                    for (int j = 1; j < row.PhysicalNumberOfCells; j++)
+                    // Every existing cell of the row is looked at when deciding whether the row
+                    // is empty.
+                    for (int j = 0; j < row.PhysicalNumberOfCells; j++)
                     {
                         int colIndex = row.Cells[j].ColumnIndex;
                         ICell cell = row.GetCell(colIndex);
@@ -404,11 +403,11 @@ namespace FenveTor.EnterpriseService.Packages.Support
             // revision columns.
             metaData.refSheetTrg.CloneSheet(metaData.refSheetSrc, idxTrgDocNum, idxTrgRevNum);
 
-            for (int i = 1; i < sheet.PhysicalNumberOfRows; i++)
+            for (int i = 1; i <= sheet.LastRowNum; i++)
             {
-                // No empty-row check is made here, and GetCellValue reads the row without a null
-                // check.
+                // No empty-row check is made here; rows missing from the sheet are skipped.
                 IRow row = sheet.GetRow(i);
+                if (row == null) continue;
 
                 //Attach all properties
                 var item = new ImportPackageReferenceRow();
@@ -494,8 +493,13 @@ namespace FenveTor.EnterpriseService.Packages.Support
                     break;
 
                 default:
-                    // Formula and error cells fall through here too, so StringCellValue may throw
-                    // for them.
+                    // Formula cells with a numeric result are read as numbers; other formula and
+                    // error cells fall through here too, so StringCellValue may throw for them.
+                    if (cell.CellType == CellType.Formula && cell.CachedFormulaResultType == CellType.Numeric)
+                    {
+                        value = cell.NumericCellValue;
+                        break;
+                    }
                     var strValue = cell.StringCellValue.Trim();
                     value = (string.IsNullOrEmpty(strValue)) ? defaultValue : strValue;
                     break;
@@ -546,9 +550,9 @@ namespace FenveTor.EnterpriseService.Packages.Support
                             try
                             {
                                 HSSFWorkbook workbook = null;
-                                // The stream may already be advanced by the failed attempt; any
-                                // failure here is reported with its own message.
-                                workbook = new HSSFWorkbook(fileData);
+                                // A fresh stream over the data is read here; any failure here is
+                                // reported with its own message.
+                                workbook = new HSSFWorkbook(new MemoryStream(data, false));
                                 metaData.NewFile(workbook);
                                 ReadWorkbook(workbook, profile);
                             }
