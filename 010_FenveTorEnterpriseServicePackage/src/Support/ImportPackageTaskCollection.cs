@@ -70,8 +70,8 @@ namespace FenveTor.EnterpriseService.Packages.Support
                 }
 
                 // Revisions with no main row sort first. Numeric sort values compare as numbers,
-                // so "2" comes before "10". Any non-numeric value falls back to an ordinal-culture
-                // string compare, so a mix like "10" and "A" orders by text.
+                // so "2" comes before "10". Numeric values sort before non-numeric ones, and
+                // non-numeric values compare among themselves as strings.
                 doc.Revisions.Sort((x, y) =>
                 {
                     if (x.Revision == null && y.Revision == null)
@@ -82,13 +82,16 @@ namespace FenveTor.EnterpriseService.Packages.Support
                         return 1;
 
                     int nx = -1;
-                    if (int.TryParse(x.Revision.ValueRevisionSort, out nx))
+                    int ny = -1;
+                    bool xIsNumber = int.TryParse(x.Revision.ValueRevisionSort, out nx);
+                    bool yIsNumber = int.TryParse(y.Revision.ValueRevisionSort, out ny);
+                    if (xIsNumber && yIsNumber)
                     {
-                        int ny = -1;
-                        if (int.TryParse(y.Revision.ValueRevisionSort, out ny))
-                        {
-                            return nx.CompareTo(ny);
-                        }
+                        return nx.CompareTo(ny);
+                    }
+                    if (xIsNumber != yIsNumber)
+                    {
+                        return xIsNumber ? -1 : 1;
                     }
                     return x.Revision.ValueRevisionSort.CompareTo(y.Revision.ValueRevisionSort);
                 });
