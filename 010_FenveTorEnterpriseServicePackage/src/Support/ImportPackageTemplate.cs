@@ -230,7 +230,8 @@ namespace FenveTor.EnterpriseService.Packages.Support {
                 var i = GetColumnIndex(hRow, column.Name, wbs);
                 // The typed empty sample cell lets ReadExcel recover the same data type when the
                 // template is read back.
-                dRow.CreateCell(i, DataType2CellType(column.DataType)); //create the cell according to the data type
+                var sc = dRow.CreateCell(i, DataType2CellType(column.DataType)); //create the cell according to the data type
+                if (column.DataType == DataType.DATETIME) sc.CellStyle = wbs.DateTimeStyle;
             }
             AutoSizeAllColumns(documentSheet);
 
@@ -377,8 +378,10 @@ namespace FenveTor.EnterpriseService.Packages.Support {
             table.@ref = orderAreaRef.FormatAsString();
 
             //set Properties
-            table.displayName = tableName;
-            table.name = tableName;
+            var validName = new string(tableName.Select(ch => char.IsLetterOrDigit(ch) || ch == '_' || ch == '.' ? ch : '_').ToArray());
+            if (!char.IsLetter(validName[0]) && validName[0] != '_') validName = "_" + validName;
+            table.displayName = validName;
+            table.name = validName;
             table.id = id;
             table.totalsRowShown = false;
             table.headerRowCount = 1;
@@ -393,7 +396,7 @@ namespace FenveTor.EnterpriseService.Packages.Support {
             for (int i = 0; i < totalCount; ++i) {
                 var at = new CT_TableColumn {
                     id = (uint)(i + 1),
-                    name = string.Format("Clmn {0}", i + 1)
+                    name = sheet.GetRow(firstRow).GetCell(firstColumn + i).StringCellValue
                 };
                 ctTableColumnList.Add(at);
             }
