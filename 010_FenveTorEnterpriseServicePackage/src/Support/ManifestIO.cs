@@ -55,7 +55,7 @@ namespace FenveTor.EnterpriseService.Packages.Support {
             if (".manifest".Equals(Path.GetExtension(filePath), StringComparison.OrdinalIgnoreCase) ||
                 ".xml".Equals(Path.GetExtension(filePath), StringComparison.OrdinalIgnoreCase)) {
                 try {
-                    using (var sr = new FileStream(filePath, FileMode.Open)) {
+                    using (var sr = new FileStream(filePath, FileMode.Open, FileAccess.Read)) {
                         XmlSerializer serializer = new XmlSerializer(typeof(Package));
                         // The as cast gives null instead of throwing when the root element maps to
                         // something other than Package.
