@@ -61,10 +61,10 @@ namespace FenveTor.EnterpriseService.Packages.Support
                 using (Stream responseStream = response.GetResponseStream())
                 {
                     using (FileStream fileStream = new System.IO.FileStream(
-                        target, System.IO.FileMode.Create))
+                        target + ".part", System.IO.FileMode.Create))
                     {
                         // Copies in 64 KB (0x10000 byte) chunks. FileMode.Create truncates any
-                        // existing target.
+                        // existing partial file.
                         byte[] bytes = new byte[0x10000];
                         int num = responseStream.Read(bytes, 0, bytes.Length);
                         while (num > 0)
@@ -79,6 +79,7 @@ namespace FenveTor.EnterpriseService.Packages.Support
                 }
                 response.Close();
             }
+            File.Move(target + ".part", target);
 
         }
 
