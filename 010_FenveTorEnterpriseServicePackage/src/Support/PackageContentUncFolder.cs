@@ -91,7 +91,9 @@ namespace FenveTor.EnterpriseService.Packages.Support
                         // 260-character MAX_PATH limit.
                         if (sourcePath.Length >= 254 && !sourcePath.StartsWith(longPathPrefix))
                         {
-                            sourcePath = sourcePath.Insert(0, longPathPrefix);
+                            sourcePath = sourcePath.StartsWith(@"\\")
+                                ? @"\\?\UNC\" + sourcePath.Substring(2)
+                                : sourcePath.Insert(0, longPathPrefix);
                         }
                         if (targetPath.Length >= 254 && !targetPath.StartsWith(longPathPrefix))
                         {
