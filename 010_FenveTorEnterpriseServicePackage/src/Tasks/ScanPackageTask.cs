@@ -131,8 +131,8 @@ public sealed class ScanPackageTask : PackageTask
         }
         
         // The spreadsheet, updated with each row's scan result, is written back to the package in
-        // every outcome.
-        var inputFilePath = ImportPackageData.metaData.GetExcelFileBytes(true);
+        // every outcome where it was loaded.
+        var inputFilePath = ImportPackageData?.metaData?.GetExcelFileBytes(true);
         if (inputFilePath != null)
         {
             PersistanceHelper.GetDao<DbImportPackageDao>().UpdateInputFile(PackageID, Package.InputFilePath, inputFilePath);
