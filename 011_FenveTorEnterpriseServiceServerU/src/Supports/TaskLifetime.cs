@@ -30,7 +30,7 @@ namespace FenveTor.EnterpriseService.ServerUtility.Supports
                 {
                     if (ns != null && ns.NotifyOnFailure)
                     {
-                        lock (_syncRoot)
+                        lock (_cacheItems)
                         {
                             if (_cacheItems.FirstOrDefault(p => p.TaskToken.Equals(taskToken, StringComparison.OrdinalIgnoreCase)) != null)
                                 return;
