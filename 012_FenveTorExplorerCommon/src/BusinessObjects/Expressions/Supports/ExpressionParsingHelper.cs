@@ -72,11 +72,19 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Expressions.Supports
                             expr = GetLogicalExpression(leftExpr, logicalExpr, expr as BinaryExpression);
                         }
 
-                        if (obj is BinaryExpression)
-                            expr = obj as BinaryExpression;
+                        if (obj is Expression)
+                            expr = obj as Expression;
                     }
 
-                    // Empty parentheses push nothing.
+                    // Empty parentheses push nothing. A group that follows a logical operator is
+                    // joined to the term before it, so groups are also joined left to right.
+                    if (expr != null && stack.Count > 0 && stack.Peek() is LogicalOperator)
+                    {
+                        LogicalOperator logOp = stack.Pop() as LogicalOperator;
+                        BinaryExpression leftExpr = stack.Pop() as BinaryExpression;
+                        expr = GetLogicalExpression(leftExpr, logOp, expr as BinaryExpression);
+                    }
+
                     if (expr != null) stack.Push(expr);
                 }
                 else if (IsLogicalOperator(token, stack))
