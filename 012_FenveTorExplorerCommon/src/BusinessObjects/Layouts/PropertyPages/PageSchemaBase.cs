@@ -23,6 +23,7 @@ namespace FenveTor.Explorer.Common.BusinessObjects.Layouts.PropertyPages
     [XmlInclude(typeof(DocumentContentPageSchema))]
     [XmlInclude(typeof(SystemPageSchema))]
     [XmlInclude(typeof(RelatedPackagesPageSchema))]
+    [XmlInclude(typeof(AutoPageSchema))]
     public abstract class PageSchemaBase : BusinessEntity
     {
         /// <summary>
