@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Text;
 
 using FenveTor.EnterpriseService.Contracts.Dms;
@@ -56,18 +57,18 @@ namespace FenveTor.Explorer.Common.BusinessObjects
       if (!watermark.IsEmpty)
       {
         sb.AppendFormat("<Watermark>");
-        // Null Text and Font become empty elements; values are inserted without XML escaping, so
-        // markup characters in them pass through as is.
-        sb.AppendFormat("<Text>{0}</Text>", ((watermark.Text ?? String.Empty) + String.Empty));
-        sb.AppendFormat("<Font>{0}</Font>", ((watermark.Font ?? String.Empty) + String.Empty));
+        // Null Text and Font become empty elements; string values are XML escaped, so
+        // markup characters in them are written as entities.
+        sb.AppendFormat("<Text>{0}</Text>", SecurityElement.Escape((watermark.Text ?? String.Empty) + String.Empty));
+        sb.AppendFormat("<Font>{0}</Font>", SecurityElement.Escape((watermark.Font ?? String.Empty) + String.Empty));
         sb.AppendFormat("<Size>{0}</Size>", watermark.Size);
         sb.AppendFormat("<Angle>{0}</Angle>", watermark.Angle);
         sb.AppendFormat("<Style>{0}</Style>", watermark.Style);
         sb.AppendFormat("<Color>{0}</Color>", watermark.Color);
         sb.AppendFormat("<Framewidth>{0}</Framewidth>", watermark.FrameWidth);
         // Null title strings format as empty text.
-        sb.AppendFormat("<TitleText>{0}</TitleText>", watermark.TitleText);
-        sb.AppendFormat("<TitleFont>{0}</TitleFont>", watermark.TitleFont);
+        sb.AppendFormat("<TitleText>{0}</TitleText>", SecurityElement.Escape(watermark.TitleText));
+        sb.AppendFormat("<TitleFont>{0}</TitleFont>", SecurityElement.Escape(watermark.TitleFont));
         sb.AppendFormat("<TitleFontSize>{0}</TitleFontSize>", watermark.TitleFontSize);
         sb.AppendFormat("<TitleStyle>{0}</TitleStyle>", watermark.TitleStyle);
         sb.AppendFormat("<Transparency>{0}</Transparency>", watermark.Transparency);
