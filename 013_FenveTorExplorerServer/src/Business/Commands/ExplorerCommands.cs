@@ -43,10 +43,10 @@ namespace FenveTor.ExplorerServer.Business.Commands
                 }
             }
 
-            foreach (var provider in _commandProviders)
+            foreach (var provider in _commandProviders.Select(p => (DynamicCommandProvider)Activator.CreateInstance(p.GetType())))
             {
-                // Providers are singletons here, so the context set on them is shared across
-                // concurrent calls.
+                // A fresh provider is created per call, so the context set on it is not shared
+                // across concurrent calls.
                 provider.SetContext(repositoryName, viewID, category, items);
                 foreach (var command in provider.GetCommands())
                 {
