@@ -1225,8 +1225,8 @@ namespace FenveTor.ExplorerServer.Business.Configurations {
 		{
 			using (DbWrappedTransactionBase tx = BeginTransaction())
 			{
-				// This passes the name to DeleteObjectTagType.
-				ApplicationConfigurationDao.DeleteObjectTagType(name);
+				// This passes the name to DeleteAreaType.
+				ApplicationConfigurationDao.DeleteAreaType(name);
 
 				tx.Commit();
 			}
