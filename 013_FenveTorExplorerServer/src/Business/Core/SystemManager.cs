@@ -361,7 +361,7 @@ namespace FenveTor.ExplorerServer.Business.Core {
         if (definition != null) {
           validatedDefinitions.Add(definition);
         }
-        else {
+        else if (!FenveTor.Explorer.Common.BusinessObjects.SystemProperty.REVISIONID.ToString().Equals(name, StringComparison.OrdinalIgnoreCase)) {
           invalidPropertyNames.Add(name);
         }
       }
@@ -752,7 +752,7 @@ namespace FenveTor.ExplorerServer.Business.Core {
         if (filtered != null && optimizeFilter) {
           // The optimizer receives the repository of the current context, and errors it reports go
           // to the error log through WriteError.
-          FilterOptimizer.Optimize(this.Context.Repository.Name, filtered, this.DaoFacade, EnterpriseService.Contracts.DataContracts.DmsObjects.BusinessObjectCategory.Document, (msg) => { this.WriteError(msg); });
+          FilterOptimizer.Optimize(this.Context.Repository.Name, filtered, this.DaoFacade, category, (msg) => { this.WriteError(msg); });
         }
 
         return filtered;
