@@ -375,7 +375,12 @@ namespace FenveTor.ExplorerServer.Business.Documents
                                                             int nStartOffset, int nCount)
         {
             // If revisionID is blank, assume we got a documentID, so we'll go and get the revisionID to use.
-            if (string.IsNullOrEmpty(revisionID)) revisionID = GetDocument(null, Int32.Parse(documentID), String.Empty, null).RevisionID;
+            if (string.IsNullOrEmpty(revisionID))
+            {
+                Document document = GetDocument(null, Int32.Parse(documentID), String.Empty, null);
+                if (document == null) return false;
+                revisionID = document.RevisionID;
+            }
 
             return GetRevisionContentInternal(revisionID, String.Empty, contentType, contentDataType, callbackStream, nStartOffset, nCount);
         }
@@ -386,7 +391,12 @@ namespace FenveTor.ExplorerServer.Business.Documents
                                                           int nStartOffset, int nCount)
         {
             // If revisionID is blank, assume we got a documentID, so we'll go and get the revisionID to use.
-            if (string.IsNullOrEmpty(revisionID) && !String.IsNullOrEmpty(documentID)) revisionID = GetDocument(null, Int32.Parse(documentID), String.Empty, null).RevisionID;
+            if (string.IsNullOrEmpty(revisionID) && !String.IsNullOrEmpty(documentID))
+            {
+                Document document = GetDocument(null, Int32.Parse(documentID), String.Empty, null);
+                if (document == null) return false;
+                revisionID = document.RevisionID;
+            }
 
             // Content type 0 is passed because the item is found by its content item ID, not by
             // its type.
