@@ -969,6 +969,9 @@ namespace FenveTor.ExplorerServer.Business.Import
                 var objectTagDao = ObjectTagDao;
                 var daoImport = ImportDao;
 
+                // Resolved before the purges below, so the revision being updated is kept.
+                newRevisionID = objectTagDao.GetObjectTagRevisionIDFromGlobalID(revisionGlobalID);
+
                 // get the released objecttag
                 var tagExistingRevision = ObjectTagDao.GetObjectTagRevision(tagID, String.Empty,
                     Expression.Equal(Expression.Parameter(SystemProperty.WorkflowState),
@@ -988,7 +991,7 @@ namespace FenveTor.ExplorerServer.Business.Import
                     var coll = ObjectTagDao.SearchForObjectTagsByFilter(filter, null, false, new List<string>(), null, 0, -1, false);
                     foreach (var doc in coll.Items)
                     {
-                        if (newRevisionID == doc.RevisionID)
+                        if (newRevisionID != doc.RevisionID)
                         {
                             ObjectTagDao.PurgeObjectTagRevision(doc.ID, doc.RevisionID);
                         }
@@ -996,9 +999,6 @@ namespace FenveTor.ExplorerServer.Business.Import
                 }
 
 
-                // Resolved only after the purges above, so a revision purged there is recreated
-                // below.
-                newRevisionID = objectTagDao.GetObjectTagRevisionIDFromGlobalID(revisionGlobalID);
                 // As in the document import, true means the revision exists and is updated; false
                 // means it is created.
                 bool createNewRevision = Validator.IsValidID(newRevisionID);
