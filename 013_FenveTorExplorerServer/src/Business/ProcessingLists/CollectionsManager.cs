@@ -556,6 +556,13 @@ namespace FenveTor.ExplorerServer.Business.ProcessingLists
                     return null;
                 }
                 collectionID = this.ProcessingListDao.CreateList(name, currentUserID, type, StaticCollectionStatus.Open, description, null, recipient, projectID, projectName, includeContent, -1, portalOptions, owners, actors);
+                var created = this.ProcessingListDao.GetProcessingListByID(collectionID, currentUserID, new List<int>());
+                if (created != null && (!string.IsNullOrEmpty(jobName) || !string.IsNullOrEmpty(note)))
+                {
+                    created.JobName = jobName ?? string.Empty;
+                    created.Note = note;
+                    this.ProcessingListDao.UpdateList(created);
+                }
                 tx.Commit();
             }
 
@@ -633,7 +640,7 @@ namespace FenveTor.ExplorerServer.Business.ProcessingLists
                 {
                     newl.SharedWithGroupIDs.Add(everyOneGroupID);
                 }
-                else if (type == StaticCollectionType.Package)
+                else if (newl.Type == StaticCollectionType.Package)
                 {
                     //Make sure the service account has update capability as well
                     var userID = this.GetCurrentServiceUserID();
