@@ -132,7 +132,7 @@ namespace FenveTor.ExplorerServer.Business.Repositories
 
         public virtual ContentLocation GetContentLocation(string repositoryName, string contentLocationName)
         {
-            using (this.BeginDataContextWithoutTx())
+            using (this.BeginDataContextWithoutTx(repositoryName))
             {
                 return ImportDao.GetContentLocation(contentLocationName);
             }
