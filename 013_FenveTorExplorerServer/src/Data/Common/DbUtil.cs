@@ -483,7 +483,7 @@ namespace FenveTor.ExplorerServer.Data.Common
                     // exact instant.
                     if (expression.NodeType == ExpressionType.Equal || expression.NodeType == ExpressionType.NotEqual)
                     {
-                        left = ConvertDateToDayForEqualCondition(left);
+                        return ConvertDateToDayForEqualCondition(left);
                     }
                 }
 
@@ -553,7 +553,7 @@ namespace FenveTor.ExplorerServer.Data.Common
                     break;
 
                 case DynamicConstantExpression.DynamicValue.USERNAME:
-                    newValue = new ConstantExpression(ExplorerContext.Current.User.Name);
+                    newValue = ExplorerContext.Current.User.Name;
                     break;
                 default:
                     break;
