@@ -1434,6 +1434,14 @@ namespace FenveTor.ExplorerServer.Data.Configurations
         public void DeleteDocumentType(string name)
         {
             DeleteDocumentTypeCore(name);
+
+            // refresh the type list
+            string key = CacheConstants.Key_DocumentTypes_Template(Util.RepositoryName);
+            Cache.Remove(key);
+
+            // refresh the type keyed collection
+            string key2 = CacheConstants.Key_DocumentTypesKC_Template(Util.RepositoryName);
+            Cache.Remove(key2);
         }
 
         protected virtual void DeleteDocumentTypeCore(string name)
