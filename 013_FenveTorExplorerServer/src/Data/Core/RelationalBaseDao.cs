@@ -99,7 +99,7 @@ namespace FenveTor.ExplorerServer.Data.Core
         /// </summary>
         public int[] QuerySingleColumnInt32(CommandType cmdType, string cmdText, DbParameterCollection parameters, int colunmIndex, int defaultValue)
         {
-            return this.QueryWithRowMapperDelegate(CommandType.Text, cmdText,
+            return this.QueryWithRowMapperDelegate(cmdType, cmdText,
                 (IDataReader dataReader, int rowNum) => { return this.Util.GetInt32(dataReader, colunmIndex, defaultValue); }, parameters).ToArray();
         }
 
@@ -108,7 +108,7 @@ namespace FenveTor.ExplorerServer.Data.Core
         /// </summary>
         public List<string> QuerySingleColumnString(CommandType cmdType, string cmdText, DbParameterCollection parameters, int colunmIndex)
         {
-            return this.QueryWithRowMapperDelegate(CommandType.Text, cmdText,
+            return this.QueryWithRowMapperDelegate(cmdType, cmdText,
                 (IDataReader dataReader, int rowNum) => { return this.Util.GetString(dataReader, colunmIndex, ""); }, parameters).ToList();
         }
 
