@@ -24,8 +24,8 @@ namespace FenveTor.ExplorerServer.Data.Documents
     public class DocumentRevisionsWS : IDisposable, IEnumerable<SqlDataRecord>
     {
         /// <summary>
-        /// Timeout for both queue adds and takes. If no ID arrives within this time, the consumer
-        /// treats the stream as finished.
+        /// Timeout for queue adds. The consumer waits until the queue is completed or the token is
+        /// cancelled.
         /// </summary>
         static int i_TryAddTakeTimeOutBlockingCollection_msec  = 240000; // 4 minutes (ICEdmCIC_ICWS_Query.Execute of one document maybe delayed for 15 minutes)
         static int queueStreamCapacity = 512;
@@ -67,8 +67,8 @@ namespace FenveTor.ExplorerServer.Data.Documents
             smd = new SqlMetaData("GlobalID", SqlDbType.NVarChar, 200);
             queueIDs = new BlockingCollection<Guid>(queueStreamCapacity);
             downloadedIDs = new List<Guid>();
-            // One task slot per specification. An empty list gives no tasks, so CompleteAdding is
-            // never called and the first take waits out the full timeout.
+            // One task slot per specification. An empty list gives no tasks, so the queue is
+            // completed right after the tasks are counted.
             taskList = new Task[ listOfSpec.Count ];
             var self = this;
 
@@ -182,6 +182,10 @@ namespace FenveTor.ExplorerServer.Data.Documents
             // Must be set before the tasks start, or an early-finishing task could decrement from
             // zero and never complete the queue.
             scheduledTasks = taskList.Length;
+            if (scheduledTasks == 0)
+            {
+                queueIDs.CompleteAdding();
+            }
 
             try
             {
@@ -317,9 +321,8 @@ namespace FenveTor.ExplorerServer.Data.Documents
             {
                 try
                 {
-                    // Returns false on timeout or when the queue is completed and empty. Both
-                    // cases end the stream.
-                    if (queueIDs.TryTake(out var guidID, i_TryAddTakeTimeOutBlockingCollection_msec, ct))
+                    // Returns false when the queue is completed and empty, which ends the stream.
+                    if (queueIDs.TryTake(out var guidID, Timeout.Infinite, ct))
                     {
                         process_out_value(sdr, guidID);
                         return true;
