@@ -119,7 +119,7 @@ namespace FenveTor.ExplorerServer.Data.Extentions.WaterfallSearch
 
             // With a single step there is no inner query, so the last step's relation condition
             // wraps an empty string.
-            if (filterCollection.Count > 1)
+            if (filterCollection != null && filterCollection.Count > 1)
             {
                 if (filterCollection[0].Category == ExpressionCategory.ByDocument)
                 {
@@ -154,13 +154,14 @@ namespace FenveTor.ExplorerServer.Data.Extentions.WaterfallSearch
             string queryRowCount = string.Empty;
             string query;
 
-            if (filterCollection.Last().IsDocumentMode)
+            WaterFallExpression lastExpression = (filterCollection != null && filterCollection.Count > 0) ? filterCollection.Last() : null;
+            if (lastExpression == null || lastExpression.IsDocumentMode)
             {
-                query = BuildPagedDocumentQuery(filter, filterCollection.Last(),parameters, sortDefinition, paging,innerQuery,out queryRowCount);
+                query = BuildPagedDocumentQuery(filter, lastExpression,parameters, sortDefinition, paging,innerQuery,out queryRowCount);
             }
             else
             {
-                query = BuildPagedObjectTagQuery(filter, filterCollection.Last(), parameters, sortDefinition, paging,innerQuery, out queryRowCount);
+                query = BuildPagedObjectTagQuery(filter, lastExpression, parameters, sortDefinition, paging,innerQuery, out queryRowCount);
             }
 
             List<int> revisionIDs = new List<int>();
@@ -285,7 +286,7 @@ namespace FenveTor.ExplorerServer.Data.Extentions.WaterfallSearch
         DbParameterCollection parameters, SortDefinition sortDefinition, Paging paging,
         string query,  out string rowCountCommandText)
         {
-            Expression filter = Utils.AppendIsCurrentRevisionFilter(wfExpression.Filter);
+            Expression filter = Utils.AppendIsCurrentRevisionFilter(wfExpression != null ? wfExpression.Filter : null);
             filter = Utils.AppendFilter(filter, rawFilter);
             var idProperty = allProperties.FirstOrDefault(p => p.Name.Equals(DtoProperty.ID.ToString(), StringComparison.OrdinalIgnoreCase));
             var filterProperties = Util.GetAllPropertyDefinitionsFromExpression(allProperties, filter).ToList();
@@ -313,7 +314,8 @@ namespace FenveTor.ExplorerServer.Data.Extentions.WaterfallSearch
             // table name joined through includeTables rather than a random alias.
             string alias = category.ToString();
             where += Util.GetWhereClauseForProfileList(category, alias);
-            where += BuildRelationCondition(wfExpression, query);
+            if (wfExpression != null)
+                where += BuildRelationCondition(wfExpression, query);
             var tables = Util.Tables.GetUsedTableCollection(null, sortProperties,
                 filterProperties, includeTables);
             var join = Util.CreateJoin(tables, null, idProperty.OwnerTable);
