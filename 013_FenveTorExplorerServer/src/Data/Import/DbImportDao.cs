@@ -221,11 +221,11 @@ namespace FenveTor.ExplorerServer.Data.Import
             {
               // The value is clamped to the SqlDateTime range, roughly the years 1753 to 9999;
               // values outside it would fail on binding.
-              if( modTime <= System.Data.SqlTypes.SqlDateTime.MinValue)
+              if( modTime <= System.Data.SqlTypes.SqlDateTime.MinValue.Value)
               {
                 modTime = System.Data.SqlTypes.SqlDateTime.MinValue.Value;
               }
-              else if( modTime >= System.Data.SqlTypes.SqlDateTime.MaxValue)
+              else if( modTime >= System.Data.SqlTypes.SqlDateTime.MaxValue.Value)
               {
                 modTime = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
               }
