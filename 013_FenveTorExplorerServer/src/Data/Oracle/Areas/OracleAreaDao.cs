@@ -111,9 +111,8 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Areas
             DbParameterCollection p3 = CreateDbParameters();
 
             // GetAreaPath is evaluated for the new area ID only after the area row exists. The
-            // value comes back through ExecuteScalar, not through :pid, which has no parameter
-            // bound here.
-            const string areaPathQry = "   select GetAreaPath(:p0) into :pid from dual ";
+            // value comes back through ExecuteScalar.
+            const string areaPathQry = "   select GetAreaPath(:p0) from dual ";
 
             p3.AddWithValue(":p0", newID);
 
