@@ -670,7 +670,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Common
                     TableName = "DOCUMENTREVISIONCONTENTINDEX",
                     UnderlyingName = "DOCUMENTREVISIONCONTENTINDEX",
                     Relation = "DOCUMENTREVISIONCONTENTINDEX.DOCUMENTREVISIONCONTENTID = LNKDOCUMENTREVISIONCONTENT.DOCUMENTREVISIONCONTENTID",
-                    Dependencies = { DocumentRevision }
+                    Dependencies = { DocumentRevisionContentRelation }
                 };
             }
         }
@@ -797,7 +797,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Common
                     TableName = "AREAREVISIONCUSTOM",
                     UnderlyingName = "AREA AREACUSTOM",
                     Relation = "AREA.ID = AREACUSTOM.ID",
-                    Dependencies = { DocumentRevision }
+                    Dependencies = { Area }
                 };
             }
         }
