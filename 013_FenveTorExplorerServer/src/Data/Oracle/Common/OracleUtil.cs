@@ -206,6 +206,11 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Common
                 }
             }
 
+            if (paramValueStr.Length == 0)
+            {
+                paramValueStr.Append("NULL");
+            }
+
             // The property ID parameter is added after the value parameters. Names come from the
             // collection count, so this order decides which :pN each one gets.
             var multValuedPropDefIDParamName = parameters.AddWithValue(GenerateParamName(parameters), multValuedPropSubQueryExpr.MultiValuedPropertyDefinition.ID).ParameterName;
@@ -737,7 +742,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Common
 
             }
 
-            userKeyWord = userKeyWord.Replace("*", "%");
+            userKeyWord = userKeyWord.Replace("*", "\u0003");
             userKeyWord = userKeyWord.Replace("?", "_");
 
             //Bring back the replaced items.
@@ -766,14 +771,15 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Common
                     }
                 }
 
-                // The "akz:" prefix is checked after the escaping above has run. Any '*' still
-                // present here is an unescaped user star, because stars were already turned into
-                // '%' earlier.
+                // The "akz:" prefix is checked after the escaping above has run. Unescaped user
+                // stars are still held as a placeholder here and become '%' afterwards.
                 if (word.StartsWith("akz:", StringComparison.OrdinalIgnoreCase))
                 {
                     // Searching for a text containing anode id.
                     word = CreateAKZCondition(word.Substring("akz:".Length));
                 }
+
+                word = word.Replace("\u0003", "%");
 
                 if (sb.Length > 0)
                 {
@@ -788,10 +794,11 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Common
         {
             var stringList = new List<string>();
             var starIndices = new List<int>();
-            // Collects the positions of '*' that have text on both sides. A star at index 0 or at
+            // Collects the positions of unescaped stars (held as a placeholder) that have text on
+            // both sides. A star at index 0 or at
             // the last index ends the loop, so a leading star yields no positions, and so does a
             // trailing star when it is the first one found.
-            for (int i = word.IndexOf("*"); i > 0 && i < word.Length - 1; i = word.IndexOf("*", i + 1))
+            for (int i = word.IndexOf("\u0003"); i > 0 && i < word.Length - 1; i = word.IndexOf("\u0003", i + 1))
             {
                 starIndices.Add(i);
             }
