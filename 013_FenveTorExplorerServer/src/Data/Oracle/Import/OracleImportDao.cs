@@ -308,7 +308,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Import
                         JOIN Importdocument ON ImportDocument.ID=DocumentRevision.documentID 
                         WHERE documentRevision.ID = :revisionid;
                     --2
-                    select count(*) into ifexists FROM ObjectTagDocumentRelationExt WHERE GlobalID=globalDocID AND NOT globalDocID IS NULL;
+                    select count(*) into ifexists FROM DocumentObjectTagRelationExt WHERE GlobalID=globalDocID AND NOT globalDocID IS NULL;
                     IF (ifexists > 0 ) THEN
                     INSERT INTO DocumentObjectTagRelation (ObjectTagRevisionID,DocumentRevisionID) 
                         (select DER.RevisionID, :revisionid FROM DOCUMENTOBJECTTAGRELATIONEXT DER
@@ -475,7 +475,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Import
                                            SourceID in (SELECT ID FROM ObjectTagRevision WHERE ObjectTagID=TagID) -- b
                                            AND TargetID IN (SELECT ID FROM ObjectTagRevision WHERE StartDate >= T1); -- c
                                         -- 3
-                                        UPDATE DocumentReference SET TargetID=:revisionID WHERE 
+                                        UPDATE ObjectTagReference SET TargetID=:revisionID WHERE 
                                            TargetID in (SELECT ID FROM ObjectTagRevision WHERE ObjectTagID=TagID)
                                            AND SourceID IN (SELECT ID FROM ObjectTagRevision WHERE StartDate >= T1);
                                     END;   
@@ -684,17 +684,17 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Import
                 DECLARE globalTagID nvarchar2(50); 
                 ifexists int;
                 BEGIN
-                    SELECT globalTagID into globalTagID FROM ObjectTagRevision 
+                    SELECT GlobalID into globalTagID FROM ObjectTagRevision 
                       JOIN ImportObjectTag ON ImportObjectTag.ID=ObjectTagRevision.ObjectTagID 
                       WHERE ObjectTagRevision.ID = :revisionID;
                     --2
-                    select count(*) into ifexists FROM DocumentObjectTagRelationExt WHERE GlobalID=globalTagID AND NOT globalTagID IS NULL;
+                    select count(*) into ifexists FROM ObjectTagDocumentRelationExt WHERE GlobalID=globalTagID AND NOT globalTagID IS NULL;
                     if(ifexists > 0) then
                     INSERT INTO DocumentObjectTagRelation (DocumentRevisionID,ObjectTagRevisionID) 
-                      (select DER.RevisionID, :revisionID FROM DocumentObjectTagRelationExt DER
+                      (select DER.RevisionID, :revisionID FROM ObjectTagDocumentRelationExt DER
                          WHERE DER.GlobalID=globalTagID);  
                     --4                              
-                    DELETE FROM DocumentObjectTagRelationExt WHERE GlobalID=globalTagID;
+                    DELETE FROM ObjectTagDocumentRelationExt WHERE GlobalID=globalTagID;
                     end if;
                 END;
 ";
