@@ -729,8 +729,8 @@ END;
             DbParameterCollection args = CreateDbParameters();
             args.AddWithValue("TagRevID", revisionID);
 
-            // Each related document revision is kept as its GlobalID paired with its ID before the
-            // internal relation rows are removed. The delete of old external rows goes first so
+            // Each related document revision ID is kept paired with the GlobalID of this tag revision
+            // before the internal relation rows are removed. The delete of old external rows goes first so
             // that a repeat run stays free of duplicates.
             var query =
                 @"
@@ -738,9 +738,9 @@ END;
                                 delete from ObjectTagDocumentRelationExt where RevisionID = :TagRevID;
                                 insert into ObjectTagDocumentRelationExt (GlobalID,RevisionID)
                                 (
-                                Select idr.GlobalID, dr.id from DocumentObjectTagRelation dtrel,DocumentRevision dr, ImportDocumentRevision idr
+                                Select idr.GlobalID, dr.id from DocumentObjectTagRelation dtrel,DocumentRevision dr, ImportObjectTagRevision idr
                                 where dtrel.DocumentRevisionID = dr.ID
-                                and dr.ID = idr.ID
+                                and dtrel.ObjectTagRevisionID = idr.ID
                                 and dtrel.ObjectTagRevisionID = :TagRevID
                                 );
                                 DELETE FROM DocumentObjectTagRelation WHERE ObjectTagRevisionID = :TagRevID;    
