@@ -995,9 +995,9 @@ namespace FenveTor.ExplorerServer.Data.ProcessingLists
                     parameters.AddWithValue(Util.Var("tagid"), containingTagID).ParameterName);
             }
 
-            if (filters != null && filters.Count > 0 && filters[0].Value != null && filters[0].Value.ToString().ToUpper() == "BOTH")
+            if (filters != null && filters.Count > 0 && filters[0].Property == StaticCollectionProperty.Type && filters[0].Value != null && filters[0].Value.ToString().ToUpper() == "BOTH")
             {
-                return sql;
+                filters = filters.Count > 1 ? filters.Skip(1).ToList() : null;
             }
 
             foreach (EnterpriseUserGroup esGroup in Context.ESGroups)
