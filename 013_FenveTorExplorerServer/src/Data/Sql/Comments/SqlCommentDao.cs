@@ -105,7 +105,7 @@ SELECT @id = SCOPE_IDENTITY(); SELECT @id;"
             byte[] content)
         {
             DbParameterCollection parameters = CreateDbParameters();
-            parameters.AddWithValue("attachmentType", attachmentType);
+            parameters.AddWithValue("attachmentType", attachmentType.ToString());
             parameters.AddWithValue("displayName", displayName);
             parameters.AddWithValue("commentID", commentID);
             parameters.AddWithValue("content", content);
