@@ -616,9 +616,8 @@ namespace FenveTor.ExplorerServer.Data.Sql.Common
         }
 
         /// <summary>
-        /// The relation refers to LNKDOCUMENTREVISIONCONTENT, but only DocumentRevision is listed
-        /// as a dependency. A query using this definition resolves only if
-        /// DocumentRevisionContentRelation is also joined.
+        /// The relation refers to LNKDOCUMENTREVISIONCONTENT, so DocumentRevisionContentRelation is
+        /// listed as the dependency and is joined before this table.
         /// </summary>
         public override DbTableDefinition DocumentRevisionContentIndexRelation
         {
@@ -631,7 +630,7 @@ namespace FenveTor.ExplorerServer.Data.Sql.Common
                     Relation = "DOCUMENTREVISIONCONTENTINDEX.DOCUMENTREVISIONCONTENTID = LNKDOCUMENTREVISIONCONTENT.DOCUMENTREVISIONCONTENTID",
                     Dependencies = 
                     {   
-                        DocumentRevision
+                        DocumentRevisionContentRelation
                     }
                 };
             }
