@@ -80,14 +80,17 @@ namespace FenveTor.ExplorerServer.Data.Sql.ObjectTags
             // query helper is not used.
             QueryWithRowMapperDelegate<Property>(CommandType.Text, query.ToString(), (dataReader, rowNum) =>
             {
+                var firstSet = true;
                 do
                 {
                     var valueList = new List<object>();
                     var name = string.Empty;
+                    var hasRow = firstSet || dataReader.Read();
+                    firstSet = false;
                     // Reads every row of the current result set into one list. All rows of a set
                     // share the property name, because each statement filters on a single property
                     // ID.
-                    do
+                    while (hasRow)
                     {
                         name = dataReader.GetString(0);
                         // NULL keyword values are skipped, so a property's list can be shorter
@@ -97,12 +100,13 @@ namespace FenveTor.ExplorerServer.Data.Sql.ObjectTags
                             var val = dataReader.GetValue(1);
                             valueList.Add(val);
                         }
-                    } while (dataReader.Read());
+                        hasRow = dataReader.Read();
+                    }
                     if (!string.IsNullOrEmpty(name))
                     {
                         result.Add(new Property { Name = name, Value = valueList });
                     }
-                } while (dataReader.NextResult() && dataReader.Read());
+                } while (dataReader.NextResult());
                 return null;
             }, parameters);
 
@@ -593,7 +597,7 @@ namespace FenveTor.ExplorerServer.Data.Sql.ObjectTags
                                 delete from ObjectTagDocumentRelationExt where RevisionID = @TagRevID;
                                 insert into ObjectTagDocumentRelationExt ([GlobalID],[RevisionID])
                                 (
-                                Select idr.GlobalID, dr.id from DocumentObjectTagRelation dtrel,DocumentRevision dr, ImportDocumentRevision idr
+                                Select idr.GlobalID, dtrel.ObjectTagRevisionID from DocumentObjectTagRelation dtrel,DocumentRevision dr, ImportDocumentRevision idr
                                 where dtrel.DocumentRevisionID = dr.ID
                                 and dr.ID = idr.ID
                                 and dtrel.ObjectTagRevisionID = @TagRevID
