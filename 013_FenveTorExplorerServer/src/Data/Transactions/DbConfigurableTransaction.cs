@@ -58,8 +58,18 @@ namespace FenveTor.ExplorerServer.Data.Transactions
         {
             // The transaction is ended before the base class closes the connection. Reversing the
             // order would close the connection under a live transaction.
-            CloseTransaction();
-            base.Dispose(disposing);
+            try
+            {
+                CloseTransaction();
+            }
+            catch (Exception) when (!disposing)
+            {
+                // The finalizer must not throw; CloseTransaction has logged the failure.
+            }
+            finally
+            {
+                base.Dispose(disposing);
+            }
         }
 
         protected virtual void CloseTransaction()
@@ -78,8 +88,12 @@ namespace FenveTor.ExplorerServer.Data.Transactions
             }
             catch (Exception exc)
             {
-                // Logged rather than rethrown, so Dispose still goes on to close the connection.
+                // Logged; a failed commit is also rethrown, and Dispose still goes on to close the connection.
                 WriteError(exc);
+                if (_transactionCompleted)
+                {
+                    throw;
+                }
             }
         }
 
