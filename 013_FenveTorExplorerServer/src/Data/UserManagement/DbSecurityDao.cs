@@ -589,10 +589,9 @@ SELECT SecProfileID FROM SecTagHierarchy WHERE AreaID={0} AND SecProfileID IS NO
 				}
 				else
 				{
-					// The column side is upper-cased but the parameter is not, so a mixed-case
-					// value can only match if it was stored upper-case.
+					// Both the column and the parameter are upper-cased, so the match ignores case.
 					string pValue = pCol.AddWithValue(Util.Var("P" + i), FormatInputValue(levelValues[i])).ParameterName;
-					where.Add(string.Format("UPPER(Value{0})={1}", i, pValue));
+					where.Add(string.Format("UPPER(Value{0})=UPPER({1})", i, pValue));
 				}
 			}
 
