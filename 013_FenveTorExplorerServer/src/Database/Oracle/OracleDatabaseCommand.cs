@@ -1,4 +1,5 @@
 using System;
+using System.Data.Common;
 
 namespace FenveTor.ExplorerServer.Database.Oracle
 {
@@ -19,7 +20,7 @@ namespace FenveTor.ExplorerServer.Database.Oracle
 
         /// <summary>
         /// With a ready connection string, _sid and the credentials stay empty; a later
-        /// SetUserPassword rebuilds the string from the empty SID and replaces it.
+        /// SetUserPassword sets the credentials within that connection string.
         /// </summary>
         internal OracleDatabaseCommand(string connectionString)
         {
@@ -38,14 +39,23 @@ namespace FenveTor.ExplorerServer.Database.Oracle
             this._userName = userName;
             this._password = password;
 
+            if (string.IsNullOrEmpty(_sid) && !string.IsNullOrEmpty(this.ConnectionString))
+            {
+                var builder = new DbConnectionStringBuilder { ConnectionString = this.ConnectionString };
+                builder["User Id"] = userName;
+                builder["Password"] = password;
+                this.ConnectionString = builder.ConnectionString;
+                return;
+            }
+
             UpdateConnectionString();
         }
 
         private void UpdateConnectionString()
         {
-            // Persist Security Info=True keeps the password readable from the connection string
+            // Persist Security Info=False removes the password from the connection string
             // after the connection opens.
-            this.ConnectionString = string.Format("Data Source={0};User Id={1};Password={2}; Persist Security Info=True", _sid, _userName, _password);
+            this.ConnectionString = string.Format("Data Source={0};User Id={1};Password={2}; Persist Security Info=False", _sid, _userName, _password);
         }
 
         public string GetConnectionString()
