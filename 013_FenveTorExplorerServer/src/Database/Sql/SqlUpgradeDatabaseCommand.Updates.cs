@@ -198,7 +198,7 @@ namespace FenveTor.ExplorerServer.Database.Sql
                             else
                             {
                                 sb.Append(line);
-                                sb.Append(" ");
+                                sb.Append(Environment.NewLine);
                             }
                         }
 
