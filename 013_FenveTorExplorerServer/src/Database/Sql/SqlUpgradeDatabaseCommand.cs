@@ -178,7 +178,7 @@ namespace FenveTor.ExplorerServer.Database.Sql
                     // Two entries with the same name and the same number would write the same
                     // file; entries that share only a name still get distinct names through the
                     // number.
-                    string filename = string.Format("CreateExplorerDb_{0}.sql", item.Name);
+                    string filename = string.Format("CreateExplorerDb_{0}_{1}_{2}.sql", item.DataVersionNumber, item.UpdateNumber, item.Name);
                     item.SaveToFile(this._databaseName, Path.Combine(folderPath, filename));
                 }
                 else
