@@ -227,11 +227,11 @@ namespace FenveTor.ExplorerServer.IocContainer
                     try
                     {
                         // Registering before the first call means later lookups go through the
-                        // registry and its lifetime manager; this first instance comes straight
-                        // from the delegate.
+                        // registry and its lifetime manager; this first instance is obtained the
+                        // same way.
                         var func = CreateInstanceDelegateFactory.Create(type);
                         this.Register(name, type, func);
-                        return func(this);
+                        return typeRegistry.Get(name, type).GetInstance();
                     }
                     catch
                     {
