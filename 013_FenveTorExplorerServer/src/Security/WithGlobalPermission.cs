@@ -146,7 +146,7 @@ namespace FenveTor.ExplorerServer.Security
                 }
             }
 
-            if (hasConfigureRepository)
+            if (hasConfigureRepository && hasTargetPermission)
             {
                 perm.AddPermission(ItemPermission.ListDocument);
                 perm.AddPermission(ItemPermission.ListObjectTag);
