@@ -76,7 +76,7 @@ namespace FenveTor.ExplorerServer.Services.Collections
         {
             DbProcessingList cs = CollectionsManager.GetCollectionByID(packageID, -1, new List<int>());
 
-            if (cs.Type != StaticCollectionType.Package)
+            if (cs == null || cs.Type != StaticCollectionType.Package)
             {
                 // don't throw exception just return a null
                 return null;
