@@ -65,9 +65,9 @@ namespace FenveTor.ExplorerServer.Services.Comments
             if (status == CommentStatus.Closed)
             {
                 RequirePermissionForItem(ItemPermission.UpdateCommentStatus, category, commentID, true);
-
-                BusinessFacade.Resolve<ICommentManager>().UpdateCommentStatus(category, commentID, modifiedBy, status);
             }
+
+            BusinessFacade.Resolve<ICommentManager>().UpdateCommentStatus(category, commentID, modifiedBy, status);
         }
 
         public virtual List<Comment> GetItemComments(string repositoryName, BusinessObjectCategory category, int itemID, int revisionID, bool includeClosed)
