@@ -704,7 +704,10 @@ namespace FenveTor.ExplorerServer.Services.Explorer
 				SystemManager.ValidateID(revisionID);
 				int itemID = SystemManager.ResolveItemID(category, documentID, revisionID);
 
+				SystemManager.ValidateFilter(rawFilter);
 				var propertyDefinitions = SystemManager.ValidatePropertyNames(category, propertyNames);
+				SystemManager.ValidateSortDefinition(sortDefinition);
+				SystemManager.ValidatePaging(pageIndex, pageSize);
 
 				RequireListPermissionForItem(category, itemID);
 
@@ -743,7 +746,10 @@ namespace FenveTor.ExplorerServer.Services.Explorer
 			SystemManager.ValidateID(revisionID);
 			int itemID = SystemManager.ResolveItemID(category, objectTagID, revisionID);
 
+			SystemManager.ValidateFilter(rawFilter);
 			var propertyDefinitions = SystemManager.ValidatePropertyNames(category, propertyNames);
+			SystemManager.ValidateSortDefinition(sortDefinition);
+			SystemManager.ValidatePaging(pageIndex, pageSize);
 			RequireListPermissionForItem(category, itemID);
 
 			propertyNames = propertyDefinitions.Select(p => p.Name).ToList();
