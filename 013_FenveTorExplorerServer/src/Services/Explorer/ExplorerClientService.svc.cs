@@ -90,7 +90,7 @@ namespace FenveTor.ExplorerServer.Services.Explorer
         /// <summary>
         /// This overload selects the revision by a filter expression instead of by ids.
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "GetDocumentRevisionByFilter")]
         Document GetDocumentRevision(string repositoryName, string preconditionID, Expression filter, List<string> propertyNames);
 
         [OperationContract]
