@@ -337,7 +337,7 @@ namespace FenveTor.ExplorerServer.Services.Explorer
         /// <summary>
         /// Rebuilds object tag property indexes.
         /// </summary>
-        [OperationContract(IsOneWay = true)]
+        [OperationContract(IsOneWay = true, Name = "RebuildObjectTagPropertyIndexesForProperties")]
         void RebuildObjectTagPropertyIndexes(string repositoryName, List<string> propertyNames);
 
         /// <summary>
