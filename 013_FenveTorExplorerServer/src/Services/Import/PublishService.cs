@@ -1288,7 +1288,7 @@ namespace FenveTor.ExplorerServer.Services.Import
 				if (tag != null)
 				{
 					BinaryExpression criteria = Expression.Equal(Expression.Parameter(SystemProperty.ObjectTagRevisionID), Expression.Constant(tag.RevisionID));
-					globalIDs = PublishManager.GetObjectTagsForExport(criteria, propertyNames, 0, -1).Items.Select(p => (p.Properties[0].Value ?? string.Empty).ToString()).ToList();
+					globalIDs = PublishManager.GetDocumentsForExport(criteria, propertyNames, 0, int.MaxValue, false).Items.Select(p => (p.Properties[0].Value ?? string.Empty).ToString()).ToList();
 				}
 			}
 
