@@ -54,7 +54,7 @@ namespace FenveTor.ExplorerServer.Services.Personalization
         /// <param name="filePath"></param>
         /// <param name="removeSetting"></param>
         /// 
-        [OperationContract]
+        [OperationContract(Name = "WriteUserSettingToFileForUser")]
         void WriteUserSettingToFile(int userBCID, string settingName, string filePath, bool removeSetting);
 
         #endregion
