@@ -424,7 +424,8 @@ namespace FenveTor.ExplorerServer.Services.Security
                         currentUserGroupsIDs.Add(gid);
                 }
 
-                List<ExplorerGlobalAssigment> remainingListForCurrentUser = newAss.Where(p => currentUserGroupsIDs.Contains(p.GroupID) || p.Everyone).ToList();
+                int currentUserID = SystemManager.ResolveToExplorerUser(Context.User);
+                List<ExplorerGlobalAssigment> remainingListForCurrentUser = newAss.Where(p => currentUserGroupsIDs.Contains(p.GroupID) || p.Everyone || (currentUserID > 0 && p.UserID == currentUserID)).ToList();
                 if (!remainingListForCurrentUser.Exists(p => p.Permissions.Contains(ItemPermission.ObjectFullControll)))
                     throw new Exception("Failed to apply global permissions. You need to grant yourself the permission: " + ItemPermission.ObjectFullControll.ToString());
 
