@@ -519,7 +519,7 @@ namespace FenveTor.Hyperion
                 }
                 else
                 {
-                    throw new InvalidOperationException(string.Format("No corresponding Web API matched for the given Message ID = [{0}].", messageName));
+                    throw new InvalidOperationException(string.Format("No corresponding Web API matched for the given Message ID = [{0}].", HttpUtility.HtmlEncode(messageName)));
                 }
                 // Only needed to satisfy the compiler. ExceptionDispatchInfo.Throw never returns,
                 // but the compiler cannot tell.
