@@ -70,8 +70,8 @@ namespace FenveTor.Hyperion.Business
                 availablePropertyDefinitions = ExplorerConfigurationService.GetDocumentPropertyDefinitionsForDisplay(viewSchema.RepositoryName);
 
                 // A default is created when the view names no grid schema or the layout holds
-                // none. It is appended, so if the view already lists names, index 0 below still
-                // selects the earlier first entry, not the new default.
+                // none. Its name is put first in the view, so index 0 below selects the new
+                // default.
                 if (repositoryView.DocumentViewSchema.GridSchemas.Count <= 0 || layout.DocumentResultSchemas.Count <= 0)
                 {
                     FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema gridViewSchema = LayoutDefaults.GetDefaultDocumentGridSchema();
@@ -83,7 +83,7 @@ namespace FenveTor.Hyperion.Business
                     // refers to a layout schema only by name, so skipping either step leaves the
                     // lookup at index 0 without a match.
                     layout.DocumentResultSchemas.Add(gridViewSchema);
-                    repositoryView.DocumentViewSchema.GridSchemas.Add(gridViewSchema.Name);
+                    repositoryView.DocumentViewSchema.GridSchemas.Insert(0, gridViewSchema.Name);
                 }
 
                 // Only the first grid schema named by the view is offered for editing. Later names
@@ -110,7 +110,7 @@ namespace FenveTor.Hyperion.Business
                     AdvancedSearchSchema documentAdSchema = LayoutDefaults.GetDefaultDocumentAdvancedSearchSchema();
                     documentAdSchema.Name = string.Format("{0}-{1}", documentAdSchema.Name, AdminFacade.GetUniqueID());
                     layout.DocumentAdvancedSearchSchemas.Add(documentAdSchema);
-                    repositoryView.DocumentViewSchema.AdvancedSearchSchemas.Add(documentAdSchema.Name);
+                    repositoryView.DocumentViewSchema.AdvancedSearchSchemas.Insert(0, documentAdSchema.Name);
                 }
 
                 // As with the grid, only the first advanced-search schema of the view is sent.
@@ -128,13 +128,13 @@ namespace FenveTor.Hyperion.Business
                 dtoToReturn.EnablePropertyNavigation = repositoryView.DocumentViewSchema.EnablePropertyNavigation;
 
                 // Same create-then-take-first pattern for property navigation. The default is
-                // appended, and index 0 decides what is returned.
+                // put first, and index 0 decides what is returned.
                 if (repositoryView.DocumentViewSchema.PropertyNavigationSchemas.Count <= 0 || layout.DocumentPropertyNavigationSchemas.Count <= 0)
                 {
                     PropertyBasedNavigationSchema propertyNavigationSchema = LayoutDefaults.GetDefaultDocumentPBNSchema();
                     propertyNavigationSchema.Name = string.Format("{0}-{1}", (object)propertyNavigationSchema.Name, (object)AdminFacade.GetUniqueID());
                     layout.DocumentPropertyNavigationSchemas.Add(propertyNavigationSchema);
-                    repositoryView.DocumentViewSchema.PropertyNavigationSchemas.Add(propertyNavigationSchema.Name);
+                    repositoryView.DocumentViewSchema.PropertyNavigationSchemas.Insert(0, propertyNavigationSchema.Name);
                 }
 
                 string pbschemaName = repositoryView.DocumentViewSchema.PropertyNavigationSchemas[0];
@@ -190,7 +190,7 @@ namespace FenveTor.Hyperion.Business
                     GridViewSchema gridViewSchema = LayoutDefaults.GetDefaultAreaGridSchema();
                     gridViewSchema.Name = string.Format("{0}-{1}", (object)gridViewSchema.Name, (object)AdminFacade.GetUniqueID());
                     layout.AreaResultSchemas.Add(gridViewSchema);
-                    repositoryView.AreaViewSchema.GridSchemas.Add(gridViewSchema.Name);
+                    repositoryView.AreaViewSchema.GridSchemas.Insert(0, gridViewSchema.Name);
                 }
 
                 schemaName = repositoryView.AreaViewSchema.GridSchemas[0];
@@ -209,7 +209,7 @@ namespace FenveTor.Hyperion.Business
                     AdvancedSearchSchema documentAdSchema = LayoutDefaults.GetDefaultAreaAdvancedSearchSchema();
                     documentAdSchema.Name = string.Format("{0}-{1}", (object)documentAdSchema.Name, (object)AdminFacade.GetUniqueID());
                     layout.AreaAdvancedSearchSchemas.Add(documentAdSchema);
-                    repositoryView.AreaViewSchema.AdvancedSearchSchemas.Add(documentAdSchema.Name);
+                    repositoryView.AreaViewSchema.AdvancedSearchSchemas.Insert(0, documentAdSchema.Name);
                 }
 
                 string adSchemaName = repositoryView.AreaViewSchema.AdvancedSearchSchemas[0];
@@ -222,7 +222,7 @@ namespace FenveTor.Hyperion.Business
                     PropertyBasedNavigationSchema propertyNavigationSchema = LayoutDefaults.GetDefaultAreaPBNSchema();
                     propertyNavigationSchema.Name = string.Format("{0}-{1}", (object)propertyNavigationSchema.Name, (object)AdminFacade.GetUniqueID());
                     layout.AreaPropertyNavigationSchemas.Add(propertyNavigationSchema);
-                    repositoryView.AreaViewSchema.PropertyNavigationSchemas.Add(propertyNavigationSchema.Name);
+                    repositoryView.AreaViewSchema.PropertyNavigationSchemas.Insert(0, propertyNavigationSchema.Name);
                 }
 
                 string pbschemaName = repositoryView.AreaViewSchema.PropertyNavigationSchemas[0];
@@ -261,7 +261,7 @@ namespace FenveTor.Hyperion.Business
                     FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema gridViewSchema = LayoutDefaults.GetDefaultObjectTagGridSchema();
                     gridViewSchema.Name = string.Format("{0}-{1}", (object)gridViewSchema.Name, (object)AdminFacade.GetUniqueID());
                     layout.ObjectTagResultSchemas.Add(gridViewSchema);
-                    repositoryView.ObjectTagViewSchema.GridSchemas.Add(gridViewSchema.Name);
+                    repositoryView.ObjectTagViewSchema.GridSchemas.Insert(0, gridViewSchema.Name);
                 }
 
                 schemaName = repositoryView.ObjectTagViewSchema.GridSchemas[0];
@@ -278,7 +278,7 @@ namespace FenveTor.Hyperion.Business
                     FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.AdvancedSearchSchema documentAdSchema = LayoutDefaults.GetDefaultObjectTagAdvancedSearchSchema();
                     documentAdSchema.Name = string.Format("{0}-{1}", (object)documentAdSchema.Name, (object)AdminFacade.GetUniqueID());
                     layout.ObjectTagAdvancedSearchSchemas.Add(documentAdSchema);
-                    repositoryView.ObjectTagViewSchema.AdvancedSearchSchemas.Add(documentAdSchema.Name);
+                    repositoryView.ObjectTagViewSchema.AdvancedSearchSchemas.Insert(0, documentAdSchema.Name);
                 }
 
                 string adSchemaName = repositoryView.ObjectTagViewSchema.AdvancedSearchSchemas[0];
@@ -286,14 +286,14 @@ namespace FenveTor.Hyperion.Business
                 dtoToReturn.AdvancedSearchSchema = viewSchemaAdvancedSearchToSendBackToClient;
                 dtoToReturn.EnablePropertyNavigation = repositoryView.ObjectTagViewSchema.EnablePropertyNavigation;
 
-                // Same rule as the grid. A new default is appended, and index 0 is read
+                // Same rule as the grid. A new default is put first, and index 0 is read
                 // afterwards.
                 if (repositoryView.ObjectTagViewSchema.PropertyNavigationSchemas.Count <= 0 || layout.ObjectTagPropertyNavigationSchemas.Count <= 0)
                 {
                     FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBasedNavigationSchema propertyNavigationSchema = LayoutDefaults.GetDefaultObjectTagPBNSchema();
                     propertyNavigationSchema.Name = string.Format("{0}-{1}", (object)propertyNavigationSchema.Name, (object)AdminFacade.GetUniqueID());
                     layout.ObjectTagPropertyNavigationSchemas.Add(propertyNavigationSchema);
-                    repositoryView.ObjectTagViewSchema.PropertyNavigationSchemas.Add(propertyNavigationSchema.Name);
+                    repositoryView.ObjectTagViewSchema.PropertyNavigationSchemas.Insert(0, propertyNavigationSchema.Name);
                 }
 
                 string pbschemaName = repositoryView.ObjectTagViewSchema.PropertyNavigationSchemas[0];
