@@ -103,7 +103,8 @@ namespace FenveTor.Hyperion.Business
             {
                 // The new ID is checked against every view in every repository's layout, not just
                 // this one. A clash returns false with the flag set instead of throwing. When
-                // drafts exist, only draft layouts are scanned.
+                // drafts exist, only draft layouts are scanned here; a layout built below for a
+                // repository missing from them is scanned after it is built.
                 foreach (var layout in allLayouts)
                 {
                     foreach (var view in layout.RepositoryViews)
@@ -126,6 +127,11 @@ namespace FenveTor.Hyperion.Business
                 repositoryLayout = GetRepositoryLayoutForConfigurator(repositoryName);
                 if (repositoryLayout == null)
                     throw new ArgumentException($"Either no layouts present to rename or Repository '{repositoryName}' is not recognized!");
+                if (repositoryLayout.RepositoryViews.Any(v => v.InternalID.Equals(newID, StringComparison.OrdinalIgnoreCase)))
+                {
+                    duplciatedFound = true;
+                    return false;
+                }
             }
             // The old ID gets the same normalization as the new one before lookup. Two views whose
             // IDs differ only in case make SingleOrDefault throw.
