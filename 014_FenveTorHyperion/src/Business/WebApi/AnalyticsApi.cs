@@ -35,7 +35,7 @@ namespace FenveTor.Hyperion.Business.WebApi
                 LogFacade.WriteError(ex, LogCategory.Common);
             }
 
-            return new { UserDecisionRequested = optInToUsageTracking == true, UsageTrackingEnabled = optInToUsageTracking.HasValue };
+            return new { UserDecisionRequested = !optInToUsageTracking.HasValue, UsageTrackingEnabled = optInToUsageTracking == true };
         }
 
         [JsonMethod("TrackPowerWebEvent")]
