@@ -478,7 +478,7 @@ namespace FenveTor.Hyperion.Business.WebApi
             {
                 var jobsDto = GetDataPackageJobs(repositoryName)
                     .Select(j => new { Name = j.Name, DisplayName = j.DisplayName }).ToList();
-                var jobDto = jobsDto.Find(p => p.DisplayName.Equals(jobFilter.Value));
+                var jobDto = jobsDto.Find(p => p.DisplayName != null && p.DisplayName.Equals(jobFilter.Value));
                 if (jobDto != null)
                     jobFilter.Value = jobDto.Name;
             }
