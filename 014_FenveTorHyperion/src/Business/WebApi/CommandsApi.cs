@@ -354,7 +354,8 @@ namespace FenveTor.Hyperion.Business.WebApi
             ViewLayout layout = LayoutFacade.GetServerViewLayout(viewID);
 
             List<object> result = new List<object>();
-            IEnumerable precheckResults = LoadCommandParameters(viewID, items, commandID, userData)["Precheck"] as IEnumerable;
+            Dictionary<string, object> commandParameters = LoadCommandParameters(viewID, items, commandID, userData);
+            IEnumerable precheckResults = commandParameters != null ? commandParameters["Precheck"] as IEnumerable : null;
 
             if (precheckResults != null)
             {
