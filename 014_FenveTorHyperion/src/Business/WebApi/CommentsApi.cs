@@ -231,10 +231,10 @@ namespace FenveTor.Hyperion.Business.WebApi
                 var userIDs = new List<int>();
                 var attachIDs = new List<int>();
                 var loginUserID = SecurityUtils.UserID;
-                var canAdd = ExplorerFacade.CheckPermission(objectType, BusinessObjectCategory.Document, itemID, revisionID, ItemPermission.AddComment);
-                var canDeleteAll = ExplorerFacade.CheckPermission(objectType, BusinessObjectCategory.Document, itemID, revisionID, ItemPermission.DeleteComment);
-                var canEditAll = ExplorerFacade.CheckPermission(objectType, BusinessObjectCategory.Document, itemID, revisionID, ItemPermission.EditComment);
-                var canClose = ExplorerFacade.CheckPermission(objectType, BusinessObjectCategory.Document, itemID, revisionID, ItemPermission.CloseComment);
+                var canAdd = ExplorerFacade.CheckPermission(objectType, isDoc, itemID, revisionID, ItemPermission.AddComment);
+                var canDeleteAll = ExplorerFacade.CheckPermission(objectType, isDoc, itemID, revisionID, ItemPermission.DeleteComment);
+                var canEditAll = ExplorerFacade.CheckPermission(objectType, isDoc, itemID, revisionID, ItemPermission.EditComment);
+                var canClose = ExplorerFacade.CheckPermission(objectType, isDoc, itemID, revisionID, ItemPermission.CloseComment);
 
                 foreach (var comment in comments)
                 {
