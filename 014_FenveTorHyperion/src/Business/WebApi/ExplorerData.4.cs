@@ -337,10 +337,10 @@ namespace FenveTor.Hyperion.Business.WebApi
             FenveTor.Explorer.Common.BusinessObjects.Expressions.Expression expression = null;
             ReferenceDirection direction = ReferenceDirection.Outbound;
             List<DocumentReference> sourceReferences = ExplorerFacade.GetDocumentReferences(viewLayout, String.Empty, sourceRevisionID, false,
-                                                                                        direction, expression, null, sortDefinition, start, limit)
+                                                                                        direction, expression, null, sortDefinition, 0, -1)
                                                                                 .Items.OrderBy(p => p.ReferenceType.DisplayName).ToList();
             List<DocumentReference> targetReferences = ExplorerFacade.GetDocumentReferences(viewLayout, String.Empty, targetRevisionID, false,
-                                                                                        direction, expression, null, sortDefinition, start, limit)
+                                                                                        direction, expression, null, sortDefinition, 0, -1)
                                                                                 .Items.OrderBy(p => p.ReferenceType.DisplayName).ToList();
 
             foreach (DocumentReference docRef in sourceReferences)
