@@ -57,7 +57,7 @@ namespace FenveTor.Hyperion.Business.WebApi
 			var targetPropertyDefinitionNames = targetPropertyDefinitions != null ? targetPropertyDefinitions.Select(pDef => pDef.Name).ToList() : new List<string>();
 			var sourceRevision = ExplorerFacade.GetDocumentRevisionWithProperties(view, sourceRevisionID, sourcePropertyDefinitionNames);
 			var targetRevision = ExplorerFacade.GetDocumentRevisionWithProperties(view, targetRevisionID, targetPropertyDefinitionNames);
-			var sourceProperties = new Dictionary<string, object>();
+			var sourceProperties = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
 
 			foreach (var property in sourceRevision.Properties!)
@@ -83,7 +83,7 @@ namespace FenveTor.Hyperion.Business.WebApi
 				sourceProperties[property.Name] = jsonDateString;
 			}
 
-			var targetProperties = new Dictionary<string, object>();
+			var targetProperties = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 			foreach (var property in targetRevision.Properties!)
 			{
 				var value = property.Value;
