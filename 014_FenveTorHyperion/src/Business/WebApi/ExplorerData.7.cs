@@ -413,7 +413,7 @@ namespace FenveTor.Hyperion.Business.WebApi
 
         responseObject.UrlWebAccess = string.Format(
           waParameterTemplate,
-          importSource.WebAccessRoot, responseObject.ObjectIDs[0], importSource.WebAccessID, documentName);
+          importSource.WebAccessRoot, HttpUtility.UrlEncode(responseObject.ObjectIDs[0]), importSource.WebAccessID, HttpUtility.UrlEncode(documentName));
       }
       else
         responseObject.WebAccessViewingAvailable = false;

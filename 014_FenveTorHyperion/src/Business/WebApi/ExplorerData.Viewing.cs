@@ -157,7 +157,7 @@ namespace FenveTor.Hyperion.Business.WebApi
                 responseObject.ObjectIDs = new List<string> { objectID };
                 responseObject.UrlWebAccess = string.Format(
                     "{0}/?InvokeCommand&oid={1}&vault={2}&workarea=Main_Area&view=Explorer&moment=&version=&filename={3}&cmd=View&for-explorer=1",
-                    importSource.WebAccessRoot, objectID, importSource.WebAccessID, fileName);
+                    importSource.WebAccessRoot, HttpUtility.UrlEncode(objectID), importSource.WebAccessID, HttpUtility.UrlEncode(fileName));
             }
             return responseObject;
         }
