@@ -32,7 +32,7 @@ namespace FenveTor.Hyperion.Business.WebApi
             // Shop floor conditions are applied even with no incoming filter, so the first item
             // still honours the site filters of the request context.
             Expression expr = AddShopFloorConditions(view, null, ref idr);
-            RevisionedItemBase item = null;
+            ItemBase item = null;
 
             if (view.Mode == BusinessObjectCategory.Document)
             {
@@ -53,7 +53,9 @@ namespace FenveTor.Hyperion.Business.WebApi
             else
             {
                 List<string> props = new List<string>() { SystemProperty.Name.ToString() };
-                ExplorerFacade.GetProjects(view, props, expr, null, 0, 1, string.Empty);
+                var projects = ExplorerFacade.GetProjects(view, props, expr, null, 0, 1, string.Empty);
+                if (projects.Items.Count > 0)
+                    item = projects.Items[0];
             }
 
             // The reply is JSON built by hand: {"Name", "ID", "iconName", "Found": true} when a
@@ -64,10 +66,11 @@ namespace FenveTor.Hyperion.Business.WebApi
             {
                 StringBuilder properyValue = new StringBuilder();
                 properyValue.AppendFormat(@" ""Name"" : ""{0}"" ", Json.ToJsonString(item.Name, false));
-                properyValue.AppendFormat(@", ""ID"" : ""{0}"" ", item.RevisionID);
-                // In document mode the icon follows the item name; otherwise the item is read as
-                // an ObjectTag for its tag icon.
-                properyValue.AppendFormat(@", ""iconName"" : ""{0}"" ", isDocumentMode ? StyleManager.GetIconCSSName(item.Name) : StyleManager.GetObjectTagIconCSSName(item as ObjectTag));
+                // An area row has no revision, so its ID is sent, as the area grid does.
+                properyValue.AppendFormat(@", ""ID"" : ""{0}"" ", item is Area ? item.ID : ((RevisionedItemBase)item).RevisionID);
+                // In document mode the icon follows the item name; an area gets the area icon,
+                // and otherwise the item is read as an ObjectTag for its tag icon.
+                properyValue.AppendFormat(@", ""iconName"" : ""{0}"" ", isDocumentMode ? StyleManager.GetIconCSSName(item.Name) : item is Area ? StyleManager.GetAreaIconCSSName((Area)item) : StyleManager.GetObjectTagIconCSSName(item as ObjectTag));
                 properyValue.AppendFormat(@", ""Found"" : {0} ", Json.ToJsStringValue(true));
 
                 // The braces go in as format arguments, because a literal brace in the format
