@@ -659,6 +659,7 @@ namespace FenveTor.Hyperion.Business.WebApi
         {
             var service = DaldeVik.Application.Resolve<ISecurityService>();
             service.DeleteUserCategory(repositoryName, int.Parse(id));
+            this.ResetCacheItemsWhenSecurityChanges();
 
             return new { success = true };
         }
