@@ -156,7 +156,7 @@ namespace FenveTor.Hyperion.Business.WebApi
             try
             {
                 var id = table.ID;
-                if (id > 0)
+                if (id > 0 || (repos != null && repos.Count > 0))
                 {
                     if (smode)
                     {
