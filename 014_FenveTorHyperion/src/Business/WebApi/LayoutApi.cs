@@ -23,7 +23,7 @@ namespace FenveTor.Hyperion.Business.WebApi
     {
 
         #region Response: RESETEXPLORERCACHE
-        [JsonMethod("RESETEXPLORERCACHE")]
+        [JsonMethod("RESETEXPLORERCACHE", EnterprisePermission.Admin)]
         public object ResetExplorerCache(bool onlyIIS = false)
         {
             BootStrapper.TryBLConfig();
