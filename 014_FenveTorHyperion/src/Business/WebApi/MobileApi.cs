@@ -241,8 +241,8 @@ namespace FenveTor.Hyperion.Business.WebApi
         {
             var homePageInfo = new ExplorerConfig().GetHomePageViews(true);
             var data = new Dictionary<string,object>();
-            // A null home page yields an empty list rather than an error.
-            if (homePageInfo == null)
+            // A null home page or icon list yields an empty list rather than an error.
+            if (homePageInfo == null || homePageInfo.ViewIcons == null)
             {
                 return new List<object>();
             }
