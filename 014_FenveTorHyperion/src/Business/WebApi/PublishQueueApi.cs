@@ -415,8 +415,10 @@ namespace FenveTor.Hyperion.Business.WebApi
 
 				foreach (QueueColumn c in availableColumns)
 				{
-					// Only visible columns are fetched, and only by name.
-					if(c.Visible)
+					// Visible columns are fetched, by name, and so are the columns read below: the
+					// owner always, the source system when a context is given.
+					if(c.Visible || string.Equals(c.Name, "RequestUserName", StringComparison.OrdinalIgnoreCase)
+						|| (!string.IsNullOrWhiteSpace(context) && string.Equals(c.Name, "SourceSystemId", StringComparison.OrdinalIgnoreCase)))
 						columnsToRetrieve.Add(new QueueColumn() { Name = c.Name });	
 				}
 
@@ -480,7 +482,7 @@ namespace FenveTor.Hyperion.Business.WebApi
 						// The context filter applies only to items with a non-empty
 						// SourceSystemId. That value must split on '@' into exactly two parts,
 						// with the first part equal to context, ignoring case.
-						string requestSource = itemObject["SourceSystemId"] as string;
+						string requestSource = itemObject.ContainsKey("SourceSystemId") ? itemObject["SourceSystemId"] as string : null;
 						if(!string.IsNullOrWhiteSpace(requestSource))
 						{
 							string[] requestSourceSplit = requestSource.Split('@');
@@ -493,7 +495,7 @@ namespace FenveTor.Hyperion.Business.WebApi
 						}
 					}//
 
-					string owner = itemObject["RequestUserName"] as string;
+					string owner = itemObject.ContainsKey("RequestUserName") ? itemObject["RequestUserName"] as string : null;
 					bool isOwnerOrAdmin = isAdministrator || IsQueueItemOwner(currentUser, owner);
 
 					itemObject["IsOwnerOrAdmin"] = isOwnerOrAdmin;
