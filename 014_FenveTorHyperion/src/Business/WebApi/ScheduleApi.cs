@@ -121,18 +121,19 @@ namespace FenveTor.Hyperion.Business.WebApi
         }
 
         /// <summary>
-        /// The strings use the current culture. ParseUIDates expects the time strings back in the
-        /// en-US form "h:mm tt", e.g. "2:30 PM". The end strings are set only when AllowEndBoundary
+        /// The date strings use the current culture. The time strings use the en-US form "h:mm tt",
+        /// e.g. "2:30 PM", which ParseUIDates expects back. The end strings are set only when AllowEndBoundary
         /// is true.
         /// </summary>
         private void ProcessDatesForUI(TriggerBase trigger)
         {
             trigger.StartDateString = trigger.StartDate.ToShortDateString();
-            trigger.StartTimeString = trigger.StartDate.ToShortTimeString();
+            var timeculture = new System.Globalization.CultureInfo("en-US");
+            trigger.StartTimeString = trigger.StartDate.ToString("h:mm tt", timeculture);
             if (trigger.AllowEndBoundary)
             {
                 trigger.EndBoundaryDate = trigger.EndBoundary.ToShortDateString();
-                trigger.EndBoundaryTime = trigger.EndBoundary.ToShortTimeString();
+                trigger.EndBoundaryTime = trigger.EndBoundary.ToString("h:mm tt", timeculture);
             }
         }
 
