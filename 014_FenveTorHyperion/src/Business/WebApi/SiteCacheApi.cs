@@ -295,6 +295,8 @@ namespace FenveTor.Hyperion.Business.WebApi
                 }
 
                 List<ContentItem> ciList = new List<ContentItem>();
+                // The document ID of each selected revision, keyed by revision ID.
+                Dictionary<string, string> documentIDs = new Dictionary<string, string>();
 
                 // Set on first revision, all others should match this
                 string docRepFolder = null;
@@ -316,6 +318,7 @@ namespace FenveTor.Hyperion.Business.WebApi
                     {
                         throw new Exception("One or more of the selected documents are not available.");
                     }
+                    documentIDs[doc.RevisionID] = doc.ID;
 
                     // Only a resolved Rendition needs ViewRendition. Native and Hybrid both need
                     // ViewNative. One denied or missing revision aborts the whole download, and no
@@ -411,12 +414,16 @@ namespace FenveTor.Hyperion.Business.WebApi
                 // Make LWS action for each document
                 List<LwsAction> actions = ciList.Select((ci) =>
                 {
+                        // The document ID of a referenced attachment is read from its revision.
+                        string documentID;
+                        if (!documentIDs.TryGetValue(ci.RevisionID, out documentID))
+                            documentID = ExplorerFacade.GetDocumentRevision(view, string.Empty, ci.RevisionID)?.ID;
                         // FilePath is the folder and name joined by a backslash. An empty folder
                         // gives a path such as "\name".
                         return new LwsAction()
                         {
                             ActionType = LwsActionType.Download,
-                            DocumentId = ci.RevisionID,
+                            DocumentId = documentID,
                             RevisionId = ci.RevisionID,
                             ContentType = (LwsContentType)ci.ContentType,
                             PartName = (ci.ContentType == ContentType.Hybrid) ? ci.Name : null,
@@ -507,7 +514,7 @@ namespace FenveTor.Hyperion.Business.WebApi
                     string defaultUri = appConfig.LwsInstanceServerUri;
                     if (!string.IsNullOrEmpty(defaultMachine) && !string.IsNullOrEmpty(defaultUri))
                     {
-                        result = allSCI.Where(sci => sci.LwsInstance.MachineName.Equals(defaultMachine, StringComparison.OrdinalIgnoreCase) &&
+                        result = allSCI.Where(sci => string.Equals(sci.LwsInstance.MachineName, defaultMachine, StringComparison.OrdinalIgnoreCase) &&
                                                      sci.ServerUri.Equals(defaultUri, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
                     }
                 }
