@@ -530,7 +530,7 @@ namespace FenveTor.Hyperion.Business.WebApi
 
 			if(!string.IsNullOrEmpty(filter))
 			{
-				fieldMaps = fieldMaps.Where(f => f.SourceField.Contains(filter, StringComparison.OrdinalIgnoreCase) || f.TargetField.Contains(filter, StringComparison.OrdinalIgnoreCase)).ToList();
+				fieldMaps = fieldMaps.Where(f => f.SourceField.Contains(filter, StringComparison.OrdinalIgnoreCase) || (f.TargetField != null && f.TargetField.Contains(filter, StringComparison.OrdinalIgnoreCase))).ToList();
 			}
 
 			var fields = fieldMaps.Skip(s).Take(l);
