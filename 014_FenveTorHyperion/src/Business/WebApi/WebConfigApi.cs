@@ -73,7 +73,7 @@ namespace FenveTor.Hyperion.Business.WebApi
             return BrowserConfiguration2.GetBrowserConfig(browser, version);
         }
 
-        [JsonMethod("SAVE_BROWSER_AGENT_CONFIG")]
+        [JsonMethod("SAVE_BROWSER_AGENT_CONFIG", EnterprisePermission.ConfigBasicSettings)]
         public object SaveBrowserConfig(string browser, int version,
             string docType, string metaTag, string htmlNamespace)
         {
