@@ -64,6 +64,8 @@ namespace CompoundFileNS
                 
                 if (StgOpenStorage(strFilename, null, STGM.SHARE_EXCLUSIVE, IntPtr.Zero, 0, out pStorage) == 0)
                 {
+                    try
+                    {
                     // get redlines stream (or storage) name from 'Info' stream.
                     string strRedLinesStreamName = GetRedlinesStreamName(pStorage);
 
@@ -117,10 +119,18 @@ namespace CompoundFileNS
                     }
 
 
+                    }
+                    catch (Exception)
+                    {
+                        bRet = false;
+                    }
+                    finally
+                    {
                     // The root was opened SHARE_EXCLUSIVE, so it is released on every path once
                     // opened. Otherwise the source file would stay locked.
                     Marshal.ReleaseComObject(pStorage);
                     pStorage = null;
+                    }
                 }
             }
             return bRet;
