@@ -25,6 +25,6 @@ namespace CompoundFileNS
         /// Still a success code, like S_OK.
         /// </summary>
         S_FALSE = 1,
-        E_FAIL = unchecked((uint)0x80000008)
+        E_FAIL = unchecked((uint)0x80004005)
     }
 }
