@@ -35,7 +35,10 @@ namespace FenveTor.Hyperion.Content
         {
             using (var stream = new MemoryStream(bytes))
             {
-                return Image.FromStream(stream);
+                using (var decoded = Image.FromStream(stream))
+                {
+                    return new Bitmap(decoded);
+                }
             }
         }
 
@@ -92,9 +95,17 @@ namespace FenveTor.Hyperion.Content
                 switch (GetContextQueryString(Abstracts.QueryString.ContType))
                 {
                     case "S": // 16x16
-                        return ToByteArray(Scale(FromByteArray(image), 16, 16));
+                        using (var source = FromByteArray(image))
+                        using (var scaled = Scale(source, 16, 16))
+                        {
+                            return ToByteArray(scaled);
+                        }
                     case "M": // 96x96
-                        return ToByteArray(Scale(FromByteArray(image), 96, 96));
+                        using (var source = FromByteArray(image))
+                        using (var scaled = Scale(source, 96, 96))
+                        {
+                            return ToByteArray(scaled);
+                        }
                 }
             }
             return image;
