@@ -263,7 +263,7 @@ namespace FenveTor.Hyperion.Content {
                                             Convert.ToInt64(ranges[1]) : contentItem.Size) - offset + 1;
                                     }
 
-                                    int end = offset + count;
+                                    int end = offset + count - 1;
                                     context.Response.StatusCode = 206;
 
                                     string contentRange = "bytes " + offset.ToString() + "-" + end.ToString() + "/" + contentItem.Size.ToString();
