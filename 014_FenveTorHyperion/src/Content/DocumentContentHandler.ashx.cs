@@ -109,7 +109,7 @@ namespace FenveTor.Hyperion.Content
                         context.Response.Cache.SetMaxAge(new TimeSpan(0,2,0));
 
                         string lastModifiedPropName = (contentType == ContentType.Native) ? SystemProperty.DocumentLastModifiedDateTime.ToString() : SystemProperty.DocumentName.ToString();
-                        DateTime? lastModifiedDateTime = (DateTime?)document.Properties.FirstOrDefault(p => p.Name.Equals(lastModifiedPropName, StringComparison.OrdinalIgnoreCase)).Value;
+                        DateTime? lastModifiedDateTime = document.Properties.FirstOrDefault(p => p.Name.Equals(lastModifiedPropName, StringComparison.OrdinalIgnoreCase)).Value as DateTime?;
                         if (lastModifiedDateTime != null)
                         {
                             context.Response.Cache.SetLastModified((DateTime)lastModifiedDateTime);
