@@ -12,7 +12,8 @@ namespace FenveTor.Hyperion.Content
         protected override void ProcessRequestCore(HttpContext context)
         {
             HttpResponse response = context.Response;
-            FileStream fs = File.OpenRead(AppDomain.CurrentDomain.BaseDirectory + @"\App_Data\Layers.dat"); 
+            using (FileStream fs = File.OpenRead(AppDomain.CurrentDomain.BaseDirectory + @"\App_Data\Layers.dat"))
+            {
             response.ContentType = "application/x-AMMeridianLayerDefs";
             if (response.IsClientConnected)
             {
@@ -21,6 +22,7 @@ namespace FenveTor.Hyperion.Content
                 fs.Read(data, 0, (int)length);
                 response.OutputStream.Write(data, 0, (int)length);
                 response.Flush();
+            }
             }
         }
     }
