@@ -52,6 +52,32 @@ namespace FenveTor.Hyperion.Services.Inspectors
 
         public void ApplyDispatchBehavior(OperationDescription operationDescription, DispatchOperation dispatchOperation)
         {
+            if (Permissions != null)
+            {
+                dispatchOperation.ParameterInspectors.Add(new PermissionInspector(Permissions, !m_useOpenIdConnectAuth));
+            }
+        }
+
+        private class PermissionInspector : IParameterInspector
+        {
+            private readonly List<EnterprisePermission> m_permissions;
+            private readonly bool m_throwOnFailure;
+
+            public PermissionInspector(List<EnterprisePermission> permissions, bool throwOnFailure)
+            {
+                m_permissions = permissions;
+                m_throwOnFailure = throwOnFailure;
+            }
+
+            public object BeforeCall(string operationName, object[] inputs)
+            {
+                SecurityUtils.DemandPermissions(m_permissions, m_throwOnFailure);
+                return null;
+            }
+
+            public void AfterCall(string operationName, object[] outputs, object returnValue, object correlationState)
+            {
+            }
         }
 
         public void Validate(OperationDescription operationDescription)
