@@ -23,7 +23,7 @@ namespace FenveTor.Hyperion.Services
         {
             using (var client = GetClientContract())
             {
-                return client.Client.ProcessQueue(jobName, source, target, requestUserName, jobOptions, false, null);
+                return client.Client.ProcessQueue(jobName, source, target, requestUserName, jobOptions, enqueueIfTaskRunning, customTaskDescription);
             }
         }
 
@@ -32,7 +32,7 @@ namespace FenveTor.Hyperion.Services
         {
             using (var client = GetClientContract())
             {
-                return client.Client.ProcessQueueEx(jobName, source, target, documentID, requestUserName, jobOptions, false, null);
+                return client.Client.ProcessQueueEx(jobName, source, target, documentID, requestUserName, jobOptions, enqueueIfTaskRunning, customTaskDescription);
             }
         }
 
