@@ -117,7 +117,7 @@ namespace FenveTor.Hyperion
         public string szRecognize;
 
         [FieldOffsetAttribute(8)]
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3964)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 991)]
         public System.UInt32[] ulSecTable;
 
         [FieldOffsetAttribute(3972)]
