@@ -32,6 +32,11 @@ namespace FenveTor.Hyperion.Themes
         private static Dictionary<string, string> _extensionCSSNameMap = new Dictionary<string, string>();
 
         /// <summary>
+        /// Guards the filling of the extension css map and css.
+        /// </summary>
+        private static readonly object _extensionCSSLock = new object();
+
+        /// <summary>
         /// Document extensions css.
         /// </summary>
         private static string ENTIRE_CSS = string.Empty;
@@ -43,6 +48,7 @@ namespace FenveTor.Hyperion.Themes
         {
             // The scan runs only while the map is empty, so once it has entries, icon files added
             // later on disk are not picked up for the life of the process.
+            lock (_extensionCSSLock)
             if (_extensionCSSNameMap == null ||
                 _extensionCSSNameMap.Count <= 0)
             {
