@@ -550,9 +550,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
 		{
 			Object prs = Utils.ConvertCollectionToArray(todoUserNames);
 			Object dummy = comment;
-			// This goes to the same AssignManagers call as the manager overload, passing the to-do
-			// names.
-			this.TheCWFExtender.AssignManagers(ref prs, ref dummy);
+			this.TheCWFExtender.AssignToDoPersons(ref prs, ref dummy);
 		}
 
 		/// <summary>
