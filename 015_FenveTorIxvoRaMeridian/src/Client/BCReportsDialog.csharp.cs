@@ -23,7 +23,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
     }
 
     public BCReportsDialog(BCRepository repository, BCServiceProvider services, IEnumerable<string> scopeDocumentIDs)
-      : this(repository, services, Utils.ConvertCollectionToArray<string>(scopeDocumentIDs, true))
+      : this(repository, services, (object)Utils.ConvertCollectionToArray<string>(scopeDocumentIDs, true))
     {
     }
 
