@@ -497,7 +497,6 @@ namespace FenveTor.IxvoRa.Meridian.Extensions
             {
                 Utils.DisposeOrRelease(newParentDocumentW, newParentDocument);
                 Utils.DisposeOrRelease(oldParentDocumentW, oldParentDocument);
-                Utils.DisposeOrRelease(newParentDocumentW, newParentDocument);
             }
         }
         
