@@ -578,7 +578,7 @@ namespace FenveTor.IxvoRa.Meridian.Scripting
 		public void StartWorkFlow(string workflowName, string transitionName, string comment, IEnumerable<string> todoUserNames, IEnumerable<string> managerUserNames)
 		{
 			Object missing = Missing.Value;
-			object transitionObject = transitionName;
+			object transitionObject = transitionName ?? missing;
 			object commentArg = comment ?? missing;
 			object todoObject = todoUserNames != null ? Utils.ConvertCollectionToArray(todoUserNames) : missing;
 			object managerObject = managerUserNames != null ? Utils.ConvertCollectionToArray(managerUserNames) : missing;
