@@ -266,6 +266,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             _currentObjectID = currentObjectID;
             _arguments.Clear();
             _runAgain = null;
+            IsDisposed = false;
 
             // Wrap the session if it's not null. It would never be null, but don't take any chance otherwise it will crash NI.
             if (repository != null)
@@ -323,7 +324,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
         void _IAMTask.Clear()
         {
             // Clear disposes the task, after which Repository throws; Initialize sets up a new
-            // repository but does not reset IsDisposed.
+            // repository and resets IsDisposed.
             Dispose();
         }
 
