@@ -607,7 +607,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             var result = ExecSQL(sql, new[] { workList });
             // The result is indexed [field, row], so dimension 0 is the field count; an empty
             // result from doExecSQL is 0 by 0, which means no match.
-            if (result.GetLength(0) == 0)
+            if (result.GetLength(0) == 0 || result.GetLength(1) == 0)
                 return null;
             // Takes the first field of the first row; if several users share the worklist, only
             // the first row counts.
@@ -631,7 +631,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
             var sql = string.Format("SELECT {0} FROM {1} WHERE {2} = ?{3}",
                                     ICUDB_GROUPID, ICUDB_GROUPS, ICUDB_NAME, !string.IsNullOrEmpty(filter) ? " AND " + filter : "");
             var result = ExecSQL(sql, new[] { groupName });
-            if (result.GetLength(0) == 0)
+            if (result.GetLength(0) == 0 || result.GetLength(1) == 0)
                 return null;
             // The cast assumes the server returns the ID as a boxed int.
             return (int?)result.GetValue(0, 0);
