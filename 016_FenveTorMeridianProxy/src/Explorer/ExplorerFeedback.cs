@@ -128,7 +128,7 @@ public string AttachDocument(MeridianClientContext clientContext, NameValueColle
                     // so on.
                     while (newDocument.ParentFolder.HasChildWithDisplayName(displayName))
                     {
-                        displayName = string.Format("{0} ({1})", Path.GetFileNameWithoutExtension(sourceFileName), dupe++);
+                        displayName = string.Format("{0} ({1}){2}", Path.GetFileNameWithoutExtension(sourceFileName), dupe++, Path.GetExtension(sourceFileName));
                         // The counter is inserted before the extension, and the source file's
                         // extension is put back after it.
                         displayName = Path.ChangeExtension(displayName, Path.GetExtension(sourceFileName));
