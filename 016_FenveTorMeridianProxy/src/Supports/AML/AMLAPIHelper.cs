@@ -113,9 +113,9 @@ namespace FenveTor.MeridianProxy.Supports.AML
         internal static string ParseBrcLockID(string docBrcLockID)
         {
             string briefcaseID = string.Empty;
-            // An ID that starts with the prefix must be longer than it, because the Substring
+            // Only an ID longer than the prefix is parsed, because the Substring
             // below always skips one separator character after it.
-            if (docBrcLockID.StartsWith(AMLOCK_BRC_PRFX, StringComparison.OrdinalIgnoreCase))
+            if (docBrcLockID.Length > AMLOCK_BRC_PRFX.Length && docBrcLockID.StartsWith(AMLOCK_BRC_PRFX, StringComparison.OrdinalIgnoreCase))
             {
                 // skip $BRC: prefix
                 string value = docBrcLockID.Substring(AMLOCK_BRC_PRFX.Length + 1);
@@ -150,13 +150,13 @@ namespace FenveTor.MeridianProxy.Supports.AML
 
         /// <summary>
         /// Returns the text between the prefix separator and the next colon. "$GCF:X:Y" gives "X"
-        /// and "$GCF:X" gives "X". Like the BRC parser, it needs at least one character after the
+        /// and "$GCF:X" gives "X". Like the BRC parser, it returns "" when nothing follows the
         /// prefix.
         /// </summary>
         internal static string ParseGFCLockID(string docBrcLockID)
         {
             string briefcaseID = string.Empty;
-            if (docBrcLockID.StartsWith(AMLOCK_GCF_PRFX, StringComparison.OrdinalIgnoreCase))
+            if (docBrcLockID.Length > AMLOCK_GCF_PRFX.Length && docBrcLockID.StartsWith(AMLOCK_GCF_PRFX, StringComparison.OrdinalIgnoreCase))
             {
                 // skip $GCF: prefix
                 string value = docBrcLockID.Substring(AMLOCK_GCF_PRFX.Length + 1);
