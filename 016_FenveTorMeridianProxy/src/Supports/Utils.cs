@@ -1911,14 +1911,14 @@ namespace FenveTor.MeridianProxy.Supports
                         switch (rs.IncrementMoment)
                         {
                             case DocumentTypeWithConfig.IncrementMoment.BeginOfProject:
-                                docType.VersioningNumberingMoment = VersioningMoment.VERN_WF_STATE_BEGIN;
+                                docType.VersioningNumberingMoment = VersioningMoment.VERN_BEGIN_OF_PROJ;
                                 break;
                             case DocumentTypeWithConfig.IncrementMoment.EndOfProject:
                                 docType.VersioningNumberingMoment = VersioningMoment.VERN_END_OF_PROJ;
                                 break;
                             case DocumentTypeWithConfig.IncrementMoment.Unknown:
                             default:
-                                docType.VersioningNumberingMoment = VersioningMoment.VERN_BEGIN_OF_PROJ;
+                                docType.VersioningNumberingMoment = VersioningMoment.VERN_WF_STATE_BEGIN;
                                 break;
                         }
                         // A three-level scheme always ends up with the workflow-state moment,
