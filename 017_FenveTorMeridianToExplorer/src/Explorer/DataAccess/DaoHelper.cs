@@ -25,7 +25,12 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess {
         /// </summary>
         public static IRepositoryDao StartTransaction(RepositoryDescriptor repository, bool withImportLock) {
             var dao = CreateInstance(repository);
-            dao.StartTransaction(withImportLock);
+            try {
+                dao.StartTransaction(withImportLock);
+            } catch {
+                (dao as System.IDisposable)?.Dispose();
+                throw;
+            }
             return dao;
         }
     }
