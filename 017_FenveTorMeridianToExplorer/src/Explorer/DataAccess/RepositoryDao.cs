@@ -197,9 +197,10 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess
         public IDbDataParameter AddParameter(IDbCommand cmd, string name, object value)
         {
             IDbDataParameter param = cmd.CreateParameter();
-            // The name gets the provider-specific form from the subclass. The value is not set, so
-            // the caller must assign param.Value.
+            // The name gets the provider-specific form from the subclass. The value is assigned
+            // from the given argument.
             param.ParameterName = CreateParameterName(name);
+            param.Value = value;
             cmd.Parameters.Add(param);
             return param;
         }
