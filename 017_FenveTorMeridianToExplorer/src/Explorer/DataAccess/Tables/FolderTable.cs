@@ -192,7 +192,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
             // Update changed info for existing folders
             // According to MergeUpdate article on cite (http://stackoverflow.com/questions/4575819/sql-merge-update-fails-when-condition-handles-no-update-cases)
             // Using Update query without null check is consider dirty.
-            string mergeUpdateQry = @"UPDATE Folder SET Name = (select I.GlobalID from ImportFolder I where I.ID = Folder.ID)
+            string mergeUpdateQry = @"UPDATE Folder SET Name = COALESCE((select I.GlobalID from ImportFolder I where I.ID = Folder.ID), Folder.Name)
                                         WHERE EXISTS(SELECT 1 from " + TempTableName + @" TT
 	                                                WHERE 
                                                     TT.Name=Folder.Name AND 
@@ -201,7 +201,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
                                                    (TT.FolderID IS NULL OR TT.FolderID <> Folder.ID))";
           
             // Any existing folder that clashes on name, parent and area with a temp row for a
-            // different folder is renamed to its own GlobalID. This keeps the name updates below
+            // different folder is renamed to its own GlobalID, if it has one. This keeps the name updates below
             // from creating two folders with the same name under one parent.
             Execute(mergeUpdateQry);
           
