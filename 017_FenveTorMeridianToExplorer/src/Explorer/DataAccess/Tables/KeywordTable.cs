@@ -212,7 +212,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
             BCMergeCommandBuilder linkBuilder = new BCMergeCommandBuilder(Dao,linkTableName,null);
             // The join must find the keyword rows inserted by the merge above, so the two merges
             // must run in this order.
-            linkBuilder.Source = "SELECT B.ID AS KeywordID, A.RevisionID AS RevisionID FROM " + KeywordTempTableName + " A LEFT JOIN " + keywordTableName + " B ON A.PropertyID=B." + keywordPropertyName + " AND A.Value=B.Value";
+            linkBuilder.Source = "SELECT B.ID AS KeywordID, A.RevisionID AS RevisionID FROM " + KeywordTempTableName + " A LEFT JOIN " + keywordTableName + " B ON A.PropertyID=B." + keywordPropertyName + " AND A.Value=B.Value WHERE A.RevisionID <> -1";
             linkBuilder.On = "target.KeywordID=source.KeywordID AND target." + revisionColumnName + "=source.RevisionID";
             linkBuilder.WhenNotMatched = "INSERT (KeywordID," + revisionColumnName + ") VALUES (source.KeywordID,source.RevisionId)";
             Execute(linkBuilder);
