@@ -290,7 +290,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
             {
                 Source = "SELECT " +
                     "   I.InternalID AS ID, " +
-                    String.Format("  CASE WHEN T.MasterReleaseRevisionID IS NULL THEN {0} ELSE {1} END AS ProjectCopyState", Master, ProjectCopy) +
+                    String.Format("  CASE WHEN T.MasterReleaseRevisionID IS NULL THEN {0} ELSE {1} END AS ProjectCopyState", ProjectCopy, Master) +
                     " FROM " + itemTable.TempTableName + " I " +
                     " INNER JOIN " + TargetTableName(Category) + " T " +
                     " ON T.ProjectCopyID = I.InternalID "
