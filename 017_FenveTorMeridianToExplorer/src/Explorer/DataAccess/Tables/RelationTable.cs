@@ -284,7 +284,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
                         $" AND {ColumnName.SrcCategory} = '{Category}'" +
                         $" AND {ColumnName.DstCategory} = '{Category}'" +
                         $" AND TypeId = {prmRefTypeId.ParameterName} " +
-                        $" AND TypeName = {prmReferenceName.ParameterName} " +
+                        $" AND (ReferenceName = {prmReferenceName.ParameterName} OR (ReferenceName IS NULL AND {prmReferenceName.ParameterName} IS NULL)) " +
                         $" AND ( (SrcRevisionId={prmSrcRevisionId.ParameterName} AND DstItemId={prmDstItemId.ParameterName})" +
                         $" OR (DstRevisionId={prmDstRevisionId.ParameterName} AND SrcItemId={prmSrcItemId.ParameterName}))";
 
@@ -300,7 +300,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
                         $"  {ColumnName.DstCategory}='{Category}' AND " +
                         $" " +
                         $"  TypeId={prmRefTypeId.ParameterName} AND" +
-                        $"   ReferenceName={prmReferenceName.ParameterName} ";
+                        $"   (ReferenceName={prmReferenceName.ParameterName} OR (ReferenceName IS NULL AND {prmReferenceName.ParameterName} IS NULL)) ";
 
                     cmd.CommandText = UpdateNotIfExists(existQuery, updateQuery);
 
@@ -311,7 +311,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
                         prmDstItemId.Value = Convert.ToInt32(values[2]);
                         prmDstRevisionId.Value = Convert.ToInt32(values[3]);
                         prmRefTypeId.Value = Convert.ToInt32(values[4]);
-                        prmReferenceName.Value = values[5]?.ToString();
+                        prmReferenceName.Value = values[5] == DBNull.Value ? (object)DBNull.Value : values[5]?.ToString();
 
                         try
                         {
@@ -340,7 +340,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
                 $" AND '{Category}' = T.{ColumnName.SrcCategory} " +
                 $" AND '{Category}' = T.{ColumnName.DstCategory} " +
                 $" AND T.TypeId={builder.DeleteTableAlias}.{ReferenceColumns.ReferenceTypeId} " +
-                $" AND T.ReferenceName={builder.DeleteTableAlias}.{ReferenceColumns.Name} ";
+                $" AND (T.ReferenceName={builder.DeleteTableAlias}.{ReferenceColumns.Name} OR (T.ReferenceName IS NULL AND {builder.DeleteTableAlias}.{ReferenceColumns.Name} IS NULL)) ";
             Execute(builder);
             // Clears both the rows loaded from the database and the ones marked obsolete, so the
             // later create steps see only imported rows and never re-insert a link that already
@@ -454,7 +454,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
                     $"  (SrcRevisionId={prmTagRevisionId.ParameterName} AND DstItemId={prmDocItemId.ParameterName}) " +
                     $"  OR " +
                     $"  (DstRevisionId={prmDocRevisionId.ParameterName} AND SrcItemId={prmTagItemId.ParameterName})" +
-                    $" )))";
+                    $" ))))";
 
                 // The merge in build1 always inserts database relations as Document to ObjectTag,
                 // so this update matches only that orientation.
