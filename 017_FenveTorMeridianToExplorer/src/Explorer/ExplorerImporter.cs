@@ -485,7 +485,7 @@ namespace FenveTor.MeridianToExplorer.Explorer
                 {
                     LogFacade.WriteError(x.Message, FenveTor.Logging.LogCategory.Category3);
                     RaiseSyncDataFailed(requestID, data, x);
-                    return;
+                    throw;
                 }
 
                 dao.CommitTransaction();
