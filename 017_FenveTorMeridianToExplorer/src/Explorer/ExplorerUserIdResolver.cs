@@ -231,7 +231,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataImport
         {
             // The field count comes from the schema, not from the current record, so it is valid
             // before the first Read.
-            get { return _schemaTable.Columns.Count; }
+            get { return _schemaTable.Rows.Count; }
         }
 
         public bool GetBoolean(int i)
