@@ -355,9 +355,9 @@ namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud
 
             var mappedPropertyColumns = this.FindMappedCustomPropertyColumns(docTypeId);
 
-            // Single throws when a revision has no custom-property row or more than one, so the
-            // null check below never stops a missing row. Column 0 has to hold the revision id.
-            var customProperties = CustomPropertiesPerRevision.DataRecords.Single(c => c.GetGuidValue(0).Equals(revisionId));
+            // A revision with no custom-property row gets no properties, and when it has several
+            // rows the first one is used. Column 0 has to hold the revision id.
+            var customProperties = CustomPropertiesPerRevision.DataRecords.FirstOrDefault(c => c.GetGuidValue(0).Equals(revisionId));
             if (customProperties != null)
             {
                 foreach (int columnIndex in mappedPropertyColumns.Keys)
