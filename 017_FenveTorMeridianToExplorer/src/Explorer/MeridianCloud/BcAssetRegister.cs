@@ -220,10 +220,9 @@ namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud
 					if (string.IsNullOrWhiteSpace(destinationExternalId))
 					{
 						LogFacade.WriteWarning(string.Format("MeridianCloud Asset Sync: GlobalId for related asset '{0}' cannot be resolved (the AMObjectId will be used).", destinationAmObjectId));
-						// The fallback uses the 32-digit "N" format, while the asset's own
-						// fallback id above uses the hyphenated "D" format, so the two ids do not
-						// match.
-						destinationExternalId = destinationAmObjectId.ToString("N");
+						// The fallback uses the hyphenated "D" format, the same as the asset's own
+						// fallback id above, so the two ids match.
+						destinationExternalId = destinationAmObjectId.ToString("D");
 					}
 					return new PostAssetChangesRequest.AssetRelationItem
 					{
