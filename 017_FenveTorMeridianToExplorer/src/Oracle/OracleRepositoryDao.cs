@@ -201,8 +201,8 @@ namespace FenveTor.MeridianToExplorer.Oracle
         #region Database Connection and Command Objects
 
         /// <summary>
-        /// Parameter types do not always match the column types above: Bool and Enum32uBit bind as
-        /// Byte against NUMBER columns, and DateTime binds as Date against TIMESTAMP.
+        /// Parameter types do not always match the column types above: Bool binds as Byte against
+        /// a NUMBER column, and DateTime binds as Date against TIMESTAMP.
         /// </summary>
         public static OracleDbType DataTypeToOracleDbType(DataType dataType)
         {
@@ -219,7 +219,7 @@ namespace FenveTor.MeridianToExplorer.Oracle
                 case DataType.Enum:
                     return OracleDbType.Int64;
                 case DataType.Enum32uBit:
-                    return OracleDbType.Byte;
+                    return OracleDbType.Int64;
                 case DataType.F32Bit:
                     return OracleDbType.Decimal;
                 case DataType.F64Bit:
