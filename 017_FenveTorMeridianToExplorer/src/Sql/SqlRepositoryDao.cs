@@ -126,9 +126,9 @@ namespace FenveTor.MeridianToExplorer.Sql
                     case DataType.Double:
                         return c.ColumnName + " float NULL";
                     case DataType.Decimal:
-                        // Decimal values are stored as int, so any fraction does not survive in
-                        // the temp table.
-                        return c.ColumnName + " int NULL";
+                        // Decimal values are stored as float, so any fraction survives in the
+                        // temp table.
+                        return c.ColumnName + " float NULL";
                     case DataType.Single:
                         return c.ColumnName + " float NULL";
                     case DataType.Binary:
