@@ -181,7 +181,7 @@ namespace FenveTor.MeridianToExplorer.Meridian
                 throw new ArgumentNullException(nameof(baseline));
             }
             syncItemsChangedSince = null;
-            if (this.TryResumeFromBaseline(outputFolder, data, baseline))
+            if (string.IsNullOrWhiteSpace(documentID) && this.TryResumeFromBaseline(outputFolder, data, baseline))
             {
                 noItemsProccessedBeforeStart = baseline.RunningExport?.SucceededDocumentCount ?? 0;
                 this.UpdateProgressCounters(baseline, noItemsProccessedBeforeStart, "Resuming export");
