@@ -574,12 +574,20 @@ namespace FenveTor.MeridianToExplorer.Meridian.Readers
                 .Where(p => masterId.EqualsCi(DocumentReferenceReader.GetDestinationId(p)))
                 .ToList();
 
+            var originalMasterRef = masterRefsOfCurrentMaster
+                .FirstOrDefault(p => firstProjectCopyRevisionId.EqualsCi(DocumentReferenceReader.GetSourceRevisionId(p)));
+
+            var releaseMasterRef = masterRefsOfCurrentMaster
+                .FirstOrDefault(p => DocumentReferenceReader.IsReleased(p));
+
             var projectCopy = new MasterProjectCopyRelation
             {
                 MasterId = masterId,
                 ProjectCopyId = projectCopyId,
-                MasterOriginalRevisionId = null,
-                MasterReleaseRevisionId = null,
+                MasterOriginalRevisionId = originalMasterRef == null ? null : DocumentReferenceReader.GetDestinationRevisionId(originalMasterRef),
+                MasterReleaseRevisionId = DocumentReferenceReader.IsReleased(firstReleaseMasterRel) && releaseMasterRef != null
+                    ? DocumentReferenceReader.GetDestinationRevisionId(releaseMasterRef)
+                    : null,
                 IsReleased = DocumentReferenceReader.IsReleased(firstReleaseMasterRel),
             };
 
