@@ -392,6 +392,7 @@ namespace FenveTor.MeridianToExplorer.Meridian.Readers
 			{
 				var msgText = "Error while detecting deleted items for {0}. \r\nServer time: {1} \r\nBase time: {2} \r\n\r\n{3}";
 				LogFacade.WriteWarning(string.Format(msgText, repository.Name, remoteTimestamp.ToUniversalTime().ToString("d-M-yyyy hh:mm:ss.FFF UTC"), baseline.Value.ToUniversalTime().ToString("d-M-yyyy hh:mm:ss.FFF UTC"), ex.Message), LogCategory.Readers);
+				throw;
 			};
 
 			return new List<string>();
