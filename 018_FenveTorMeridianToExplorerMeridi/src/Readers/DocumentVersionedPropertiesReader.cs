@@ -247,8 +247,8 @@ namespace FenveTor.MeridianToExplorer.Meridian.Readers
             assetTypeName = string.Empty;
 
             var documentTypeName = (string)revisionData[TabelViewColumnIndexOfDocumentTypeName + 4];
-            // A value above 1 is required, so indexes 0 and 1 are treated as not found, as is -1.
-            if (ColumnIndexOfAssetTypeProperty > 1 && documentTypeName.EqualsCi(WorkerInput.Configuration.AimsAssetDocumentTypeName))
+            // A negative index, such as -1, is treated as not found.
+            if (ColumnIndexOfAssetTypeProperty >= 0 && documentTypeName.EqualsCi(WorkerInput.Configuration.AimsAssetDocumentTypeName))
             {
                 displayName = CombinedDocumentReader.AdjustAssetDisplayName(displayName);
 
