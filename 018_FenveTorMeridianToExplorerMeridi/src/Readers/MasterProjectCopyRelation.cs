@@ -46,8 +46,8 @@ namespace FenveTor.MeridianToExplorer.Meridian.Readers
                 {
                     var oldRelation = dictionary[key];
                     // Keeps a release revision only while every duplicate so far is released; a
-                    // single unreleased duplicate clears it for good, because null then fails this
-                    // test from then on.
+                    // single unreleased duplicate clears it for good, because the merged relation
+                    // then counts as unreleased and fails this test from then on.
                     if (oldRelation.IsReleased && relation.IsReleased)
                     {
                         //don't override (assuming iteration follows the reference order and this reference is more recent)
@@ -59,6 +59,7 @@ namespace FenveTor.MeridianToExplorer.Meridian.Readers
                     else
                     {
                         oldRelation.MasterReleaseRevisionId = null;
+                        oldRelation.IsReleased = false;
                     }
 
                     // The first non-empty original revision wins; later duplicates only fill a
