@@ -51,7 +51,7 @@ namespace FenveTor.MeridianToExplorer.Meridian.Support
                 try
                 {
                     // Changing OnlyIncludeDocumentsChangedSince below alters this shared named
-                    // query object too.
+                    // query object until the query has run.
                     searchQuery = repository.Environment.GlobalSearchQueries[collectionName];
                 }
                 catch
@@ -60,6 +60,7 @@ namespace FenveTor.MeridianToExplorer.Meridian.Support
                 }
             
             searchQuery = searchQuery ?? repository.NewSearchQuery();
+            var originalChangedSince = searchQuery.OnlyIncludeDocumentsChangedSince;
             
             if (modifiedSince.HasValue)
             {
@@ -68,7 +69,14 @@ namespace FenveTor.MeridianToExplorer.Meridian.Support
 
             var readFields = new[] { "AMID", "CLSID" };
 
-            return repository.ExecuteSimpleQuery(searchQuery, readFields).TableView;
+            try
+            {
+                return repository.ExecuteSimpleQuery(searchQuery, readFields).TableView;
+            }
+            finally
+            {
+                searchQuery.OnlyIncludeDocumentsChangedSince = originalChangedSince;
+            }
         }
 
         public static BCTableView ExecuteSimpleFolderQuery(BCRepository repository, DateTime? since, IEnumerable<DColumn> columnArr)
