@@ -772,6 +772,9 @@ namespace FenveTor.Renditions.Teigha
 			catch (Exception ex)
 			{
 				var msg = ex.Message;
+				var failedParam = stateInfo as RenderParam;
+				if (failedParam != null)
+					failedParam.ErrorDescription = string.IsNullOrEmpty(msg) ? ex.GetType().Name : msg;
 			}
 
 			try
