@@ -335,11 +335,6 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("ExecuteQuery2");
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMObjectQuery GetDeletedObjects(double p1, double p2)
-        {
-            throw State.NotKept("GetDeletedObjects");
-        }
-
         public bool IsFQDNSSupported()
         {
             throw State.NotKept("IsFQDNSSupported");

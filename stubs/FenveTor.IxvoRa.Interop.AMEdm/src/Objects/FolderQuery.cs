@@ -76,7 +76,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     {
         private readonly System.Collections.IList _items;
         private readonly List<object> _rows;
-        private readonly int _columns;
+        private int _columns;
 
         private VaultFolderQueryResult(System.Collections.IList items, List<object> rows, int columns)
         {
@@ -88,6 +88,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public static object Create(System.Collections.IList items, List<object> rows, int columns)
         {
             return VaultObjectHandler.Create(new VaultFolderQueryResult(items, rows, columns), @"IAMTableViewROCollection\d*", "AMTableViewROCollection", @"IAMTableView");
+        }
+
+        /// <summary>A query (IAMObjectQuery) whose DoQuery puts these objects and rows into a table view.</summary>
+        public static FenveTor.IxvoRa.Interop.AMOm.IAMObjectQuery Query(System.Collections.IList items, List<object> rows, int columns)
+        {
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMObjectQuery)VaultObjectHandler.Create(new VaultFolderQueryResult(items, rows, columns), "IAMObjectQuery");
         }
 
         /// <summary>The project definitions of a vault that has none (the stand-in makes none).</summary>
@@ -107,6 +113,15 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         public object GetMultipleRowColumns(int startRow, int numberOfRows)
         {
             return _rows.Skip(startRow).Take(numberOfRows < 0 ? _rows.Count : numberOfRows).ToArray();
+        }
+
+        /// <summary>As a query (IAMObjectQuery) of these rows: adds its objects and rows to a table view made by Create.</summary>
+        public void DoQuery(FenveTor.IxvoRa.Interop.AMOm.IAMTableView objectTable, object propertyNames, int sortOn, bool ascending)
+        {
+            var target = (VaultFolderQueryResult)Of(objectTable);
+            foreach (object item in _items) target._items.Add(item);
+            target._rows.AddRange(_rows);
+            target._columns = _columns;
         }
     }
 }

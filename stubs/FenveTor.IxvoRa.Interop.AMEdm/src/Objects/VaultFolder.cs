@@ -202,6 +202,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             }
             Detach(child);
             _store.Remove(id);
+            lock (_store.Deleted) _store.Deleted.Add(new KeyValuePair<IAMFSObject, DateTime>(child, DateTime.Now));
         }
 
         internal List<IAMFSObject> Items()

@@ -133,6 +133,12 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             return Create(handler, string.Join(";", interfaces.Select(i => i.AssemblyQualifiedName)), interfaces);
         }
 
+        /// <summary>The handler behind an object made by Create.</summary>
+        public static VaultObjectHandler Of(object item)
+        {
+            return (VaultObjectHandler)item.GetType().GetField("_handler", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
+        }
+
         private static object Create(VaultObjectHandler handler, string key, Type[] interfaces)
         {
             Type type;

@@ -29,6 +29,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
         public VaultFolder Root { get; private set; }
 
+        /// <summary>The objects deleted from the vault (VaultFolder.DeleteFSObjectWithID), each with its deletion time.</summary>
+        public readonly List<KeyValuePair<IAMFSObject, DateTime>> Deleted = new List<KeyValuePair<IAMFSObject, DateTime>>();
+
         public static VaultStore Open(string dataStoreName, string vaultName)
         {
             string key = (dataStoreName ?? string.Empty) + "\\" + (vaultName ?? string.Empty);
