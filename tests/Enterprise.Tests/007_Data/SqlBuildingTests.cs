@@ -1,10 +1,15 @@
+using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.IO;
+using System.IO.Compression;
 using System.Reflection;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
 using FenveTor.EnterpriseService.Data.Abstract;
 using FenveTor.EnterpriseService.Data.Packages;
 using FenveTor.EnterpriseService.Data.Sql;
+using FenveTor.EnterpriseService.Data.UserPreferences;
 using Xunit;
 
 namespace Enterprise.Tests.EnterpriseServiceData
@@ -45,6 +50,19 @@ namespace Enterprise.Tests.EnterpriseServiceData
             filter.AddFilter("ProfileID", new List<int> { 3, 4 }, OperatorKind.In);
 
             Assert.Equal("WHERE 1=0 AND ProfileID IN (3,4)", Where(filter, new SqlCommand()));
+        }
+
+        /// <summary>
+        /// An upload that cannot be read fails before the stored setting is removed, so the old
+        /// setting is kept (the database is never reached).
+        /// </summary>
+        [Fact]
+        public void UnreadableUploadKeepsTheStoredSetting()
+        {
+            var dao = new SqlDaoFacade("Data Source=127.0.0.1,1;Connect Timeout=1").GetDao<DbUserPreferencesDao>();
+            var upload = new GZipStream(new MemoryStream(), CompressionMode.Decompress);
+
+            Assert.Throws<NotSupportedException>(() => dao.SaveFileAsUserSetting("Layout", new EnterpriseUser { BCID = 5 }, upload));
         }
     }
 }

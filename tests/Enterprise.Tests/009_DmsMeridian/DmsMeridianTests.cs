@@ -4,12 +4,15 @@ using System.Linq;
 
 using FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Renditions;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
 using FenveTor.EnterpriseService.Dms.Meridian.Publishing;
 using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.EnterpriseService.Dms.Meridian.Services;
+using FenveTor.EnterpriseService.Dms.Meridian.Tasks.UserManagement;
 using FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
 using FenveTor.EnterpriseService.TaskManagement.Tasks.Modularity;
@@ -187,6 +190,30 @@ namespace Enterprise.Tests.DmsMeridian
                 RegisteredVaults.Registered = null;
                 AppConfigManager.DataPath = previousDataPath;
                 try { System.IO.Directory.Delete(dataPath, true); } catch { }
+            }
+        }
+
+        // Saving group or field mappings while the cache file cannot be read (a rebuild left it
+        // half written) fails, rather than losing the edits without a word.
+        [Fact]
+        public void SavingMappings_OverAnUnreadableCache_Fails()
+        {
+            string previous = AppConfigManager.DataPath;
+            AppConfigManager.DataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ad-cache-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(AppConfigManager.DataPath, "ADDataCache"));
+                System.IO.File.WriteAllText(ADCacheBuildTask.GetADGroupsCachedFilePath(), "<ADUserGroupsCache><Mappings>");
+                System.IO.File.WriteAllText(ADCacheBuildTask.GetADUserFieldsCachedFilePath(), "<ADUserFieldsMapCache><Mappings>");
+                var service = new BCMeridianConfigurationService();
+
+                Assert.ThrowsAny<Exception>(() => service.UpdateADUserGroupCacheItem(new[] { new UserGroupMapStorageItem { BCID = 1, SourceGroup = "Engineers", TargetGroup = new List<string> { "Editors" } } }));
+                Assert.ThrowsAny<Exception>(() => service.UpdateADUserFieldCacheItem(new[] { new UserFieldMapStorageItem { BCID = 1, TargetField = "Email" } }));
+            }
+            finally
+            {
+                try { System.IO.Directory.Delete(AppConfigManager.DataPath, true); } catch { }
+                AppConfigManager.DataPath = previous;
             }
         }
 

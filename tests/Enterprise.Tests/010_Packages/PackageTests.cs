@@ -10,6 +10,8 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Packages;
 using FenveTor.EnterpriseService.Packages.Meridian;
 using FenveTor.EnterpriseService.Packages.Support;
 using FenveTor.IxvoRa.Meridian.Server;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
 using Xunit;
 using Manifest = FenveTor.EnterpriseService.Contracts.DataContracts.Packages.MetaData;
 
@@ -76,6 +78,32 @@ namespace Enterprise.Tests.Packages
             Assert.IsType<PackageContentUncFolder>(content);
             Assert.True(content.FolderOrArchiveExists("docs"));
             Assert.Equal(new[] { "A-100.txt" }, content.GetAllRelativePaths("docs"));
+        }
+
+        /// <summary>
+        /// Every filled row of an uploaded workbook is imported: past a missing row, with only its
+        /// first cell filled, and with a formula giving a number; the header has a blank column.
+        /// </summary>
+        [Fact]
+        public void UploadedWorkbookImportsEveryFilledRow()
+        {
+            var book = new XSSFWorkbook();
+            ISheet sheet = book.CreateSheet("Documents");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("Document Number");
+            sheet.GetRow(0).CreateCell(2).SetCellValue("Weight");
+            sheet.CreateRow(1).CreateCell(0).SetCellValue("A-1");
+            sheet.GetRow(1).CreateCell(2).SetCellFormula("2*3");
+            sheet.CreateRow(2).CreateCell(0).SetCellValue("B-2");
+            sheet.CreateRow(4).CreateCell(0).SetCellValue("C-3");
+            book.GetCreationHelper().CreateFormulaEvaluator().EvaluateAll();
+            var bytes = new MemoryStream();
+            book.Write(bytes);
+
+            var data = new ImportPackageData();
+            data.LoadExcelFile(bytes.ToArray(), new ImportProfile { KeyMappings = new KeyMappings { DocumentNumberField = "Document Number" } });
+
+            Assert.Equal(new[] { "A-1", "B-2", "C-3" }, data.DocumentRows.Select(r => r.ValueDocumentNumber));
+            Assert.Equal(6.0, data.DocumentRows[0].ValueCustom.First(v => v.Name == "Weight").Value);
         }
 
         /// <summary>

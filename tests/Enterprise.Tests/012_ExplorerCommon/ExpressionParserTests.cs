@@ -30,6 +30,16 @@ namespace Enterprise.Tests.ExplorerCommon
         }
 
         [Fact]
+        public void ParenthesizedGroupsJoinLeftToRight()
+        {
+            Expression parsed;
+            Assert.True(Expression.TryParse("(Name = a) AND (Size = 1) OR (Title = b)", out parsed));
+            var or = Assert.IsType<BinaryExpression>(parsed);
+            Assert.Equal(ExpressionType.Or, or.NodeType);
+            Assert.Equal(ExpressionType.And, or.Left.NodeType);
+        }
+
+        [Fact]
         public void NullOperatorComparesWithNull()
         {
             Expression parsed;

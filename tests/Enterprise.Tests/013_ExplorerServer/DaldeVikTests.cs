@@ -8,6 +8,7 @@ using FenveTor.ExplorerServer.Services;
 using FenveTor.ExplorerServer.IocContainer;
 using FenveTor.ExplorerServer.IocContainer.LifetimeManagers;
 using FenveTor.ExplorerServer.Services.Explorer;
+using FenveTor.ExplorerServer.Services.Personalization;
 using Xunit;
 
 namespace Enterprise.Tests.ExplorerServer
@@ -43,6 +44,14 @@ namespace Enterprise.Tests.ExplorerServer
         }
 
         [Fact]
+        public void ServiceContractsCanBeHosted()
+        {
+            // A host or channel loads the contract first; it refuses two operations of one name.
+            foreach (var contract in new[] { typeof(IExplorerClientService), typeof(IExplorerConfigurationService), typeof(IPreferenceService) })
+                System.ServiceModel.Description.ContractDescription.GetContract(contract);
+        }
+
+        [Fact]
         public void ServerDoesNotStartWithoutItsDatabase()
         {
             ConfigureUnreachable("Unreachable");
@@ -69,6 +78,15 @@ namespace Enterprise.Tests.ExplorerServer
             Assert.NotSame(container.Resolve<Clock>("fresh"), container.Resolve<Clock>("fresh"));
             // Unregistered classes are built on demand with their constructor arguments resolved.
             Assert.Same(container.Resolve<IClock>(), container.Resolve<Alarm>().Clock);
+        }
+
+        [Fact]
+        public void UnregisteredClassFollowsTheDefaultLifetime()
+        {
+            var container = new IocContainer();
+            container.UsesDefaultLifetimeManagerOf(new ContainerLifetime());
+
+            Assert.Same(container.Resolve<Clock>(), container.Resolve<Clock>());
         }
 
         [Fact]

@@ -36,11 +36,13 @@ namespace Enterprise.Tests.ExplorerServer
 
             var names = SqlUpgradeDatabaseCommandNames();
             Assert.Equal(98, names.Count);
+            // Entries that share a name each keep their own file.
+            Assert.Equal(names.Count, Directory.GetFiles(folder).Length);
             foreach (var name in names.Distinct())
             {
-                Assert.True(File.Exists(Path.Combine(folder, "CreateExplorerDb_" + name + ".sql")), name);
+                Assert.NotEmpty(Directory.GetFiles(folder, "CreateExplorerDb_*_" + name + ".sql"));
             }
-            Assert.Contains("CREATE TABLE", File.ReadAllText(Path.Combine(folder, "CreateExplorerDb_CreateDocumentTables.sql")));
+            Assert.Contains("CREATE TABLE", File.ReadAllText(Path.Combine(folder, "CreateExplorerDb_0_1_CreateDocumentTables.sql")));
             AssertCreatesImportJob(Directory.GetFiles(folder).SelectMany(f => Regex.Split(File.ReadAllText(f), @"^GO\s*$", RegexOptions.Multiline)), "CREATE TABLE [ImportJob]");
             Directory.Delete(folder, true);
         }

@@ -42,5 +42,34 @@ namespace Enterprise.Tests.ExplorerServer
             Assert.True(FenveTor.ExplorerServer.Data.Common.DbUtil.IsSystemPropertyName("DOCUMENTGLOBALID"));
             Assert.False(FenveTor.ExplorerServer.Data.Common.DbUtil.IsSystemPropertyName("Discipline"));
         }
+
+        [Fact]
+        public void DateEqualityBecomesOneDayRange()
+        {
+            var util = new SqlUtil(new SqlDaoFactory(FenveTor.Logging.BCEvents.Log));
+            var definitions = Definitions();
+            definitions.Add(new DbPropertyDefinition { Name = "Issued", ID = "8", DataType = DataType.DateTime, PropertyType = PropertyType.Custom, ColumnName = "DocumentRevision.Issued", PropertyItemType = BusinessObjectCategory.Document });
+            var day = new System.DateTime(2020, 5, 4, 0, 0, 0, System.DateTimeKind.Utc);
+
+            foreach (var filter in new[] { Expression.Equal(Expression.Parameter("Issued"), Expression.Constant(day)), Expression.NotEqual(Expression.Parameter("Issued"), Expression.Constant(day)) })
+            {
+                var parameters = util.CreateDbParameters();
+                string where = util.CreateWhereCommand(definitions, filter, parameters);
+
+                Assert.Contains("DocumentRevision.Issued", where);
+                Assert.Equal(2, parameters.Count);
+                Assert.Equal(day, parameters[0].Value);
+                Assert.Equal(day.AddDays(1), parameters[1].Value);
+            }
+        }
+
+        [Fact]
+        public void AkzSearchSplitsNumberAtUserStars()
+        {
+            var util = new FenveTor.ExplorerServer.Data.Oracle.Common.OracleUtil(new FenveTor.ExplorerServer.Data.Oracle.Core.OracleDaoFactory(FenveTor.Logging.BCEvents.Log));
+
+            Assert.Equal("1234 or 12 34", util.FormatFullTextSearchKey("akz:12*34"));
+            Assert.Equal("ab%", util.FormatFullTextSearchKey("ab*"));
+        }
     }
 }

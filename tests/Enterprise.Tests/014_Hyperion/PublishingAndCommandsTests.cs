@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Security.Principal;
+using System.Threading;
 using System.Web;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Scheduler;
 using FenveTor.Explorer.Common.BusinessObjects.Layouts;
 using FenveTor.Hyperion;
 using FenveTor.Hyperion.Business;
@@ -52,6 +56,29 @@ namespace Enterprise.Tests.Hyperion
             var result = Api.Method.Invoker.InvokeWebApi("LOAD_JOB_PENDING_ITEMS").Result;
 
             Assert.Equal("{\"success\":false,\"data\":[],\"totalCount\":0}", JsonConvert.SerializeObject(result));
+        }
+
+        [Fact]
+        public void Trigger_loaded_on_a_german_server_is_saved_back_with_its_times()
+        {
+            // LOAD_SCHEDULED_TASKS formats the trigger for the schedule dialog; CHANGE_TRIGGER
+            // reads the unchanged strings back, with the dates at midnight.
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var once = new OnceTrigger { StartDate = new DateTime(2026, 3, 2, 14, 30, 0), AllowEndBoundary = true, EndBoundary = new DateTime(2026, 3, 9, 18, 5, 0) };
+                typeof(ScheduleApi).GetMethod("ProcessDatesForUI", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new ScheduleApi(), new object[] { once });
+                once.StartDate = once.StartDate.Date;
+
+                Assert.True(ScheduleApi.ProcessUIDates(new TriggerDto { Type = TriggerType.Once, Once = once }));
+                Assert.Equal(new DateTime(2026, 3, 2, 14, 30, 0), once.StartDate);
+                Assert.Equal(new DateTime(2026, 3, 9, 18, 5, 0), once.EndBoundary);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -64,5 +64,36 @@ namespace Enterprise.Tests.Meridian
             Assert.NotNull(Utils.QueryInterface<AMEdm.IAMDocumentRepository>(repository));
             tracer.DisposeObjects();
         }
+
+        /// <summary>
+        /// The task server runs one task instance over several objects: Initialize, Execute and
+        /// Clear for each, through the task interface.
+        /// </summary>
+        [Fact]
+        public void TaskRunsForEachObjectAfterClear()
+        {
+            var task = new ObjectsTask();
+            var server = typeof(BCTaskObject).GetInterface("_IAMTask");
+            foreach (var id in new[] { "A", "B" })
+            {
+                server.GetMethod("Initialize").Invoke(task, new object[] { new AMEdm.AMDocumentRepositoryClass(), id });
+                var error = new object[] { null };
+                Assert.True((bool)server.GetMethod("Execute").Invoke(task, error), (string)error[0]);
+                server.GetMethod("Clear").Invoke(task, null);
+            }
+            Assert.Equal("AB", task.Done);
+        }
+
+        private sealed class ObjectsTask : BCTaskObject
+        {
+            public string Done = "";
+
+            protected override void OnExecute(string currentObjectID, System.Collections.Generic.IDictionary<string, object> arguments, out System.DateTime? runAgain)
+            {
+                Assert.NotNull(Repository);
+                Done += currentObjectID;
+                runAgain = null;
+            }
+        }
     }
 }

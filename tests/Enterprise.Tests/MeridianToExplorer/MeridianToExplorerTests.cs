@@ -160,6 +160,29 @@ namespace Enterprise.Tests.MeridianToExplorer
             Assert.Equal(new[] { "F1", "F3" }, rest.Select(p => p.ItemId));
         }
 
+        /// <summary>A single-document export takes only the document asked for, not the saved interrupted full export.</summary>
+        [Fact]
+        public void SingleDocumentExportDoesNotResumeSavedFullExport()
+        {
+            string documentId;
+            using (var repository = new FenveTor.IxvoRa.Meridian.Server.BCRepository("Meridian", "127.0.0.1"))
+            {
+                documentId = repository.Root.NewFolder("Single " + Guid.NewGuid().ToString("N")).NewDocument(null).ID;
+                repository.Commit();
+            }
+            var data = new ExplorerSyncData { ExportStartTime = DateTime.UtcNow.Ticks };
+            data.Settings.PublishJobName = "Job";
+            data.Source.MeridianVault = new MeridianSpecification { DataStore = "Meridian", Server = "127.0.0.1" };
+            var baseline = new ExplorerSyncBaseline { JobName = "Job", DatastoreName = "Meridian",
+                RunningExport = new RunningExport { ExportStartTime = 1000, FileNumber = 1, TotalNumberOfFiles = 2, PendingDocuments = new List<string> { "P1" } } };
+            Directory.CreateDirectory(_folder);
+            File.WriteAllText(FileHelper.GetFilePathOfDataFile(_folder, 1000, baseline, 0), "x");
+
+            typeof(MeridianExporter).GetMethod("LoadPendingDocuments", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(new MeridianExporter(_settings, null, null, null, null), new object[] { _folder, data, baseline, 100, 0, null, documentId });
+            Assert.Equal(new[] { documentId }, baseline.RunningExport.PendingDocuments);
+        }
+
         [Fact]
         public void DeleteBaselineKeepsBackup()
         {
@@ -168,6 +191,19 @@ namespace Enterprise.Tests.MeridianToExplorer
             var folder = MeridianExporter.GetOutputFolder(_settings, "Repo");
             Assert.Null(ExplorerSyncBaseline.ReadFromFile(folder, "Job", _vault, "Repo"));
             Assert.Single(Directory.GetFiles(folder, "*.blback"));
+        }
+    }
+
+    public class ProjectCopyRelationTests
+    {
+        /// <summary>Once one duplicate of a relation is unreleased, the merged relation stays unreleased with no release revision.</summary>
+        [Fact]
+        public void UnreleasedDuplicateLeavesMergedRelationUnreleased()
+        {
+            Func<bool, FenveTor.MeridianToExplorer.Meridian.Readers.MasterProjectCopyRelation> relation = released => new FenveTor.MeridianToExplorer.Meridian.Readers.MasterProjectCopyRelation
+                { MasterId = "M", ProjectCopyId = "P", IsReleased = released, MasterReleaseRevisionId = released ? "R" : null };
+            var merged = Assert.Single(FenveTor.MeridianToExplorer.Meridian.Readers.MasterProjectCopyRelation.MergeDuplicateRelations(new[] { relation(true), relation(false), relation(true) }));
+            Assert.Equal(new object[] { "P", "M", null, null, false }, merged.Values);
         }
     }
 
@@ -206,6 +242,19 @@ namespace Enterprise.Tests.MeridianToExplorer
             Assert.Equal("Area 10", child.GetStringValue(table.GetSourcePropertyIndex("CommonPropertySet._DISPLAYNAME")));
             Assert.Equal(parentId, child.GetStringValue(table.GetSourcePropertyIndex("*XC4800880716f11d1b47b000000000000%")));
             Assert.Contains(table.DataRecords, r => r.GetStringValue(table.GetSourcePropertyIndex("CLSID")) == "ROOT");
+
+            // An incremental run lists a document deleted in the vault after its baseline as obsolete, not the folder kept.
+            using (var repository = new FenveTor.IxvoRa.Meridian.Server.BCRepository("Meridian", "127.0.0.1"))
+            {
+                var parent = (FenveTor.IxvoRa.Meridian.Server.BCFolder)repository.GetFSObject(parentId);
+                string documentId = parent.NewDocument(null).ID;
+                DateTime baseline = repository.ServerTime;
+                parent.DeleteFSObjectWithID(documentId);
+                System.Threading.Thread.Sleep(200);
+                var obsolete = FenveTor.MeridianToExplorer.Meridian.Readers.DocumentReader.GetObsoleteFSObjects(baseline, repository, 1).ToList();
+                Assert.Contains(documentId, obsolete);
+                Assert.DoesNotContain(childId, obsolete);
+            }
         }
     }
 }
