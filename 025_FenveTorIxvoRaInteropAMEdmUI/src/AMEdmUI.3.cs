@@ -174,6 +174,47 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI {
 			[param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
 			set;
 		}
+
+		/// <summary>
+		/// The IAMReportUI2 slots of the members it redeclares from IAMReportUI; each reaches the
+		/// same COM object as its IAMReportUI counterpart above.
+		/// </summary>
+		extern object FenveTor.IxvoRa.Interop.AMEdmUI.IAMReportUI2.ScriptHost {
+			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+			[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
+			get;
+			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+			[param: System.Runtime.InteropServices.In()]
+			[param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
+			set;
+		}
+		
+		extern int FenveTor.IxvoRa.Interop.AMEdmUI.IAMReportUI2.DocumentCount {
+			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+			[param: System.Runtime.InteropServices.In()]
+			set;
+		}
+		
+		extern string FenveTor.IxvoRa.Interop.AMEdmUI.IAMReportUI2.FileName {
+			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+			[param: System.Runtime.InteropServices.In()]
+			[param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+			set;
+		}
+		
+		extern object FenveTor.IxvoRa.Interop.AMEdmUI.IAMReportUI2.ReportRecord {
+			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+			[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
+			get;
+		}
+		
+		extern string FenveTor.IxvoRa.Interop.AMEdmUI.IAMReportUI2.Format
+		{
+			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+			[param: System.Runtime.InteropServices.In()]
+			[param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+			set;
+		}
 	}
 }
 

@@ -232,20 +232,40 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
 	}
 
 	/// <summary>
-	/// Init is redeclared with the same DispId so both interfaces map it to the same dispatch
-	/// member. The added members follow after it.
+	/// The base members are redeclared in order with the same DispIds so both interfaces map them
+	/// to the same dispatch members. The added members follow after the redeclared base members.
 	/// </summary>
 	[ComImport]
 	[Guid("2A2B9913-8007-4482-96D1-FCC5CCF7777F")]
 	[TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
 	public interface IAMReportUI2 : IAMReportUI
 	{
+	    [DispId(1610743808)]
+		new object ScriptHost
+		{
+			[DispId(1610743808), MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.IDispatch)]
+			get;
+			[DispId(1610743808), MethodImpl(MethodImplOptions.InternalCall)][param: In, MarshalAs(UnmanagedType.IDispatch)]
+			set;
+		}
 
 		[SuppressMessage("Microsoft.Naming", "CA1720:AvoidTypeNamesInParameters", MessageId="2#")]
 		[SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId="1#")]
 		[SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId="2#")]
 		[DispId(1)]
 		new void Init([In, MarshalAs(UnmanagedType.IDispatch)] object lpReport, [In, MarshalAs(UnmanagedType.IDispatch)] object lpRepository, [In, MarshalAs(UnmanagedType.IDispatch)] object lpAMServices);
+
+	    [DispId(2)]
+		new int DocumentCount {[DispId(2), MethodImpl(MethodImplOptions.InternalCall)][param: In] set; }
+
+	    [DispId(3)]
+		new string FileName {[DispId(3), MethodImpl(MethodImplOptions.InternalCall)][param: MarshalAs(UnmanagedType.BStr), In] set; }
+
+	    [DispId(4)]
+		new object ReportRecord {[DispId(4), MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.IDispatch)] get; }
+
+	    [DispId(5)]
+		new string Format {[DispId(5), MethodImpl(MethodImplOptions.InternalCall)][param: MarshalAs(UnmanagedType.BStr), In] set; }
 
 	    /// <summary>
 	    /// CloneID is out-only. The implementation must set it alongside the returned object.
