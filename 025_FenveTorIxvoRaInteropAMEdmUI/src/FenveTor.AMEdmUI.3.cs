@@ -194,6 +194,16 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		string AutoRename([In] int hWnd);
 
+		[DispId(1610809344)]
+		int Parent
+		{
+			[DispId(1610809344)]
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[param: In]
+			[param: Optional]
+			set;
+		}
+
 		/// <summary>
 		/// Both arguments and the result travel as IDispatch, so type mismatches show up only at
 		/// run time.
@@ -214,7 +224,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
 	}
 
 	/// <summary>
-	/// Third version: adds Parent and the stream file calls while keeping the DispIds of the second
+	/// Third version: adds the stream file calls while keeping the DispIds of the second
 	/// version for the members it shares.
 	/// </summary>
 	[ComImport]

@@ -230,6 +230,13 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI {
         [return: MarshalAs(UnmanagedType.BStr)]
         extern string IAMDocumentUI2.AutoRename([In()] int hWnd);
 
+        extern int IAMDocumentUI2.Parent {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+            [param: In()]
+            [param: Optional()]
+            set;
+        }
+
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
         public extern virtual object NewDocRef([In()] [MarshalAs(UnmanagedType.IDispatch)] object pDistDoc, [In()] [MarshalAs(UnmanagedType.IDispatch)] object pRefType);
