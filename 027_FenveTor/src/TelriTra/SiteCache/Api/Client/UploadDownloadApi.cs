@@ -86,7 +86,7 @@ namespace TelriTra.SiteCache.Api.Client
         [ComVisible(true)]
         public void PostSourceContent(object data, string repositoryName, string revisionId, string rqid)
         {
-            this.HttpPost<object>($"{repositoryName}/{revisionId}?rqid={rqid}", null);
+            this.HttpPost<object>($"{repositoryName}/{revisionId}?rqid={rqid}", data);
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace TelriTra.SiteCache.Api.Client
         [ComVisible(true)]
         public void PostHybridPartContent(object data, string repositoryName, string revisionId,string partname, string rqid)
         {
-            this.HttpPost<object>($"{repositoryName}/{revisionId}/parts/{partname}?rqid={rqid}", null);
+            this.HttpPost<object>($"{repositoryName}/{revisionId}/parts/{partname}?rqid={rqid}", data);
         }
     }
 }
