@@ -178,7 +178,7 @@ namespace FenveTor.IxvoRa.Interop.AMViewX2Ex
     // point is released.
     internal sealed partial class _IAMViewXEvents_EventProvider
     {
-        public void Finalize()
+        private void DisconnectAllSinks()
         {
             lock (this)
             {

@@ -2456,8 +2456,8 @@ internal sealed partial class _IAMViewXEvents_EventProvider : _IAMViewXEvents_Ev
 	#region IDispose
 	public void Dispose()
 	{
-		// Runs the finalization cleanup directly on dispose.
-		this.Finalize();
+		// Unadvises every sink and releases the connection point on dispose.
+		this.DisconnectAllSinks();
 
 		// Suppressing finalization after the cleanup keeps the collector from running it a second
 		// time.
