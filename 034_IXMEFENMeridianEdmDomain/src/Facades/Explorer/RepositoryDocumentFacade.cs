@@ -313,8 +313,8 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                 return new DocumentPermissions();
             }
 
-            // The View flag comes from the UpdateMetadata permission.
-            bool hasPermissionToViewMetadata = _explorerClient.CheckPermission(repositoryName, BusinessObjectCategory.Document, ItemPermission.UpdateMetadata, null, document.RevisionID);
+            // The View flag comes from the ViewDocument (read metadata) permission.
+            bool hasPermissionToViewMetadata = _explorerClient.CheckPermission(repositoryName, BusinessObjectCategory.Document, ItemPermission.ViewDocument, null, document.RevisionID);
             bool hasViewContentPermission = _explorerClient.CheckPermission(repositoryName, BusinessObjectCategory.Document, ItemPermission.ReadContent, null, document.RevisionID);
             bool hasViewRenditionPermission = _explorerClient.CheckPermission(repositoryName, BusinessObjectCategory.Document, ItemPermission.ReadRendition, null, document.RevisionID);
             bool hasViewContentRelationshipPermission = _explorerClient.CheckPermission(repositoryName, BusinessObjectCategory.Document, ItemPermission.ReadContentRelationship, null, document.RevisionID);
