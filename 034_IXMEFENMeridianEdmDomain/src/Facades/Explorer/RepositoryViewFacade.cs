@@ -224,7 +224,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
             int offset, int limit, string sort, string[] fields = null)
         {
             var repoItemsResponse = GetItems(BusinessObjectCategory.Document, viewId, savedSearch, null, offset, limit,
-                sort, null);
+                sort, null, fields);
             return repoItemsResponse;
         }
 
@@ -703,6 +703,8 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
 
             var explorerConfigurationService = _services.GetExplorerService<IExplorerConfigurationService>();
 
+            var fieldDefinitions = new List<PropertyDefinition>();
+
             var allPropertyDefs = mode == BusinessObjectCategory.Document ?
                 explorerConfigurationService.GetAllDocumentPropertyDefinitions(viewDef.View.RepositoryName) :
                 explorerConfigurationService.GetAllObjectTagPropertyDefinitions(viewDef.View.RepositoryName);
@@ -710,14 +712,14 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
             // adding fields
             if (fields != null)
             {
-                // Requested extra fields are appended to the view definition's own list. Unknown
+                // Requested extra fields are collected and later appended to the requested columns. Unknown
                 // names are skipped, and the caller's spelling is kept as the property name.
                 fields.ToList().ForEach((p) =>
                 {
                     var field = allPropertyDefs?.SingleOrDefault(d => string.Equals(d.Name, p, StringComparison.OrdinalIgnoreCase));
                     if (field != null)
                     {
-                        viewDef.PropertyDefinitions.Add(new PropertyDefinition
+                        fieldDefinitions.Add(new PropertyDefinition
                         {
                             Name = p,
                             DataType = field.DataType,
@@ -734,6 +736,15 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                 .Select(prop => allPropertyDefs?.FirstOrDefault(x => x.Name == prop.PropertyName))
                 .Where((propertyDef) => propertyDef != null)
                 .ToList();
+
+            fieldDefinitions.ForEach(f =>
+            {
+                if (propertyDefinitions != null &&
+                    !propertyDefinitions.Any(d => string.Equals(d.Name, f.Name, StringComparison.OrdinalIgnoreCase)))
+                {
+                    propertyDefinitions.Add(f);
+                }
+            });
 
             // This throws if the view has no search schema, because propertyDefinitions is then
             // null.
