@@ -38,8 +38,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Meridian
 
             var tagName = GenerateAssetName(asset.TagNumber);
             // An empty description falls back to the tag number, and an empty status falls back to
-            // "Yes". The same defaults do not apply on the update path, which compares the raw
-            // incoming values.
+            // "Yes". The same defaults apply on the update path before the values are compared.
             var description = string.IsNullOrEmpty(asset.TagDescription) ? asset.TagNumber : asset.TagDescription;
             var status = string.IsNullOrEmpty(asset.TagStatus) ? "Yes" : asset.TagStatus;
             var properties = new Dictionary<string, object>
@@ -149,14 +148,16 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Meridian
                 properties.Add(PropertyTypePsObject + "." + AssetProperties.TagType, newAsset.TagType);
             }
 
-            if (!existingAsset.TagStatus.Equals(newAsset.TagStatus))
+            var newStatus = string.IsNullOrEmpty(newAsset.TagStatus) ? "Yes" : newAsset.TagStatus;
+            if (!existingAsset.TagStatus.Equals(newStatus))
             {
-                properties.Add(PropertyTypePsObject + "." + AssetProperties.TagStatus, newAsset.TagStatus);
+                properties.Add(PropertyTypePsObject + "." + AssetProperties.TagStatus, newStatus);
             }
 
-            if (!existingAsset.TagDescription.Equals(newAsset.TagDescription))
+            var newDescription = string.IsNullOrEmpty(newAsset.TagDescription) ? newAsset.TagNumber : newAsset.TagDescription;
+            if (!existingAsset.TagDescription.Equals(newDescription))
             {
-                properties.Add(PropertyTypePsObject + "." + AssetProperties.TagDescription, newAsset.TagDescription);
+                properties.Add(PropertyTypePsObject + "." + AssetProperties.TagDescription, newDescription);
             }
 
             if (!existingAsset.FunctionalLocation.Equals(newAsset.FunctionalLocation))
