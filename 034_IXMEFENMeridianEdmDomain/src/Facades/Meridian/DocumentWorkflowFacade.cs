@@ -192,6 +192,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Meridian
                          $"DocumentId: {identity.Id}, TargetState: {targetState}, " +
                          $"Comment: {comment}, ToDoPerson: {todoPerson}");
 
+                uiItems.SetOptions(ItemOptionFlags.NoDoubleClick | ItemOptionFlags.NoUI | ItemOptionFlags.NoPrompts);
                 uiItems.ChangeWFState(null, null, targetState, comment, todoPerson);
             }
         }
@@ -225,6 +226,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Meridian
 
                 // The whole list of to-do persons is passed; validation has already checked each
                 // name against the offered ones.
+                uiItems.SetOptions(ItemOptionFlags.NoDoubleClick | ItemOptionFlags.NoUI | ItemOptionFlags.NoPrompts);
                 uiItems.ExecuteCWFTransition(null, transitionId, workflowTransition.WorkflowDef.ID, comment, toDoPersons);
             }
         }
