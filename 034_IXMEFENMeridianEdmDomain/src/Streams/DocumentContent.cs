@@ -143,9 +143,9 @@ namespace IXMEFEN.MeridianEdm.Domain.Streams
             if (stream == null)
                 return false;
 
-            // The read-count out parameter is a 4-byte native int written by the COM stream, so
-            // unmanaged memory of that size is allocated for it.
-            int byteLength = Marshal.SizeOf(typeof(Int32));
+            // The read-count out parameter is a 4-byte native int written by the COM stream, and the
+            // same memory also receives the 8-byte seek position, so 8 bytes are allocated for it.
+            int byteLength = Marshal.SizeOf(typeof(Int64));
             IntPtr readByteCountPtr = IntPtr.Zero;
             long length;
             bool readToEnd = false;
@@ -254,7 +254,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Streams
             IntPtr ptr2 = IntPtr.Zero;
             try
             {
-                ptr2 = Marshal.AllocCoTaskMem(byteLength);
+                ptr2 = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(Int64)));
                 stream.Seek(0, StreamConstants.STREAM_SEEK_SET, ptr2);
                 // Truncates first so that new data shorter than the old content leaves no trailing
                 // bytes behind.
