@@ -198,12 +198,15 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts
         }
 
         /// <summary>
-        /// The hash is built from the full encoding, so two specs that are Equal but differ in
-        /// case, machine spelling or other fields can hash differently.
+        /// The hash is built from the category and the case-insensitive name part that Equals
+        /// compares, so specs that are Equal hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return Encode(this).GetHashCode();
+            string strName = Name ?? string.Empty;
+            string[] arrName = strName.Split('@');
+            string strKey = arrName.Length == 2 ? arrName[0] : strName;
+            return Category.GetHashCode() ^ StringComparer.OrdinalIgnoreCase.GetHashCode(strKey);
         }
     }
 }
