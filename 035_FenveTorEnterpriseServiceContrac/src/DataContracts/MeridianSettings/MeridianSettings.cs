@@ -282,7 +282,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings
 
         // ReSharper disable once MemberCanBePrivate.Global
         // ReSharper disable once FieldCanBeMadeReadOnly.Local
-        private readonly string SETTINGS_CATEGORY = "VAULT_EXTENDED_CONFIG";
+        private const string SETTINGS_CATEGORY = "VAULT_EXTENDED_CONFIG";
 
         /// <summary>
         /// Selects which configuration category the base class reads and writes for this type.
@@ -314,7 +314,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings
     {
         // ReSharper disable once MemberCanBePrivate.Global
         // ReSharper disable once FieldCanBeMadeReadOnly.Local
-        private readonly string SETTINGS_CATEGORY = "IXMEFEN_EXTENDED_CONFIG";
+        private const string SETTINGS_CATEGORY = "IXMEFEN_EXTENDED_CONFIG";
 
         [DataMember]
         public string ExplorerRepositoryName { get; set; }
