@@ -34,6 +34,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages.MetaData
             // org must not be null.
             Properties = new List<PropertyValue>();
             Files = new List<File>();
+            ChildReferences = new List<FileReference>();
             DocumentName = org.DocumentName;
             DocumentNumber = org.DocumentNumber;
             Files.AddRange(org.Files);
@@ -42,6 +43,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages.MetaData
             TypeName = org.TypeName;
             TypeDisplayName = org.TypeDisplayName;
             GlobalID = org.GlobalID;
+            WorkflowState = org.WorkflowState;
             IsChangedByPortal = org.IsChangedByPortal;
             IssueReason = org.IssueReason;
         }
