@@ -69,7 +69,8 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages.MetaData
 
             foreach (var pi in allProperties)
             {
-                if (pi != null)
+                // Name is left out, matching operator ==.
+                if (pi != null && pi.Name != "Name")
                 {
                     var value = pi.GetValue(this, null);
 
@@ -78,7 +79,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages.MetaData
                     if (value != null)
                     {
                         // prime number multiplier
-                        hash = 29 * hash ^ value.GetHashCode();
+                        hash = 29 * hash ^ (value is string
+                            ? StringComparer.OrdinalIgnoreCase.GetHashCode((string) value)
+                            : value.GetHashCode());
                     }
                 }
             }
