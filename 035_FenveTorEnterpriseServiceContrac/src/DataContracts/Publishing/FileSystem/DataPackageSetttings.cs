@@ -63,9 +63,9 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing.FileSyst
         {
             this.IsDataPackage = false;
             this.DataPackageType = DataPackageTypes.Default;
-            // Default destination starts with a backslash followed by the name returned for the
+            // Default destination starts with two backslashes followed by the name returned for the
             // local machine.
-            this.DestinationUriString = string.Format("\\{0}", MachineName.GetLocalMachineName(true));
+            this.DestinationUriString = string.Format("\\\\{0}", MachineName.GetLocalMachineName(true));
             this.UserName = "";
             this.Password = "";
         }
