@@ -156,6 +156,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Publishing
 			{
 				// contains a switch
 				int qp = strOption.Length; //Length of "_SWITCH_"
+				strOption = publishOptions.Substring(p, qp);
 				// A '<' just after the switch means a value follows, and the whole
 				// "_Name_<value>_" span is removed.
 				if (publishOptions.Length > p + qp && publishOptions[p + qp] == '<')
