@@ -14,7 +14,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Renditions.Aspose
     {
         public AsposeSettings()
         {
-            OnDeserializing();
+            OnDeserializing(new StreamingContext());
         }
 
         [DataMemberAttribute]
