@@ -8,6 +8,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.TagSynchronization
     /// Holds the source database query, the field-to-property names and the repository target for
     /// tag synchronization.
     /// </summary>
+    [Serializable]
     [DataContract(Namespace = ServiceConstants.WS_NAMESPACE)]
     public class TagSynchronizationConfiguration
     {
