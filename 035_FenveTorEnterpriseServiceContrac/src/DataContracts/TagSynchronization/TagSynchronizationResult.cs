@@ -4,6 +4,7 @@ using System.ServiceModel;
 
 namespace FenveTor.EnterpriseService.Contracts.DataContracts.TagSynchronization
 {
+    [Serializable]
     [DataContract(Namespace = ServiceConstants.WS_NAMESPACE)]
     public class TagSynchronizationResult
     {
