@@ -44,7 +44,10 @@ namespace FenveTor.EnterpriseService.Contracts.Discovery
                 dualBinding.ReaderQuotas.MaxNameTableCharCount = 16384;
                 dualBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
                 dualBinding.SendTimeout = TimeSpan.FromMinutes(20);
-                dualBinding.Security.Mode = WSDualHttpSecurityMode.None;
+                if (disableSecurity)
+                {
+                    dualBinding.Security.Mode = WSDualHttpSecurityMode.None;
+                }
                 return dualBinding;
             }
             else
