@@ -34,9 +34,8 @@ namespace FenveTor.EnterpriseService.Contracts.Discovery
             if (communicationObject != null)
             {
                 communicationObject.OperationTimeout = TimeSpan.FromMinutes(5);
+                this.OCScope = new OperationContextScope(communicationObject);
             }
-
-            this.OCScope = new OperationContextScope((IContextChannel)serviceClient);
         }
 
         public object Client { get; private set; }
