@@ -332,6 +332,7 @@ namespace FenveTor.EnterpriseService.Contracts.Dms
         /// <param name="source">An instance of the Meridian Dms Specification.</param>
         /// <param name="emptyFolderGlobalIds">A list of global Ids that did not have a matching file system object and hence are not created.</param>
         /// <returns>A list of global Ids that have ever been successfully published to Explorer.</returns>
+        [OperationContract]
         List<string> ReturnExistingFsObjectIDs(MeridianSpecification source, List<string> emptyFolderGlobalIds);
         #endregion GUI
 
