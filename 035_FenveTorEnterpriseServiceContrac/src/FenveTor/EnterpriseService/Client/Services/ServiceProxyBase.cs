@@ -81,7 +81,7 @@ namespace FenveTor.EnterpriseService.Client.Services
         internal ServiceHelper ServiceHelper
         {
             // A new ServiceHelper is built on every read of this property.
-            get { return new ServiceHelper(_serverAddress, null, null); }
+            get { return new ServiceHelper(_serverAddress, _userName, _password); }
         }
 
         /// <summary>
