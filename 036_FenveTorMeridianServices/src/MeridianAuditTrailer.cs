@@ -418,7 +418,7 @@ namespace FenveTor.MeridianServices
 
     public void Init(string ConnectionString, string Table, string Vault, string LoginName, ref object Context, ref object UserFullName)
     {
-      var connStr = new BcesConnectionString(ConnectionString); 
+      var connStr = new BcesConnectionString(String.IsNullOrEmpty(ConnectionString) ? m_ConnectionString : ConnectionString); 
       _sh.Init(connStr);
 
       object prop;
@@ -521,7 +521,7 @@ namespace FenveTor.MeridianServices
         ObjectName = ArgumentToString(record.m_ObjectName),
         ObjectPath = ArgumentToString(record.m_ObjectPath),
         ObjectRevision = ArgumentToString(record.m_ObjectRevision),
-        ActionDate = DateTime.Now,
+        ActionDate = ((DateTime)record.m_ActionDate).ToLocalTime(),
         RepositoryName = m_Vault,
         Context = ArgumentToString(m_Context),
         UserName = userName,
