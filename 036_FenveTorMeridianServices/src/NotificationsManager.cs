@@ -351,9 +351,10 @@ namespace FenveTor.MeridianServices
                     }
                 }
 
-                Subject = prof.Subject;
-                Message = prof.Message;
-                sb.Replace("<%currentvault%>", rep.DisplayName);
+                Subject = prof.Subject ?? "";
+                Message = prof.Message ?? "";
+                Subject = Subject.Replace("<%currentvault%>", rep.DisplayName);
+                Message = Message.Replace("<%currentvault%>", rep.DisplayName);
                 string wl = m_LoginName;
                 var u = userDB.GetUser(userDB.GetWorkList(wl));
                 string dn = u.DisplayName;
@@ -361,10 +362,13 @@ namespace FenveTor.MeridianServices
                 {
                     dn = u.WorkList;
                 }
-                sb.Replace("<%currentuser%>", dn);
+                Subject = Subject.Replace("<%currentuser%>", dn);
+                Message = Message.Replace("<%currentuser%>", dn);
                 if (GroupID is string && (BehaviorFlags & 0x00F0) == 0x0010)
                 {
-                    sb.Replace("<%currentproject%>", rep.GetFSObject((string)GroupID).Path);
+                    string projectPath = rep.GetFSObject((string)GroupID).Path;
+                    Subject = Subject.Replace("<%currentproject%>", projectPath);
+                    Message = Message.Replace("<%currentproject%>", projectPath);
                 }
             }
 
