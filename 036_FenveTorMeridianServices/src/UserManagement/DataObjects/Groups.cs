@@ -17,8 +17,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
     {
         private List<EnterpriseUserGroup> _items = new List<EnterpriseUserGroup>();
         /// <summary>
-        /// rows holds four values per group, while Fields lists only three names; DisplayName in
-        /// row 2 has no entry there.
+        /// rows holds four values per group, one for each of the four names in Fields.
         /// </summary>
         private const int MeridianUsersTableColumnsCount = 4;
         private string _filter = string.Empty;
@@ -84,7 +83,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
 
         public object Fields
         {
-            get { return new object[] { "ID", "Name", "Description" }; }
+            get { return new object[] { "ID", "Name", "DisplayName", "Description" }; }
         }
 
         public string Filter
