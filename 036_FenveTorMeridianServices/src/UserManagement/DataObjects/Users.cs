@@ -96,7 +96,7 @@ namespace FenveTor.MeridianServices.UserManagement.DataObjects
         {
             get
             {
-                return new object[] { "ID", "Name", "Description" };
+                return new object[] { "ID", "Name", "DisplayName", "Initials", "Title", "Description", "OrganizationUnit", "ManagerID", "Active", "External", "ExternalKey", "Address", "CreationDate", "CreatedByUserID", "ModificationDate", "ModifiedByUserID", "Locked" };
             }
         }
 
