@@ -220,11 +220,11 @@ namespace FenveTor.EnterpriseService.Common.Supports
                     break;
 
                 case DataType.Long:
-                    dummyPropertyValue = 0;
+                    dummyPropertyValue = 0L;
                     break;
 
                 case DataType.LongText:
-                    dummyPropertyValue = new byte[] { };
+                    dummyPropertyValue = string.Empty;
                     break;
 
                 case DataType.String:
