@@ -20,6 +20,7 @@ namespace IXMEFEN.MeridianEdm.Web.Api.Controllers
         [HttpGet, Route]
         public IHttpActionResult GetAsset(string assetId, [FromUri] GetItemByIdRequest request)
         {
+            request = request ?? new GetItemByIdRequest();
             var response = _facade.GetAssetById(assetId, request.ViewId);
             return Ok(response);
         }
