@@ -30,6 +30,7 @@ namespace IXMEFEN.MeridianEdm.Web.Api.Controllers
         public IHttpActionResult GetDocument(string documentId, [FromUri] GetItemByIdRequest request)
         {
             var docFacade = _facadeFactory.GetDocumentFacade(documentId);
+            request = request ?? new GetItemByIdRequest();
             var response = docFacade.GetDocumentById(documentId, request.ViewId, request.Fields);
             return Ok(response);
         }
