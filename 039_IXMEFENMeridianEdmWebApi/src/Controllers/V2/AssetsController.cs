@@ -28,7 +28,7 @@ namespace IXMEFEN.MeridianEdm.Web.Api.Controllers.V2
         private readonly IRelationshipFacade _relationshipFacade;
 
         /// <summary>
-        /// Writes must carry a claim whose value equals this name, whatever the claim type.
+        /// Writes must carry a scope claim whose value equals this name.
         /// </summary>
         private readonly string scopeName = "mobileapi_asset_write";
         public AssetsController(IRepositoryViewFacade facade, IAssetFacade assetFacade, IAssetPropertiesValidator validator, IWebConfig webConfig, IRelationshipFacade relationshipFacade)
@@ -167,14 +167,14 @@ namespace IXMEFEN.MeridianEdm.Web.Api.Controllers.V2
         }
 
         /// <summary>
-        /// Matches on claim value only, so any claim type carrying this value grants the scope.
+        /// Matches only a claim of type "scope" carrying this value.
         /// </summary>
         private bool HasScope(string scopeName)
         {
             // The cast assumes the principal carries a ClaimsIdentity; any other identity type
             // throws here.
             var identity = (ClaimsIdentity)User.Identity;
-            var exists= identity.HasClaim(c=>c.Value == scopeName);
+            var exists= identity.HasClaim(c=>c.Type == "scope" && c.Value == scopeName);
             return exists;
         }
     }
