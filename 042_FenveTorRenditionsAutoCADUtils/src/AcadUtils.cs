@@ -117,6 +117,7 @@ namespace FenveTor.Renditions.AutoCADUtils
 
                         // fRoot is true so the root document is walked for references but not
                         // added to the list.
+                        m_VisitedDocs.Clear();
                         GetRefsForDoc(ref m_CurAmLinkDoc, ref AmRefTypes, ref lstRefPaths, true, fPathOnly);
 
                         // Release all COM pointers.
@@ -148,6 +149,12 @@ namespace FenveTor.Renditions.AutoCADUtils
                 // Get the refs paths from the current doc.
                 string szFullPath = curDoc.FileLocation;
                 string szDocExt = Path.GetExtension(szFullPath);
+
+                // Each document is walked only once.
+                if (!m_VisitedDocs.Add(szFullPath ?? String.Empty))
+                {
+                    return;
+                }
 
                 // If it is not a root file then:
                 // Check to see if it is in the list. Add to the list if it is not.
@@ -552,6 +559,7 @@ namespace FenveTor.Renditions.AutoCADUtils
         private FenveTor.IxvoRa.Interop.AMLink.AMLinkDocument m_CurAmLinkDoc;
         private FenveTor.IxvoRa.Interop.AMLink.IAMLinkDocument9 m_CurAmLinkDoc9;
         private Action<string> m_PublisherLog;
+        private HashSet<string> m_VisitedDocs = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         private UpdateUtil m_UpdateUtil;
 
