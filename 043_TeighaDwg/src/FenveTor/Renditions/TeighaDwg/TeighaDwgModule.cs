@@ -178,12 +178,17 @@ namespace FenveTor.Renditions.TeighaDwg
                 renderingThread.IsBackground = true;
                 renderingThread.Start(prmRender);
 
-                // Join only waits; on timeout the thread is aborted and TimeoutException is thrown
-                // before the Teigha state, the open database and mWorkTrans are cleaned up here.
-                // The aborted thread's own catch and CloseTransaction may still run afterwards.
+                // Join only waits; on timeout the thread is aborted and, once it has ended, the open
+                // database and mWorkTrans are cleaned up here before TimeoutException is thrown.
+                // The abort lands only when the thread is back in managed code, so a render stuck
+                // inside the library is not waited for and keeps its database.
                 if (!renderingThread.Join(new TimeSpan(0, 0, secondsTimeout)))
                 {
                     renderingThread.Abort();
+                    if (renderingThread.Join(new TimeSpan(0, 0, 5)))
+                    {
+                        CloseTransaction();
+                    }
                     workItem.WriteLog(this, string.Format(Resources.Render_Error, string.Format(Resources.Log_Timeout, secondsTimeout)));
                     throw new TimeoutException();
                 }
