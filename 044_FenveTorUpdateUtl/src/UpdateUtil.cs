@@ -335,8 +335,8 @@ namespace FenveTor.UpdateUtl
 
             iResult = TargetProcess.ExitCode;
             // Exit codes -4 through -1 and 1001 are treated as known results and are not logged as
-            // fatal; 0 is logged as fatal here, though the property wrapper treats it as success.
-            if ((iResult < -4 || iResult > -1) && iResult != 1001)
+            // fatal; 0 is not logged as fatal for a property update, which the wrapper treats as success.
+            if ((iResult < -4 || iResult > -1) && iResult != 1001 && !(iResult == 0 && szOper == "Prop"))
                 ErrorToLog(Properties.Resources.errFatal);
 
             return iResult;

@@ -54,11 +54,11 @@ namespace Enterprise.Tests.UpdateUtl
                 Assert.Throws<Win32Exception>(() => up.UpdatePropInExtProcess("/tmp/a.dwg", 5));
         }
 
-        // Exit code 0 counts as success for a property update, yet ExtProcImpl logs it as fatal;
+        // Exit code 0 counts as success for a property update and logs only the start line;
         // any other unknown code is logged as fatal and as failed. (1001 does not fit a Unix exit
         // status, so it is not tried here.)
         [Theory]
-        [InlineData(0, 2)]
+        [InlineData(0, 1)]
         [InlineData(7, 3)]
         public void ExtProcess_ExitCodes(int exitCode, int logLines)
         {
@@ -76,7 +76,8 @@ namespace Enterprise.Tests.UpdateUtl
             }
             finally { File.Delete(helper); }
             Assert.Equal(logLines, log.Count);
-            Assert.Equal("{FAIL}[UpdateUtil]: The external update process ended with a fatal error.{FAIL}", log[1]);
+            if (logLines > 1)
+                Assert.Equal("{FAIL}[UpdateUtil]: The external update process ended with a fatal error.{FAIL}", log[1]);
             if (logLines > 2)
                 Assert.Equal("{FAIL}[UpdateUtil]: The external update process failed with exit code 7.{FAIL}", log[2]);
         }
