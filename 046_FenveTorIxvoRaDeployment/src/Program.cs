@@ -142,8 +142,9 @@ namespace FenveTor.IxvoRa.Deployment
                 assembly, typeof(AssemblyCompanyAttribute))).Company;
 
             // Gets description.
-            string description = ((AssemblyDescriptionAttribute)Attribute.GetCustomAttribute(
-                assembly, typeof(AssemblyDescriptionAttribute))).Description;
+            AssemblyDescriptionAttribute descriptionAttr = (AssemblyDescriptionAttribute)
+                Attribute.GetCustomAttribute(assembly, typeof(AssemblyDescriptionAttribute));
+            string description = (descriptionAttr != null) ? descriptionAttr.Description : null;
 
             // Gets version.
             Version version = assembly.GetName().Version;
