@@ -24,9 +24,8 @@ namespace FenveTor.IxvoRa.Deployment
                     string[] items = msbuildKey.GetSubKeyNames();
                     if (items.Length != 0)
                     {
-                        // Sort is ordinal text, not numeric, so "10.0" sorts before "4.0" and
-                        // "4.0" is chosen as newest.
-                        Array.Sort(items);     // Sorts in ascending.
+                        // Sort compares names as version numbers, so "10.0" sorts after "4.0".
+                        Array.Sort(items, CompareVersionNames);     // Sorts in ascending.
                         MSBuildVersion = items[items.Length - 1];
                         using (RegistryKey toolsVersionKey = msbuildKey.OpenSubKey(
                             MSBuildVersion))
@@ -55,8 +54,8 @@ namespace FenveTor.IxvoRa.Deployment
                     string[] items = msbootstrapperKey.GetSubKeyNames();
                     if (items.Length != 0)
                     {
-                        // Same text ordering as for MSBuild versions.
-                        Array.Sort(items);     // Sorts in ascending.
+                        // Same version ordering as for MSBuild versions.
+                        Array.Sort(items, CompareVersionNames);     // Sorts in ascending.
                         string ver = items[items.Length - 1];
                         using (RegistryKey bootstrapperVersionKey = msbootstrapperKey.OpenSubKey(ver))
                         {
@@ -75,6 +74,22 @@ namespace FenveTor.IxvoRa.Deployment
                 throw new InvalidOperationException(
                     Properties.Resources.InvalidOperation_BootstrappersPathNotFound);
             }
+        }
+
+        private static int CompareVersionNames(string a, string b)
+        {
+            Version va, vb;
+            bool pa = Version.TryParse(a, out va);
+            bool pb = Version.TryParse(b, out vb);
+            if (pa && pb)
+            {
+                return va.CompareTo(vb);
+            }
+            if (pa != pb)
+            {
+                return pa ? 1 : -1;
+            }
+            return String.CompareOrdinal(a, b);
         }
     }
 }
