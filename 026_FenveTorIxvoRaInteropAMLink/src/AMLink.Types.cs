@@ -197,7 +197,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink
         event IAMLinkBrowserEvents_OnItemExpandEventHandler IAMLinkBrowserEvents_Event.OnItemExpand { add { add_OnItemExpand(value); } remove { remove_OnItemExpand(value); } }
 
         // Disconnects every sink still advised and drops the connection point.
-        public void Finalize()
+        private void DisconnectAllSinks()
         {
             System.Threading.Monitor.Enter(this);
             try

@@ -261,11 +261,10 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
         }
         
         /// <summary>
-        /// Runs the finalizer's cleanup now. SuppressFinalize then keeps it from running a second
-        /// time on collection.
+        /// Unadvises every sink and releases the connection point now.
         /// </summary>
         public void Dispose() {
-            Finalize();
+            DisconnectAllSinks();
             System.GC.SuppressFinalize(this);
         }
     }
