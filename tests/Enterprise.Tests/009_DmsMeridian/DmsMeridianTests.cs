@@ -226,5 +226,39 @@ namespace Enterprise.Tests.DmsMeridian
             var failed = Assert.Throws<InvalidOperationException>(() => service.GetSubFolderNames(unknown, string.Empty));
             Assert.Contains("NoSuchVault", failed.Message);
         }
+
+        // A client of the hosted configuration service asks which of a list of object IDs are in the
+        // vault (as the folder archival utility does) and gets back the ones that are.
+        [Fact]
+        public void ConfigurationService_HostedOverHttp_ReturnsTheExistingObjectIDs()
+        {
+            string folderID;
+            using (var repository = new BCRepository("Meridian"))
+            {
+                folderID = repository.Root.NewFolder("Archived " + Guid.NewGuid().ToString("N")).ID;
+                repository.Commit();
+            }
+
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            string address = "http://127.0.0.1:" + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port + "/BCMeridianConfigurationService";
+            listener.Stop();
+            using (var host = new System.ServiceModel.ServiceHost(typeof(BCMeridianConfigurationService)))
+            {
+                host.AddServiceEndpoint(typeof(IMeridianConfiguration), new System.ServiceModel.BasicHttpBinding(), address);
+                // No Windows accounts here to be trusted by the service's caller check.
+                host.Description.Behaviors.Remove<FenveTor.EnterpriseService.ServerUtility.Inspectors.BCProtectedServiceBehaviorAttribute>();
+                host.Open();
+                var factory = new System.ServiceModel.ChannelFactory<IMeridianConfiguration>(new System.ServiceModel.BasicHttpBinding(), address);
+                try
+                {
+                    Assert.Equal(new[] { folderID }, factory.CreateChannel().ReturnExistingFsObjectIDs(Vault, new List<string> { folderID, "{00000000-0000-0000-0000-000000000001}" }));
+                }
+                finally
+                {
+                    factory.Abort();
+                }
+            }
+        }
     }
 }

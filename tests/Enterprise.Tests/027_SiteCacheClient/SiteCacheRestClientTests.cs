@@ -64,5 +64,37 @@ namespace Enterprise.Tests.SiteCacheClient
                 Assert.Equal("GET /api/workspaces/requests/r~0x261", requests[1]);
             }
         }
+
+        [Fact]
+        public void UploadDownloadApi_PostsTheSourceContentAsTheBody()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            using (var server = new HttpListener())
+            {
+                server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                server.Start();
+                string request = null, body = null;
+                var serving = new Thread(() =>
+                {
+                    var context = server.GetContext();
+                    request = context.Request.HttpMethod + " " + context.Request.RawUrl;
+                    body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    context.Response.StatusCode = 204;
+                    context.Response.Close();
+                });
+                serving.Start();
+
+                var api = new TelriTra.SiteCache.Api.Client.UploadDownloadApi();
+                api.SetSiteCacheUrl("http://127.0.0.1:" + port);
+                api.PostSourceContent("content-1", "Plant", "42", "q-1");
+                serving.Join(5000);
+
+                Assert.Equal("POST /api/cache/Plant/42?rqid=q-1", request);
+                Assert.Equal("\"content-1\"", body);
+            }
+        }
     }
 }

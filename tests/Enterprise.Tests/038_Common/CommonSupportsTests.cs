@@ -76,6 +76,26 @@ namespace Enterprise.Tests.EnterpriseServiceCommon
         }
 
         /// <summary>
+        /// A Long property validates against a Long target, and a LongText property against a
+        /// LongText target.
+        /// </summary>
+        [Fact]
+        public void MapExpressionValidatesLongAndLongTextProperties()
+        {
+            var sources = new List<DmsMetaDataDefinition>
+            {
+                new DmsMetaDataDefinition("File Size") { DataType = DataType.Long },
+                new DmsMetaDataDefinition("Notes") { DataType = DataType.LongText }
+            };
+
+            var size = MapExpressionUtils.ValidateExpression(sources, "{File Size}", DataType.Long);
+            Assert.True(size.IsValid, string.Join("; ", size.Errors));
+
+            var notes = MapExpressionUtils.ValidateExpression(sources, "{Notes}", DataType.LongText);
+            Assert.True(notes.IsValid, string.Join("; ", notes.Errors));
+        }
+
+        /// <summary>
         /// The command line of the service's console tools: switches with quoted arguments.
         /// </summary>
         [Fact]

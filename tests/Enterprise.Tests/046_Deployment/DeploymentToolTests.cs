@@ -61,6 +61,29 @@ public class SampleExtension : IAMRegisterExtension { public void RegisterExtens
             Directory.Delete(dir, true);
         }
 
+        // An add-in built without a description gets the fallback comment; of the tools versions
+        // 4.0 and 14.0 the newer one is taken.
+        [Fact]
+        public void AddInWithoutDescription_UsesTheFallbackCommentAndTheNewestTools()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "deploy-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var options = new CompilerParameters(new[] { Path.Combine(Bin, "FenveTor.IxvoRa.Interop.AMOm.dll") },
+                Path.Combine(dir, "Sample.dll"));
+            Assert.False(new CSharpCodeProvider().CompileAssemblyFromSource(options,
+                AddIn.Replace(@"[assembly: AssemblyDescription("""")]", "")).Errors.HasErrors);
+            RegistryValue(dir, "software/microsoft/msbuild/toolsversions/4.0", "MSBuildToolsPath", dir);
+            RegistryValue(dir, "software/microsoft/msbuild/toolsversions/14.0", "MSBuildToolsPath", dir);
+            RegistryValue(dir, "software/microsoft/genericbootstrapper/4.0", "Path", dir);
+
+            Assert.Equal(0, Run(dir, "Sample.dll /nobuild", out _));
+
+            var support = Path.Combine(dir, "Package", "Support");
+            Assert.Contains("ProductComments = \"Meridian Extension\"", File.ReadAllText(Path.Combine(support, "Config.wxi")));
+            Assert.Contains("ToolsVersion=\"14.0\"", File.ReadAllText(Path.Combine(support, "Bootstrapper.proj")));
+            Directory.Delete(dir, true);
+        }
+
         [Fact]
         public void HelpAndArgumentErrorsExitWith13()
         {
