@@ -41,7 +41,7 @@ namespace GALDALIA
 			/// Exportação em lote
 			/// </summary>
 			BatchExport,
-			// Name the vault module's sync provider (009) uses.
+			// Name the vault module's sync provider uses.
 			Debug
 		}
 

@@ -230,7 +230,7 @@ namespace FenveTor.Supports
 
 		/// <summary>
 		/// Gives a new path in the temp directory that ends with the file name (so its extension is kept);
-		/// used by the vault module (009).
+		/// used by the vault module.
 		/// </summary>
 		public static string GetTempFilePath(this string fileName)
 		{
