@@ -15,7 +15,7 @@ using FenveTor.EnterpriseService.ServerUtility.Persistance;
 namespace FenveTor.EnterpriseService.Services.Publishing
 {
     /// <summary>
-    /// The publish-job configurations of the configuration database (007's DbPublishDao), with
+    /// The publish-job configurations of the configuration database (DbPublishDao), with
     /// the rendering configurations they name (DbRenderingConfigDao) for export and import.
     /// </summary>
     [BCProtectedServiceBehavior]

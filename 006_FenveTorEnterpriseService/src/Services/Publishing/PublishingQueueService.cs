@@ -19,7 +19,7 @@ using FenveTor.Publisher.Modules;
 namespace FenveTor.EnterpriseService.Services.Publishing
 {
     /// <summary>
-    /// The publishing queue of the configuration database (007's DbPublishingQueueDao and the
+    /// The publishing queue of the configuration database (DbPublishingQueueDao and the
     /// incremental-publishing tables); a job's queue is processed by the publisher's task
     /// ES.Publishing.PublishingTask, which the task engine runs.
     /// </summary>
