@@ -4,7 +4,7 @@ namespace FenveTor.EnterpriseService.Data.UserPreferences
 {
     /// <summary>
     /// The general-status choice of the automatic user creation, kept as a global setting beside
-    /// the user settings it belongs to (used by the Explorer server, 013).
+    /// the user settings it belongs to (used by the Explorer server).
     /// </summary>
     public abstract partial class DbUserPreferencesDao
     {
