@@ -45,7 +45,7 @@ namespace FenveTor.EnterpriseService.Common.Supports
             string strLog = ArgsToLog;
             if (string.IsNullOrEmpty(strLog))
             {
-                strLog = Convert.ToString(toolArgs);
+                strLog = toolArgs;
             }
 
             log(string.Format(m_strLog_InvokeTool, toolPath, strLog));
@@ -72,7 +72,7 @@ namespace FenveTor.EnterpriseService.Common.Supports
 
                 process.BeginOutputReadLine();
 
-                if (secondsTimeout != -1 && !process.WaitForExit(secondsTimeout * Convert.ToInt32(1000)))
+                if (secondsTimeout != -1 && !process.WaitForExit(secondsTimeout * 1000))
                 {
                     process.CancelOutputRead();
 
