@@ -58,13 +58,13 @@ namespace FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Discovery
         /// </summary>
         private void DiscoverCore()
         {
-            //that means directory search zip file
-            bool searchZipFile = Wcf.Catalog.IsDomainHostingWCFServices;
+            // The process hosting the services rescans the folder and rewrites the ignore list.
+            bool isHostProcess = Wcf.Catalog.IsDomainHostingWCFServices;
 
             // Assemblies are searched in the directory of this assembly, not the process working
             // directory.
             var currentDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            var serviceComponentAssemblyList = AssemblyDiscoveryHelper.SearchAssembliesForAttributes<AssemblyServiceComponentAttribute>(currentDirectory, log => Trace.WriteLine(log), searchZipFile);
+            var serviceComponentAssemblyList = AssemblyDiscoveryHelper.SearchAssembliesForAttributes<AssemblyServiceComponentAttribute>(currentDirectory, log => Trace.WriteLine(log), isHostProcess);
 
             foreach (var componentAssembly in serviceComponentAssemblyList)
             {
