@@ -390,7 +390,7 @@ namespace FenveTor.EnterpriseService.Data.Publishing
                                          " WHERE BCPublishRenderLink.ConfigID IN ({0}) ORDER by BCPublishRenderLink.ID ", sb.ToString());
 
                     cmd.CommandText = cmdText.ToString();
-                    var itemsList1 = new List<Tuple<int, string>>();
+                    var renderLinks = new List<Tuple<int, string>>();
 
                     using (var reader = cmd.ExecuteReader())
                     {
@@ -398,13 +398,13 @@ namespace FenveTor.EnterpriseService.Data.Publishing
                         {
                             var configID = GetInt32(reader, 0, -1);
                             var renderConfigName = GetString(reader, 1, string.Empty);
-                            itemsList1.Add(new Tuple<int, string>(configID, renderConfigName));
+                            renderLinks.Add(new Tuple<int, string>(configID, renderConfigName));
                         }
                     }
 
                     foreach (var item in configurations)
                     {
-                        foreach (var render in itemsList1)
+                        foreach (var render in renderLinks)
                         {
                             // A configuration can have several rendering links. Their names are
                             // added in link ID order because of the ORDER BY above.

@@ -498,7 +498,7 @@ namespace FenveTor.EnterpriseService.Data.Oracle.Publishing
             // Without sort definitions, rows are ordered by RequestDate.
             var orderBy = orderByList.Count > 0 ? string.Join(", ", orderByList.ToArray()) : "\"RequestDate\"";
 
-            var customColumns2 = customColumnList.Count == 0
+            var customColumnsString = customColumnList.Count == 0
                 ? string.Empty
                 : ", " + string.Join(", ", customColumnList.ToArray()) + " ";
 
@@ -506,7 +506,7 @@ namespace FenveTor.EnterpriseService.Data.Oracle.Publishing
             // matching row is returned in a single query.
             if (pageSize > 0 && pageNumber > 0)
             {
-                var pageCommand = Regex.Replace("select \"ID\", \"JobName\", \"SourceSystemId\", \"TargetSystemId\", \"DocumentID\", \"DocumentPath\", \"RevisionID\", \"Revision\", \"RequestUserName\", \"RequestDate\", \"PublishOptions\", \"RenderOptions\", \"Processed\", \"ProcessDate\", \"ProcessComments\", \"Published\", \"Canceled\", \"CancelDate\", \"CancelComments\", \"Obsolete\", \"ObsoleteDate\", \"ObsoleteComments\", \"RetryDate\", \"RetryCount\"$(CustomColumns) from ( select \"ID\", \"JobName\", \"SourceSystemId\", \"TargetSystemId\", \"DocumentID\", \"DocumentPath\", \"RevisionID\", \"Revision\", \"RequestUserName\", \"RequestDate\", \"PublishOptions\", \"RenderOptions\", \"Processed\", \"ProcessDate\", \"ProcessComments\", \"Published\", \"Canceled\", \"CancelDate\", \"CancelComments\", \"Obsolete\", \"ObsoleteDate\", \"ObsoleteComments\", \"RetryDate\", \"RetryCount\"$(CustomColumns), ROW_NUMBER() OVER( order by {0} ) rn from BCPublishingQueue {1} ) where rn > :MinRow and rn <= :MaxRow", @"\$\(CustomColumns\)", customColumns2, RegexOptions.IgnoreCase);
+                var pageCommand = Regex.Replace("select \"ID\", \"JobName\", \"SourceSystemId\", \"TargetSystemId\", \"DocumentID\", \"DocumentPath\", \"RevisionID\", \"Revision\", \"RequestUserName\", \"RequestDate\", \"PublishOptions\", \"RenderOptions\", \"Processed\", \"ProcessDate\", \"ProcessComments\", \"Published\", \"Canceled\", \"CancelDate\", \"CancelComments\", \"Obsolete\", \"ObsoleteDate\", \"ObsoleteComments\", \"RetryDate\", \"RetryCount\"$(CustomColumns) from ( select \"ID\", \"JobName\", \"SourceSystemId\", \"TargetSystemId\", \"DocumentID\", \"DocumentPath\", \"RevisionID\", \"Revision\", \"RequestUserName\", \"RequestDate\", \"PublishOptions\", \"RenderOptions\", \"Processed\", \"ProcessDate\", \"ProcessComments\", \"Published\", \"Canceled\", \"CancelDate\", \"CancelComments\", \"Obsolete\", \"ObsoleteDate\", \"ObsoleteComments\", \"RetryDate\", \"RetryCount\"$(CustomColumns), ROW_NUMBER() OVER( order by {0} ) rn from BCPublishingQueue {1} ) where rn > :MinRow and rn <= :MaxRow", @"\$\(CustomColumns\)", customColumnsString, RegexOptions.IgnoreCase);
 
                 // With page 3 and size 20, minRow is 40 and maxRow is 60, so the rows kept are rn
                 // 41 to 60.
@@ -522,7 +522,7 @@ namespace FenveTor.EnterpriseService.Data.Oracle.Publishing
             }
             else
             {
-                var selectCommand = Regex.Replace(@"SELECT ""ID"", ""JobName"", ""SourceSystemId"", ""TargetSystemId"", ""DocumentID"", ""DocumentPath"", ""RevisionID"", ""Revision"", ""RequestUserName"", ""RequestDate"", ""PublishOptions"", ""RenderOptions"", ""Processed"", ""ProcessDate"", ""ProcessComments"", ""Published"", ""Canceled"", ""CancelDate"", ""CancelComments"", ""Obsolete"", ""ObsoleteDate"", ""ObsoleteComments"", ""RetryDate"", ""RetryCount""$(CustomColumns) FROM BCPublishingQueue {0} ORDER BY {1}", @"\$\(CustomColumns\)", customColumns2, RegexOptions.IgnoreCase);
+                var selectCommand = Regex.Replace(@"SELECT ""ID"", ""JobName"", ""SourceSystemId"", ""TargetSystemId"", ""DocumentID"", ""DocumentPath"", ""RevisionID"", ""Revision"", ""RequestUserName"", ""RequestDate"", ""PublishOptions"", ""RenderOptions"", ""Processed"", ""ProcessDate"", ""ProcessComments"", ""Published"", ""Canceled"", ""CancelDate"", ""CancelComments"", ""Obsolete"", ""ObsoleteDate"", ""ObsoleteComments"", ""RetryDate"", ""RetryCount""$(CustomColumns) FROM BCPublishingQueue {0} ORDER BY {1}", @"\$\(CustomColumns\)", customColumnsString, RegexOptions.IgnoreCase);
                 command.CommandText = string.Format(selectCommand, !string.IsNullOrEmpty(filter) ? " WHERE " + filter : string.Empty, orderBy);
             }
 
@@ -586,20 +586,20 @@ namespace FenveTor.EnterpriseService.Data.Oracle.Publishing
                     customColumnParamList.Add(columnParam);
                 }
 
-                var customColumn0 = customColumnList.Count == 0
+                var customColumnsString = customColumnList.Count == 0
                     ? string.Empty
                     : ", " + string.Join(", ", customColumnList.ToArray()) + " ";
 
-                var customColumn1 = customColumnParamList.Count == 0
+                var customColumnValuesString = customColumnParamList.Count == 0
                     ? string.Empty
                     : ", " + string.Join(", ", customColumnParamList.ToArray()) + " ";
 
                 // The column list and the values list are filled from the same loop, so their
                 // positions match.
-                command.CommandText = Regex.Replace(command.CommandText, @"\$\(CustomColumns\)", customColumn0,
+                command.CommandText = Regex.Replace(command.CommandText, @"\$\(CustomColumns\)", customColumnsString,
                     RegexOptions.IgnoreCase);
 
-                command.CommandText = Regex.Replace(command.CommandText, @"\$\(CustomColumnValues\)", customColumn1,
+                command.CommandText = Regex.Replace(command.CommandText, @"\$\(CustomColumnValues\)", customColumnValuesString,
                     RegexOptions.IgnoreCase);
             }
 
