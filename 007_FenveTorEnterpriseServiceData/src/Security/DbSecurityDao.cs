@@ -714,9 +714,7 @@ namespace FenveTor.EnterpriseService.Data.Security
             string sid = this.GetString(userReader, userReader.GetOrdinal(_SID), string.Empty);
             string name = this.GetString(userReader, userReader.GetOrdinal(_AccountName), string.Empty);
 
-            var result = new WinIdentityInfo() { Sid = sid, Name = name };
-
-            return result;
+            return new WinIdentityInfo() { Sid = sid, Name = name };
         }
         #endregion Helpers
 

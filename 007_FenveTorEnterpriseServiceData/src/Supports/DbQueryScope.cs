@@ -52,8 +52,7 @@ namespace FenveTor.EnterpriseService.Data.Supports
 
 		public IDbCommand CreateCommand(int timeout = -1)
 		{
-			IDbCommand command = Facade.CreateDbCommand(Connection, string.Empty, CommandType.Text, Transaction, timeout);
-			return command;
+			return Facade.CreateDbCommand(Connection, string.Empty, CommandType.Text, Transaction, timeout);
 		}
 		#endregion helpers ...................
 

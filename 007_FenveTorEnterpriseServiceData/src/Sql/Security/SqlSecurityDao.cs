@@ -305,7 +305,7 @@ namespace FenveTor.EnterpriseService.Data.Sql.Security
                 cmd.Parameters.AddWithValue("@CRETEDUSERID", createdByID > 0 ? createdByID : (object)DBNull.Value);
                 cmd.Parameters.AddWithValue("@MODIFYDATE", DateTime.UtcNow);
                 cmd.Parameters.AddWithValue("@MODIFIEDBYID", createdByID > 0 ? createdByID : (object)DBNull.Value);
-                cmd.Parameters.AddWithValue("@MANAGERID", (object)DBNull.Value);
+                cmd.Parameters.AddWithValue("@MANAGERID", DBNull.Value);
 
                 // A new user starts active, not external and not locked. Its text columns hold
                 // empty strings and ManagerID is NULL.

@@ -82,8 +82,7 @@ namespace FenveTor.EnterpriseService.Data.Sql.Supports
             parameters.Add(new SqlParameter("@MaxRow", maxRow));
 
             // The caller owns the returned reader and must dispose it.
-            var reader = SqlHelper.ExecuteReader(connectionString, CommandType.Text, sqlSelectString, parameters.ToArray());
-            return reader;
+            return SqlHelper.ExecuteReader(connectionString, CommandType.Text, sqlSelectString, parameters.ToArray());
         }
 
     }
