@@ -74,14 +74,14 @@ namespace FenveTor.EnterpriseService.Services.Configuration
                         if (winIL.Exists(p => p.DisplayName.Equals(reqS, StringComparison.OrdinalIgnoreCase)))
                             continue; //already added
 
-                        var ss1 = reqS;
-                        if (ss1.IndexOf(@"\") > 1)
+                        var serverName = reqS;
+                        if (serverName.IndexOf(@"\") > 1)
                         {
-                            ss1 = ss1.Substring(0, ss1.IndexOf(@"\"));
+                            serverName = serverName.Substring(0, serverName.IndexOf(@"\"));
                         }
 
-                        ss1 = string.Format(@"\\{0}", ss1.ToUpper());
-                        winIL.Add(new Win32Item() { DisplayName = ss1.Replace(@"\", string.Empty).ToUpper(), Kind = Win32ItemKind.Machine, Name = ss1 });
+                        serverName = string.Format(@"\\{0}", serverName.ToUpper());
+                        winIL.Add(new Win32Item() { DisplayName = serverName.Replace(@"\", string.Empty).ToUpper(), Kind = Win32ItemKind.Machine, Name = serverName });
                     }
                 }
                 return winIL;

@@ -386,14 +386,14 @@ namespace FenveTor.EnterpriseService.Services.MicrosoftDirectory
 
                         // A group from a trusted domain is searched in that domain, because its
                         // nested members and memberOf links live there.
-                        string groupEntryPath2 = string.IsNullOrEmpty(foreignDomainName) ? serverAddress : "LDAP://" + foreignDomainName;
-                        DirectoryEntry directoryEntry2 = new DirectoryEntry(groupEntryPath2, sUserName, activeDirectory.UnsafeUserPassword);
-                        if (directoryEntry2 == null)
+                        string groupDomainPath = string.IsNullOrEmpty(foreignDomainName) ? serverAddress : "LDAP://" + foreignDomainName;
+                        DirectoryEntry groupDomainEntry = new DirectoryEntry(groupDomainPath, sUserName, activeDirectory.UnsafeUserPassword);
+                        if (groupDomainEntry == null)
                         {
-                            DebugLogger.WriteWarning("    Cannot get DirectoryEntry('" + groupEntryPath2 + "') for user '" + sUserName + "', skipped");
+                            DebugLogger.WriteWarning("    Cannot get DirectoryEntry('" + groupDomainPath + "') for user '" + sUserName + "', skipped");
                             continue;
                         }
-                        DirectorySearcher searcher = new DirectorySearcher(directoryEntry2);
+                        DirectorySearcher searcher = new DirectorySearcher(groupDomainEntry);
                         searcher.Filter = "(&(objectCategory=group)(samaccountname=" + EscapeLdapFilterValue(accountName, false) + "))";
                         searcher.ReferralChasing = ReferralChasingOption.All;
                         searcher.PageSize = 1000;
@@ -408,13 +408,13 @@ namespace FenveTor.EnterpriseService.Services.MicrosoftDirectory
                             // Поиск рекурсивно до конца иерархии.
                             CheckRecursiveADGroups(
                                 activeDirectory,
-                                directoryEntry2,
+                                groupDomainEntry,
                                 new List<SearchResult>(){searchResult},
                                 searchedGroups,
                                 childGroupMembers);
                             
                             // Внести пользователей в результирующий список.
-                            var innerUsers = GetADUserInfo(activeDirectory, groupEntryPath2, currentADGroup, searchedGroups, childGroupMembers);
+                            var innerUsers = GetADUserInfo(activeDirectory, groupDomainPath, currentADGroup, searchedGroups, childGroupMembers);
                             foreach (var innerUser in innerUsers)
                             {
                                 result.Add(innerUser);
