@@ -771,7 +771,7 @@ namespace FenveTor.EnterpriseService.Data.LookupLists
                                 // Two parameters per level per row. At 100 rows, ten levels reach
                                 // 2000 parameters, still under SQL Server's 2100 limit. Eleven
                                 // levels exceed it.
-                                var paamsStr = string.Join(", ", definition.ItemNames.Select(name =>
+                                var rowParameters = string.Join(", ", definition.ItemNames.Select(name =>
                                 {
                                     // A level name is matched case-insensitively. A record lacking
                                     // one of the definition's levels makes First throw
@@ -784,7 +784,7 @@ namespace FenveTor.EnterpriseService.Data.LookupLists
                                 }));
                                 // Rows are joined with ",\n" to form a VALUES row constructor, for
                                 // example (@A0, @ACode0),\n(@A1, @ACode1).
-                                batch.Append("(" + paamsStr + ")");
+                                batch.Append("(" + rowParameters + ")");
                                 ii++;
                             }
                             var valuesQuery = batch.ToString();

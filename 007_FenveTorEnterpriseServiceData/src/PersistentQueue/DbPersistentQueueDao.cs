@@ -346,22 +346,22 @@ namespace FenveTor.EnterpriseService.Data.PersistentQueue
 
             if (statusFilter != null && statusFilter.Count > 0)
             {
-                var parcial = new List<string>();
+                var statusConditions = new List<string>();
 
                 foreach (var item in statusFilter)
                 {
                     // Each status gets its own numbered parameter, ItemState0, ItemState1 and so
                     // on. This keeps the names unique within one command.
-                    string paramName = string.Format("ItemState{0}", parcial.Count);
+                    string paramName = string.Format("ItemState{0}", statusConditions.Count);
 
-                    parcial.Add(string.Format("ItemState = {0}", AddParameterWithValue(command, paramName, item.ToString())));
+                    statusConditions.Add(string.Format("ItemState = {0}", AddParameterWithValue(command, paramName, item.ToString())));
                 }
 
-                if (parcial.Count > 0)
+                if (statusConditions.Count > 0)
                 {
                     // The OR group is parenthesised so that the AND joining the other filters does
                     // not bind into it.
-                    expressions.Add(string.Format("( {0} )", string.Join(" OR ", parcial)));
+                    expressions.Add(string.Format("( {0} )", string.Join(" OR ", statusConditions)));
                 }
             }
 
@@ -903,12 +903,12 @@ namespace FenveTor.EnterpriseService.Data.PersistentQueue
                 var ExceptionMessageParameter = AddParameterWithValue(cmd, "ExceptionMessage", TruncateNVARCHAR22000(details));
                 // Failed items are always stored with EXCEPTIONTYPE "Error" and STATUS Error,
                 // whatever workItemStatus says.
-                var CMPIDParameter = AddParameterWithValue(cmd, "EXCEPTIONTYPE", "Error");
+                var ExceptionTypeParameter = AddParameterWithValue(cmd, "EXCEPTIONTYPE", "Error");
                 var STATUSParameter = AddParameterWithValue(cmd, "STATUSParam", WorkItemStatus.Error.ToString());
 
                 string commandBuild = string.Format(@"UPDATE BCExecutionLog SET LogTime = {2}, ItemState = {3}, Message = {4}, ItemDetails = {5} , ExceptionMessage = {6}, EXCEPTIONTYPE = {7}, STATUS = {8}  WHERE RequestID = {0} And ItemID = {1}",
                                                  requestIDParameter, workItemIDParameter, LogTimeParameter, ItemStateParameter, MessageParameter,
-                                                 ItemDetailsParameter, ExceptionMessageParameter, CMPIDParameter, STATUSParameter);
+                                                 ItemDetailsParameter, ExceptionMessageParameter, ExceptionTypeParameter, STATUSParameter);
                 cmd.CommandText = commandBuild;
                 cmd.ExecuteNonQuery();
             });
