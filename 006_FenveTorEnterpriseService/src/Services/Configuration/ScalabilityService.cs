@@ -22,7 +22,7 @@ namespace FenveTor.EnterpriseService.Services.Configuration
     {
         public List<ClusterConfig> GetClusterConfigs()
         {
-            var Temp = new List<ClusterConfig>();
+            var clusters = new List<ClusterConfig>();
             if (PersistanceHelper.IsReady)
             {
                 var Locs = PersistanceHelper.GetDao<DbSettingsDao>().GetAllRegisteredAppLocation();
@@ -30,7 +30,7 @@ namespace FenveTor.EnterpriseService.Services.Configuration
                 {
                     foreach (var Loc in Locs.Where(loc => loc.AppType == ApplicationType.ClusterService))
                     {
-                        Temp.Add(new ClusterConfig()
+                        clusters.Add(new ClusterConfig()
                         {
                             Server = Loc.Server,
                             Port = Loc.Port,
@@ -40,7 +40,7 @@ namespace FenveTor.EnterpriseService.Services.Configuration
                 }
             }
             
-            return Temp;
+            return clusters;
         }
 
         public bool RegisterClusterConfig(ClusterConfig clusterConfig)
@@ -120,7 +120,7 @@ namespace FenveTor.EnterpriseService.Services.Configuration
 
         public PingResponse PingClusterService(string handshakeToken, DbConnectionConfig dbSpec)
         {
-            var Temp = new PingResponse()
+            var response = new PingResponse()
             {
                 ESProcessOwnerAccount = string.Format("{0}\\{1}", Environment.UserDomainName, Environment.UserName),
                 ServerTime = DateTime.UtcNow,
@@ -128,10 +128,10 @@ namespace FenveTor.EnterpriseService.Services.Configuration
             };
             PersistanceHelper.RegisterDatabase(dbSpec.ConnectionString, dbSpec.Provider);
             
-            Temp.DatabaseConfigured = true;
-            Temp.DatabaseState = dbSpec;
+            response.DatabaseConfigured = true;
+            response.DatabaseState = dbSpec;
 
-            return Temp;
+            return response;
         }
 
         public void ExecuteJobOnCluster(TaskToken queueToken)

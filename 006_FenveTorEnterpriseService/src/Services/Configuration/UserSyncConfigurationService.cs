@@ -38,12 +38,12 @@ namespace FenveTor.EnterpriseService.Services.Configuration
 
         public List<ScheduleSpecDto> LoadScheduleHistory(string name)
         {
-            var oDao = WcfCatalog.Wcf.Catalog.GetService<ITaskSchedulerService>();
+            var schedulerService = WcfCatalog.Wcf.Catalog.GetService<ITaskSchedulerService>();
             var Tasks = new List<ScheduleSpecDto>();
-            var Temp = oDao.GetAll();
-            if (Temp != null)
+            var schedules = schedulerService.GetAll();
+            if (schedules != null)
             {
-                Tasks.AddRange(Temp.Where(p => p.Type == ScheduledTaskType.SyncAD));
+                Tasks.AddRange(schedules.Where(p => p.Type == ScheduledTaskType.SyncAD));
             }
             return Tasks;
         }
