@@ -1514,17 +1514,17 @@ FROM BCUSER WHERE ID IN ( {0} )", idString.ToString());
 						SecurityToken, SecurityTokenCreated, AllowFormsAuthentication, LockedUser 
 						FROM BCUSER ");
 
-                string u = "WHERE ";
+                string whereClause = "WHERE ";
                 if (!not)
                 {
-                    u += string.Format("MANAGERID = {0}", userID);
+                    whereClause += string.Format("MANAGERID = {0}", userID);
                 }
                 else
                 {
-                    u += string.Format("MANAGERID <> {0} OR MANAGERID IS NULL", userID);
+                    whereClause += string.Format("MANAGERID <> {0} OR MANAGERID IS NULL", userID);
                 }
 
-                sql += u;
+                sql += whereClause;
                 command.CommandText = sql;
 
                 using (var reader = command.ExecuteReader())
