@@ -2684,16 +2684,16 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                 // during or just before this scan fall inside the next window.
                 var lastProcessed = DateTime.UtcNow.AddMinutes(-5);
                 // A cap of 0 or less means no limit, which is int.MaxValue here.
-                long num = ((source.Rendering.MaximumPerJob > 0L) ? source.Rendering.MaximumPerJob : 2147483647L);
-                List<QueueDocument> list = new List<QueueDocument>();
-                Func<BCRepository, BCSearchQuery> func = delegate (BCRepository repos)
+                long maxDocuments = ((source.Rendering.MaximumPerJob > 0L) ? source.Rendering.MaximumPerJob : 2147483647L);
+                List<QueueDocument> documentsToQueue = new List<QueueDocument>();
+                Func<BCRepository, BCSearchQuery> buildQuery = delegate (BCRepository repos)
                 {
-                    BCSearchQuery bCSearchQuery = repos.NewSearchQuery();
+                    BCSearchQuery query = repos.NewSearchQuery();
                     if (!string.IsNullOrWhiteSpace(_aimsSettings.TagDocumentType))
                     {
                         repos.Environment.DocumentTypes.Where((BCDocumentType d) => !d.Name.Equals(_aimsSettings.TagDocumentType, StringComparison.OrdinalIgnoreCase)).ToList().ForEach(delegate (BCDocumentType d)
                         {
-                            bCSearchQuery.DocumentTypeFilters.Add(d);
+                            query.DocumentTypeFilters.Add(d);
                         });
                     }
                     BCPropertyDef propertyDefWithName = repos.Environment.PropertySets["AMDocumentPropertySet"].GetPropertyDefWithName("_RENDITION_UPDATED");
@@ -2702,32 +2702,32 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                     if (source.Rendering.IgnoreModificationBeforeTick > 0)
                     {
                         DateTime onlyIncludeDocumentsChangedSince = new DateTime(source.Rendering.IgnoreModificationBeforeTick);
-                        bCSearchQuery.OnlyIncludeDocumentsChangedSince = onlyIncludeDocumentsChangedSince;
+                        query.OnlyIncludeDocumentsChangedSince = onlyIncludeDocumentsChangedSince;
                         if (source.Rendering.MissingRenditionsOnly)
                         {
-                            bCSearchQuery.LogicalOR = false;
-                            BCPropertyFilter bCPropertyFilter = bCSearchQuery.NewPropertyFilter();
-                            bCPropertyFilter.Property = propertyDefWithName;
-                            bCPropertyFilter.Operator = OperatorKind.Empty;
-                            bCSearchQuery.PropertyFilters.Add(bCPropertyFilter);
+                            query.LogicalOR = false;
+                            BCPropertyFilter filter = query.NewPropertyFilter();
+                            filter.Property = propertyDefWithName;
+                            filter.Operator = OperatorKind.Empty;
+                            query.PropertyFilters.Add(filter);
                         }
                     }
-                    return bCSearchQuery;
+                    return query;
                 };
                 using (BCRepository rep = BCMeridian.CreateTransaction(spec?.DataStore, spec?.Server, false))
                 {
-                    List<string> list2 = new List<string>() { "AMFSObjectPropertySet._MODIFIED", "AMDocumentPropertySet._RENDITION_UPDATED", "AMFSObjectPropertySet._SIZE" };
-                    BCReadOnlyCollection<BCDocument> bCReadOnlyCollection = rep.ExecuteSimpleQuery(func(rep), list2, -1, null);
+                    List<string> columns = new List<string>() { "AMFSObjectPropertySet._MODIFIED", "AMDocumentPropertySet._RENDITION_UPDATED", "AMFSObjectPropertySet._SIZE" };
+                    BCReadOnlyCollection<BCDocument> rows = rep.ExecuteSimpleQuery(buildQuery(rep), columns, -1, null);
                     // This stops at the end of the result rows or once the cap is reached,
                     // whichever comes first.
-                    for (int i = bCReadOnlyCollection.RowCount, j = 0; j < i && (long)list.Count() < num; j++)
+                    for (int i = rows.RowCount, j = 0; j < i && (long)documentsToQueue.Count() < maxDocuments; j++)
                     {
                         try
                         {
-                            var docId = bCReadOnlyCollection.GetRowAMID(j);
-                            using (BCDocument bCDocument = (BCDocument)rep.GetFSObject(docId))
+                            var docId = rows.GetRowAMID(j);
+                            using (BCDocument document = (BCDocument)rep.GetFSObject(docId))
                             {
-                                Func<object, DateTime?> func2 = delegate (object v)
+                                Func<object, DateTime?> asDate = delegate (object v)
                                 {
                                     // A non-date value, such as DBNull for a never-rendered
                                     // document, becomes DateTime.MinValue. Modified then compares
@@ -2735,35 +2735,35 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                                     DateTime? result = (v is DateTime) ? ((DateTime?)v) : new DateTime?(DateTime.MinValue);
                                     return result;
                                 };
-                                DateTime? dateTime = func2(bCReadOnlyCollection.GetRowColumn(j, 0));
-                                DateTime? dateTime2 = func2(bCReadOnlyCollection.GetRowColumn(j, 1));
-                                bool flag = false;
-                                bool flag2 = false;
+                                DateTime? modified = asDate(rows.GetRowColumn(j, 0));
+                                DateTime? renditionUpdated = asDate(rows.GetRowColumn(j, 1));
+                                bool needsRendering = false;
+                                bool renditionMissing = false;
                                 // Lifted DateTime? comparison. Both values are non-null here
-                                // because func2 never returns null.
-                                if (dateTime > dateTime2)
+                                // because asDate never returns null.
+                                if (modified > renditionUpdated)
                                 {
-                                    flag = true;
+                                    needsRendering = true;
                                 }
-                                else if (!xodStreamExists(bCDocument))
+                                else if (!xodStreamExists(document))
                                 {
-                                    flag = true;
-                                    flag2 = true;
+                                    needsRendering = true;
+                                    renditionMissing = true;
                                 }
-                                if (flag)
+                                if (needsRendering)
                                 {
                                     QueueDocument item = new QueueDocument
                                     {
                                         Id = docId,
-                                        Path = (bCDocument.Path ?? string.Empty).TrimStart("\\ /".ToCharArray())
+                                        Path = (document.Path ?? string.Empty).TrimStart("\\ /".ToCharArray())
                                     };
                                     // A missing XOD stream is queued with the existing-rendition
                                     // option rather than as a plain re-render.
-                                    if (flag2)
+                                    if (renditionMissing)
                                     {
                                         item.RenderOptions = "_ExistingRendition_;";
                                     }
-                                    list.Add(item);
+                                    documentsToQueue.Add(item);
                                 }
                             }
                         }
@@ -2773,13 +2773,13 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                         }
                     }
                 }
-                if (list.Count > 0)
+                if (documentsToQueue.Count > 0)
                 {
-                    Collection<QueueItem> collection = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Wcf.Catalog.GetService<IPublishingQueueService>().EnqueueItems(PublishingConfiguration.Name, spec, spec, list, System.Environment.UserName, true);
+                    Collection<QueueItem> collection = FenveTor.EnterpriseService.ServerUtility.WcfServiceCatalog.Wcf.Catalog.GetService<IPublishingQueueService>().EnqueueItems(PublishingConfiguration.Name, spec, spec, documentsToQueue, System.Environment.UserName, true);
                     LogFacade.WriteInformation($"Added {collection.Count} documents to the rendering queue.");
                     // The cap was hit, so the watermark is left unchanged and the remaining
                     // documents are picked up by the next job.
-                    if (list.Count >= num)
+                    if (documentsToQueue.Count >= maxDocuments)
                     {
                         return;
                     }
@@ -2787,9 +2787,9 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                 source.Rendering.IgnoreModificationBeforeTick = lastProcessed.Ticks;
                 AppConfigManager.SetConfiguration<MeridianDmsSettings>(source);
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                LogFacade.WriteError("Failed to check for outdated renditions. " + ex2.Message);
+                LogFacade.WriteError("Failed to check for outdated renditions. " + ex.Message);
                 throw;
             }
             // This local function is reachable from the loop above because C# local functions are
