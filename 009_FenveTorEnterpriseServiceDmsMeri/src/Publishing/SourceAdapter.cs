@@ -1793,10 +1793,10 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                 {
                     const ItemOptionFlags options = ItemOptionFlags.GetItems | ItemOptionFlags.Recursive;
                     // CYDETOR-518
-                    BCRepository m = revision.Repository;
+                    BCRepository repository = revision.Repository;
                     ItemOptionFlags newOptions = options;
                     // Items must be read through sub work packages when the vault requires it.
-                    if (m.RequireChangeThroughSubWP)
+                    if (repository.RequireChangeThroughSubWP)
                     {
                         newOptions |= ItemOptionFlags.ThroughSWP;
                     }

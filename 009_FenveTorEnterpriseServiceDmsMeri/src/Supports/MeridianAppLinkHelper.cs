@@ -324,7 +324,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Supports
                 // Unicode call.
                 int iBufferLen = 256;
                 IntPtr ptr = Marshal.AllocCoTaskMem(iBufferLen * 2);
-                string b = null;
+                string value = null;
                 try
                 {
                     int iReadLen = 0;
@@ -359,7 +359,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Supports
                     if (iReadLen > 0)
                     {
                         // convert ptr to string
-                        b = Marshal.PtrToStringUni(ptr, iReadLen - reserveLength + 1).Trim();
+                        value = Marshal.PtrToStringUni(ptr, iReadLen - reserveLength + 1).Trim();
                     }
                 }
                 finally
@@ -368,7 +368,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Supports
                     Marshal.FreeCoTaskMem(ptr);
                 }
 
-                return b;
+                return value;
             }
             #endregion
         }

@@ -50,16 +50,16 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.ContractorPortal.Helpers
                     // Seek and Write report bytes moved through this pointer; one buffer holding
                     // a long is reused and freed in finally.
                     localPtr = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(long)));
-                    var array = new byte[8192];
+                    var buffer = new byte[8192];
                     tmpStream.Seek(0L, 0, localPtr);
                     // The target is sized up front from streamSize, so streamSize must equal the
                     // bytes actually read from SourceStream.
                     tmpStream.SetSize(streamSize);
                     int count;
-                    while ((count = SourceStream.Read(array, 0, array.Length)) > 0)
+                    while ((count = SourceStream.Read(buffer, 0, buffer.Length)) > 0)
                     {
                         // Copies in 8 KB chunks until Read returns 0.
-                        tmpStream.Write(array, count, localPtr);
+                        tmpStream.Write(buffer, count, localPtr);
                     }
                     // The commit happens before the metadata update, so Size and Modified change
                     // only once the content has been written.
