@@ -193,7 +193,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.DataExport
                     sw.Start();
                     // Page size for document reads. A page with fewer rows than this ends the
                     // loop.
-                    const int two_hundred_fifty = 1000;
+                    const int pageSize = 1000;
                     int counter = 0;
                     var docs = new DocumentCollection();
                     // -1 means no page has been read yet. After the first page it holds the rows
@@ -203,12 +203,12 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.DataExport
                     {
                         var innerCollection = ExplorerServerHelper.ExplorerService.FindDocumentsForUser(exportSpec.Repository, user, exportSpec.ScopeID, filter
                             , exportSpec.FullTextSearchKey, exportSpec.CollectionID?.ToString()
-                            , propertyNames, null, counter, two_hundred_fifty, true);
+                            , propertyNames, null, counter, pageSize, true);
 
                         // A null or empty page ends paging, even if ActualRowCount promised more
                         // rows.
-                        var num = innerCollection?.Items.Count() ?? 0;
-                        if (innerCollection == null || num <= 0) break;
+                        var pageItemCount = innerCollection?.Items.Count() ?? 0;
+                        if (innerCollection == null || pageItemCount <= 0) break;
                         if (totalRows == -1)
                         {
                             totalRows = innerCollection.ActualRowCount;
@@ -217,9 +217,9 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.DataExport
                         docs.Items.AddRange(innerCollection.Items);
                         // A short page is the last one. Otherwise the next request starts at the
                         // offset counter.
-                        if (num < two_hundred_fifty) break;
-                        counter += num;
-                        totalRows -= num;
+                        if (pageItemCount < pageSize) break;
+                        counter += pageItemCount;
+                        totalRows -= pageItemCount;
                     }
                     // itemList is passed to the workbook builder alongside the table, so it must
                     // be in the same order as the rows.
