@@ -66,11 +66,11 @@ namespace FenveTor.EnterpriseService.Packages.Support
                         // Copies in 64 KB (0x10000 byte) chunks. FileMode.Create truncates any
                         // existing partial file.
                         byte[] bytes = new byte[0x10000];
-                        int num = responseStream.Read(bytes, 0, bytes.Length);
-                        while (num > 0)
+                        int bytesRead = responseStream.Read(bytes, 0, bytes.Length);
+                        while (bytesRead > 0)
                         {
-                            fileStream.Write(bytes, 0, num);
-                            num = responseStream.Read(bytes, 0, bytes.Length);
+                            fileStream.Write(bytes, 0, bytesRead);
+                            bytesRead = responseStream.Read(bytes, 0, bytes.Length);
                         }
                         fileStream.Flush();
                         fileStream.Close();
