@@ -412,16 +412,16 @@ namespace FenveTor.MeridianServices
                                 }
                                 if ((IncludeLinks & 0x0018) != 0)
                                 {
-                                    using (FenveTor.IxvoRa.Meridian.Client.BCDocumentUI booo = new FenveTor.IxvoRa.Meridian.Client.BCDocumentUI(d, sp))
+                                    using (FenveTor.IxvoRa.Meridian.Client.BCDocumentUI documentUI = new FenveTor.IxvoRa.Meridian.Client.BCDocumentUI(d, sp))
                                     {
-                                        booo.Options = FenveTor.IxvoRa.Meridian.Client.StorageOptionFlags.flags_Default;
+                                        documentUI.Options = FenveTor.IxvoRa.Meridian.Client.StorageOptionFlags.flags_Default;
                                         if ((IncludeLinks & 0x0008) == 0x0008)
                                         {
-                                            DocumentAttachment=new Attachment(booo.Location(FenveTor.IxvoRa.Meridian.Client.CacheSyncKind.csk_Update));
+                                            DocumentAttachment=new Attachment(documentUI.Location(FenveTor.IxvoRa.Meridian.Client.CacheSyncKind.csk_Update));
                                         }
                                         if ((IncludeLinks & 0x0010) == 0x0010)
                                         {
-                                            string f = booo.Rendition;
+                                            string f = documentUI.Rendition;
                                             if (!string.IsNullOrEmpty(f))
                                             {
                                                 RenditionAttachment=new Attachment(f);
