@@ -1792,7 +1792,6 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                 using (BCEdmItemsUI oPairs = new BCEdmItemsUI(revision))
                 {
                     const ItemOptionFlags options = ItemOptionFlags.GetItems | ItemOptionFlags.Recursive;
-                    // CYDETOR-518
                     BCRepository repository = revision.Repository;
                     ItemOptionFlags newOptions = options;
                     // Items must be read through sub work packages when the vault requires it.
