@@ -368,7 +368,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 			{
 				try
 				{
-					// DMS-2692: Utility scripting was invoked within the UI thread of another application.
+					// Utility scripting was invoked within the UI thread of another application.
 
 					using (var r = this.OpenRepository())
 					{

@@ -310,7 +310,7 @@ namespace FenveTor.EnterpriseService.Packages.Support
 
 
                     // Normally a newer revision cannot be imported before the references of all other previus revisions have been imported
-                    // this is pre-existing situation, the normal scenario. And so we are taking advantage of it. see --NPNF-113--
+                    // this is pre-existing situation, the normal scenario. And so we are taking advantage of it.
                     // we now have the revision in forEachRow() and already checked the status of imported files
                     // if incoming references are present the revision can't be imported
                     if( lastImportedRevision != null)
