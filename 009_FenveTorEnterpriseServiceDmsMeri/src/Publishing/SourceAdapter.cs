@@ -1411,7 +1411,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                     {
                         // Reference type 128 is the project-copy kind. It becomes a project-copy
                         // relation marked released when the copy is no longer active.
-                        if ((long)incRef.DocRefType.TypeOfRefType == 128L)
+                        if (incRef.DocRefType.TypeOfRefType == DocRefTypeFlags.DRT_MASTERPROJECTCOPY)
                         {
                             try
                             {
@@ -1487,7 +1487,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                     {
                         itemRelation = new DmsObjects.DmsTagDocRelation { RelatedGlobalID = globalID };
                     }
-                    else if ((long)outRef.DocRefType.TypeOfRefType != 128L)
+                    else if (outRef.DocRefType.TypeOfRefType != DocRefTypeFlags.DRT_MASTERPROJECTCOPY)
                     {
                         itemRelation = new DmsEntityReference
                         {
@@ -2683,7 +2683,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                 // during or just before this scan fall inside the next window.
                 var lastProcessed = DateTime.UtcNow.AddMinutes(-5);
                 // A cap of 0 or less means no limit, which is int.MaxValue here.
-                long maxDocuments = ((source.Rendering.MaximumPerJob > 0L) ? source.Rendering.MaximumPerJob : 2147483647L);
+                long maxDocuments = ((source.Rendering.MaximumPerJob > 0L) ? source.Rendering.MaximumPerJob : int.MaxValue);
                 List<QueueDocument> documentsToQueue = new List<QueueDocument>();
                 Func<BCRepository, BCSearchQuery> buildQuery = delegate (BCRepository repos)
                 {
@@ -2719,7 +2719,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                     BCReadOnlyCollection<BCDocument> rows = rep.ExecuteSimpleQuery(buildQuery(rep), columns, -1, null);
                     // This stops at the end of the result rows or once the cap is reached,
                     // whichever comes first.
-                    for (int i = rows.RowCount, j = 0; j < i && (long)documentsToQueue.Count() < maxDocuments; j++)
+                    for (int i = rows.RowCount, j = 0; j < i && documentsToQueue.Count() < maxDocuments; j++)
                     {
                         try
                         {
@@ -2731,8 +2731,7 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Publishing
                                     // A non-date value, such as DBNull for a never-rendered
                                     // document, becomes DateTime.MinValue. Modified then compares
                                     // as later, so the document is queued.
-                                    DateTime? result = (v is DateTime) ? ((DateTime?)v) : new DateTime?(DateTime.MinValue);
-                                    return result;
+                                    return (v is DateTime) ? ((DateTime?)v) : new DateTime?(DateTime.MinValue);
                                 };
                                 DateTime? modified = asDate(rows.GetRowColumn(j, 0));
                                 DateTime? renditionUpdated = asDate(rows.GetRowColumn(j, 1));
