@@ -45,13 +45,13 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.DataExport
                 referenceCell.SetCellValue(Reference);
                 // Each width starts as the header length plus 2 and grows to the longest cell
                 // text, counted in characters.
-                columnWidth.Add((int)(Reference.Length + 2));
+                columnWidth.Add(Reference.Length + 2);
                 referenceCell.CellStyle = headerStyle;
 
                 ICell referenceTypeCell = headerRow.CreateCell(currentColumnIndex++);
                 const string ReferenceType = "ReferenceType";
                 referenceTypeCell.SetCellValue(ReferenceType);
-                columnWidth.Add((int)(ReferenceType.Length + 2));
+                columnWidth.Add(ReferenceType.Length + 2);
                 referenceTypeCell.CellStyle = headerStyle;
 
                 dataColumns.Add(ReferenceName);
@@ -63,7 +63,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.DataExport
                 var column = dataTable.Columns[columnIndex];
                 ICell cell = headerRow.CreateCell(currentColumnIndex++);
                 cell.SetCellValue(column.Caption);
-                columnWidth.Add((int)(column.Caption.Length + 2));
+                columnWidth.Add(column.Caption.Length + 2);
                 cell.CellStyle = headerStyle;
 
                 dataColumns.Add(column.ColumnName);
