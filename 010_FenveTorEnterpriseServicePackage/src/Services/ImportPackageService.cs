@@ -823,8 +823,7 @@ namespace FenveTor.EnterpriseService.Packages.Services
 
         public IList<DmsSpecification> GetImportTargetRepositories()
         {
-            List<DmsSpecification> x = PersistanceHelper.GetDao<DbSettingsDao>().GetAllRegisteredSystems().Where(p => p.Category == DmsCategory.Meridian).ToList();
-            return x;
+            return PersistanceHelper.GetDao<DbSettingsDao>().GetAllRegisteredSystems().Where(p => p.Category == DmsCategory.Meridian).ToList();
         }
 
         /// <summary>

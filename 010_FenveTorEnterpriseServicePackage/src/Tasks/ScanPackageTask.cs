@@ -275,7 +275,7 @@ public sealed class ScanPackageTask : PackageTask
                                 // the total. This ends both the inner for loop and the outer
                                 // do-while, even when the last batch holds fewer than 1000
                                 // documents.
-                                processedDocuments = (int)nTotalDocs;
+                                processedDocuments = nTotalDocs;
                                 break;
                             }
 
