@@ -183,33 +183,33 @@ namespace FenveTor.EnterpriseService.Dms.Meridian.Tasks.UserManagement
         /// </summary>
         private static string GetComputedAddressValue(MicrosoftDirectoryUser adUser)
         {
-            string value2 = adUser.StreetAddress;
+            string address = adUser.StreetAddress;
             string adUserPropValue = adUser.PostOfficeBox;
             if (!string.IsNullOrEmpty(adUserPropValue))
             {
-                value2 += !string.IsNullOrEmpty(value2) ? ("," + adUserPropValue) : adUserPropValue;
+                address += !string.IsNullOrEmpty(address) ? ("," + adUserPropValue) : adUserPropValue;
             }
             adUserPropValue = adUser.City;
             if (!string.IsNullOrEmpty(adUserPropValue))
             {
-                value2 += !string.IsNullOrEmpty(value2) ? ("," + adUserPropValue) : adUserPropValue;
+                address += !string.IsNullOrEmpty(address) ? ("," + adUserPropValue) : adUserPropValue;
             }
             adUserPropValue = adUser.State;
             if (!string.IsNullOrEmpty(adUserPropValue))
             {
-                value2 += !string.IsNullOrEmpty(value2) ? ("," + adUserPropValue) : adUserPropValue;
+                address += !string.IsNullOrEmpty(address) ? ("," + adUserPropValue) : adUserPropValue;
             }
             adUserPropValue = adUser.PostalCode;
             if (!string.IsNullOrEmpty(adUserPropValue))
             {
-                value2 += !string.IsNullOrEmpty(value2) ? ("," + adUserPropValue) : adUserPropValue;
+                address += !string.IsNullOrEmpty(address) ? ("," + adUserPropValue) : adUserPropValue;
             }
             adUserPropValue = adUser.Country;
             if (!string.IsNullOrEmpty(adUserPropValue))
             {
-                value2 += !string.IsNullOrEmpty(value2) ? ("," + adUserPropValue) : adUserPropValue;
+                address += !string.IsNullOrEmpty(address) ? ("," + adUserPropValue) : adUserPropValue;
             }
-            return value2;
+            return address;
         }
     }
 }
