@@ -372,7 +372,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 		private static object PropertyValuesToArray(List<PropertyValue> properties)
 		{
 			var names = properties.Select(p => p.Name).ToArray();
-			var values = properties.Select(p => (object)p.Value).ToArray();
+			var values = properties.Select(p => p.Value).ToArray();
 			// The array has the form [names[], values[]] with matching indexes, which is the shape
 			// the import methods expect.
 			return new object[2] { names, values };

@@ -972,7 +972,7 @@ public sealed class ScanPackageTask : PackageTask
         {
             // Custom properties take the data type of the profile source field with the same name,
             // compared case-insensitively. Unknown names keep the default type.
-            DmsMetaData dmsMetaData = new DmsMetaData(customProperty.Name, (object)customProperty.Value);
+            DmsMetaData dmsMetaData = new DmsMetaData(customProperty.Name, customProperty.Value);
             DmsMetaDataDefinition dmsMetaDataDefinition = this.Profile.DocSourceFields.FirstOrDefault(
                 x => x.Name.Equals(customProperty.Name, StringComparison.OrdinalIgnoreCase));
 
