@@ -244,7 +244,7 @@ namespace FenveTor.PortalExportShell
                 // Validate if sync job was found 
                 if (!String.IsNullOrWhiteSpace(jobToken))
                 {
-                    using (ServiceClientWrapper<IPublishingQueueService> clCNF = m_svcHelp.GetClientContract<IPublishingQueueService>())
+                    using (ServiceClientWrapper<IPublishingQueueService> clQueue = m_svcHelp.GetClientContract<IPublishingQueueService>())
                     {
                         // Execute IDS sync step
                         String inFileIDsValue = String.Empty;
@@ -264,7 +264,7 @@ namespace FenveTor.PortalExportShell
                                 inFileIDsValue += ";"; 
                             inFileIDsValue += newSubmitName; 
                         }
-                        taskToken = clCNF.Client.ProcessQueueEx(jobToken, sourceSystem, targetSystem, inFileIDsValue, null, null, true, null);
+                        taskToken = clQueue.Client.ProcessQueueEx(jobToken, sourceSystem, targetSystem, inFileIDsValue, null, null, true, null);
                     }
                 }
 
@@ -362,7 +362,7 @@ namespace FenveTor.PortalExportShell
             using (ServiceClientWrapper<IBCDataPackageService> clPump = m_svcHelp.GetClientContract<IBCDataPackageService>())
             {
                 // Find the right IDS job
-                PublishingConfiguration x = clPump.Client.GetAllDataPackageJobs()
+                PublishingConfiguration exportJob = clPump.Client.GetAllDataPackageJobs()
                    .Where(job =>
                        job.Behavior == PublishBehavior.ExportToDownload
                        && job.SourceDmsCategory == DmsCategory.ENTERPRISE
@@ -370,12 +370,12 @@ namespace FenveTor.PortalExportShell
                        && job.SourceSystems.Any(p => p.Name.Equals(this.arg_EntRepName, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault();
                 // This throw is caught in SendToPortal, so no documents are added and nothing is
                 // exported.
-                if (x == null)
+                if (exportJob == null)
                 {
                     DebugLogger.WriteError("Export to IXMEFEN configuration not found");
                     throw new EnterpriseServiceException("Export to IXMEFEN configuration not found");
                 }
-                this.m_JobName = x.Name;
+                this.m_JobName = exportJob.Name;
             }
 
             // Prepare names for the new package
