@@ -704,13 +704,13 @@ namespace FenveTor.ExplorerServer.Data.ProcessingLists
             List<int> items2notadd = CheckItemsExistancesByItemID(type, processinglistID, ids);
 
             string[] optslist = options?.Split(';');
-            int xxx = 0;
+            int optionIndex = 0;
 
             foreach (int id in ids)
             {
                 if (!items2notadd.Contains(id))
                 {
-                    string reason = optslist != null && optslist.Length > xxx ? optslist[xxx] : "";
+                    string reason = optslist != null && optslist.Length > optionIndex ? optslist[optionIndex] : "";
                     string optionsJson = SerializationHelper.JsonSerialize(new ProcessingListEntityOptions { IssueReason = reason });
 
                     DbParameterCollection parameters = CreateDbParameters();
@@ -726,7 +726,7 @@ namespace FenveTor.ExplorerServer.Data.ProcessingLists
 
                     this.ExecuteScalar(CommandType.Text, sql, parameters);
                 }
-                xxx++;
+                optionIndex++;
             }
         }
 

@@ -77,7 +77,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Core
         /// <param name="command">Database command to be associated with.</param>
         protected override void AssociatedParameterToCommand(IDataParameter parameter, IDbCommand command)
         {
-            var command1 = command as OracleCommand;
+            var oracleCommand = command as OracleCommand;
             var oracleParameter = parameter as OracleParameter;
             // DateTime is bound as an Oracle TIMESTAMP so that the time part, including fractions
             // of a second, is sent with the value.
@@ -86,7 +86,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Core
                 oracleParameter.OracleDbType = OracleDbType.TimeStamp;
             }
 
-            command1.Parameters.Add(oracleParameter);
+            oracleCommand.Parameters.Add(oracleParameter);
         }
 
         /// <summary>
