@@ -175,7 +175,7 @@ namespace FenveTor.ExplorerServer.Business.ProcessingLists
         private List<RiPair> CreateMasterProjectCopyMap(List<RevisionedItemBase> docs, List<string> propertyNames, DbProcessingList list, out List<int> retRemoveDs)
         {
             int securityAreaRootID = AreaDao.GetSecurityAreaRootID();
-            int packageProjectId = (int)list.ProjectID;
+            int packageProjectId = list.ProjectID;
             int masterProjectId = -1;
             // Project copies are only looked up when the package names a real project other than
             // the security root. Otherwise everything is treated as living in the root area.

@@ -138,8 +138,8 @@ END;", commentID, GetAttachmentTableName(category), GetCommentTableName(category
 				// A length that is an exact multiple of the buffer ends with a final read of 0,
 				// which writes nothing.
 				while (count == buffer.Length) {
-					ms.Write(buffer, 0, (int)buffer.Length);
-					dataIndex += (int)buffer.Length;
+					ms.Write(buffer, 0, buffer.Length);
+					dataIndex += buffer.Length;
 					count = (int)reader.GetBytes(ordinal, dataIndex, buffer, 0, buffer.Length);
 				}
 				ms.Write(buffer, 0, count);

@@ -903,7 +903,7 @@ namespace FenveTor.ExplorerServer.Data.Import
 
 
       // cannot assume always left to right, since gid may be 'this' due to tag tagging doc this
-      GALDALIA.Tracer.TraceAction( "Create " + ((int)importedRelations.Count()).ToString() + " relations", () =>
+      GALDALIA.Tracer.TraceAction( "Create " + importedRelations.Count().ToString() + " relations", () =>
         {
           foreach (var importedTagGlobalID in importedRelations)
           {

@@ -14,7 +14,7 @@ namespace FenveTor.ExplorerServer.IocContainer.LifetimeManagers
             // The registration must be a Registration; any other IRegistration leaves the cast
             // null and the call throws.
             var typedRegistration = registration as Registration;
-            return (object)typedRegistration.GetCachedInstance();
+            return typedRegistration.GetCachedInstance();
         }
 
         /// <summary>

@@ -61,7 +61,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Core
             {
                 if (parameterType is DbType)
                 {
-                    parameter.DbType = (DbType)((object)parameterType);
+                    parameter.DbType = (DbType)parameterType;
                     return;
                 }
 
