@@ -672,9 +672,9 @@ namespace FenveTor.ExplorerServer.Business.ProcessingLists
                 if (collection != null)
                 {
                     oldState = collection.Status;
-                    // -1 as the new state means "keep the current state", which allows a
+                    // Current (-1) as the new state means "keep the current state", which allows a
                     // comment-only audit entry.
-                    if ((int)newState == -1)
+                    if (newState == StaticCollectionStatus.Current)
                     {
                         //if newState is not specified then set it the same as old
                         newState = oldState;

@@ -727,8 +727,8 @@ namespace FenveTor.ExplorerServer.Data.Common
             else
             {
                 string orderBy = string.Empty;
-                // A sort order cast from -1 means no ORDER BY; the max-length query passes this.
-                if (!isDistinctRowCountQuery && (int)sortOrder != (int)(-1))
+                // An unspecified sort order means no ORDER BY; the max-length query passes it.
+                if (!isDistinctRowCountQuery && sortOrder != SortOrder.Unspecified)
                 {
                     // sort definition.
                     SortDefinition sortDefinition = new SortDefinition();
@@ -939,7 +939,7 @@ namespace FenveTor.ExplorerServer.Data.Common
             // Global permission is true here, so no profile restriction is added. Page size 0
             // selects the unpaged branch.
             return BuildDistinctCommandTextCore(revisionTable, includeTables, propertyDefinitions, propertyName,
-              true, (SortOrder)(-1),
+              true, SortOrder.Unspecified,
               selectQueryCommandText, whereClauseCommandText, propertiesUsedIntoSelect, propertiesUsedIntoWhere, 0, 0,
                 mode, false);
         }
