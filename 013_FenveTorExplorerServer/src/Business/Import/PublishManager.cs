@@ -1111,8 +1111,7 @@ namespace FenveTor.ExplorerServer.Business.Import
         {
             using (this.BeginDataContextWithoutTx())
             {
-                var coll = ObjectTagDao.SearchForObjectTagsByFilter(filter, string.Empty, true, propertyNames, null, pageIndex, pageSize, true);
-                return coll;
+                return ObjectTagDao.SearchForObjectTagsByFilter(filter, string.Empty, true, propertyNames, null, pageIndex, pageSize, true);
             }
         }
 

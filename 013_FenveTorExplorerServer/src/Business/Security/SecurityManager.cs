@@ -863,8 +863,7 @@ namespace FenveTor.ExplorerServer.Business.Security
                 {
                     throw new Exception("No Security Profile available");
                 }
-                var await = this.SecurityDao.GetRoleAssignmentsForProfile(profileID);
-                return await;
+                return this.SecurityDao.GetRoleAssignmentsForProfile(profileID);
             }
         }
         #endregion        

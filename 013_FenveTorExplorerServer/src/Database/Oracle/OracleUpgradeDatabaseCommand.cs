@@ -174,8 +174,7 @@ namespace FenveTor.ExplorerServer.Database.Oracle
 		{
 			var list = GetUpgradeList();
 			var DataVersionNumber = list.Max(p => p.DataVersionNumber);
-			var LastUpdateVersion = list.Where(p => p.DataVersionNumber == DataVersionNumber).Max(p => p.UpdateNumber);
-			return LastUpdateVersion;
+			return list.Where(p => p.DataVersionNumber == DataVersionNumber).Max(p => p.UpdateNumber);
 		}
 
 		/// <summary>

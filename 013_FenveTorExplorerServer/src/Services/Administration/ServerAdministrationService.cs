@@ -124,8 +124,7 @@ namespace FenveTor.ExplorerServer.Services.Administration
 
         public virtual LayoutContainerDto LoadProductionLayouts()
         {
-            LayoutContainerDto layouts = LoadProductionLayoutsCore();
-            return layouts;
+            return LoadProductionLayoutsCore();
         }
 
         public static LayoutContainerDto LoadProductionLayoutsCore()

@@ -855,8 +855,7 @@ namespace FenveTor.ExplorerServer.Services.Import
 				areaID = SystemManager.GetSecurityAreaIDFromPath(path, out realFullpath);
 			}
 
-			Area a = SecurityManager.GetSecurityAreaByID(areaID.ToString());
-			return a;
+			return SecurityManager.GetSecurityAreaByID(areaID.ToString());
 		}
 
 		/// <summary>
@@ -987,8 +986,7 @@ namespace FenveTor.ExplorerServer.Services.Import
 			RequireServiceProcess();
 
 			int documentID = int.Parse(docID);
-			Document info = PublishManager.GetDocumentForExport(documentID, propertyNames);
-			return info;
+			return PublishManager.GetDocumentForExport(documentID, propertyNames);
 		}
 
 
@@ -1107,8 +1105,7 @@ namespace FenveTor.ExplorerServer.Services.Import
 			RequireServiceProcess();
 
 			int objectTagID = int.Parse(tagID);
-			ObjectTag info = PublishManager.GetObjectTagForExport(objectTagID, propertyNames);
-			return info;
+			return PublishManager.GetObjectTagForExport(objectTagID, propertyNames);
 		}
 
 		/// <summary>
@@ -1124,8 +1121,7 @@ namespace FenveTor.ExplorerServer.Services.Import
 		{
 			RequireServiceProcess();
 
-			ObjectTagCollection tags = PublishManager.GetObjectTagsForExport(filter, propertyNames, pageIndex, pageSize);
-			return tags;
+			return PublishManager.GetObjectTagsForExport(filter, propertyNames, pageIndex, pageSize);
 		}
 
 		/// <summary>

@@ -502,9 +502,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.Common
                 {
                     if (!(paramValue is DateTime))
                     {
-                        object[] objArray1 = new object[] { propertyName };
-                        InvalidOperationException exception = new InvalidOperationException(string.Format(Properties.ExplorerServer.ERR_DateTimeFormating, objArray1));
-                        throw exception;
+                        throw new InvalidOperationException(string.Format(Properties.ExplorerServer.ERR_DateTimeFormating, propertyName));
                     }
                     result = (DateTime)paramValue;
                     return result;

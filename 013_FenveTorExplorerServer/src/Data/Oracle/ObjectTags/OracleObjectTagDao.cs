@@ -155,8 +155,7 @@ namespace FenveTor.ExplorerServer.Data.Oracle.ObjectTags
             QueryWithRowMapperDelegate<object>(CommandType.Text, recordSetQuery,
                 delegate (IDataReader dataReader, int rowNum)
                 {
-                    var result = dataReader[0];
-                    return result;
+                    return dataReader[0];
                 }, args).ToList().ForEach(prop => resultCollection.Items.Add(prop));
 
             // The count query runs only when it could differ from the rows already read, that is
