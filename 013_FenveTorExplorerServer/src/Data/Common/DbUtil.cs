@@ -111,7 +111,6 @@ namespace FenveTor.ExplorerServer.Data.Common
 
         #endregion Commmon Queries
 
-        /// FAN-7907
         #region Queries Related to FenveTor.ExplorerServer.Data.DllUtilBase
         public abstract string CreateRowCountProjectionCommand(List<string> propertyNames);
         #endregion Queries Related to FenveTor.ExplorerServer.Data.DllUtilBase
@@ -322,7 +321,7 @@ namespace FenveTor.ExplorerServer.Data.Common
                 }
             }
 
-            // Fan-2683 For customer properties the SELECT Expression returns empty and crashes DA. it has automatic runtime test result to detect. 
+            // For customer properties the SELECT Expression returns empty and crashes DA. it has automatic runtime test result to detect. 
             propertyDefinitions.ForEach(p => propertiesUsedInSelect.Add(p));
 
             // An empty select list would produce invalid SQL, so ID is selected at minimum.
@@ -446,7 +445,7 @@ namespace FenveTor.ExplorerServer.Data.Common
                     {
                         // String constants compared with a boolean property are parsed. Text that
                         // does not parse as a boolean compares as false.
-                        if (constant.Value is string) // Fan-2623 odbc Connections for "A is b" return nothing. SQL server reject (bit is not allowed to compare with char)
+                        if (constant.Value is string) // odbc Connections for "A is b" return nothing. SQL server reject (bit is not allowed to compare with char)
                         {
                             bool b = false;
                             Boolean.TryParse((string)constant.Value, out b);
@@ -631,7 +630,6 @@ namespace FenveTor.ExplorerServer.Data.Common
                 // Names are compared case-insensitively, and excludeTable must not be null.
                 if (!table.TableName.Equals(excludeTable.TableName, StringComparison.OrdinalIgnoreCase))
                 {
-                    /// FAN-6856 support Merge Patch
                     /// Support customer db objects, such as, customer table and views.
                     joins.AppendFormat(" LEFT OUTER JOIN {0} ON {1} ", table.UnderlyingName, table.Relation);
                     joins.AppendLine(string.Empty);
@@ -645,7 +643,6 @@ namespace FenveTor.ExplorerServer.Data.Common
                 {
                     if (!table.TableName.Equals(excludeTable.TableName, StringComparison.OrdinalIgnoreCase))
                     {
-                        /// FAN-6856 support Merge Patch
                         /// Support customer db objects, such as, customer table and views.
                         joins.AppendFormat(" INNER JOIN {0} ON {1} ", table.UnderlyingName, table.Relation);
                         joins.AppendLine(string.Empty);
@@ -762,7 +759,7 @@ namespace FenveTor.ExplorerServer.Data.Common
         public string BuildFolderRowCountCommandText(DbPropertyDefinitionCollection propertyDefinitions, List<string> properties,
             Expression filter, DbParameterCollection parameters, SortDefinition sortDefinition, string sourceTableNames, int pageIndex, int pageSize)
         {
-            /// FAN-2653 Affect performance: FMethodException with system.out_of_memory is happened when executing sql query.
+            /// Affect performance: FMethodException with system.out_of_memory is happened when executing sql query.
             List<string> propertyNames = properties.Select(p => p.ToString()).ToList();
             // Row counts use a reduced projection instead of the full select list.
             string selectQueryCommandText = CreateRowCountProjectionCommand(propertyNames);
@@ -915,7 +912,6 @@ namespace FenveTor.ExplorerServer.Data.Common
 
             DbPropertyDefinition propertyDefinition = propertyDefinitions.GetPropertyDefinition(propertyName);
 
-            /// FAN-5152 full text search not working.
             string selectQueryCommandText = CreateMaxLengthProjectionCommand(propertyDefinition.ColumnName);
 
             // where clause
@@ -977,7 +973,7 @@ namespace FenveTor.ExplorerServer.Data.Common
                 var sortcol = hasOrderByClause ? orderByTokens[2] : "DOCUMENTREVISION.Filename";
                 var sortdir = hasOrderByClause ? orderByTokens.ElementAt(3) : "ASC";
 
-                //~FAN-6874 Full Text Search with Review Queue in search result returns an error coded issue fix
+                // Fix for Full Text Search with Review Queue in search result returning an error
                 sql.AppendLine("SELECT RESCOL FROM (");
                 sql.AppendFormat("SELECT RESCOL, ROW_NUMBER() OVER(ORDER BY SortCol {0}) AS RW FROM (", sortdir);
                 sql.AppendFormat("SELECT {0} AS RESCOL, {1} as SortCol FROM {2} {3} WHERE {4}", idColumnName, sortcol, idTableName, join, where);
@@ -1898,7 +1894,7 @@ namespace FenveTor.ExplorerServer.Data.Common
         public string BuildAreaRowCountCommandText(DbPropertyDefinitionCollection propertyDefinitions, List<string> propertyNames,
             Expression filter, DbParameterCollection parameters, SortDefinition sortDefinition, string sourceTableNames, int pageIndex, int pageSize)
         {
-            /// FAN-2653 Affect performance: FMethodException with system.out_of_memory is happened when executing sql query.
+            /// Affect performance: FMethodException with system.out_of_memory is happened when executing sql query.
             string selectQueryCommandText = CreateRowCountProjectionCommand(propertyNames);
 
             string orderByCommandText = CreateOrderByCommand(sortDefinition, propertyDefinitions);

@@ -375,7 +375,7 @@ namespace FenveTor.ExplorerServer.Data.Sql.Configurations
 
             // if we need to, add property column to the doc document table
             if ((propertyDefinition.PropertyType == PropertyType.Regular) &&
-                (propertyDefinition.DataType != DataType.Document))   //DMSE-5084 - Don't create any new column for an already existing document property, in the Document table.
+                (propertyDefinition.DataType != DataType.Document))   // Don't create any new column for an already existing document property, in the Document table.
             {
                 sqlCmd = GetCreateDocumentPropertyColumnCommandText("DocumentRevision", columnName, propertyDefinition);
                 ExecuteNonQuery(CommandType.Text, sqlCmd);
@@ -491,7 +491,7 @@ namespace FenveTor.ExplorerServer.Data.Sql.Configurations
             ExecuteNonQuery(CommandType.Text, sqlCmd, dbParams);
 
             // if we need to, add property column to the doc object table
-            if ((propertyDefinition.PropertyType == PropertyType.Regular) && (propertyDefinition.DataType != DataType.Document))   //DMSE-5084 - Don't create any new column for an already existing document property, in the Document table.
+            if ((propertyDefinition.PropertyType == PropertyType.Regular) && (propertyDefinition.DataType != DataType.Document))   // Don't create any new column for an already existing document property, in the Document table.
             {
                 sqlCmd = GetCreateObjectTagPropertyColumnCommandText("ObjectTagRevision", columnName, propertyDefinition);
                 ExecuteNonQuery(CommandType.Text, sqlCmd);

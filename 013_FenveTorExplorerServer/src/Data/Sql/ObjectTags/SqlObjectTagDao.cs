@@ -306,7 +306,7 @@ namespace FenveTor.ExplorerServer.Data.Sql.ObjectTags
             parameters.AddWithValue("p0", rootID);
             parameters.AddWithValue("p2", globalObjectTagID);
             parameters.AddWithValue("adel", autoDelete);
-            //adding a null value bug fix #3000555 001231
+            //adding a null value
             parameters.AddIDorNULL("source", sourceID);
             parameters.AddWithValue("areaid", areaID);
             return
