@@ -500,7 +500,7 @@ END";
 
       StringBuilder sb = new StringBuilder();
 
-      sb.AppendFormat("DECLARE @DOCID int;", System.Array.Empty<Object>());
+      sb.AppendFormat("DECLARE @DOCID int;");
 
       // check if we parsed the parent document from the revision
       if (string.IsNullOrEmpty(documentID))
@@ -518,17 +518,17 @@ END";
         sb.AppendFormat("SET @DOCID={0};", didParamName);
       }
 
-      sb.AppendFormat("DECLARE @CURRREV int;DECLARE @DT datetime;", System.Array.Empty<Object>());
+      sb.AppendFormat("DECLARE @CURRREV int;DECLARE @DT datetime;");
       // Picks the revision with the newest StartDate as current and keeps its StartDate in @DT. If
       // two revisions share that StartDate, TOP 1 picks either one.
-      sb.AppendFormat(" SELECT TOP 1 @CURRREV=ID, @DT=[STARTDATE] FROM DocumentRevision WHERE [DocumentID]=@DOCID ORDER BY [StartDate] DESC; ", System.Array.Empty<Object>());
+      sb.AppendFormat(" SELECT TOP 1 @CURRREV=ID, @DT=[STARTDATE] FROM DocumentRevision WHERE [DocumentID]=@DOCID ORDER BY [StartDate] DESC; ");
       // The current revision is marked latest and its EndDate is cleared, so reopening an older
       // revision makes it open-ended again.
-      sb.AppendFormat(" UPDATE DocumentRevision SET [IsLatestRevision]=1,[EndDate]=NULL WHERE [DocumentID]=@DOCID AND ID=@CURRREV; ", System.Array.Empty<Object>());
+      sb.AppendFormat(" UPDATE DocumentRevision SET [IsLatestRevision]=1,[EndDate]=NULL WHERE [DocumentID]=@DOCID AND ID=@CURRREV; ");
       // Every other revision of the document loses the latest flag. An EndDate that is still NULL
       // is closed at the current revision's StartDate, and an existing EndDate is kept.
-      sb.AppendFormat(" UPDATE DocumentRevision SET [IsLatestRevision]=0,[EndDate] = ISNULL([EndDate],@DT) WHERE [DocumentID]=@DOCID AND ID<>@CURRREV;", System.Array.Empty<Object>());
-      sb.AppendFormat(" UPDATE DocumentRevision SET [EndDate] = ISNULL([EndDate],@DT) WHERE [DocumentID]=@DOCID AND ID<>@CURRREV;", System.Array.Empty<Object>());
+      sb.AppendFormat(" UPDATE DocumentRevision SET [IsLatestRevision]=0,[EndDate] = ISNULL([EndDate],@DT) WHERE [DocumentID]=@DOCID AND ID<>@CURRREV;");
+      sb.AppendFormat(" UPDATE DocumentRevision SET [EndDate] = ISNULL([EndDate],@DT) WHERE [DocumentID]=@DOCID AND ID<>@CURRREV;");
       this.ExecuteNonQuery(CommandType.Text, sb.ToString(), parameters);
     }
     
