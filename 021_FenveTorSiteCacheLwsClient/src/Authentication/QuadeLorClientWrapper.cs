@@ -99,7 +99,7 @@ namespace FenveTor.SiteCache.LwsClient.Authentication
 
                 // A null or empty result leaves the earlier cached token and user name in place,
                 // and is returned to the caller unchanged.
-                if (!string.IsNullOrEmpty((string)token))
+                if (!string.IsNullOrEmpty(token))
                 {
                     _cachedAccessToken = token;
                     // Cache the logged-in user for later use after logout resets the COM object
