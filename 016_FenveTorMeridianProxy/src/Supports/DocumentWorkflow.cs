@@ -10,17 +10,17 @@ namespace FenveTor.MeridianProxy.Supports
     {
         public static bool InWorkflow(DocumentWorkflowFlags documentWFlags)
         {
-            bool flag = false;
+            bool inWorkflow = false;
             // Inbox counts as in a workflow even when Editing, Outbox, Left or Locked is also set.
             if (documentWFlags.HasFlag(DocumentWorkflowFlags.Inbox))
             {
-                flag = true;
+                inWorkflow = true;
             }
             else if (documentWFlags != DocumentWorkflowFlags.None && !documentWFlags.HasFlag(DocumentWorkflowFlags.Editing) && !documentWFlags.HasFlag(DocumentWorkflowFlags.Outbox) && !documentWFlags.HasFlag(DocumentWorkflowFlags.Left) && !documentWFlags.HasFlag(DocumentWorkflowFlags.Locked))
             {
-                flag = true;
+                inWorkflow = true;
             }
-            return flag;
+            return inWorkflow;
         }
 
         public static DocumentWorkflowState GetDocumentWorkflowState(DocumentWorkflowFlags workflowFlags)

@@ -2069,8 +2069,8 @@ namespace FenveTor.MeridianProxy.Supports
                                 try
                                 {
                                     var prop = metadata.GetPropertyWithSource(fullName, false);
-                                    object obj2 = prop;
-                                    metadata.DeletePropertyEx(1, ref obj2);
+                                    object propertyArg = prop;
+                                    metadata.DeletePropertyEx(1, ref propertyArg);
                                 }
                                 catch (Exception ex)
                                 {
