@@ -154,9 +154,9 @@ namespace FenveTor.Hyperion.Content {
                             new List<string> { SystemProperty.IFDImportSourceID.ToString(), SystemProperty.IFDDocumentOID.ToString() });
 
                         string commentID = GetContextQueryString(QueryString.CommentID);
-                        int id2 = -1;
-                        if (int.TryParse(commentID, out id2)) {
-                            var attachment = CommentsFacade.LoadAttachment(view, id2);
+                        int commentNumber = -1;
+                        if (int.TryParse(commentID, out commentNumber)) {
+                            var attachment = CommentsFacade.LoadAttachment(view, commentNumber);
                             if (attachment != null && attachment.AttachmentType == AttachmentType.meridianRedlines) {
                                 ((IContentStreamCallback)this).Write(attachment.Content, 0, attachment.Content.Length);
                                 return;
@@ -254,12 +254,12 @@ namespace FenveTor.Hyperion.Content {
                                     } else {
                                         string[] ranges = range.Split(Convert.ToChar("-"));
                                         offset = (Convert.ToInt32(ranges[0]));
-                                        long id2 = 0;
+                                        long rangeEnd = 0;
                                         // For an explicit end the count is inclusive of both ends:
                                         // "100-199" gives offset 100 and count 100. When the end
                                         // is empty or not numeric, the item size stands in for the
                                         // end.
-                                        count = (int)(ranges.Length > 1 && long.TryParse(ranges[1].ToString(), out id2) ?
+                                        count = (int)(ranges.Length > 1 && long.TryParse(ranges[1].ToString(), out rangeEnd) ?
                                             Convert.ToInt64(ranges[1]) : contentItem.Size) - offset + 1;
                                     }
 

@@ -19,7 +19,7 @@ namespace FenveTor.Hyperion.Supports
         /// </summary>
         internal static bool TryBLConfig()
         {
-            bool flag = false;
+            bool configured = false;
 
             if (AppConfigManager.HasConfiguration<DbConnectionConfig>(null))
             {
@@ -33,7 +33,7 @@ namespace FenveTor.Hyperion.Supports
                         DaldeVik.Application.Configure(new DatabaseDescriptor { ConnectionString = connConfig.ConnectionString, Provider = connConfig.Provider });
                         // The cleaner starts only after Configure returns without throwing.
                         UserTempStorage.StartCleaner(); 
-                        flag = true;
+                        configured = true;
                     }
                     catch (Exception ex)
                     {
@@ -68,7 +68,7 @@ namespace FenveTor.Hyperion.Supports
                 LogFacade.WriteInformation("BC Enterprise Server connection settings not found.", Logging.LogCategory.ApplicationError);
             }
 
-            return flag;
+            return configured;
         }
     }
 }

@@ -156,7 +156,7 @@ namespace FenveTor.Hyperion.Business.WebApi
 
       foreach (var item in dc.Items)
       {
-        dynamic obj = new { failed = false };
+        dynamic packageState = new { failed = false };
 
         // Every item of dc must be among the collection's documents. One missing item fails the
         // whole call.
@@ -202,7 +202,7 @@ namespace FenveTor.Hyperion.Business.WebApi
             modifiedDate = ((DateTime)date.Value).GetJsonShortDateString();
           }
 
-          obj = new
+          packageState = new
           {
             computed = true,
             outOfDate = outOfDate,
@@ -218,7 +218,7 @@ namespace FenveTor.Hyperion.Business.WebApi
         else
         {
           //not computed -> no computed revision ID
-          obj = new
+          packageState = new
           {
             outOfDate = false,
             failed = scItem.Failed,
@@ -226,7 +226,7 @@ namespace FenveTor.Hyperion.Business.WebApi
           };
         }
         // A duplicate item ID in dc makes Add throw.
-        data.Add(item.ID, obj);
+        data.Add(item.ID, packageState);
       }
 
       return data;

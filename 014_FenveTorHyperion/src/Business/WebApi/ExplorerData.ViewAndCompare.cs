@@ -160,39 +160,39 @@ namespace FenveTor.Hyperion.Business.WebApi
                 // fails, this entry has already been written.
                 ExplorerFacade.ExplorerService(viewLayout).Audit(viewLayout.RepositoryName, BusinessObjectCategory.Document, doc.ID, revisionId, actionType);
 
-                Document doc2 = null;
+                Document compareDoc = null;
                 string otherContentName = String.Empty;
                 // Compare Service
                 if (!string.IsNullOrEmpty(compareId))
                 {
-                    ContentItem ci2 = null;
-                    ViewOrDownloadDataResponse infoResult2 = LoadViewOrDownloadData(viewLayout, compareId, contentType, String.Empty, out doc2, out ci2, true, false);
+                    ContentItem compareContentItem = null;
+                    ViewOrDownloadDataResponse compareInfoResult = LoadViewOrDownloadData(viewLayout, compareId, contentType, String.Empty, out compareDoc, out compareContentItem, true, false);
 
-                    if (!infoResult2.UserHasAccess || !infoResult2.ContentAvailable || ci2 == null)
+                    if (!compareInfoResult.UserHasAccess || !compareInfoResult.ContentAvailable || compareContentItem == null)
                     {
                         // This returns the compare revision's response, not the primary one, so
                         // the client sees why the compare target could not be shown.
-                        return infoResult2;
+                        return compareInfoResult;
                     }
 
-                    otherContentName = ci2.Name;
+                    otherContentName = compareContentItem.Name;
                     // A PDF compare target still opens side by side, but the result is flagged as
                     // not comparable.
-                    if (ci2.ContentDataType == ContentDataType.PDF)
+                    if (compareContentItem.ContentDataType == ContentDataType.PDF)
                     {
                         infoResult.Compareable = false;
                     }
                     // When both revisions belong to the same document, no second audit entry is
                     // written.
-                    if (doc2.ID != doc.ID)
+                    if (compareDoc.ID != doc.ID)
                     {
                         actionType = contentType == ContentType.Rendition ? AuditActionType.ViewRendition : AuditActionType.ViewNative;
-                        ExplorerFacade.ExplorerService(viewLayout).Audit(viewLayout.RepositoryName, BusinessObjectCategory.Document, doc2.ID, compareId, actionType);
+                        ExplorerFacade.ExplorerService(viewLayout).Audit(viewLayout.RepositoryName, BusinessObjectCategory.Document, compareDoc.ID, compareId, actionType);
                     }
                 }
                 var atemp = HttpContext.Current.Request.Form;
                 return PrepareViewingData(viewLayout, infoResult, doc, ci, compareId, otherContentName, contentType, useClientViewer, useServerPdfTron,
-                    showContentIfWA, asRedlinesRequired, forceRedlines, _forbidEditRedlines, doc2);
+                    showContentIfWA, asRedlinesRequired, forceRedlines, _forbidEditRedlines, compareDoc);
 
             }
             else

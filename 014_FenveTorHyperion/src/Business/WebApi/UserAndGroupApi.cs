@@ -884,9 +884,9 @@ namespace FenveTor.Hyperion.Business.WebApi
 					allWindowsAccounts = client.Client.GetAssociatedAccounts(eUsers.Items.Select(p => p.BCID).ToList());
 				}
 
-				var eUsers2 = eUsers.Items.FilterUsersForNebula();
+				var nebulaUsers = eUsers.Items.FilterUsersForNebula();
 				var i = 0;
-				foreach(EnterpriseUser user in eUsers2)
+				foreach(EnterpriseUser user in nebulaUsers)
 				{
 					var userJsonDto = UserJsonDto.ToClient(user);
 					if(user != null)

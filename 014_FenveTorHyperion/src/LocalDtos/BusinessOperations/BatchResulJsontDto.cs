@@ -27,25 +27,25 @@ namespace FenveTor.Hyperion.LocalDtos.BusinessOperations
         /// </summary>
         public static BatchResulJsontDto Wrap(BatchOperationTaskOutput output)
         {
-            var output2 = new BatchResulJsontDto();
+            var result = new BatchResulJsontDto();
 
             foreach (var item in output.Items)
             {
                 switch (item.Status)
                 {
                     case BatchItemStatus.Success:
-                        output2.SucceededCount++;
+                        result.SucceededCount++;
                         break;
                     case BatchItemStatus.Skipped:
-                        output2.SkippedCount++;
+                        result.SkippedCount++;
                         break;
                     case BatchItemStatus.Failed:
-                        output2.FailedCount++;
+                        result.FailedCount++;
                         break;
                 }
             }
 
-            return output2;
+            return result;
         }
     }
 }
