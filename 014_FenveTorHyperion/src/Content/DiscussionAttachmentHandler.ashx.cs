@@ -81,8 +81,7 @@ namespace FenveTor.Hyperion.Content {
                 return null;
             }
 
-            var attachment = CommentsFacade.LoadAttachment(view, id);
-            return attachment;
+            return CommentsFacade.LoadAttachment(view, id);
         }
         #endregion
 

@@ -154,8 +154,7 @@ namespace FenveTor.Hyperion.Business.WebApi
                 { "PropertiesToSet", propertiesToSet }
             };
 
-            TaskToken token = ExecuteCommand(viewID, items, commandName, parameters);
-            return token;
+            return ExecuteCommand(viewID, items, commandName, parameters);
         }
 
         [JsonMethod("BS.FN.SynchronizeProperties")]
@@ -204,8 +203,7 @@ namespace FenveTor.Hyperion.Business.WebApi
                 { "PropertyCollection", propertiesCollection }
             };
 
-            TaskToken result = ExecuteCommand(viewID, correctedItems, commandName, arguments);
-            return result;
+            return ExecuteCommand(viewID, correctedItems, commandName, arguments);
         }
 
         [JsonMethod("BS.FN.LoadCommands")]
