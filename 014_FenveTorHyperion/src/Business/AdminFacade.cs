@@ -27,7 +27,7 @@ namespace FenveTor.Hyperion.Business
             // nothing about whether the repository or view exists.
             if (false == AdminFacade.CanUserConfigureViews(repositoryName))
             {
-                throw new UnauthorizedAccessException(string.Format("User cannot configure views for repository '{0}'.", (object)repositoryName));
+                throw new UnauthorizedAccessException(string.Format("User cannot configure views for repository '{0}'.", repositoryName));
             }
             // The client-side ID is converted to the server form before comparison. Matching the
             // raw UniqueID against InternalID would find nothing.
@@ -35,19 +35,19 @@ namespace FenveTor.Hyperion.Business
 
             // A direct cast throws InvalidCastException for any other layout type. A null result
             // passes the cast and is caught by the check below.
-            RepositoryLayoutConfiguration layout = (RepositoryLayoutConfiguration) AdminFacade.GetRepositoryLayoutForConfigurator(repositoryName);
+            RepositoryLayoutConfiguration layout = AdminFacade.GetRepositoryLayoutForConfigurator(repositoryName);
 
             if (layout == null)
             {
-                throw new ArgumentException(string.Format("Repository '{0}' is not recognized!", (object)viewSchema.RepositoryName));
+                throw new ArgumentException(string.Format("Repository '{0}' is not recognized!", viewSchema.RepositoryName));
             }
 
             // View IDs are compared in server form and ignoring case. The first match wins.
-            RepositoryView repositoryView = layout.RepositoryViews.FirstOrDefault<RepositoryView>((Func<RepositoryView, bool>)(p => p.InternalID.Equals(viewRepresentation, StringComparison.OrdinalIgnoreCase)));
+            RepositoryView repositoryView = layout.RepositoryViews.FirstOrDefault<RepositoryView>(p => p.InternalID.Equals(viewRepresentation, StringComparison.OrdinalIgnoreCase));
 
             if (repositoryView == null)
             {
-                throw new ArgumentException(string.Format("Repository View '{0}' is not recognized!", (object)viewSchema.UniqueID));
+                throw new ArgumentException(string.Format("Repository View '{0}' is not recognized!", viewSchema.UniqueID));
             }
 
             FenveTor.Hyperion.LocalDtos.AdminSchemaDetailsDTO dtoToReturn = new FenveTor.Hyperion.LocalDtos.AdminSchemaDetailsDTO()
@@ -56,7 +56,7 @@ namespace FenveTor.Hyperion.Business
             };
 
             // Every branch assigns this list, and the filter loop at the end reads it.
-            List<PropertyDefinition> availablePropertyDefinitions = (List<PropertyDefinition>)null;
+            List<PropertyDefinition> availablePropertyDefinitions = null;
             PropertyHandlersProvider handlersProvider = layout.PropertyHandlersProvider;
 
             // Declared outside the branches because the lookup lambdas capture it. Every branch
@@ -78,7 +78,7 @@ namespace FenveTor.Hyperion.Business
                     // The suffix keeps repeated defaults from sharing one name. Lookups match
                     // names ignoring case, so two equal names would return the first one found.
                     // The result is "<default name>-<GetUniqueID result>".
-                    gridViewSchema.Name = string.Format("{0}-{1}", (object)gridViewSchema.Name, (object)AdminFacade.GetUniqueID());
+                    gridViewSchema.Name = string.Format("{0}-{1}", gridViewSchema.Name, AdminFacade.GetUniqueID());
                     // The schema object is added to the layout and its name to the view. Each view
                     // refers to a layout schema only by name, so skipping either step leaves the
                     // lookup at index 0 without a match.
@@ -90,13 +90,13 @@ namespace FenveTor.Hyperion.Business
                 // are ignored here.
                 schemaName = repositoryView.DocumentViewSchema.GridSchemas[0];
 
-                FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema viewSchemaToSendBackToClient = layout.DocumentResultSchemas.FirstOrDefault<GridViewSchema>((Func<FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema, bool>)(p => p.Name.Equals(schemaName, StringComparison.OrdinalIgnoreCase)));
+                FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema viewSchemaToSendBackToClient = layout.DocumentResultSchemas.FirstOrDefault<GridViewSchema>(p => p.Name.Equals(schemaName, StringComparison.OrdinalIgnoreCase));
 
                 if (viewSchemaToSendBackToClient == null)
                 {
                     // A missing document grid schema throws here. The area and object-tag branches
                     // make no such check and put null into the DTO instead.
-                    throw new Exception(string.Format("DocumentResultSchema '{0}' not found", (object)schemaName));
+                    throw new Exception(string.Format("DocumentResultSchema '{0}' not found", schemaName));
                 }
 
                 dtoToReturn.GridSchema = viewSchemaToSendBackToClient;
@@ -116,11 +116,11 @@ namespace FenveTor.Hyperion.Business
                 // As with the grid, only the first advanced-search schema of the view is sent.
                 string adSchemaName = repositoryView.DocumentViewSchema.AdvancedSearchSchemas[0];
 
-                AdvancedSearchSchema viewSchemaAdvancedSearchToSendBackToClient = layout.DocumentAdvancedSearchSchemas.FirstOrDefault<AdvancedSearchSchema>((Func<AdvancedSearchSchema, bool>)(p => p.Name.Equals(adSchemaName, StringComparison.OrdinalIgnoreCase)));
+                AdvancedSearchSchema viewSchemaAdvancedSearchToSendBackToClient = layout.DocumentAdvancedSearchSchemas.FirstOrDefault<AdvancedSearchSchema>(p => p.Name.Equals(adSchemaName, StringComparison.OrdinalIgnoreCase));
 
                 if (viewSchemaAdvancedSearchToSendBackToClient == null)
                 {
-                    throw new Exception(string.Format("DocumentAdvancedSearchSchema '{0}' not found", (object)adSchemaName));
+                    throw new Exception(string.Format("DocumentAdvancedSearchSchema '{0}' not found", adSchemaName));
                 }
 
                 dtoToReturn.AdvancedSearchSchema = viewSchemaAdvancedSearchToSendBackToClient;
@@ -132,18 +132,18 @@ namespace FenveTor.Hyperion.Business
                 if (repositoryView.DocumentViewSchema.PropertyNavigationSchemas.Count <= 0 || layout.DocumentPropertyNavigationSchemas.Count <= 0)
                 {
                     PropertyBasedNavigationSchema propertyNavigationSchema = LayoutDefaults.GetDefaultDocumentPBNSchema();
-                    propertyNavigationSchema.Name = string.Format("{0}-{1}", (object)propertyNavigationSchema.Name, (object)AdminFacade.GetUniqueID());
+                    propertyNavigationSchema.Name = string.Format("{0}-{1}", propertyNavigationSchema.Name, AdminFacade.GetUniqueID());
                     layout.DocumentPropertyNavigationSchemas.Add(propertyNavigationSchema);
                     repositoryView.DocumentViewSchema.PropertyNavigationSchemas.Insert(0, propertyNavigationSchema.Name);
                 }
 
                 string pbschemaName = repositoryView.DocumentViewSchema.PropertyNavigationSchemas[0];
 
-                PropertyBasedNavigationSchema propertyBasedNavigationSchemaToSendBackToClient = layout.DocumentPropertyNavigationSchemas.FirstOrDefault<PropertyBasedNavigationSchema>((Func<PropertyBasedNavigationSchema, bool>)(p => p.Name.Equals(pbschemaName, StringComparison.OrdinalIgnoreCase)));
+                PropertyBasedNavigationSchema propertyBasedNavigationSchemaToSendBackToClient = layout.DocumentPropertyNavigationSchemas.FirstOrDefault<PropertyBasedNavigationSchema>(p => p.Name.Equals(pbschemaName, StringComparison.OrdinalIgnoreCase));
 
                 if (propertyBasedNavigationSchemaToSendBackToClient == null)
                 {
-                    throw new Exception(string.Format("DocumentPropertyNavigationSchema '{0}' not found", (object)pbschemaName));
+                    throw new Exception(string.Format("DocumentPropertyNavigationSchema '{0}' not found", pbschemaName));
                 }
 
                 dtoToReturn.PropertyBasedNavigationSchema = propertyBasedNavigationSchemaToSendBackToClient;
@@ -169,7 +169,7 @@ namespace FenveTor.Hyperion.Business
                     // SingleOrDefault throws InvalidOperationException if the view lists this
                     // schema name twice, including names that differ only in case, so duplicate
                     // names in PropertyBrowsingSchemas fail the whole request.
-                    string browserSchemaString = repositoryView.DocumentViewSchema.PropertyBrowsingSchemas.SingleOrDefault<string>((Func<string, bool>)(p => nvSchema.Name.Equals(p, StringComparison.OrdinalIgnoreCase)));
+                    string browserSchemaString = repositoryView.DocumentViewSchema.PropertyBrowsingSchemas.SingleOrDefault<string>(p => nvSchema.Name.Equals(p, StringComparison.OrdinalIgnoreCase));
                     propertyBrowserSchemaToSendBackToClient.IsSelected = browserSchemaString != null;
                     dtoToReturn.PropertyBrowsingSchemas.Add(propertyBrowserSchemaToSendBackToClient);
                 }
@@ -188,7 +188,7 @@ namespace FenveTor.Hyperion.Business
                 if (repositoryView.AreaViewSchema.GridSchemas.Count <= 0 || layout.AreaResultSchemas.Count <= 0)
                 {
                     GridViewSchema gridViewSchema = LayoutDefaults.GetDefaultAreaGridSchema();
-                    gridViewSchema.Name = string.Format("{0}-{1}", (object)gridViewSchema.Name, (object)AdminFacade.GetUniqueID());
+                    gridViewSchema.Name = string.Format("{0}-{1}", gridViewSchema.Name, AdminFacade.GetUniqueID());
                     layout.AreaResultSchemas.Add(gridViewSchema);
                     repositoryView.AreaViewSchema.GridSchemas.Insert(0, gridViewSchema.Name);
                 }
@@ -196,7 +196,7 @@ namespace FenveTor.Hyperion.Business
                 schemaName = repositoryView.AreaViewSchema.GridSchemas[0];
 
                 // No null check in this branch. An unmatched name sets GridSchema to null.
-                GridViewSchema viewSchemaToSendBackToClient = layout.AreaResultSchemas.FirstOrDefault<GridViewSchema>((Func<GridViewSchema, bool>)(p => p.Name.Equals(schemaName, StringComparison.OrdinalIgnoreCase)));
+                GridViewSchema viewSchemaToSendBackToClient = layout.AreaResultSchemas.FirstOrDefault<GridViewSchema>(p => p.Name.Equals(schemaName, StringComparison.OrdinalIgnoreCase));
 
                 dtoToReturn.GridSchema = viewSchemaToSendBackToClient;
                 dtoToReturn.EnableFullTextSearch = repositoryView.AreaViewSchema.EnableFullTextSearch;
@@ -207,26 +207,26 @@ namespace FenveTor.Hyperion.Business
                 if (repositoryView.AreaViewSchema.AdvancedSearchSchemas.Count <= 0 || layout.AreaAdvancedSearchSchemas.Count <= 0)
                 {
                     AdvancedSearchSchema documentAdSchema = LayoutDefaults.GetDefaultAreaAdvancedSearchSchema();
-                    documentAdSchema.Name = string.Format("{0}-{1}", (object)documentAdSchema.Name, (object)AdminFacade.GetUniqueID());
+                    documentAdSchema.Name = string.Format("{0}-{1}", documentAdSchema.Name, AdminFacade.GetUniqueID());
                     layout.AreaAdvancedSearchSchemas.Add(documentAdSchema);
                     repositoryView.AreaViewSchema.AdvancedSearchSchemas.Insert(0, documentAdSchema.Name);
                 }
 
                 string adSchemaName = repositoryView.AreaViewSchema.AdvancedSearchSchemas[0];
-                AdvancedSearchSchema viewSchemaAdvancedSearchToSendBackToClient = layout.AreaAdvancedSearchSchemas.FirstOrDefault<AdvancedSearchSchema>((Func<AdvancedSearchSchema, bool>)(p => p.Name.Equals(adSchemaName, StringComparison.OrdinalIgnoreCase)));
+                AdvancedSearchSchema viewSchemaAdvancedSearchToSendBackToClient = layout.AreaAdvancedSearchSchemas.FirstOrDefault<AdvancedSearchSchema>(p => p.Name.Equals(adSchemaName, StringComparison.OrdinalIgnoreCase));
                 dtoToReturn.AdvancedSearchSchema = viewSchemaAdvancedSearchToSendBackToClient;
                 dtoToReturn.EnablePropertyNavigation = repositoryView.AreaViewSchema.EnablePropertyNavigation;
 
                 if (repositoryView.AreaViewSchema.PropertyNavigationSchemas.Count <= 0 || layout.AreaPropertyNavigationSchemas.Count <= 0)
                 {
                     PropertyBasedNavigationSchema propertyNavigationSchema = LayoutDefaults.GetDefaultAreaPBNSchema();
-                    propertyNavigationSchema.Name = string.Format("{0}-{1}", (object)propertyNavigationSchema.Name, (object)AdminFacade.GetUniqueID());
+                    propertyNavigationSchema.Name = string.Format("{0}-{1}", propertyNavigationSchema.Name, AdminFacade.GetUniqueID());
                     layout.AreaPropertyNavigationSchemas.Add(propertyNavigationSchema);
                     repositoryView.AreaViewSchema.PropertyNavigationSchemas.Insert(0, propertyNavigationSchema.Name);
                 }
 
                 string pbschemaName = repositoryView.AreaViewSchema.PropertyNavigationSchemas[0];
-                PropertyBasedNavigationSchema propertyBasedNavigationSchemaToSendBackToClient = layout.AreaPropertyNavigationSchemas.FirstOrDefault<PropertyBasedNavigationSchema>((Func<PropertyBasedNavigationSchema, bool>)(p => p.Name.Equals(pbschemaName, StringComparison.OrdinalIgnoreCase)));
+                PropertyBasedNavigationSchema propertyBasedNavigationSchemaToSendBackToClient = layout.AreaPropertyNavigationSchemas.FirstOrDefault<PropertyBasedNavigationSchema>(p => p.Name.Equals(pbschemaName, StringComparison.OrdinalIgnoreCase));
                 dtoToReturn.PropertyBasedNavigationSchema = propertyBasedNavigationSchemaToSendBackToClient;
                 dtoToReturn.EnablePropertyBrowsing = repositoryView.AreaViewSchema.EnablePropertyBrowsing;
 
@@ -241,7 +241,7 @@ namespace FenveTor.Hyperion.Business
                     propertyBrowserSchemaToSendBackToClient.RAW_EXPRESSION_USED_BY_CLIENT_ONLY_2012 = nvSchema.RAW_EXPRESSION_USED_BY_CLIENT_ONLY_2012;
                     propertyBrowserSchemaToSendBackToClient.RAW_GROUPS = nvSchema.RAW_GROUPS;
                     propertyBrowserSchemaToSendBackToClient.RAW_ROWS = nvSchema.RAW_ROWS;
-                    string browserSchemaString = repositoryView.AreaViewSchema.PropertyBrowsingSchemas.SingleOrDefault<string>((Func<string, bool>)(p => nvSchema.Name.Equals(p, StringComparison.OrdinalIgnoreCase)));
+                    string browserSchemaString = repositoryView.AreaViewSchema.PropertyBrowsingSchemas.SingleOrDefault<string>(p => nvSchema.Name.Equals(p, StringComparison.OrdinalIgnoreCase));
                     propertyBrowserSchemaToSendBackToClient.IsSelected = browserSchemaString != null;
                     dtoToReturn.PropertyBrowsingSchemas.Add(propertyBrowserSchemaToSendBackToClient);
                 }
@@ -259,14 +259,14 @@ namespace FenveTor.Hyperion.Business
                 if (repositoryView.ObjectTagViewSchema.GridSchemas.Count <= 0 || layout.ObjectTagResultSchemas.Count <= 0)
                 {
                     FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema gridViewSchema = LayoutDefaults.GetDefaultObjectTagGridSchema();
-                    gridViewSchema.Name = string.Format("{0}-{1}", (object)gridViewSchema.Name, (object)AdminFacade.GetUniqueID());
+                    gridViewSchema.Name = string.Format("{0}-{1}", gridViewSchema.Name, AdminFacade.GetUniqueID());
                     layout.ObjectTagResultSchemas.Add(gridViewSchema);
                     repositoryView.ObjectTagViewSchema.GridSchemas.Insert(0, gridViewSchema.Name);
                 }
 
                 schemaName = repositoryView.ObjectTagViewSchema.GridSchemas[0];
 
-                FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema viewSchemaToSendBackToClient = layout.ObjectTagResultSchemas.FirstOrDefault<FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema>((Func<FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema, bool>)(p => p.Name.Equals(schemaName, StringComparison.OrdinalIgnoreCase)));
+                FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema viewSchemaToSendBackToClient = layout.ObjectTagResultSchemas.FirstOrDefault<FenveTor.Explorer.Common.BusinessObjects.Layouts.Results.GridViewSchema>(p => p.Name.Equals(schemaName, StringComparison.OrdinalIgnoreCase));
                 dtoToReturn.GridSchema = viewSchemaToSendBackToClient;
                 dtoToReturn.EnableFullTextSearch = repositoryView.ObjectTagViewSchema.EnableFullTextSearch;
                 dtoToReturn.EnablePathBasedNavigation = repositoryView.ObjectTagViewSchema.EnablePathBasedNavigation;
@@ -276,13 +276,13 @@ namespace FenveTor.Hyperion.Business
                 if (repositoryView.ObjectTagViewSchema.AdvancedSearchSchemas.Count <= 0 || layout.ObjectTagAdvancedSearchSchemas.Count <= 0)
                 {
                     FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.AdvancedSearchSchema documentAdSchema = LayoutDefaults.GetDefaultObjectTagAdvancedSearchSchema();
-                    documentAdSchema.Name = string.Format("{0}-{1}", (object)documentAdSchema.Name, (object)AdminFacade.GetUniqueID());
+                    documentAdSchema.Name = string.Format("{0}-{1}", documentAdSchema.Name, AdminFacade.GetUniqueID());
                     layout.ObjectTagAdvancedSearchSchemas.Add(documentAdSchema);
                     repositoryView.ObjectTagViewSchema.AdvancedSearchSchemas.Insert(0, documentAdSchema.Name);
                 }
 
                 string adSchemaName = repositoryView.ObjectTagViewSchema.AdvancedSearchSchemas[0];
-                FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.AdvancedSearchSchema viewSchemaAdvancedSearchToSendBackToClient = layout.ObjectTagAdvancedSearchSchemas.FirstOrDefault<FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.AdvancedSearchSchema>((Func<FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.AdvancedSearchSchema, bool>)(p => p.Name.Equals(adSchemaName, StringComparison.OrdinalIgnoreCase)));
+                FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.AdvancedSearchSchema viewSchemaAdvancedSearchToSendBackToClient = layout.ObjectTagAdvancedSearchSchemas.FirstOrDefault<FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.AdvancedSearchSchema>(p => p.Name.Equals(adSchemaName, StringComparison.OrdinalIgnoreCase));
                 dtoToReturn.AdvancedSearchSchema = viewSchemaAdvancedSearchToSendBackToClient;
                 dtoToReturn.EnablePropertyNavigation = repositoryView.ObjectTagViewSchema.EnablePropertyNavigation;
 
@@ -291,13 +291,13 @@ namespace FenveTor.Hyperion.Business
                 if (repositoryView.ObjectTagViewSchema.PropertyNavigationSchemas.Count <= 0 || layout.ObjectTagPropertyNavigationSchemas.Count <= 0)
                 {
                     FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBasedNavigationSchema propertyNavigationSchema = LayoutDefaults.GetDefaultObjectTagPBNSchema();
-                    propertyNavigationSchema.Name = string.Format("{0}-{1}", (object)propertyNavigationSchema.Name, (object)AdminFacade.GetUniqueID());
+                    propertyNavigationSchema.Name = string.Format("{0}-{1}", propertyNavigationSchema.Name, AdminFacade.GetUniqueID());
                     layout.ObjectTagPropertyNavigationSchemas.Add(propertyNavigationSchema);
                     repositoryView.ObjectTagViewSchema.PropertyNavigationSchemas.Insert(0, propertyNavigationSchema.Name);
                 }
 
                 string pbschemaName = repositoryView.ObjectTagViewSchema.PropertyNavigationSchemas[0];
-                FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBasedNavigationSchema propertyBasedNavigationSchemaToSendBackToClient = layout.ObjectTagPropertyNavigationSchemas.FirstOrDefault<FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBasedNavigationSchema>((Func<FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBasedNavigationSchema, bool>)(p => p.Name.Equals(pbschemaName, StringComparison.OrdinalIgnoreCase)));
+                FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBasedNavigationSchema propertyBasedNavigationSchemaToSendBackToClient = layout.ObjectTagPropertyNavigationSchemas.FirstOrDefault<FenveTor.Explorer.Common.BusinessObjects.Layouts.Navigations.PropertyBasedNavigationSchema>(p => p.Name.Equals(pbschemaName, StringComparison.OrdinalIgnoreCase));
                 dtoToReturn.PropertyBasedNavigationSchema = propertyBasedNavigationSchemaToSendBackToClient;
                 dtoToReturn.EnablePropertyBrowsing = repositoryView.ObjectTagViewSchema.EnablePropertyBrowsing;
 
@@ -310,7 +310,7 @@ namespace FenveTor.Hyperion.Business
                     propertyBrowserSchemaToSendBackToClient.RAW_EXPRESSION_USED_BY_CLIENT_ONLY_2012 = nvSchema.RAW_EXPRESSION_USED_BY_CLIENT_ONLY_2012;
                     propertyBrowserSchemaToSendBackToClient.RAW_GROUPS = nvSchema.RAW_GROUPS;
                     propertyBrowserSchemaToSendBackToClient.RAW_ROWS = nvSchema.RAW_ROWS;
-                    string browserSchemaString = repositoryView.ObjectTagViewSchema.PropertyBrowsingSchemas.SingleOrDefault<string>((Func<string, bool>)(p => nvSchema.Name.Equals(p, StringComparison.OrdinalIgnoreCase)));
+                    string browserSchemaString = repositoryView.ObjectTagViewSchema.PropertyBrowsingSchemas.SingleOrDefault<string>(p => nvSchema.Name.Equals(p, StringComparison.OrdinalIgnoreCase));
                     propertyBrowserSchemaToSendBackToClient.IsSelected = browserSchemaString != null;
                     dtoToReturn.PropertyBrowsingSchemas.Add(propertyBrowserSchemaToSendBackToClient);
                 }
@@ -326,12 +326,12 @@ namespace FenveTor.Hyperion.Business
             {
                 // Sets the data type on the filter objects of the schema held by the DTO, using
                 // the property definitions loaded by the branch above.
-                foreach (PropertyFilterSchema filter in (IEnumerable<PropertyFilterSchema>)dtoToReturn.AdvancedSearchSchema.Properties)
+                foreach (PropertyFilterSchema filter in dtoToReturn.AdvancedSearchSchema.Properties)
                 {
                     // Names match ignoring case, so a filter on "Title" takes the type of a
                     // definition named "title". A filter with no matching definition keeps its
                     // current RAW_DATATYPE_USED_BY_CONFIG_CLIENT_ONLY.
-                    PropertyDefinition propertyDefinition = availablePropertyDefinitions.FirstOrDefault<PropertyDefinition>((Func<PropertyDefinition, bool>)(x => x.Name.Equals(filter.PropertyName, StringComparison.OrdinalIgnoreCase)));
+                    PropertyDefinition propertyDefinition = availablePropertyDefinitions.FirstOrDefault<PropertyDefinition>(x => x.Name.Equals(filter.PropertyName, StringComparison.OrdinalIgnoreCase));
                     if (propertyDefinition != null)
                         filter.RAW_DATATYPE_USED_BY_CONFIG_CLIENT_ONLY = propertyDefinition.DataType.ToString();
                 }
