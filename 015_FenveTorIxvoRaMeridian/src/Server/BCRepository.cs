@@ -2393,14 +2393,14 @@ namespace FenveTor.IxvoRa.Meridian.Server
                 Utils.QueryInterface<Interop.AMOm.IPersistAMSection>(TheRepository).AMSection);
             // Maps the document to its containing context: long ID to short ID, then to the
             // context's short ID, then back to a long ID.
-            var guid1 = section.GetShortIDFromLongID(documentID);
-            var guid2 = section.GetContextOfObject(ref guid1);
+            var documentShortID = section.GetShortIDFromLongID(documentID);
+            var contextShortID = section.GetContextOfObject(ref documentShortID);
 
-            string result = section.GetLongIDFromShortID(ref guid2);
+            string result = section.GetLongIDFromShortID(ref contextShortID);
 
-            var guid3 = section.GetShortIDFromLongID(result);
+            var resultShortID = section.GetShortIDFromLongID(result);
             var context = Utils.QueryInterface<Interop.AMOm.IAMContext>(
-                section.GetObject(ref guid3).LaunchedObject);
+                section.GetObject(ref resultShortID).LaunchedObject);
             // If the context is a user context, its parent context's ID is returned instead, so
             // the result is the work package and not the user area.
             if (context.IsUserContext)
@@ -2507,10 +2507,10 @@ namespace FenveTor.IxvoRa.Meridian.Server
                     Data3 = 0x11D1,
                     Data4 = new byte[8] { 180, 123, 0, 0, 0, 0, 0, 0 }
                 };
-                var q1 = q.GetChildren(ref guid, 1);
-                disposable.Add(q1);
-                var q2 = q1.CompoundItemQuery;
-                disposable.Add(q2);
+                var childrenQuery = q.GetChildren(ref guid, 1);
+                disposable.Add(childrenQuery);
+                var compoundItemQuery = childrenQuery.CompoundItemQuery;
+                disposable.Add(compoundItemQuery);
                 var amSection = Utils.QueryInterface<Interop.AMOm.IAMExtendedSection>(section);
                 disposable.Add(amSection);
 
@@ -2524,19 +2524,19 @@ namespace FenveTor.IxvoRa.Meridian.Server
                 }
 
                 Interop.AMOm.GUIDVB emptyGuid = new Interop.AMOm.GUIDVB();
-                var q3 = q2.GetRestrictedSet(0, 1, ref attributeName, ref restrictionOperator, ref value, 0, ref emptyGuid, 0);
-                disposable.Add(q3);
+                var lockedDocuments = compoundItemQuery.GetRestrictedSet(0, 1, ref attributeName, ref restrictionOperator, ref value, 0, ref emptyGuid, 0);
+                disposable.Add(lockedDocuments);
 
                 // The count is taken before any unlock, so it is the number found, not the number
                 // actually unlocked.
-                count = q3.Count;
+                count = lockedDocuments.Count;
                 if (!checkOnly)
                 {
                     var csvc = Utils.QueryInterface<Meridian.Interop._IAMCompoundItemService>(amSection.CompoundItemService);
                     disposable.Add(csvc);
                     for (int i = 0; i < count; i++)
                     {
-                        var gidvb = q3[i];
+                        var gidvb = lockedDocuments[i];
                         var item = csvc.GetItem(ref gidvb);
                         using (item)
                         {
