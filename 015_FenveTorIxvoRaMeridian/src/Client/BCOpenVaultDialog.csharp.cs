@@ -74,8 +74,7 @@ namespace FenveTor.IxvoRa.Meridian.Client
       get
       {
         // A fresh link is returned on each read; the caller owns it and should dispose it.
-        BCVaultLink result = new BCVaultLink(TheOpenVault.SelectedVault);
-        return result;
+        return new BCVaultLink(TheOpenVault.SelectedVault);
       }
 	    set
 	    {
