@@ -489,7 +489,7 @@ namespace FenveTor.MeridianToExplorer.Meridian.Readers
 
             foreach (var pc in projectCopies.Values)
             {
-                var projectCopyRefs2 = projectCopyRefs
+                var refsOfThisProjectCopy = projectCopyRefs
                        .Where(p => masterId.EqualsCi(DocumentReferenceReader.GetDestinationId(p)))
                        .Where(p => pc.ProjectCopyId.EqualsCi(DocumentReferenceReader.GetSourceId(p)))
                        .ToList();
@@ -498,7 +498,7 @@ namespace FenveTor.MeridianToExplorer.Meridian.Readers
                 // projectCopyRefsOfCurrentMaster, which is a subset of projectCopyRefs with the
                 // same destination filter. The list is ordered oldest master revision first, so
                 // this is the earliest reference.
-                var firstProjectCopyRef = projectCopyRefs2.First();
+                var firstProjectCopyRef = refsOfThisProjectCopy.First();
 
                 // The original revision is left null only when the copy's earliest reference is to
                 // the very first master revision and is released. In every other case it records
@@ -511,9 +511,9 @@ namespace FenveTor.MeridianToExplorer.Meridian.Readers
 
                 if (pc.IsReleased)
                 {
-                    // projectCopyRefs2 is ordered by master revision age, so this picks the oldest
+                    // refsOfThisProjectCopy is ordered by master revision age, so this picks the oldest
                     // master revision that has a released reference from this copy.
-                    var releaseProjectCopyRef = projectCopyRefs2
+                    var releaseProjectCopyRef = refsOfThisProjectCopy
                         .FirstOrDefault(p => DocumentReferenceReader.IsReleased(p));
 
                     if (releaseProjectCopyRef != null)
