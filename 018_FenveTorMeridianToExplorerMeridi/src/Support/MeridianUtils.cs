@@ -128,9 +128,9 @@ namespace FenveTor.MeridianToExplorer.Meridian.Support
             using (var repository = new BCRepository(meridianVault.DataStore, meridianVault.Server))
             {
                 aimsSettings = new MeridianAimsModuleSettings(repository);
-                // Type value 128 selects the reference type whose name is stored as the master
-                // project copy reference type; null when none exists.
-                config.MasterProjectCopyRefTypeName = repository.Environment.DocRefTypes.FirstOrDefault(p => (long)p.TypeOfRefType == 128)?.Name;
+                // The reference type of exactly the master project copy type gives the name stored
+                // as the master project copy reference type; null when none exists.
+                config.MasterProjectCopyRefTypeName = repository.Environment.DocRefTypes.FirstOrDefault(p => p.TypeOfRefType == DocRefTypeFlags.DRT_MASTERPROJECTCOPY)?.Name;
                 // Cleared first so the map holds only the IDs read now; Add would throw on a
                 // repeated ID.
                 config.DocumentReferenceTypesNamesByID.Clear();
