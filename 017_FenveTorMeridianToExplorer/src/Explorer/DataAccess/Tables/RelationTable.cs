@@ -369,23 +369,23 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
                 ? TagDocColumns.ObjectTagRevisionId
                 : TagDocColumns.DocumentRevisionId;
 
-            string itemColumnName1 = Category == BusinessObjectCategory.Document
+            string itemColumnName = Category == BusinessObjectCategory.Document
                 ? "DocItemID"
                 : "TagItemID";
 
-            string itemColumnName2 = Category == BusinessObjectCategory.Document
+            string otherItemColumnName = Category == BusinessObjectCategory.Document
                 ? "TagItemID"
                 : "DocItemID";
 
             // Loads the stored document-tag relations for revisions in the revision table.
             // Whichever side is Category, the rows are always written in Document to ObjectTag
             // order.
-            var build1 = new BCMergeCommandBuilder(Dao, TempTableName)
+            var mergeStoredRelations = new BCMergeCommandBuilder(Dao, TempTableName)
             {
                 Source =
                     "SELECT " +
-                    $" T.ItemID AS {itemColumnName1}," +
-                    $" O.{otherCategory}ID AS {itemColumnName2}," +
+                    $" T.ItemID AS {itemColumnName}," +
+                    $" O.{otherCategory}ID AS {otherItemColumnName}," +
                     " DocumentRevisionID AS DocRevID, ObjectTagRevisionID AS TagRevID" +
                     $" FROM DocumentObjectTagRelation R " +
                     $"  INNER JOIN {revisionsTable.TempTableName} T ON T.RevisionID=R.{revisionColumnName}" +
@@ -410,7 +410,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
                     ")"
             };
 
-            Execute(build1);
+            Execute(mergeStoredRelations);
 
 
             var records = new List<object[]>();
@@ -456,8 +456,8 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
                     $"  (DstRevisionId={prmDocRevisionId.ParameterName} AND SrcItemId={prmTagItemId.ParameterName})" +
                     $" ))))";
 
-                // The merge in build1 always inserts database relations as Document to ObjectTag,
-                // so this update matches only that orientation.
+                // The merge in mergeStoredRelations always inserts database relations as Document to
+                // ObjectTag, so this update matches only that orientation.
                 string updateQuery = $" UPDATE {TempTableName} SET IsObsolete=1 WHERE IsExisting=1" +
                     $" AND " +
                     $"SrcRevisionId={prmDocRevisionId.ParameterName} AND" +
