@@ -342,8 +342,7 @@ namespace FenveTor.MeridianToExplorer.Oracle
             if (defaultName.StartsWith("bcimp_")) return defaultName;
             // Leading '#', space and '.' are removed, so "#Docs" becomes "bcimp_Docs".
             var shortName = defaultName.TrimStart("# .".ToCharArray());
-            var tableName = "bcimp_" + shortName;
-            return tableName;
+            return "bcimp_" + shortName;
         }
         public override string CreateParameterName(string name)
         {

@@ -128,8 +128,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess
                 try
                 {
                     AddParameters(parameterDefs, cmd);
-                    object result = cmd.ExecuteScalar();
-                    return result;
+                    return cmd.ExecuteScalar();
                 }
                 catch (Exception ex)
                 {

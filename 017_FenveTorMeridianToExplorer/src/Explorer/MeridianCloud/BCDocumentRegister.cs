@@ -446,7 +446,7 @@ namespace FenveTor.MeridianToExplorer.Explorer.MeridianCloud
                 // This throws when StreamKind is null. Only "Content" streams are uploaded; all
                 // other kinds are ignored.
                 var contentStreamKind = dataRow.GetStringValue(indexOfStreamKind).Equals("Content", StringComparison.OrdinalIgnoreCase);
-                bool isHybridPart = (bool)dataRow.GetBooleanValue(indexIsHybridPart);
+                bool isHybridPart = dataRow.GetBooleanValue(indexIsHybridPart);
 
                 if (contentStreamKind)
                 {
