@@ -295,7 +295,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 
 			// OpenRepositoryEx takes the work area by reference as an object, so the string is
 			// boxed here; null means no work area.
-			object nullObject = workAreaID;
+			object workAreaIDAsObject = workAreaID;
 
 			try
 			{
@@ -306,7 +306,7 @@ namespace FenveTor.IxvoRa.Meridian.Server
 						dataStoreName,
 						vaultName,
 						ref moment,
-						ref nullObject, 
+						ref workAreaIDAsObject, 
 						false,
 						null,
 						transactionMode,
