@@ -265,7 +265,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         event IAMBaseLinesUIEvents_OnListDblClkEventHandler IAMBaseLinesUIEvents_Event.OnListDblClk { add { add_OnListDblClk(value); } remove { remove_OnListDblClk(value); } }
     }
 
-    // IAMVersionExtender2 (FenveTor.IxvoRa.Interop.AMEdmUI.5.cs) extends IAMVersionExtenderEx; its
+    // IAMVersionExtender2 (AMEdmUI.VersionExtenderInterfaces.cs) extends IAMVersionExtenderEx; its
     // 0x6003xxxx DispId block (the draft-version members) is the one this interface adds to
     // IAMVersionExtender.
     [ComImport, Guid("B44FC393-F93C-5B34-9304-A871B6B704B2"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]

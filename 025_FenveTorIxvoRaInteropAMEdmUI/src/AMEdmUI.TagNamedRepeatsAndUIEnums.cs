@@ -1,8 +1,9 @@
 namespace FenveTor.IxvoRa.Interop.AMEdmUI
 {
     // Left out of the build: these 16 enums repeat, under their type-library tag names, the enums
-    // built in AMEdmUI.2.cs, AMEdmUI.3.cs, 011_AMEdmUIInterop.cs, FenveTor.AMEdmUI.cs and
-    // FenveTor.AMEdmUI.2.cs. The six after them stand only here and carry the names the code uses.
+    // built in AMEdmUI.EdmEnumsAclBriefcase.cs, AMEdmUI.OpenReportSdwfSelections.cs,
+    // 011_AMEdmUIInterop.cs, FenveTor.AMEdmUI.cs and AMEdmUI.ObjectBrowser.cs. The six after them
+    // stand only here and carry the names the code uses.
 #if AMEDMUI_TAG_NAMED_REPEATS
     public enum _AMEDMITEMS_COMSTATUS
     {
