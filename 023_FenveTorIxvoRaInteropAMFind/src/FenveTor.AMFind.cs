@@ -333,12 +333,12 @@ namespace FenveTor.IxvoRa.Interop.AMFind
 					}
 					// Every add advises a separate sink. Adding the same handler twice therefore
 					// delivers each event twice until it is removed twice.
-					IAMFindUIEvents_SinkHelper obj2 = new IAMFindUIEvents_SinkHelper();
+					IAMFindUIEvents_SinkHelper helper = new IAMFindUIEvents_SinkHelper();
 					int dwCookie = 0;
-					this.m_ConnectionPoint.Advise(obj2, out dwCookie);
-					obj2.m_dwCookie = dwCookie;
-					obj2.m_OnQueryReadyDelegate = value;
-					this.m_aEventSinkHelpers.Add(obj2);
+					this.m_ConnectionPoint.Advise(helper, out dwCookie);
+					helper.m_dwCookie = dwCookie;
+					helper.m_OnQueryReadyDelegate = value;
+					this.m_aEventSinkHelpers.Add(helper);
 				}
 				finally
 				{
@@ -406,12 +406,12 @@ namespace FenveTor.IxvoRa.Interop.AMFind
 					{
 						this.Init();
 					}
-					IAMFindUIEvents_SinkHelper obj2 = new IAMFindUIEvents_SinkHelper();
+					IAMFindUIEvents_SinkHelper helper = new IAMFindUIEvents_SinkHelper();
 					int dwCookie = 0;
-					this.m_ConnectionPoint.Advise(obj2, out dwCookie);
-					obj2.m_dwCookie = dwCookie;
-					obj2.m_OnCommandDelegate = value;
-					this.m_aEventSinkHelpers.Add(obj2);
+					this.m_ConnectionPoint.Advise(helper, out dwCookie);
+					helper.m_dwCookie = dwCookie;
+					helper.m_OnCommandDelegate = value;
+					this.m_aEventSinkHelpers.Add(helper);
 				}
 				finally
 				{
