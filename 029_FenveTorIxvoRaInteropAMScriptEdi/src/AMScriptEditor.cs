@@ -83,13 +83,13 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void add_OnStyleChanged(_IAMStyleEditorEvents_OnStyleChangedEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
                 // The lock is on this instance, so adds and removes for every event of this
-                // provider run one at a time. flag becomes true only once the lock is held, and
+                // provider run one at a time. lockTaken becomes true only once the lock is held, and
                 // the finally block releases the lock only in that case.
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 // Init creates the connection point and the list together, and the last removal
                 // clears both together. Either being null means no sink is connected.
                 if (m_ConnectionPoint == null)
@@ -97,21 +97,21 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
                     Init();
                 }
 
-                _IAMStyleEditorEvents_SinkHelper _IAMStyleEditorEvents_SinkHelper2 = new _IAMStyleEditorEvents_SinkHelper();
+                _IAMStyleEditorEvents_SinkHelper helper = new _IAMStyleEditorEvents_SinkHelper();
                 int pdwCookie = 0;
                 // Each handler gets its own sink and its own Advise cookie, so a handler added
                 // twice is called twice per event. Advise runs before the helper is stored, so if
                 // it throws, nothing is added to the list.
-                m_ConnectionPoint.Advise(_IAMStyleEditorEvents_SinkHelper2, out pdwCookie);
-                _IAMStyleEditorEvents_SinkHelper2.m_dwCookie = pdwCookie;
+                m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
                 // The delegate is set only after Advise returns. An event raised in between finds
                 // it null, and the sink drops it.
-                _IAMStyleEditorEvents_SinkHelper2.m_OnStyleChangedDelegate = handler;
-                m_aEventSinkHelpers.Add(_IAMStyleEditorEvents_SinkHelper2);
+                helper.m_OnStyleChangedDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -120,10 +120,10 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void remove_OnStyleChanged(_IAMStyleEditorEvents_OnStyleChangedEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 // A null list means nothing was added yet or the last sink was already removed.
                 // The removal is then a no-op.
                 if (m_aEventSinkHelpers == null)
@@ -136,17 +136,17 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
                 // loop breaks right after removing a helper.
                 for (int i = 0; i < count; i++)
                 {
-                    _IAMStyleEditorEvents_SinkHelper _IAMStyleEditorEvents_SinkHelper2 = (_IAMStyleEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    _IAMStyleEditorEvents_SinkHelper helper = (_IAMStyleEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
                     // Helpers are matched by delegate equality, not reference identity. A new
                     // delegate built from the same method and target still matches.
-                    if (_IAMStyleEditorEvents_SinkHelper2.m_OnStyleChangedDelegate != null && _IAMStyleEditorEvents_SinkHelper2.m_OnStyleChangedDelegate.Equals(handler))
+                    if (helper.m_OnStyleChangedDelegate != null && helper.m_OnStyleChangedDelegate.Equals(handler))
                     {
                         // The helper leaves the list before Unadvise, so if Unadvise throws, the
                         // list no longer refers to it. Only the first matching helper is removed
                         // per call, so a handler that was added twice needs two removals.
                         m_aEventSinkHelpers.RemoveAt(i);
 
-                        m_ConnectionPoint.Unadvise(_IAMStyleEditorEvents_SinkHelper2.m_dwCookie);
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                         // count was read before RemoveAt, so a value of 1 means the list is now
                         // empty. The connection point is then released and both fields are
                         // cleared, which makes the next add run Init again.
@@ -162,7 +162,7 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -253,25 +253,25 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void add_OnFontSettingChanged(_IAMFontPickerEvents_OnFontSettingChangedEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 if (m_ConnectionPoint == null)
                 {
                     Init();
                 }
 
-                _IAMFontPickerEvents_SinkHelper _IAMFontPickerEvents_SinkHelper2 = new _IAMFontPickerEvents_SinkHelper();
+                _IAMFontPickerEvents_SinkHelper helper = new _IAMFontPickerEvents_SinkHelper();
                 int pdwCookie = 0;
-                m_ConnectionPoint.Advise(_IAMFontPickerEvents_SinkHelper2, out pdwCookie);
-                _IAMFontPickerEvents_SinkHelper2.m_dwCookie = pdwCookie;
-                _IAMFontPickerEvents_SinkHelper2.m_OnFontSettingChangedDelegate = handler;
-                m_aEventSinkHelpers.Add(_IAMFontPickerEvents_SinkHelper2);
+                m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_OnFontSettingChangedDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -280,10 +280,10 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void remove_OnFontSettingChanged(_IAMFontPickerEvents_OnFontSettingChangedEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers == null)
                 {
                     return;
@@ -294,12 +294,12 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
                 // keeps the index in range.
                 for (int i = 0; i < count; i++)
                 {
-                    _IAMFontPickerEvents_SinkHelper _IAMFontPickerEvents_SinkHelper2 = (_IAMFontPickerEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if (_IAMFontPickerEvents_SinkHelper2.m_OnFontSettingChangedDelegate != null && _IAMFontPickerEvents_SinkHelper2.m_OnFontSettingChangedDelegate.Equals(handler))
+                    _IAMFontPickerEvents_SinkHelper helper = (_IAMFontPickerEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    if (helper.m_OnFontSettingChangedDelegate != null && helper.m_OnFontSettingChangedDelegate.Equals(handler))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
-                        m_ConnectionPoint.Unadvise(_IAMFontPickerEvents_SinkHelper2.m_dwCookie);
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                         // Last sink gone: the connection point is released, and the next add looks
                         // it up again.
                         if (count == 1)
@@ -314,7 +314,7 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -440,27 +440,27 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void add_OnScriptError(_IAMScriptEditorEvents_OnScriptErrorEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 if (m_ConnectionPoint == null)
                 {
                     Init();
                 }
 
-                _IAMScriptEditorEvents_SinkHelper _IAMScriptEditorEvents_SinkHelper2 = new _IAMScriptEditorEvents_SinkHelper();
+                _IAMScriptEditorEvents_SinkHelper helper = new _IAMScriptEditorEvents_SinkHelper();
                 int pdwCookie = 0;
                 // Every add on this provider opens a separate connection, even for different
                 // events of the same interface.
-                m_ConnectionPoint.Advise(_IAMScriptEditorEvents_SinkHelper2, out pdwCookie);
-                _IAMScriptEditorEvents_SinkHelper2.m_dwCookie = pdwCookie;
-                _IAMScriptEditorEvents_SinkHelper2.m_OnScriptErrorDelegate = handler;
-                m_aEventSinkHelpers.Add(_IAMScriptEditorEvents_SinkHelper2);
+                m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_OnScriptErrorDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -469,10 +469,10 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void remove_OnScriptError(_IAMScriptEditorEvents_OnScriptErrorEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers == null)
                 {
                     return;
@@ -481,14 +481,14 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
                 int count = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    _IAMScriptEditorEvents_SinkHelper _IAMScriptEditorEvents_SinkHelper2 = (_IAMScriptEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    _IAMScriptEditorEvents_SinkHelper helper = (_IAMScriptEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
                     // Only this event's delegate field is compared. A helper advised for another
                     // event of this interface is never removed here.
-                    if (_IAMScriptEditorEvents_SinkHelper2.m_OnScriptErrorDelegate != null && _IAMScriptEditorEvents_SinkHelper2.m_OnScriptErrorDelegate.Equals(handler))
+                    if (helper.m_OnScriptErrorDelegate != null && helper.m_OnScriptErrorDelegate.Equals(handler))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
-                        m_ConnectionPoint.Unadvise(_IAMScriptEditorEvents_SinkHelper2.m_dwCookie);
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                         // count includes helpers for all four events, so this runs only when no
                         // handler of any kind remains.
                         if (count == 1)
@@ -503,7 +503,7 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -512,25 +512,25 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void add_OnScriptValidationSucceeded(_IAMScriptEditorEvents_OnScriptValidationSucceededEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 if (m_ConnectionPoint == null)
                 {
                     Init();
                 }
 
-                _IAMScriptEditorEvents_SinkHelper _IAMScriptEditorEvents_SinkHelper2 = new _IAMScriptEditorEvents_SinkHelper();
+                _IAMScriptEditorEvents_SinkHelper helper = new _IAMScriptEditorEvents_SinkHelper();
                 int pdwCookie = 0;
-                m_ConnectionPoint.Advise(_IAMScriptEditorEvents_SinkHelper2, out pdwCookie);
-                _IAMScriptEditorEvents_SinkHelper2.m_dwCookie = pdwCookie;
-                _IAMScriptEditorEvents_SinkHelper2.m_OnScriptValidationSucceededDelegate = handler;
-                m_aEventSinkHelpers.Add(_IAMScriptEditorEvents_SinkHelper2);
+                m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_OnScriptValidationSucceededDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -539,10 +539,10 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void remove_OnScriptValidationSucceeded(_IAMScriptEditorEvents_OnScriptValidationSucceededEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers == null)
                 {
                     return;
@@ -551,12 +551,12 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
                 int count = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    _IAMScriptEditorEvents_SinkHelper _IAMScriptEditorEvents_SinkHelper2 = (_IAMScriptEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if (_IAMScriptEditorEvents_SinkHelper2.m_OnScriptValidationSucceededDelegate != null && _IAMScriptEditorEvents_SinkHelper2.m_OnScriptValidationSucceededDelegate.Equals(handler))
+                    _IAMScriptEditorEvents_SinkHelper helper = (_IAMScriptEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    if (helper.m_OnScriptValidationSucceededDelegate != null && helper.m_OnScriptValidationSucceededDelegate.Equals(handler))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
-                        m_ConnectionPoint.Unadvise(_IAMScriptEditorEvents_SinkHelper2.m_dwCookie);
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                         if (count == 1)
                         {
                             Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -569,7 +569,7 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -578,25 +578,25 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void add_OnCaretMove(_IAMScriptEditorEvents_OnCaretMoveEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 if (m_ConnectionPoint == null)
                 {
                     Init();
                 }
 
-                _IAMScriptEditorEvents_SinkHelper _IAMScriptEditorEvents_SinkHelper2 = new _IAMScriptEditorEvents_SinkHelper();
+                _IAMScriptEditorEvents_SinkHelper helper = new _IAMScriptEditorEvents_SinkHelper();
                 int pdwCookie = 0;
-                m_ConnectionPoint.Advise(_IAMScriptEditorEvents_SinkHelper2, out pdwCookie);
-                _IAMScriptEditorEvents_SinkHelper2.m_dwCookie = pdwCookie;
-                _IAMScriptEditorEvents_SinkHelper2.m_OnCaretMoveDelegate = handler;
-                m_aEventSinkHelpers.Add(_IAMScriptEditorEvents_SinkHelper2);
+                m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_OnCaretMoveDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -605,10 +605,10 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void remove_OnCaretMove(_IAMScriptEditorEvents_OnCaretMoveEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers == null)
                 {
                     return;
@@ -617,12 +617,12 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
                 int count = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    _IAMScriptEditorEvents_SinkHelper _IAMScriptEditorEvents_SinkHelper2 = (_IAMScriptEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if (_IAMScriptEditorEvents_SinkHelper2.m_OnCaretMoveDelegate != null && _IAMScriptEditorEvents_SinkHelper2.m_OnCaretMoveDelegate.Equals(handler))
+                    _IAMScriptEditorEvents_SinkHelper helper = (_IAMScriptEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    if (helper.m_OnCaretMoveDelegate != null && helper.m_OnCaretMoveDelegate.Equals(handler))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
-                        m_ConnectionPoint.Unadvise(_IAMScriptEditorEvents_SinkHelper2.m_dwCookie);
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                         if (count == 1)
                         {
                             Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -635,7 +635,7 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -644,25 +644,25 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void add_OnScriptHostInvalid(_IAMScriptEditorEvents_OnScriptHostInvalidEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 if (m_ConnectionPoint == null)
                 {
                     Init();
                 }
 
-                _IAMScriptEditorEvents_SinkHelper _IAMScriptEditorEvents_SinkHelper2 = new _IAMScriptEditorEvents_SinkHelper();
+                _IAMScriptEditorEvents_SinkHelper helper = new _IAMScriptEditorEvents_SinkHelper();
                 int pdwCookie = 0;
-                m_ConnectionPoint.Advise(_IAMScriptEditorEvents_SinkHelper2, out pdwCookie);
-                _IAMScriptEditorEvents_SinkHelper2.m_dwCookie = pdwCookie;
-                _IAMScriptEditorEvents_SinkHelper2.m_OnScriptHostInvalidDelegate = handler;
-                m_aEventSinkHelpers.Add(_IAMScriptEditorEvents_SinkHelper2);
+                m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_OnScriptHostInvalidDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -671,10 +671,10 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
 
         public void remove_OnScriptHostInvalid(_IAMScriptEditorEvents_OnScriptHostInvalidEventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag);
+                Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers == null)
                 {
                     return;
@@ -683,12 +683,12 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
                 int count = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    _IAMScriptEditorEvents_SinkHelper _IAMScriptEditorEvents_SinkHelper2 = (_IAMScriptEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if (_IAMScriptEditorEvents_SinkHelper2.m_OnScriptHostInvalidDelegate != null && _IAMScriptEditorEvents_SinkHelper2.m_OnScriptHostInvalidDelegate.Equals(handler))
+                    _IAMScriptEditorEvents_SinkHelper helper = (_IAMScriptEditorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    if (helper.m_OnScriptHostInvalidDelegate != null && helper.m_OnScriptHostInvalidDelegate.Equals(handler))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
 
-                        m_ConnectionPoint.Unadvise(_IAMScriptEditorEvents_SinkHelper2.m_dwCookie);
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                         if (count == 1)
                         {
                             Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -701,7 +701,7 @@ namespace FenveTor.IxvoRa.Interop.AMScriptEditor
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
