@@ -127,7 +127,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 			((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref riid, out connectionPoint);
 			// FindConnectionPoint hands back its result through an out parameter. This value is
 			// what every Advise and Unadvise goes through until the last remove releases it.
-			m_ConnectionPoint = (IConnectionPoint)(object)connectionPoint;
+			m_ConnectionPoint = connectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -150,7 +150,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 				int pdwCookie = 0;
 				// Advise runs before the sink is stored, so if it throws, nothing is added. The
 				// cookie is kept because Unadvise needs it to detach exactly this sink.
-				m_ConnectionPoint.Advise((object)sinkHelper, out pdwCookie);
+				m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 				sinkHelper.m_dwCookie = pdwCookie;
 				sinkHelper.m_OnChangeDelegate = a;
 				m_aEventSinkHelpers.Add(sinkHelper);
@@ -175,7 +175,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 							// Delegate.Equals compares target and method, so a newly built
 							// delegate for the same handler matches. Only the first matching sink
 							// is removed, so a handler added twice must be removed twice.
-							if (sinkHelper.m_OnChangeDelegate != null && ((object)sinkHelper.m_OnChangeDelegate).Equals(a))
+							if (sinkHelper.m_OnChangeDelegate != null && sinkHelper.m_OnChangeDelegate.Equals(a))
 							{
 								// The sink leaves the list before Unadvise is called, so if
 								// Unadvise throws, the sink is already gone and cannot be found
@@ -187,7 +187,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 								// fields are nulled, and the next add calls Init again.
 								if (count <= 1)
 								{
-									Marshal.ReleaseComObject((object)m_ConnectionPoint);
+									Marshal.ReleaseComObject(m_ConnectionPoint);
 									m_ConnectionPoint = null;
 									m_aEventSinkHelpers = null;
 								}
@@ -214,7 +214,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 				}
 				_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = new _IAMTeldavioAutoControlsEvents_SinkHelper();
 				int pdwCookie = 0;
-				m_ConnectionPoint.Advise((object)sinkHelper, out pdwCookie);
+				m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 				sinkHelper.m_dwCookie = pdwCookie;
 				sinkHelper.m_OnFocusDelegate = a;
 				m_aEventSinkHelpers.Add(sinkHelper);
@@ -234,13 +234,13 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 						while (true)
 						{
 							_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = (_IAMTeldavioAutoControlsEvents_SinkHelper)m_aEventSinkHelpers[index];
-							if (sinkHelper.m_OnFocusDelegate != null && ((object)sinkHelper.m_OnFocusDelegate).Equals(a))
+							if (sinkHelper.m_OnFocusDelegate != null && sinkHelper.m_OnFocusDelegate.Equals(a))
 							{
 								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (count <= 1)
 								{
-									Marshal.ReleaseComObject((object)m_ConnectionPoint);
+									Marshal.ReleaseComObject(m_ConnectionPoint);
 									m_ConnectionPoint = null;
 									m_aEventSinkHelpers = null;
 								}
@@ -267,7 +267,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 				}
 				_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = new _IAMTeldavioAutoControlsEvents_SinkHelper();
 				int pdwCookie = 0;
-				m_ConnectionPoint.Advise((object)sinkHelper, out pdwCookie);
+				m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 				sinkHelper.m_dwCookie = pdwCookie;
 				sinkHelper.m_OnDropDownDelegate = a;
 				m_aEventSinkHelpers.Add(sinkHelper);
@@ -287,13 +287,13 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 						while (true)
 						{
 							_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = (_IAMTeldavioAutoControlsEvents_SinkHelper)m_aEventSinkHelpers[index];
-							if (sinkHelper.m_OnDropDownDelegate != null && ((object)sinkHelper.m_OnDropDownDelegate).Equals(a))
+							if (sinkHelper.m_OnDropDownDelegate != null && sinkHelper.m_OnDropDownDelegate.Equals(a))
 							{
 								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (count <= 1)
 								{
-									Marshal.ReleaseComObject((object)m_ConnectionPoint);
+									Marshal.ReleaseComObject(m_ConnectionPoint);
 									m_ConnectionPoint = null;
 									m_aEventSinkHelpers = null;
 								}
@@ -320,7 +320,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 				}
 				_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = new _IAMTeldavioAutoControlsEvents_SinkHelper();
 				int pdwCookie = 0;
-				m_ConnectionPoint.Advise((object)sinkHelper, out pdwCookie);
+				m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 				sinkHelper.m_dwCookie = pdwCookie;
 				sinkHelper.m_OnChangeExtentsDelegate = a;
 				m_aEventSinkHelpers.Add(sinkHelper);
@@ -340,13 +340,13 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 						while (true)
 						{
 							_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = (_IAMTeldavioAutoControlsEvents_SinkHelper)m_aEventSinkHelpers[index];
-							if (sinkHelper.m_OnChangeExtentsDelegate != null && ((object)sinkHelper.m_OnChangeExtentsDelegate).Equals(a))
+							if (sinkHelper.m_OnChangeExtentsDelegate != null && sinkHelper.m_OnChangeExtentsDelegate.Equals(a))
 							{
 								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (count <= 1)
 								{
-									Marshal.ReleaseComObject((object)m_ConnectionPoint);
+									Marshal.ReleaseComObject(m_ConnectionPoint);
 									m_ConnectionPoint = null;
 									m_aEventSinkHelpers = null;
 								}
@@ -373,7 +373,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 				}
 				_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = new _IAMTeldavioAutoControlsEvents_SinkHelper();
 				int pdwCookie = 0;
-				m_ConnectionPoint.Advise((object)sinkHelper, out pdwCookie);
+				m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 				sinkHelper.m_dwCookie = pdwCookie;
 				sinkHelper.m_OnChangeWithIDDelegate = a;
 				m_aEventSinkHelpers.Add(sinkHelper);
@@ -393,13 +393,13 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 						while (true)
 						{
 							_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = (_IAMTeldavioAutoControlsEvents_SinkHelper)m_aEventSinkHelpers[index];
-							if (sinkHelper.m_OnChangeWithIDDelegate != null && ((object)sinkHelper.m_OnChangeWithIDDelegate).Equals(a))
+							if (sinkHelper.m_OnChangeWithIDDelegate != null && sinkHelper.m_OnChangeWithIDDelegate.Equals(a))
 							{
 								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (count <= 1)
 								{
-									Marshal.ReleaseComObject((object)m_ConnectionPoint);
+									Marshal.ReleaseComObject(m_ConnectionPoint);
 									m_ConnectionPoint = null;
 									m_aEventSinkHelpers = null;
 								}
@@ -430,7 +430,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 		public void Dispose()
 		{
 			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null); // C# cannot call Finalize() directly (CS0245)
-			GC.SuppressFinalize((object)this);
+			GC.SuppressFinalize(this);
 		}
 	}
 	/// <summary>
