@@ -102,7 +102,7 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     // Advise runs before the helper is stored. If it throws, nothing is added to
                     // the list and the finally block still releases the lock. The returned cookie
                     // is the only value Unadvise accepts for this sink.
-                    m_ConnectionPoint.Advise(((object)(h)), out c);
+                    m_ConnectionPoint.Advise(h, out c);
                     h.m_dwCookie = c;
                     h.m_OnFinishDelegate = value;
                     m_aEventSinkHelpers.Add(h);
@@ -169,7 +169,7 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     }
                     IAMPropertyWizardUIEvents_SinkHelper h = new IAMPropertyWizardUIEvents_SinkHelper();
                     int c = 0;
-                    m_ConnectionPoint.Advise(((object)(h)), out c);
+                    m_ConnectionPoint.Advise(h, out c);
                     h.m_dwCookie = c;
                     h.m_OnCancelDelegate = value;
                     m_aEventSinkHelpers.Add(h);
@@ -224,7 +224,7 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     }
                     IAMPropertyWizardUIEvents_SinkHelper h = new IAMPropertyWizardUIEvents_SinkHelper();
                     int c = 0;
-                    m_ConnectionPoint.Advise(((object)(h)), out c);
+                    m_ConnectionPoint.Advise(h, out c);
                     h.m_dwCookie = c;
                     h.m_OnPrevDelegate = value;
                     m_aEventSinkHelpers.Add(h);
@@ -279,7 +279,7 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     }
                     IAMPropertyWizardUIEvents_SinkHelper h = new IAMPropertyWizardUIEvents_SinkHelper();
                     int c = 0;
-                    m_ConnectionPoint.Advise(((object)(h)), out c);
+                    m_ConnectionPoint.Advise(h, out c);
                     h.m_dwCookie = c;
                     h.m_OnNextDelegate = value;
                     m_aEventSinkHelpers.Add(h);
@@ -405,7 +405,7 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     }
                     IAMDataSourceEvents_SinkHelper h = new IAMDataSourceEvents_SinkHelper();
                     int c = 0;
-                    m_ConnectionPoint.Advise(((object)(h)), out c);
+                    m_ConnectionPoint.Advise(h, out c);
                     h.m_dwCookie = c;
                     h.m_OnPropertyChangingDelegate = value;
                     m_aEventSinkHelpers.Add(h);
@@ -460,7 +460,7 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     }
                     IAMDataSourceEvents_SinkHelper h = new IAMDataSourceEvents_SinkHelper();
                     int c = 0;
-                    m_ConnectionPoint.Advise(((object)(h)), out c);
+                    m_ConnectionPoint.Advise(h, out c);
                     h.m_dwCookie = c;
                     h.m_OnAppliedDelegate = value;
                     m_aEventSinkHelpers.Add(h);
