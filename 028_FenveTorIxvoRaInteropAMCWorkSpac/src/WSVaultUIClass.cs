@@ -19,7 +19,7 @@ namespace FenveTor.IxvoRa.Interop.AMCWorkSpaceUI
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.BStr)]
-        public virtual extern string SelectFolder([Optional(), DefaultParameterValue(((int)(0)))] [In()] int hwndParent, [Optional(), DefaultParameterValue(((int)(0)))] [In()] int Options, [Optional()] [In()] [MarshalAs(UnmanagedType.IDispatch)] [IDispatchConstant()] object inServices);
+        public virtual extern string SelectFolder([Optional(), DefaultParameterValue(0)] [In()] int hwndParent, [Optional(), DefaultParameterValue(0)] [In()] int Options, [Optional()] [In()] [MarshalAs(UnmanagedType.IDispatch)] [IDispatchConstant()] object inServices);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void SetLocation([In()] [MarshalAs(UnmanagedType.Interface)] WSLocationCOM Location);
