@@ -609,9 +609,7 @@ namespace AxFenveTor.IxvoRa.Interop.AMViewX2Ex
             {
                 throw new AxHost.InvalidActiveXStateException("GetProperty", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object returnValue = ocx.GetProperty(ref pvarID, ref pvarDefault);
-
-            return returnValue;
+            return ocx.GetProperty(ref pvarID, ref pvarDefault);
         }
 
         /// <summary>
