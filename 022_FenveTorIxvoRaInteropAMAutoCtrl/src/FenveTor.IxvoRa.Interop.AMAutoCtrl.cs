@@ -60,19 +60,19 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 			}
 		}
 
-		public void OnChangeExtents(int a, int b, int c, int d)
+		public void OnChangeExtents(int x, int y, int cx, int cy)
 		{
 			if (m_OnChangeExtentsDelegate != null)
 			{
-				m_OnChangeExtentsDelegate(a, b, c, d);
+				m_OnChangeExtentsDelegate(x, y, cx, cy);
 			}
 		}
 
-		public void OnChangeWithID(string a)
+		public void OnChangeWithID(string bstrUniqueID)
 		{
 			if (m_OnChangeWithIDDelegate != null)
 			{
-				m_OnChangeWithIDDelegate(a);
+				m_OnChangeWithIDDelegate(bstrUniqueID);
 			}
 		}
 
@@ -131,7 +131,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
-		public void add_OnChange(_IAMTeldavioAutoControlsEvents_OnChangeEventHandler a)
+		public void add_OnChange(_IAMTeldavioAutoControlsEvents_OnChangeEventHandler handler)
 		{
 			// Locking on the provider serializes add and remove with the lazy Init and the
 			// teardown of the connection point.
@@ -152,12 +152,12 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 				// cookie is kept because Unadvise needs it to detach exactly this sink.
 				m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 				sinkHelper.m_dwCookie = pdwCookie;
-				sinkHelper.m_OnChangeDelegate = a;
+				sinkHelper.m_OnChangeDelegate = handler;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 		}
 
-		public void remove_OnChange(_IAMTeldavioAutoControlsEvents_OnChangeEventHandler a)
+		public void remove_OnChange(_IAMTeldavioAutoControlsEvents_OnChangeEventHandler handler)
 		{
 			lock (this)
 			{
@@ -175,7 +175,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 							// Delegate.Equals compares target and method, so a newly built
 							// delegate for the same handler matches. Only the first matching sink
 							// is removed, so a handler added twice must be removed twice.
-							if (sinkHelper.m_OnChangeDelegate != null && sinkHelper.m_OnChangeDelegate.Equals(a))
+							if (sinkHelper.m_OnChangeDelegate != null && sinkHelper.m_OnChangeDelegate.Equals(handler))
 							{
 								// The sink leaves the list before Unadvise is called, so if
 								// Unadvise throws, the sink is already gone and cannot be found
@@ -204,7 +204,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 			}
 		}
 
-		public void add_OnFocus(_IAMTeldavioAutoControlsEvents_OnFocusEventHandler a)
+		public void add_OnFocus(_IAMTeldavioAutoControlsEvents_OnFocusEventHandler handler)
 		{
 			lock (this)
 			{
@@ -216,12 +216,12 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 				int pdwCookie = 0;
 				m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 				sinkHelper.m_dwCookie = pdwCookie;
-				sinkHelper.m_OnFocusDelegate = a;
+				sinkHelper.m_OnFocusDelegate = handler;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 		}
 
-		public void remove_OnFocus(_IAMTeldavioAutoControlsEvents_OnFocusEventHandler a)
+		public void remove_OnFocus(_IAMTeldavioAutoControlsEvents_OnFocusEventHandler handler)
 		{
 			lock (this)
 			{
@@ -234,7 +234,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 						while (true)
 						{
 							_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = (_IAMTeldavioAutoControlsEvents_SinkHelper)m_aEventSinkHelpers[index];
-							if (sinkHelper.m_OnFocusDelegate != null && sinkHelper.m_OnFocusDelegate.Equals(a))
+							if (sinkHelper.m_OnFocusDelegate != null && sinkHelper.m_OnFocusDelegate.Equals(handler))
 							{
 								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -257,7 +257,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 			}
 		}
 
-		public void add_OnDropDown(_IAMTeldavioAutoControlsEvents_OnDropDownEventHandler a)
+		public void add_OnDropDown(_IAMTeldavioAutoControlsEvents_OnDropDownEventHandler handler)
 		{
 			lock (this)
 			{
@@ -269,12 +269,12 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 				int pdwCookie = 0;
 				m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 				sinkHelper.m_dwCookie = pdwCookie;
-				sinkHelper.m_OnDropDownDelegate = a;
+				sinkHelper.m_OnDropDownDelegate = handler;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 		}
 
-		public void remove_OnDropDown(_IAMTeldavioAutoControlsEvents_OnDropDownEventHandler a)
+		public void remove_OnDropDown(_IAMTeldavioAutoControlsEvents_OnDropDownEventHandler handler)
 		{
 			lock (this)
 			{
@@ -287,7 +287,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 						while (true)
 						{
 							_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = (_IAMTeldavioAutoControlsEvents_SinkHelper)m_aEventSinkHelpers[index];
-							if (sinkHelper.m_OnDropDownDelegate != null && sinkHelper.m_OnDropDownDelegate.Equals(a))
+							if (sinkHelper.m_OnDropDownDelegate != null && sinkHelper.m_OnDropDownDelegate.Equals(handler))
 							{
 								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -310,7 +310,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 			}
 		}
 
-		public void add_OnChangeExtents(_IAMTeldavioAutoControlsEvents_OnChangeExtentsEventHandler a)
+		public void add_OnChangeExtents(_IAMTeldavioAutoControlsEvents_OnChangeExtentsEventHandler handler)
 		{
 			lock (this)
 			{
@@ -322,12 +322,12 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 				int pdwCookie = 0;
 				m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 				sinkHelper.m_dwCookie = pdwCookie;
-				sinkHelper.m_OnChangeExtentsDelegate = a;
+				sinkHelper.m_OnChangeExtentsDelegate = handler;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 		}
 
-		public void remove_OnChangeExtents(_IAMTeldavioAutoControlsEvents_OnChangeExtentsEventHandler a)
+		public void remove_OnChangeExtents(_IAMTeldavioAutoControlsEvents_OnChangeExtentsEventHandler handler)
 		{
 			lock (this)
 			{
@@ -340,7 +340,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 						while (true)
 						{
 							_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = (_IAMTeldavioAutoControlsEvents_SinkHelper)m_aEventSinkHelpers[index];
-							if (sinkHelper.m_OnChangeExtentsDelegate != null && sinkHelper.m_OnChangeExtentsDelegate.Equals(a))
+							if (sinkHelper.m_OnChangeExtentsDelegate != null && sinkHelper.m_OnChangeExtentsDelegate.Equals(handler))
 							{
 								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -363,7 +363,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 			}
 		}
 
-		public void add_OnChangeWithID(_IAMTeldavioAutoControlsEvents_OnChangeWithIDEventHandler a)
+		public void add_OnChangeWithID(_IAMTeldavioAutoControlsEvents_OnChangeWithIDEventHandler handler)
 		{
 			lock (this)
 			{
@@ -375,12 +375,12 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 				int pdwCookie = 0;
 				m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 				sinkHelper.m_dwCookie = pdwCookie;
-				sinkHelper.m_OnChangeWithIDDelegate = a;
+				sinkHelper.m_OnChangeWithIDDelegate = handler;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 		}
 
-		public void remove_OnChangeWithID(_IAMTeldavioAutoControlsEvents_OnChangeWithIDEventHandler a)
+		public void remove_OnChangeWithID(_IAMTeldavioAutoControlsEvents_OnChangeWithIDEventHandler handler)
 		{
 			lock (this)
 			{
@@ -393,7 +393,7 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 						while (true)
 						{
 							_IAMTeldavioAutoControlsEvents_SinkHelper sinkHelper = (_IAMTeldavioAutoControlsEvents_SinkHelper)m_aEventSinkHelpers[index];
-							if (sinkHelper.m_OnChangeWithIDDelegate != null && sinkHelper.m_OnChangeWithIDDelegate.Equals(a))
+							if (sinkHelper.m_OnChangeWithIDDelegate != null && sinkHelper.m_OnChangeWithIDDelegate.Equals(handler))
 							{
 								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -416,11 +416,11 @@ namespace FenveTor.IxvoRa.Interop.AMAutoCtrl
 			}
 		}
 
-		public _IAMTeldavioAutoControlsEvents_EventProvider(object a)
+		public _IAMTeldavioAutoControlsEvents_EventProvider(object pContainer)
 		{
 			// A weak reference keeps this provider from holding the event source alive. The cast
 			// throws InvalidCastException when the argument is not a connection point container.
-			m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer)a, false);
+			m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer)pContainer, false);
 		}
 
 		/// <summary>
