@@ -97,15 +97,15 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     }
                     // Every subscription gets its own sink and its own Advise call, so three
                     // handlers mean three sinks on the source.
-                    IAMPropertyWizardUIEvents_SinkHelper h = new IAMPropertyWizardUIEvents_SinkHelper();
-                    int c = 0;
+                    IAMPropertyWizardUIEvents_SinkHelper helper = new IAMPropertyWizardUIEvents_SinkHelper();
+                    int cookie = 0;
                     // Advise runs before the helper is stored. If it throws, nothing is added to
                     // the list and the finally block still releases the lock. The returned cookie
                     // is the only value Unadvise accepts for this sink.
-                    m_ConnectionPoint.Advise(h, out c);
-                    h.m_dwCookie = c;
-                    h.m_OnFinishDelegate = value;
-                    m_aEventSinkHelpers.Add(h);
+                    m_ConnectionPoint.Advise(helper, out cookie);
+                    helper.m_dwCookie = cookie;
+                    helper.m_OnFinishDelegate = value;
+                    m_aEventSinkHelpers.Add(helper);
                 }
                 finally {
                     System.Threading.Monitor.Exit(this);
@@ -121,19 +121,19 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                         int i = 0;
                         if ((0 < cnt)) {
                             do  {
-                                IAMPropertyWizardUIEvents_SinkHelper h = ((IAMPropertyWizardUIEvents_SinkHelper)(m_aEventSinkHelpers[i]));
+                                IAMPropertyWizardUIEvents_SinkHelper helper = ((IAMPropertyWizardUIEvents_SinkHelper)(m_aEventSinkHelpers[i]));
                                 // Delegate.Equals matches on target and method, and only the first
                                 // matching sink is removed. A handler added twice needs two
                                 // removes. When nothing matches, the list and the connection point
                                 // are left unchanged.
-                                if (((h.m_OnFinishDelegate != null) 
-                                            && (((h.m_OnFinishDelegate.Equals(value) == true) 
+                                if (((helper.m_OnFinishDelegate != null) 
+                                            && (((helper.m_OnFinishDelegate.Equals(value) == true) 
                                             && (true == true)) 
                                             && (true != false)))) {
                                     // The loop breaks right after RemoveAt, so indices shifted by
                                     // the removal are never read.
                                     m_aEventSinkHelpers.RemoveAt(i);
-                                    m_ConnectionPoint.Unadvise(h.m_dwCookie);
+                                    m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                     // cnt was read before RemoveAt, so cnt > 1 means other sinks
                                     // are still attached and the connection point stays open. Only
                                     // removing the last sink goes on to release it.
@@ -167,12 +167,12 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     if ((m_ConnectionPoint == null)) {
                         this.Init();
                     }
-                    IAMPropertyWizardUIEvents_SinkHelper h = new IAMPropertyWizardUIEvents_SinkHelper();
-                    int c = 0;
-                    m_ConnectionPoint.Advise(h, out c);
-                    h.m_dwCookie = c;
-                    h.m_OnCancelDelegate = value;
-                    m_aEventSinkHelpers.Add(h);
+                    IAMPropertyWizardUIEvents_SinkHelper helper = new IAMPropertyWizardUIEvents_SinkHelper();
+                    int cookie = 0;
+                    m_ConnectionPoint.Advise(helper, out cookie);
+                    helper.m_dwCookie = cookie;
+                    helper.m_OnCancelDelegate = value;
+                    m_aEventSinkHelpers.Add(helper);
                 }
                 finally {
                     System.Threading.Monitor.Exit(this);
@@ -186,13 +186,13 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                         int i = 0;
                         if ((0 < cnt)) {
                             do  {
-                                IAMPropertyWizardUIEvents_SinkHelper h = ((IAMPropertyWizardUIEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-                                if (((h.m_OnCancelDelegate != null) 
-                                            && (((h.m_OnCancelDelegate.Equals(value) == true) 
+                                IAMPropertyWizardUIEvents_SinkHelper helper = ((IAMPropertyWizardUIEvents_SinkHelper)(m_aEventSinkHelpers[i]));
+                                if (((helper.m_OnCancelDelegate != null) 
+                                            && (((helper.m_OnCancelDelegate.Equals(value) == true) 
                                             && (true == true)) 
                                             && (true != false)))) {
                                     m_aEventSinkHelpers.RemoveAt(i);
-                                    m_ConnectionPoint.Unadvise(h.m_dwCookie);
+                                    m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                     // Same rule as OnFinish: the connection point is released only
                                     // when the removed sink was the last one.
                                     if ((cnt > 1)) {
@@ -222,12 +222,12 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     if ((m_ConnectionPoint == null)) {
                         this.Init();
                     }
-                    IAMPropertyWizardUIEvents_SinkHelper h = new IAMPropertyWizardUIEvents_SinkHelper();
-                    int c = 0;
-                    m_ConnectionPoint.Advise(h, out c);
-                    h.m_dwCookie = c;
-                    h.m_OnPrevDelegate = value;
-                    m_aEventSinkHelpers.Add(h);
+                    IAMPropertyWizardUIEvents_SinkHelper helper = new IAMPropertyWizardUIEvents_SinkHelper();
+                    int cookie = 0;
+                    m_ConnectionPoint.Advise(helper, out cookie);
+                    helper.m_dwCookie = cookie;
+                    helper.m_OnPrevDelegate = value;
+                    m_aEventSinkHelpers.Add(helper);
                 }
                 finally {
                     System.Threading.Monitor.Exit(this);
@@ -241,13 +241,13 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                         int i = 0;
                         if ((0 < cnt)) {
                             do  {
-                                IAMPropertyWizardUIEvents_SinkHelper h = ((IAMPropertyWizardUIEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-                                if (((h.m_OnPrevDelegate != null) 
-                                            && (((h.m_OnPrevDelegate.Equals(value) == true) 
+                                IAMPropertyWizardUIEvents_SinkHelper helper = ((IAMPropertyWizardUIEvents_SinkHelper)(m_aEventSinkHelpers[i]));
+                                if (((helper.m_OnPrevDelegate != null) 
+                                            && (((helper.m_OnPrevDelegate.Equals(value) == true) 
                                             && (true == true)) 
                                             && (true != false)))) {
                                     m_aEventSinkHelpers.RemoveAt(i);
-                                    m_ConnectionPoint.Unadvise(h.m_dwCookie);
+                                    m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                     // Same rule as OnFinish: the connection point is released only
                                     // when the removed sink was the last one.
                                     if ((cnt > 1)) {
@@ -277,12 +277,12 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     if ((m_ConnectionPoint == null)) {
                         this.Init();
                     }
-                    IAMPropertyWizardUIEvents_SinkHelper h = new IAMPropertyWizardUIEvents_SinkHelper();
-                    int c = 0;
-                    m_ConnectionPoint.Advise(h, out c);
-                    h.m_dwCookie = c;
-                    h.m_OnNextDelegate = value;
-                    m_aEventSinkHelpers.Add(h);
+                    IAMPropertyWizardUIEvents_SinkHelper helper = new IAMPropertyWizardUIEvents_SinkHelper();
+                    int cookie = 0;
+                    m_ConnectionPoint.Advise(helper, out cookie);
+                    helper.m_dwCookie = cookie;
+                    helper.m_OnNextDelegate = value;
+                    m_aEventSinkHelpers.Add(helper);
                 }
                 finally {
                     System.Threading.Monitor.Exit(this);
@@ -296,13 +296,13 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                         int i = 0;
                         if ((0 < cnt)) {
                             do  {
-                                IAMPropertyWizardUIEvents_SinkHelper h = ((IAMPropertyWizardUIEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-                                if (((h.m_OnNextDelegate != null) 
-                                            && (((h.m_OnNextDelegate.Equals(value) == true) 
+                                IAMPropertyWizardUIEvents_SinkHelper helper = ((IAMPropertyWizardUIEvents_SinkHelper)(m_aEventSinkHelpers[i]));
+                                if (((helper.m_OnNextDelegate != null) 
+                                            && (((helper.m_OnNextDelegate.Equals(value) == true) 
                                             && (true == true)) 
                                             && (true != false)))) {
                                     m_aEventSinkHelpers.RemoveAt(i);
-                                    m_ConnectionPoint.Unadvise(h.m_dwCookie);
+                                    m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                     // Same rule as OnFinish: the connection point is released only
                                     // when the removed sink was the last one.
                                     if ((cnt > 1)) {
@@ -328,8 +328,8 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
         /// <summary>
         /// Throws InvalidCastException unless the argument implements IConnectionPointContainer.
         /// </summary>
-        public IAMPropertyWizardUIEvents_EventProvider(object a) {
-            m_wkConnectionPointContainer = new WeakReference(((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(a)), false);
+        public IAMPropertyWizardUIEvents_EventProvider(object pContainer) {
+            m_wkConnectionPointContainer = new WeakReference(((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(pContainer)), false);
         }
 
         public void Dispose() {
@@ -403,12 +403,12 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     if ((m_ConnectionPoint == null)) {
                         this.Init();
                     }
-                    IAMDataSourceEvents_SinkHelper h = new IAMDataSourceEvents_SinkHelper();
-                    int c = 0;
-                    m_ConnectionPoint.Advise(h, out c);
-                    h.m_dwCookie = c;
-                    h.m_OnPropertyChangingDelegate = value;
-                    m_aEventSinkHelpers.Add(h);
+                    IAMDataSourceEvents_SinkHelper helper = new IAMDataSourceEvents_SinkHelper();
+                    int cookie = 0;
+                    m_ConnectionPoint.Advise(helper, out cookie);
+                    helper.m_dwCookie = cookie;
+                    helper.m_OnPropertyChangingDelegate = value;
+                    m_aEventSinkHelpers.Add(helper);
                 }
                 finally {
                     System.Threading.Monitor.Exit(this);
@@ -422,13 +422,13 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                         int i = 0;
                         if ((0 < cnt)) {
                             do  {
-                                IAMDataSourceEvents_SinkHelper h = ((IAMDataSourceEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-                                if (((h.m_OnPropertyChangingDelegate != null) 
-                                            && (((h.m_OnPropertyChangingDelegate.Equals(value) == true) 
+                                IAMDataSourceEvents_SinkHelper helper = ((IAMDataSourceEvents_SinkHelper)(m_aEventSinkHelpers[i]));
+                                if (((helper.m_OnPropertyChangingDelegate != null) 
+                                            && (((helper.m_OnPropertyChangingDelegate.Equals(value) == true) 
                                             && (true == true)) 
                                             && (true != false)))) {
                                     m_aEventSinkHelpers.RemoveAt(i);
-                                    m_ConnectionPoint.Unadvise(h.m_dwCookie);
+                                    m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                     // Only the removal of the last remaining sink releases the
                                     // connection point.
                                     if ((cnt > 1)) {
@@ -458,12 +458,12 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                     if ((m_ConnectionPoint == null)) {
                         this.Init();
                     }
-                    IAMDataSourceEvents_SinkHelper h = new IAMDataSourceEvents_SinkHelper();
-                    int c = 0;
-                    m_ConnectionPoint.Advise(h, out c);
-                    h.m_dwCookie = c;
-                    h.m_OnAppliedDelegate = value;
-                    m_aEventSinkHelpers.Add(h);
+                    IAMDataSourceEvents_SinkHelper helper = new IAMDataSourceEvents_SinkHelper();
+                    int cookie = 0;
+                    m_ConnectionPoint.Advise(helper, out cookie);
+                    helper.m_dwCookie = cookie;
+                    helper.m_OnAppliedDelegate = value;
+                    m_aEventSinkHelpers.Add(helper);
                 }
                 finally {
                     System.Threading.Monitor.Exit(this);
@@ -477,13 +477,13 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
                         int i = 0;
                         if ((0 < cnt)) {
                             do  {
-                                IAMDataSourceEvents_SinkHelper h = ((IAMDataSourceEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-                                if (((h.m_OnAppliedDelegate != null) 
-                                            && (((h.m_OnAppliedDelegate.Equals(value) == true) 
+                                IAMDataSourceEvents_SinkHelper helper = ((IAMDataSourceEvents_SinkHelper)(m_aEventSinkHelpers[i]));
+                                if (((helper.m_OnAppliedDelegate != null) 
+                                            && (((helper.m_OnAppliedDelegate.Equals(value) == true) 
                                             && (true == true)) 
                                             && (true != false)))) {
                                     m_aEventSinkHelpers.RemoveAt(i);
-                                    m_ConnectionPoint.Unadvise(h.m_dwCookie);
+                                    m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                     // Only the removal of the last remaining sink releases the
                                     // connection point.
                                     if ((cnt > 1)) {
@@ -506,8 +506,8 @@ namespace FenveTor.IxvoRa.Interop.AMOmlUI {
             }
         }
 
-        public IAMDataSourceEvents_EventProvider(object a) {
-            m_wkConnectionPointContainer = new WeakReference(((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(a)), false);
+        public IAMDataSourceEvents_EventProvider(object pContainer) {
+            m_wkConnectionPointContainer = new WeakReference(((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(pContainer)), false);
         }
 
         public void Dispose() {
