@@ -42,7 +42,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
         /// disconnected alone. All add and remove calls lock this instance, which keeps the lazy
         /// Init and the list consistent across threads.
         /// </summary>
-        public void add_OnCanExecuteCommand(IAMLinkBrowserEvents_OnCanExecuteCommandEventHandler h) {
+        public void add_OnCanExecuteCommand(IAMLinkBrowserEvents_OnCanExecuteCommandEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
                 if ((m_ConnectionPoint == null)) {
@@ -55,7 +55,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
                 m_ConnectionPoint.Advise(helper, out cookie);
                 // The cookie has to be kept because Unadvise needs it to detach exactly this sink.
                 helper.m_dwCookie = cookie;
-                helper.m_OnCanExecuteCommandDelegate = h;
+                helper.m_OnCanExecuteCommandDelegate = handler;
                 m_aEventSinkHelpers.Add(helper);
             }
             finally {
@@ -67,7 +67,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
         /// Removes one subscription per call. If the same handler was added twice, it must be
         /// removed twice. An unknown handler, or a call before any add, does nothing.
         /// </summary>
-        public void remove_OnCanExecuteCommand(IAMLinkBrowserEvents_OnCanExecuteCommandEventHandler h) {
+        public void remove_OnCanExecuteCommand(IAMLinkBrowserEvents_OnCanExecuteCommandEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
                 if ((m_aEventSinkHelpers != null)) {
@@ -79,7 +79,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
                         // Helpers created for other events leave this delegate null, so they never
                         // match here.
                         if (((helper.m_OnCanExecuteCommandDelegate != null) 
-                                    && helper.m_OnCanExecuteCommandDelegate.Equals(h))) {
+                                    && helper.m_OnCanExecuteCommandDelegate.Equals(handler))) {
                             m_aEventSinkHelpers.RemoveAt(index);
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             // After the last sink is gone, the connection point's COM reference is
@@ -104,7 +104,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
         /// <summary>
         /// Same pattern as add_OnCanExecuteCommand, for the execute-command event.
         /// </summary>
-        public void add_OnExecuteCommand(IAMLinkBrowserEvents_OnExecuteCommandEventHandler h) {
+        public void add_OnExecuteCommand(IAMLinkBrowserEvents_OnExecuteCommandEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
                 if ((m_ConnectionPoint == null)) {
@@ -114,7 +114,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
                 int cookie = 0;
                 m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
-                helper.m_OnExecuteCommandDelegate = h;
+                helper.m_OnExecuteCommandDelegate = handler;
                 m_aEventSinkHelpers.Add(helper);
             }
             finally {
@@ -125,7 +125,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
         /// <summary>
         /// Same pattern as remove_OnCanExecuteCommand, for the execute-command delegate.
         /// </summary>
-        public void remove_OnExecuteCommand(IAMLinkBrowserEvents_OnExecuteCommandEventHandler h) {
+        public void remove_OnExecuteCommand(IAMLinkBrowserEvents_OnExecuteCommandEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
                 if ((m_aEventSinkHelpers != null)) {
@@ -133,7 +133,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
                     for (int index = 0; (index < count); index = (index + 1)) {
                         IAMLinkBrowserEvents_SinkHelper helper = ((IAMLinkBrowserEvents_SinkHelper)(m_aEventSinkHelpers[index]));
                         if (((helper.m_OnExecuteCommandDelegate != null) 
-                                    && helper.m_OnExecuteCommandDelegate.Equals(h))) {
+                                    && helper.m_OnExecuteCommandDelegate.Equals(handler))) {
                             m_aEventSinkHelpers.RemoveAt(index);
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if ((count <= 1)) {
@@ -154,7 +154,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
         /// <summary>
         /// Same pattern as add_OnCanExecuteCommand, for selection changes.
         /// </summary>
-        public void add_OnSelectionChange(IAMLinkBrowserEvents_OnSelectionChangeEventHandler h) {
+        public void add_OnSelectionChange(IAMLinkBrowserEvents_OnSelectionChangeEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
                 if ((m_ConnectionPoint == null)) {
@@ -164,7 +164,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
                 int cookie = 0;
                 m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
-                helper.m_OnSelectionChangeDelegate = h;
+                helper.m_OnSelectionChangeDelegate = handler;
                 m_aEventSinkHelpers.Add(helper);
             }
             finally {
@@ -175,7 +175,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
         /// <summary>
         /// Same pattern as remove_OnCanExecuteCommand, for the selection-change delegate.
         /// </summary>
-        public void remove_OnSelectionChange(IAMLinkBrowserEvents_OnSelectionChangeEventHandler h) {
+        public void remove_OnSelectionChange(IAMLinkBrowserEvents_OnSelectionChangeEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
                 if ((m_aEventSinkHelpers != null)) {
@@ -183,7 +183,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
                     for (int index = 0; (index < count); index = (index + 1)) {
                         IAMLinkBrowserEvents_SinkHelper helper = ((IAMLinkBrowserEvents_SinkHelper)(m_aEventSinkHelpers[index]));
                         if (((helper.m_OnSelectionChangeDelegate != null) 
-                                    && helper.m_OnSelectionChangeDelegate.Equals(h))) {
+                                    && helper.m_OnSelectionChangeDelegate.Equals(handler))) {
                             m_aEventSinkHelpers.RemoveAt(index);
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if ((count <= 1)) {
@@ -204,7 +204,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
         /// <summary>
         /// Same pattern as add_OnCanExecuteCommand, for item expansion.
         /// </summary>
-        public void add_OnItemExpand(IAMLinkBrowserEvents_OnItemExpandEventHandler h) {
+        public void add_OnItemExpand(IAMLinkBrowserEvents_OnItemExpandEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
                 if ((m_ConnectionPoint == null)) {
@@ -214,7 +214,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
                 int cookie = 0;
                 m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
-                helper.m_OnItemExpandDelegate = h;
+                helper.m_OnItemExpandDelegate = handler;
                 m_aEventSinkHelpers.Add(helper);
             }
             finally {
@@ -225,7 +225,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
         /// <summary>
         /// Same pattern as remove_OnCanExecuteCommand, for the item-expand delegate.
         /// </summary>
-        public void remove_OnItemExpand(IAMLinkBrowserEvents_OnItemExpandEventHandler h) {
+        public void remove_OnItemExpand(IAMLinkBrowserEvents_OnItemExpandEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
                 if ((m_aEventSinkHelpers != null)) {
@@ -233,7 +233,7 @@ namespace FenveTor.IxvoRa.Interop.AMLink {
                     for (int index = 0; (index < count); index = (index + 1)) {
                         IAMLinkBrowserEvents_SinkHelper helper = ((IAMLinkBrowserEvents_SinkHelper)(m_aEventSinkHelpers[index]));
                         if (((helper.m_OnItemExpandDelegate != null) 
-                                    && helper.m_OnItemExpandDelegate.Equals(h))) {
+                                    && helper.m_OnItemExpandDelegate.Equals(handler))) {
                             m_aEventSinkHelpers.RemoveAt(index);
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if ((count <= 1)) {
