@@ -49,7 +49,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Notifications
         [EnumMember]
         PartiallyFailed,
 
-		// Of the other version (TaskExecutionStatus.2.cs): the task has been started but is still running.
+		// Of the other version (TaskExecutionStatus.OtherVersion.cs): the task has been started but is still running.
 		[EnumMember]
 		Started,
 
