@@ -250,12 +250,12 @@ namespace IXMEFEN.MeridianEdm.Domain.Streams
 
             int byteLength = Marshal.SizeOf(typeof (Int32));
 
-            IntPtr ptr = IntPtr.Zero;
-            IntPtr ptr2 = IntPtr.Zero;
+            IntPtr writtenByteCountPtr = IntPtr.Zero;
+            IntPtr seekPositionPtr = IntPtr.Zero;
             try
             {
-                ptr2 = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(Int64)));
-                stream.Seek(0, StreamConstants.STREAM_SEEK_SET, ptr2);
+                seekPositionPtr = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(Int64)));
+                stream.Seek(0, StreamConstants.STREAM_SEEK_SET, seekPositionPtr);
                 // Truncates first so that new data shorter than the old content leaves no trailing
                 // bytes behind.
                 stream.SetSize(0);
@@ -265,21 +265,21 @@ namespace IXMEFEN.MeridianEdm.Domain.Streams
                 if (data == null || data.Length == 0)
                     return;
 
-                ptr = Marshal.AllocCoTaskMem(byteLength);
-                stream.Write(data, data.Length, ptr);
+                writtenByteCountPtr = Marshal.AllocCoTaskMem(byteLength);
+                stream.Write(data, data.Length, writtenByteCountPtr);
 
                 stream.Commit(0);
 
-                int i = Marshal.ReadInt32(ptr);
+                int writtenByteCount = Marshal.ReadInt32(writtenByteCountPtr);
                 // Trims the stream to the number of bytes actually reported as written.
-                stream.SetSize(i);
+                stream.SetSize(writtenByteCount);
             }
             finally
             {
-                if (ptr != IntPtr.Zero)
-                    Marshal.FreeCoTaskMem(ptr);
-                if (ptr2 != IntPtr.Zero)
-                    Marshal.FreeCoTaskMem(ptr2);
+                if (writtenByteCountPtr != IntPtr.Zero)
+                    Marshal.FreeCoTaskMem(writtenByteCountPtr);
+                if (seekPositionPtr != IntPtr.Zero)
+                    Marshal.FreeCoTaskMem(seekPositionPtr);
                 // Always releases the COM stream, including on the early return for empty data.
                 Marshal.ReleaseComObject(stream);
             }

@@ -36,51 +36,51 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
     public int GetCurrentUserId()
     {
       // -1 means the id could not be loaded. GetUserCulture treats only ids above -1 as known.
-      int num = -1;
+      int userId = -1;
       try
       {
-        num = EnterpriseServiceProvider.Explorer.Value.User.BCID;
+        userId = EnterpriseServiceProvider.Explorer.Value.User.BCID;
       }
       catch (Exception ex)
       {
         EnterpriseServiceProvider.Log.Warn((object) ("Load user id failed. Error: " + ex.Message), ex);
       }
-      return num;
+      return userId;
     }
 
     public string GetUserEmail(string userName)
     {
-      string str = string.Empty;
+      string email = string.Empty;
       try
       {
         // Only the first address is used. The result is trimmed and lower-cased, and the empty
         // string means no address or a failed lookup.
-        string s = EnterpriseServiceProvider.Explorer.Value.GetUserByAccountName(userName)?.MailAdressen?.FirstOrDefault<string>();
-        if (!string.IsNullOrWhiteSpace(s))
-          str = s.Trim().ToLowerInvariant();
+        string address = EnterpriseServiceProvider.Explorer.Value.GetUserByAccountName(userName)?.MailAdressen?.FirstOrDefault<string>();
+        if (!string.IsNullOrWhiteSpace(address))
+          email = address.Trim().ToLowerInvariant();
       }
       catch (Exception ex)
       {
         EnterpriseServiceProvider.Log.Warn((object) ("An error occurred while trying to load user's email. Details: " + ex.Message), ex);
       }
-      return str;
+      return email;
     }
 
     public string GetUserNameByUserId(int userId)
     {
-      string str = (string) null;
+      string userName = (string) null;
       try
       {
-        EnterpriseUser id = EnterpriseServiceProvider.Explorer.Value.GetEnterpriseUserById(userId);
+        EnterpriseUser user = EnterpriseServiceProvider.Explorer.Value.GetEnterpriseUserById(userId);
         // Falls back to the account name when the display name is empty. The result stays null if
         // the lookup throws.
-        str = !string.IsNullOrEmpty(id.DisplayName) ? id.DisplayName : id.Name;
+        userName = !string.IsNullOrEmpty(user.DisplayName) ? user.DisplayName : user.Name;
       }
       catch (Exception ex)
       {
         EnterpriseServiceProvider.Log.Warn((object) ("Load user name failed. Error: " + ex.Message), ex);
       }
-      return str;
+      return userName;
     }
 
     public CultureInfo GetUserCulture()

@@ -119,7 +119,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                     var propertyDefs
                         = explorerConfigurationService.GetDocumentPropertyDefinitionsForDisplay(repositoryName);
 
-                    var tags2
+                    var tagPropertyDefs
                         = explorerConfigurationService.GetObjectTagPropertyDefinitionsForDisplay(repositoryName);
 
                     foreach (var productionRepoview in productionRepoviews
@@ -185,7 +185,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                                     ,
 
                                     ExpressionFields = GetExpressionFields(objSchema,
-                                        productionLayout.ObjectTagAdvancedSearchSchemas, tags2)
+                                        productionLayout.ObjectTagAdvancedSearchSchemas, tagPropertyDefs)
                                 }
                                 ;
                         }

@@ -90,7 +90,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
               .Select(x => x.PropertyName).ToList();
 
             // We order properties in the same order as resultSchema so they appear in correct order
-            var properties1 = properties
+            var resultProperties = properties
                 .Where(x => schemaPropertyNames.Contains(x.Name, StringComparer.OrdinalIgnoreCase))
                 .OrderBy(x => schemaPropertyNames.IndexOf(x.Name))
                 .ToList();
@@ -98,7 +98,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
             // Navigation properties keep the order of the navigation schema. IndexOf is
             // case-sensitive while the filter is not, so a name differing only in case gets -1 and
             // sorts first.
-            var properties2 = properties
+            var navigationProperties = properties
                .Where(x => propertyBasedNavigationDefinition.Properties.Select(y => y.PropertyName)
                    .Contains(x.Name, StringComparer.OrdinalIgnoreCase))
                .OrderBy(o => propertyBasedNavigationDefinition.Properties.Select(x => x.PropertyName).ToList().IndexOf(o.Name))
@@ -115,8 +115,8 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                 RelatedSchema = relatedSchema,
                 SearchSchema = advancedSearchDefinition,
                 ResultSchema = resultDefinition,
-                PropertyDefinitions = properties1,
-                PropertyBasedNavigationDefinitions = properties2,
+                PropertyDefinitions = resultProperties,
+                PropertyBasedNavigationDefinitions = navigationProperties,
                 Sort = sort
             };
         }

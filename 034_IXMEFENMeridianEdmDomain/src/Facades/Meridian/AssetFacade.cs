@@ -205,7 +205,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Meridian
             var invalidFilenameChars = new[] { '<', '>', ':', '"', '/', '\\', '|', '?', '*' };
             tagNumber = invalidFilenameChars.Aggregate(
                 tagNumber,
-                (c1, c2) => c1.Replace(c2, '_')
+                (name, invalidChar) => name.Replace(invalidChar, '_')
             );
 
             if (!tagNameAlreadyExists)
