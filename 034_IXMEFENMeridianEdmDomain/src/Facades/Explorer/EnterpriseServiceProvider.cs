@@ -30,7 +30,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
     {
       EnterpriseServiceProvider.BCESLocDto bceesLocDto = EnterpriseServiceProvider.EnterpriseServerConfig.Value;
       // Opens a new channel on every call, using the cached server location.
-      return (IEnterpriseServiceClient<T>) new EnterpriseServiceClient<T>(DiscoveryFactory.CreateChannel<T>(bceesLocDto.MachineName, bceesLocDto.Port, bceesLocDto.Upn, (string) null, new int?(20), new int?(), (System.ServiceModel.Channels.Binding) null, (object) null));
+      return new EnterpriseServiceClient<T>(DiscoveryFactory.CreateChannel<T>(bceesLocDto.MachineName, bceesLocDto.Port, bceesLocDto.Upn, null, new int?(20), new int?(), null, null));
     }
 
     public int GetCurrentUserId()
@@ -43,7 +43,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
       }
       catch (Exception ex)
       {
-        EnterpriseServiceProvider.Log.Warn((object) ("Load user id failed. Error: " + ex.Message), ex);
+        EnterpriseServiceProvider.Log.Warn("Load user id failed. Error: " + ex.Message, ex);
       }
       return userId;
     }
@@ -61,14 +61,14 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
       }
       catch (Exception ex)
       {
-        EnterpriseServiceProvider.Log.Warn((object) ("An error occurred while trying to load user's email. Details: " + ex.Message), ex);
+        EnterpriseServiceProvider.Log.Warn("An error occurred while trying to load user's email. Details: " + ex.Message, ex);
       }
       return email;
     }
 
     public string GetUserNameByUserId(int userId)
     {
-      string userName = (string) null;
+      string userName = null;
       try
       {
         EnterpriseUser user = EnterpriseServiceProvider.Explorer.Value.GetEnterpriseUserById(userId);
@@ -78,7 +78,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
       }
       catch (Exception ex)
       {
-        EnterpriseServiceProvider.Log.Warn((object) ("Load user name failed. Error: " + ex.Message), ex);
+        EnterpriseServiceProvider.Log.Warn("Load user name failed. Error: " + ex.Message, ex);
       }
       return userName;
     }
@@ -86,16 +86,16 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
     public CultureInfo GetUserCulture()
     {
       string name = "en-US";
-      UserProfile preference = (UserProfile) null;
+      UserProfile preference = null;
       try
       {
         DaldeVik explorer = EnterpriseServiceProvider.Explorer.Value;
         EnterpriseUser enterpriseUser = explorer.User;
-        preference = enterpriseUser.BCID > -1 ? explorer.GetUserProfile(enterpriseUser.BCID) : (UserProfile) null;
+        preference = enterpriseUser.BCID > -1 ? explorer.GetUserProfile(enterpriseUser.BCID) : null;
       }
       catch (Exception ex)
       {
-        EnterpriseServiceProvider.Log.Warn((object) ("Load user profile failed. Error: " + ex.Message), ex);
+        EnterpriseServiceProvider.Log.Warn("Load user profile failed. Error: " + ex.Message, ex);
       }
       // Uses "en-US" when no profile or culture code was loaded. An unknown culture code throws
       // here, outside the try.
@@ -110,9 +110,9 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
     static EnterpriseServiceProvider()
     {
       AppConfigManager.DataPath = ExecutionEnvironment.WebAppDataPath;
-      EnterpriseServiceProvider.Explorer = new Lazy<DaldeVik>((Func<DaldeVik>) (() =>
+      EnterpriseServiceProvider.Explorer = new Lazy<DaldeVik>(() =>
       {
-        DbConnectionConfig configuration = AppConfigManager.GetConfiguration<DbConnectionConfig>((string) null);
+        DbConnectionConfig configuration = AppConfigManager.GetConfiguration<DbConnectionConfig>(null);
         DatabaseDescriptor dd = new DatabaseDescriptor()
         {
           ConnectionString = configuration.ConnectionString,
@@ -124,8 +124,8 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
         DaldeVik.Application.UseUnionForFullTextCount = false;
         DaldeVik.Application.UseUnionForFullTextSelect = false;
         return DaldeVik.Application;
-      }));
-      EnterpriseServiceProvider.EnterpriseServerConfig = new Lazy<EnterpriseServiceProvider.BCESLocDto>((Func<EnterpriseServiceProvider.BCESLocDto>) (() => AppConfigManager.GetConfiguration<EnterpriseServiceProvider.BCESLocDto>((string) null)));
+      });
+      EnterpriseServiceProvider.EnterpriseServerConfig = new Lazy<EnterpriseServiceProvider.BCESLocDto>(() => AppConfigManager.GetConfiguration<EnterpriseServiceProvider.BCESLocDto>(null));
     }
 
     [Serializable]
