@@ -162,7 +162,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                                 }
                                 ;
 
-                            // UPSERT 3.1 #111556: Get whether view has draft print confguration
+                            // Get whether view has draft print configuration
                             view.IsDraftPrintEnabled = docSchema.EnableDraftPrint;
                         }
 
@@ -411,7 +411,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
         private List<GetPropertiesResponse.PropertyDefinition> GetAllPropertyDefinitionsForView(string viewId,
             BusinessObjectCategory mode, ViewNavigationType viewNavigationType)
         {
-            #region UPSERT 3.1 #15.1.2013: Add ExecutionTime
+            #region Add ExecutionTime
 
             var perfTimer = new Stopwatch();
             perfTimer.Start();
@@ -493,7 +493,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                     .ToList()
                 : null;
 
-            #region UPSERT 3.1 #15.1.2013: Logging performance
+            #region Logging performance
 
             Log.Info($"Get repository view related properties. ViewId: {viewDef?.View?.InternalID}, " +
                      $"ViewName: {viewDef?.Schema?.Description}," +
@@ -509,7 +509,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
             ItemIdentifier identity, int offset, int limit, string sort,
             IDictionary<string, ExpressionValue> searchExpressions = null, string[] fields = null)
         {
-            // UPSERT 3.1 #15.1.2013: Logging performance
+            // Logging performance
             var perfTimer = new Stopwatch();
             perfTimer.Start();
 
@@ -632,7 +632,7 @@ namespace IXMEFEN.MeridianEdm.Domain.Facades.Explorer
                 response.Data.Add(dataItem);
             });
 
-            // UPSERT 3.1 #15.1.2013: Log performance
+            // Log performance
             Log.Info($"Get repository view related items. ViewId: {viewDef.View.InternalID}, " +
                      $"ViewName: {viewDef.Schema.Description}, " +
                      $"Mode: {mode}, ItemId: {response.Id}, " +
