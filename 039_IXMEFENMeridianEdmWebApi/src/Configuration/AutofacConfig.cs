@@ -71,8 +71,7 @@ namespace IXMEFEN.MeridianEdm.Web.Api.Configuration
             builder.RegisterType<RepositoryDocumentWorkflowFacade>().Keyed<IDocumentWorkflowFacade>("Explorer").AsImplementedInterfaces();
             builder.RegisterType<RepositoryDocumentAnnotationsFacade>().Keyed<IDocumentAnnotationsFacade>("Explorer").AsImplementedInterfaces();
 
-            var container = builder.Build();
-            return container;
+            return builder.Build();
         }
     }
 }

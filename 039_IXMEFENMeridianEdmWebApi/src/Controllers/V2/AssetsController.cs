@@ -174,8 +174,7 @@ namespace IXMEFEN.MeridianEdm.Web.Api.Controllers.V2
             // The cast assumes the principal carries a ClaimsIdentity; any other identity type
             // throws here.
             var identity = (ClaimsIdentity)User.Identity;
-            var exists= identity.HasClaim(c=>c.Type == "scope" && c.Value == scopeName);
-            return exists;
+            return identity.HasClaim(c=>c.Type == "scope" && c.Value == scopeName);
         }
     }
 }
