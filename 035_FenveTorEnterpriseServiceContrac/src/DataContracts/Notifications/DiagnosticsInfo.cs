@@ -64,27 +64,27 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Notifications
             // TB
             if (raw.Length >= 13)
             {
-                double dh = (double)(dsize / 1099511627776);
+                double dh = dsize / 1099511627776;
                 return String.Format("{0:0.##} TB", dh);
             }
             // GB
             if (raw.Length >= 10)
             {
-                double dh = (double)(dsize / 1073741824);
+                double dh = dsize / 1073741824;
                 return String.Format("{0:0.##} GB", dh);
             }
 
             // MB
             if (raw.Length >= 7)
             {
-                double dh = (double)(dsize / 1048576);
+                double dh = dsize / 1048576;
                 return String.Format("{0:0.##} MB", dh);
             }
 
             // KB
             if (raw.Length >= 4)
             {
-                double dh = (double)(dsize / 1024);
+                double dh = dsize / 1024;
                 return String.Format("{0:0.##} KB", dh);
             }
 

@@ -121,7 +121,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
                     List<DmsMetaDataDefinition> retFields = new List<DmsMetaDataDefinition>();
                     // Appending an empty string turns a null field into an empty one, giving an
                     // empty list instead of an exception.
-                    var items = ((string)this.DocSourceFieldData + string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    var items = (this.DocSourceFieldData + string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
                     foreach (var item in items)
                     {
@@ -176,7 +176,7 @@ namespace FenveTor.EnterpriseService.Contracts.DataContracts.Packages
                 try
                 {
                     List<DmsMetaDataDefinition> retFields = new List<DmsMetaDataDefinition>();
-                    var items = ((string)this.RefSourceFieldData + string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    var items = (this.RefSourceFieldData + string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
                     foreach (var item in items)
                     {
