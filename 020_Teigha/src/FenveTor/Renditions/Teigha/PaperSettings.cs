@@ -35,8 +35,8 @@ namespace FenveTor.Renditions.Teigha
             // Job orientation is used only when UseJobSettings is on and the job gives one other
             // than None; any value besides Portrait or Landscape ends up as Portrait.
             PageOrientation orientation = settings.UseJobSettings && configuration.PageOrientation != PageOrientation.None ? configuration.PageOrientation : settings.PaperOrientation;
-            var niresPaperWidth = 210.0;
-            var niresPaperHeight = 297.0;
+            var paperWidth = 210.0;
+            var paperHeight = 297.0;
             var defaultPaperSize = "A4";
             string paperOrientation;
             switch (orientation)
@@ -46,8 +46,8 @@ namespace FenveTor.Renditions.Teigha
                     break;
                 case PageOrientation.Landscape:
                     paperOrientation = "Landscape";
-                    niresPaperWidth = 297.0;
-                    niresPaperHeight = 210.0;
+                    paperWidth = 297.0;
+                    paperHeight = 210.0;
                     break;
                 default:
                     paperOrientation = "Portrait";
@@ -74,13 +74,13 @@ namespace FenveTor.Renditions.Teigha
                         // the catalogue's own width/height order does not matter.
                         if (orientation != PageOrientation.Landscape)
                         {
-                            niresPaperWidth = Math.Min(width, height);
-                            niresPaperHeight = Math.Max(width, height);
+                            paperWidth = Math.Min(width, height);
+                            paperHeight = Math.Max(width, height);
                         }
                         else
                         {
-                            niresPaperWidth = Math.Max(width, height);
-                            niresPaperHeight = Math.Min(width, height);
+                            paperWidth = Math.Max(width, height);
+                            paperHeight = Math.Min(width, height);
                         }
                         sizeFound = true;
                         break;
@@ -125,8 +125,8 @@ namespace FenveTor.Renditions.Teigha
             {
                 Size = size,
                 Orientation = paperOrientation,
-                PaperWidth = niresPaperWidth,
-                PaperHeight = niresPaperHeight,
+                PaperWidth = paperWidth,
+                PaperHeight = paperHeight,
                 ExportAllLayouts = exportAllLayouts,
                 Color = color
             };

@@ -448,10 +448,10 @@ namespace FenveTor.Renditions.Teigha
 					var useSHXText = TeighaSettings.SHXTextAsGeometry;
 					var allowSimpleOptimization = TeighaSettings.SimpleGeomOptimization;
 					var zoomToExtents = TeighaSettings.ZoomToExtentsMode;
-					var usePostScriptFonts = false;
-					var useMonochromeColorPolicy = TeighaSettings.Encoded;
-					var bestcompression = false;
-					var max16PDF = true;
+					var exportHyperlinks = false;
+					var flateCompression = TeighaSettings.Encoded;
+					var asciiHexEncoding = false;
+					var useHiddenLineRemoval = true;
 
 					var exportAllLayouts = paperSettings.ExportAllLayouts;
 
@@ -472,9 +472,9 @@ namespace FenveTor.Renditions.Teigha
 						pdfExportParams.setDatabase(_curDb);
 						pdfExportParams.setVersion(PDFExportParams.PDFExportVersions.kPDFv1_7);
 						pdfExportParams.setSearchableTextType(PDFExportParams.SearchableTextType.kSHX | PDFExportParams.SearchableTextType.kTTF);
-						var out_file = Path.GetDirectoryName(renderParam.TargetPath);
-						if (!Directory.Exists(out_file))
-							Directory.CreateDirectory(out_file);
+						var targetFolder = Path.GetDirectoryName(renderParam.TargetPath);
+						if (!Directory.Exists(targetFolder))
+							Directory.CreateDirectory(targetFolder);
 						// kCreateAlways replaces any existing file at the target path.
 						var streambuf = Globals.odrxSystemServices().createFile(renderParam.TargetPath, FileAccessMode.kFileWrite, FileShareMode.kShareDenyNo, FileCreationDisposition.kCreateAlways);
 
@@ -491,10 +491,10 @@ namespace FenveTor.Renditions.Teigha
 								(zoomToExtents ? PDFExportParams.PDFExportFlags.kZoomToExtentsMode : 0) |
 								(supportLayerPDF ? PDFExportParams.PDFExportFlags.kEnableLayers : 0) |
 								(includeOffLayers ? PDFExportParams.PDFExportFlags.kIncludeOffLayers : 0) |
-								(max16PDF ? PDFExportParams.PDFExportFlags.kUseHLR : 0) |
-								(useMonochromeColorPolicy ? PDFExportParams.PDFExportFlags.kFlateCompression : 0) |
-								(bestcompression ? PDFExportParams.PDFExportFlags.kASCIIHexEncoding : 0) |
-								(usePostScriptFonts ? PDFExportParams.PDFExportFlags.kExportHyperlinks : 0)
+								(useHiddenLineRemoval ? PDFExportParams.PDFExportFlags.kUseHLR : 0) |
+								(flateCompression ? PDFExportParams.PDFExportFlags.kFlateCompression : 0) |
+								(asciiHexEncoding ? PDFExportParams.PDFExportFlags.kASCIIHexEncoding : 0) |
+								(exportHyperlinks ? PDFExportParams.PDFExportFlags.kExportHyperlinks : 0)
 						);
 
 
@@ -660,8 +660,8 @@ namespace FenveTor.Renditions.Teigha
 									// Applying Named fence to current view
 									// Open the destination view object
 									var AfterView = OdDgView.cast(destViewId.openObject(OpenMode.kForWrite));
-									var before = AfterView.getVolumeClipElementId();
-									var before2 = AfterView.getShowClipVolumeFlag();
+									var clipElementIdBefore = AfterView.getVolumeClipElementId();
+									var showClipVolumeBefore = AfterView.getShowClipVolumeFlag();
 
 									// Undo recording is switched off only around the changes to
 									// the view and the fence.
