@@ -334,7 +334,7 @@ namespace FenveTor.Renditions.AutoCADUtils
                         // Initialize the object.
                         m_AmLinkWS13.InitialiseEx(amlinkAccessMode.amlinkAccessReadOnly);
                         // Set to get all the parent links.
-                        m_AmLinkWS13.set_FeatureValue(amlinkFeature.amlinkFeatureParentMatchLevel, (object)(int)amlinkLinkMatchLevel.amlinkLinkMatchExtended);
+                        m_AmLinkWS13.set_FeatureValue(amlinkFeature.amlinkFeatureParentMatchLevel, (int)amlinkLinkMatchLevel.amlinkLinkMatchExtended);
                         return true;
                     }
                 }
