@@ -230,7 +230,7 @@ namespace FenveTor.UpdateUtl
             {
                 try
                 {
-                    m_objDocUI = new AMDocumentUI() as AMDocumentUI;
+                    m_objDocUI = new AMDocumentUI();
                 }
                 catch (Exception Ex)
                 {
@@ -244,7 +244,7 @@ namespace FenveTor.UpdateUtl
             {
                 try
                 {
-                    m_objNameSpace = new FenveTor.IxvoRa.Interop.AMEdmUI.AMNameSpace() as FenveTor.IxvoRa.Interop.AMEdmUI.AMNameSpace;
+                    m_objNameSpace = new FenveTor.IxvoRa.Interop.AMEdmUI.AMNameSpace();
                 }
                 catch (Exception Ex)
                 {
