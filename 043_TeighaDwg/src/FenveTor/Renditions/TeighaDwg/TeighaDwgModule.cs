@@ -475,12 +475,12 @@ namespace FenveTor.Renditions.TeighaDwg
                         if (prcMode != PDFExportParams.PRCSupport.kDisabled && !m_fOdPRCModuleLoaded)
                         {
                             string strExceptionMess = "";
-                            OdRxModule loadedModule1 = null;
-                            OdRxModule loadedModule2 = null;
+                            OdRxModule prcModule = null;
+                            OdRxModule dwg2PrcModule = null;
                             try
                             {
-                                loadedModule1 = Globals.odrxDynamicLinker().loadApp("OdPrcModule");
-                                loadedModule2 = Globals.odrxDynamicLinker().loadApp("OdDwg2PrcExport");
+                                prcModule = Globals.odrxDynamicLinker().loadApp("OdPrcModule");
+                                dwg2PrcModule = Globals.odrxDynamicLinker().loadApp("OdDwg2PrcExport");
                                 m_fOdPRCModuleLoaded = true;
                             }
                             catch (Exception exSystem)
@@ -490,18 +490,18 @@ namespace FenveTor.Renditions.TeighaDwg
 
                             // Either module missing fails the render. The message lists each
                             // missing module, plus any exception text.
-                            if (loadedModule1 == null || loadedModule2 == null)
+                            if (prcModule == null || dwg2PrcModule == null)
                             {
                                 string strModuleName = "";
-                                if (loadedModule1 == null)
+                                if (prcModule == null)
                                 {
                                     strModuleName = "OdPrcModule";
-                                    if (loadedModule2 == null)
+                                    if (dwg2PrcModule == null)
                                     {
                                         strModuleName +=", "+ "OdDwg2PrcExport";
                                     }
                                 }
-                                else if (loadedModule2 == null)
+                                else if (dwg2PrcModule == null)
                                     strModuleName = "OdDwg2PrcExport";
 
                                 if (!string.IsNullOrEmpty(strExceptionMess))
@@ -661,35 +661,34 @@ namespace FenveTor.Renditions.TeighaDwg
                             sHatchType = ConvertHT_ToString(eHatchesType);
                             writeLog(string.Format(Resources.Log_OtherHType, szType, sHatchType));
 
-                            // The name codepage is reused here for DPI values. The setting is cast
-                            // to ushort, so values above 65535 wrap around, and 0 keeps the
-                            // exporter's default.
-                            ushort codepage  = (ushort)TeighaDwgSettings.HatchDPI;
+                            // The DPI settings are cast to ushort, so values above 65535 wrap
+                            // around, and 0 keeps the exporter's default.
+                            ushort dpi  = (ushort)TeighaDwgSettings.HatchDPI;
 
-                            if (codepage > 0)
+                            if (dpi > 0)
                             {
                                 szType = "";
-                                pdfExportParams.setHatchDPI(codepage);
+                                pdfExportParams.setHatchDPI(dpi);
                             }
                             else
                             {
-                                codepage = pdfExportParams.hatchDPI();
+                                dpi = pdfExportParams.hatchDPI();
                                 szType = Resources.Log_Default;
                             }
-                            writeLog(string.Format(Resources.Log_HBMPRes, szType, codepage));
+                            writeLog(string.Format(Resources.Log_HBMPRes, szType, dpi));
 
-                            codepage = (ushort)TeighaDwgSettings.GeomDPI;
-                            if ((codepage > 0))
+                            dpi = (ushort)TeighaDwgSettings.GeomDPI;
+                            if ((dpi > 0))
                             {
                                 szType = "";
-                                pdfExportParams.setGeomDPI(codepage);
+                                pdfExportParams.setGeomDPI(dpi);
                             }
                             else
                             {
-                                codepage = pdfExportParams.geomDPI();
+                                dpi = pdfExportParams.geomDPI();
                                 szType = Resources.Log_Default;
                             }
-                            writeLog(string.Format(Resources.Log_GeomRes, szType, codepage));
+                            writeLog(string.Format(Resources.Log_GeomRes, szType, dpi));
 
                             // The wrapper does not own the native module (false). m_modPDF still
                             // holds it for reuse.
