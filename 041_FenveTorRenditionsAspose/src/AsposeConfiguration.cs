@@ -32,21 +32,21 @@ namespace FenveTor.Renditions.Aspose
             var capabilities = new AsposeCapability();
             // Each group is added to the capability before its items are filled in, so the list is
             // built by reference; the added group and the local variable are the same object.
-            var engineFileType = new FileTypeDefinitionGroup("Microsoft Office Files");
-            capabilities.InputFileTypes.Add(engineFileType);
+            var officeFiles = new FileTypeDefinitionGroup("Microsoft Office Files");
+            capabilities.InputFileTypes.Add(officeFiles);
             // Extensions are given without a leading dot and in lower case. HTML pages sit in the
             // Office group, so that group's heading does not cover every item in it.
-            engineFileType.Items.Add(new FileTypeDefinition("doc", "Microsoft Word document"));
-            engineFileType.Items.Add(new FileTypeDefinition("docm", "Microsoft Word Macro-Enabled document"));
-            engineFileType.Items.Add(new FileTypeDefinition("docx", "Microsoft Word document"));
-            engineFileType.Items.Add(new FileTypeDefinition("htm", "HyperText Markup Language format"));
-            engineFileType.Items.Add(new FileTypeDefinition("html", "HyperText Markup Language format"));
-            engineFileType.Items.Add(new FileTypeDefinition("ppt", "Microsoft PowerPoint Presentation document"));
-            engineFileType.Items.Add(new FileTypeDefinition("pptm", "Microsoft PowerPoint Presentation document"));
-            engineFileType.Items.Add(new FileTypeDefinition("pptx", "Microsoft PowerPoint Presentation document"));
-            engineFileType.Items.Add(new FileTypeDefinition("xls", "Microsoft Excel workbook"));
-            engineFileType.Items.Add(new FileTypeDefinition("xlsm", "Microsoft Excel Macro-Enabled workbook"));
-            engineFileType.Items.Add(new FileTypeDefinition("xlsx", "Microsoft Excel workbook"));
+            officeFiles.Items.Add(new FileTypeDefinition("doc", "Microsoft Word document"));
+            officeFiles.Items.Add(new FileTypeDefinition("docm", "Microsoft Word Macro-Enabled document"));
+            officeFiles.Items.Add(new FileTypeDefinition("docx", "Microsoft Word document"));
+            officeFiles.Items.Add(new FileTypeDefinition("htm", "HyperText Markup Language format"));
+            officeFiles.Items.Add(new FileTypeDefinition("html", "HyperText Markup Language format"));
+            officeFiles.Items.Add(new FileTypeDefinition("ppt", "Microsoft PowerPoint Presentation document"));
+            officeFiles.Items.Add(new FileTypeDefinition("pptm", "Microsoft PowerPoint Presentation document"));
+            officeFiles.Items.Add(new FileTypeDefinition("pptx", "Microsoft PowerPoint Presentation document"));
+            officeFiles.Items.Add(new FileTypeDefinition("xls", "Microsoft Excel workbook"));
+            officeFiles.Items.Add(new FileTypeDefinition("xlsm", "Microsoft Excel Macro-Enabled workbook"));
+            officeFiles.Items.Add(new FileTypeDefinition("xlsx", "Microsoft Excel workbook"));
 
             var visioFiles = new FileTypeDefinitionGroup("Microsoft Visio Files");
             capabilities.InputFileTypes.Add(visioFiles);
