@@ -202,7 +202,7 @@ namespace FenveTor.IxvoRa.Deployment
                 customComponentsWxi);
 
             // Creates each <componentName>.wxi.
-            System.Text.StringBuilder buf1 = new System.Text.StringBuilder();
+            System.Text.StringBuilder registrationIncludes = new System.Text.StringBuilder();
             // The per-user and per-machine templates take the same placeholders; only the template
             // text differs.
             foreach (Type t in GetComClasses(assembly))
@@ -248,17 +248,17 @@ namespace FenveTor.IxvoRa.Deployment
                 File.WriteAllText(wxiPath, registrationInfo);
                 // Collected include lines replace $(RegistrationInfo) in the component template
                 // below.
-                buf1.AppendLine(String.Format("<?include {0} ?>", Path.GetFileName(wxiPath)));
+                registrationIncludes.AppendLine(String.Format("<?include {0} ?>", Path.GetFileName(wxiPath)));
             }
 
             // Creates component.wxi.
-            System.Text.StringBuilder buf2 = new System.Text.StringBuilder();
+            System.Text.StringBuilder componentIncludes = new System.Text.StringBuilder();
             string componentWxi = _deployPerUser ?
                 Properties.Resources.Component_PerUser_wxi : Properties.Resources.Component_wxi;
             // With no COM classes found, the placeholder becomes empty and the component has no
             // class registration.
             componentWxi = System.Text.RegularExpressions.Regex.Replace(
-                componentWxi, @"\$\(RegistrationInfo\)", buf1.ToString(),
+                componentWxi, @"\$\(RegistrationInfo\)", registrationIncludes.ToString(),
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             componentWxi = System.Text.RegularExpressions.Regex.Replace(
                 componentWxi, @"\$\(ComponentFileName\)", extensionFileName,
@@ -267,7 +267,7 @@ namespace FenveTor.IxvoRa.Deployment
             string componentWxiPath = Path.Combine(projectDir,
                 Path.ChangeExtension(extensionFileName, @".wxi"));
             File.WriteAllText(componentWxiPath, componentWxi);
-            buf2.AppendLine(String.Format("<?include {0} ?>",
+            componentIncludes.AppendLine(String.Format("<?include {0} ?>",
                 Path.GetFileName(componentWxiPath)));
 
             // Creates product.wxs
@@ -275,7 +275,7 @@ namespace FenveTor.IxvoRa.Deployment
                 Properties.Resources.Product_PerUser_wxs :
                 Properties.Resources.Product_wxs;
             productWxs = System.Text.RegularExpressions.Regex.Replace(
-                productWxs, @"\$\(ComponentsInfo\)", buf2.ToString(),
+                productWxs, @"\$\(ComponentsInfo\)", componentIncludes.ToString(),
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             File.WriteAllText(Path.Combine(projectDir, @"Product.wxs"), productWxs);
 
