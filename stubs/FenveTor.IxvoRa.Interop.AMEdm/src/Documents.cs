@@ -67,13 +67,13 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         IAMDocument5 DeriveEx(IAMFolder4 p1, int p2);
         void EndNewRedlineVersion(bool abort);
         void EndNewThumbnailVersion(bool abort);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetDocReferences(IAMDocRefType4 p1, bool recursive, int p3, bool incoming);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetDocReferences(IAMDocRefType4 docRefType, bool recursive, int flags, bool incoming);
         void GetDocumentInfo(int p1, out int theFlags, out System.DateTime modifiedDate, out string lockID, out string path);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetReferencedDocuments(IAMDocRefType4 p1, bool recursive, int p3, bool incoming);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetReferencedDocuments(IAMDocRefType4 docRefType, bool recursive, int flags, bool incoming);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefs(IAMDocRefType4 p1, bool recursive);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocuments(IAMDocRefType4 p1, bool recursive);
         object LoadProperties(string propertySetName);
-        AMDocRef NewDocRef(ref object oDestDocumentID, IAMDocRefType4 p2);
+        AMDocRef NewDocRef(ref object oDestDocumentID, IAMDocRefType4 docRefType);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection OutgoingDocRefs(IAMDocRefType4 p1, bool recursive);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocuments(IAMDocRefType4 p1, bool recursive);
         object ReplaceEx(IAMFolder4 p1, int p2);
@@ -109,10 +109,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IAMDocument14 : IAMDocument12
     {
-        string GetStreamInfo(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool relativePath, bool p3, ref bool streamExists, bool p5, ref int streamSizeLSW, ref int streamSizeMSW);
-        string GetStreamPath(FenveTor.IxvoRa.Interop.AMOm.AMStorage p1, bool relativePath);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames);
+        string GetStreamInfo(FenveTor.IxvoRa.Interop.AMOm.AMStorage storage, bool relativePath, bool p3, ref bool streamExists, bool p5, ref int streamSizeLSW, ref int streamSizeMSW);
+        string GetStreamPath(FenveTor.IxvoRa.Interop.AMOm.AMStorage storage, bool relativePath);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 docRefType, bool recursive, ref object varAddAttributeNames);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 docRefType, bool recursive, ref object varAddAttributeNames);
     }
 
     public partial interface IAMDocumentTemplate

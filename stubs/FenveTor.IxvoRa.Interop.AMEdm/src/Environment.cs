@@ -52,7 +52,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         object NewUIExtensionRef(string name);
         object NewWorkPackageTemplate(string name);
         object NewWorkflowDefinition(string name);
-        void SetUserRolePrivileges(ref object roleNameOrIDAsObject, ref object privilegeNamesToDeleteAsObject, ref object privilegeNamesToAddAsObject, int p4);
+        void SetUserRolePrivileges(ref object roleNameOrIDAsObject, ref object privilegeNamesToDeleteAsObject, ref object privilegeNamesToAddAsObject, int flags);
         void UpdateModificationDate();
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AllDocumentProperties { get; }
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection AvailableNavigationViews { get; }

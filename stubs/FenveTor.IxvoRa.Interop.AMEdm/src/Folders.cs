@@ -39,7 +39,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         object NewFolder();
         object NewFolderWithName(string name);
         void UnDeleteFSObject(IAMFSObject theFSObject, bool createDraft);
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection get_Elements(int p1, object p2, int p3);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection get_Elements(int kind, object p2, int p3);
         IAMFSObject get_FSObjectWithDisplayName(int p1, string displayName);
         FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS AccessRights { get; }
         FenveTor.IxvoRa.Interop.AMOm.AMACCESSRIGHTS DefaultDocumentAccessRights { get; }

@@ -145,13 +145,13 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     {
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteFolderQuery2(IAMFolderSearchQuery searchQuery, ref object propertyDefsObj, int flags, int sortOn, object scope);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteQuery2(IAMSearchQuery searchQuery, ref object propDefs, int flags, int sortOn, object scope);
-        FenveTor.IxvoRa.Interop.AMOm.IAMObjectQuery GetDeletedObjects(double p1, double p2);
+        FenveTor.IxvoRa.Interop.AMOm.IAMObjectQuery GetDeletedObjects(double fromDate, double toDate);
         bool IsFQDNSSupported();
     }
 
     public partial interface IAMDocumentRepository27 : IAMDocumentRepository22
     {
-        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleFolderQuery(IAMFolderSearchQuery p1, ref object attribNames, int sortOn, object scope);
+        FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleFolderQuery(IAMFolderSearchQuery searchQuery, ref object attribNames, int sortOn, object scope);
         FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleQuery(IAMSearchQuery theSearchQuery, ref object attribNames, int sortOn, object scope);
         string AssociatedExplorerRepositoryName { get; }
     }

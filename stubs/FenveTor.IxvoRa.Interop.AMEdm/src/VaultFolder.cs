@@ -53,9 +53,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
             throw State.NotKept("UnDeleteFSObject");
         }
 
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection get_Elements(int p1, object p2, int p3)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection get_Elements(int kind, object p2, int p3)
         {
-            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection)VaultElements.Create(ElementsOfKind(p1));
+            return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewCollection)VaultElements.Create(ElementsOfKind(kind));
         }
 
         public AMConfigurableFolder ConfigurableFolder

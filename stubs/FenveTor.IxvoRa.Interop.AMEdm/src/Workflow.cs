@@ -202,7 +202,7 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     public partial interface IICProjectWorkflow
     {
-        void AssignManagers(ref object managerUserNames2, string comment);
+        void AssignManagers(ref object managerUserNames, string comment);
         void ExecuteTransition(IICProjectWorkflowTransition theProjectWorkflowTransition, string comment, ref object myManagerUserNames);
         void Migrate(IICProjectWorkflowState theProjectWorkflowState, string comment, ref object myManagerUserNames);
         int get_ExpectedTransitionResult(IICProjectWorkflowTransition theProjectWorkflowTransition);

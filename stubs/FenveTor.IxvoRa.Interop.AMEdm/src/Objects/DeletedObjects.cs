@@ -12,10 +12,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         /// The objects deleted from the vault between two OLE Automation dates (both included), in the
         /// order of deletion; DoQuery puts them into a table view, each row ID, class and deletion time.
         /// </summary>
-        public AMOm.IAMObjectQuery GetDeletedObjects(double p1, double p2)
+        public AMOm.IAMObjectQuery GetDeletedObjects(double fromDate, double toDate)
         {
             List<KeyValuePair<IAMFSObject, DateTime>> deleted;
-            lock (Store.Deleted) deleted = Store.Deleted.FindAll(d => d.Value >= DateTime.FromOADate(p1) && d.Value <= DateTime.FromOADate(p2));
+            lock (Store.Deleted) deleted = Store.Deleted.FindAll(d => d.Value >= DateTime.FromOADate(fromDate) && d.Value <= DateTime.FromOADate(toDate));
             return VaultFolderQueryResult.Query(deleted.Select(d => d.Key).ToList(),
                 deleted.Select(d => (object)new object[] { d.Key.ID, d.Key.IsFolder ? "AMFolder" : "AMDocument", d.Value }).ToList(), 3);
         }

@@ -19,9 +19,9 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         /// keeps no other change time of a folder) whose property values pass the query's property
         /// filters, each row AMID, class, then the requested properties.
         /// </summary>
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleFolderQuery(IAMFolderSearchQuery p1, ref object attribNames, int sortOn, object scope)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection ExecuteSimpleFolderQuery(IAMFolderSearchQuery searchQuery, ref object attribNames, int sortOn, object scope)
         {
-            var folders = matchingFolders(p1);
+            var folders = matchingFolders(searchQuery);
             string[] names = asArray(attribNames).Select(Convert.ToString).ToArray();
             var rows = folders.Select(f => (object)new object[] { f.ID, "AMFolder" }.Concat(names.Select(n => FolderValue(f, n))).ToArray()).ToList();
             return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultFolderQueryResult.Create(folders.Cast<IAMFSObject>().ToList(), rows, names.Length + 2);

@@ -106,19 +106,19 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
         /// "{document ID}\storage", which is the path relative to the vault's streams (the
         /// in-memory vault has no stream folder, so the full path is the same).
         /// </summary>
-        public string GetStreamInfo(AMOm.AMStorage p1, bool relativePath, bool p3, ref bool streamExists, bool p5, ref int streamSizeLSW, ref int streamSizeMSW)
+        public string GetStreamInfo(AMOm.AMStorage storage, bool relativePath, bool p3, ref bool streamExists, bool p5, ref int streamSizeLSW, ref int streamSizeMSW)
         {
-            string name = p1 == null ? "Content" : ((VaultStorage)p1).Name;
+            string name = storage == null ? "Content" : ((VaultStorage)storage).Name;
             byte[] content = _store.ReadStream(_id, name);
             streamExists = content != null;
             streamSizeLSW = content == null ? 0 : content.Length;
             streamSizeMSW = 0;
-            return GetStreamPath(p1, relativePath);
+            return GetStreamPath(storage, relativePath);
         }
 
-        public string GetStreamPath(AMOm.AMStorage p1, bool relativePath)
+        public string GetStreamPath(AMOm.AMStorage storage, bool relativePath)
         {
-            return _id + "\\" + (p1 == null ? "Content" : ((VaultStorage)p1).Name);
+            return _id + "\\" + (storage == null ? "Content" : ((VaultStorage)storage).Name);
         }
 
         string AMOm.IPersistAMObject.GetClassID()

@@ -35,42 +35,42 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
     internal partial class VaultDocument
     {
         /// <summary>A reference from the document to the document with the ID, of the type (none: untyped).</summary>
-        public AMDocRef NewDocRef(ref object oDestDocumentID, IAMDocRefType4 p2)
+        public AMDocRef NewDocRef(ref object oDestDocumentID, IAMDocRefType4 docRefType)
         {
             var destination = _store.Find(System.Convert.ToString(oDestDocumentID)) as VaultDocument;
             if (destination == null)
             {
                 throw VaultStore.NotFound(System.Convert.ToString(oDestDocumentID));
             }
-            return _store.AddDocRef(this, destination, p2);
+            return _store.AddDocRef(this, destination, docRefType);
         }
 
         /// <summary>
         /// The documents the document refers to (incoming: that refer to it), by the references the
         /// vault keeps (see References).
         /// </summary>
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetReferencedDocuments(IAMDocRefType4 p1, bool recursive, int p3, bool incoming)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetReferencedDocuments(IAMDocRefType4 docRefType, bool recursive, int flags, bool incoming)
         {
-            var documents = References(p1, recursive, p3, incoming).Select(r => (IAMFSObject)r[incoming ? "Source" : "Destination"]).Distinct().ToList();
+            var documents = References(docRefType, recursive, flags, incoming).Select(r => (IAMFSObject)r[incoming ? "Source" : "Destination"]).Distinct().ToList();
             return (FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection)VaultCollection.Create(documents);
         }
 
         /// <summary>The rows of the references from the document (incoming: to it), chosen as in References (see DocRefRows).</summary>
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetDocReferences(IAMDocRefType4 p1, bool recursive, int p3, bool incoming)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection GetDocReferences(IAMDocRefType4 docRefType, bool recursive, int flags, bool incoming)
         {
-            return DocRefRows(References(p1, recursive, p3, incoming), incoming, null);
+            return DocRefRows(References(docRefType, recursive, flags, incoming), incoming, null);
         }
 
         /// <summary>The rows of the references to the document, of the type (none: every one), with the added attributes (see DocRefRows).</summary>
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection IncomingDocRefsEx(IAMDocRefType4 docRefType, bool recursive, ref object varAddAttributeNames)
         {
-            return DocRefRows(References(p1, recursive, 0, true), true, varAddAttributeNames);
+            return DocRefRows(References(docRefType, recursive, 0, true), true, varAddAttributeNames);
         }
 
         /// <summary>The rows of the references from the document, of the type (none: every one), with the added attributes (see DocRefRows).</summary>
-        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 p1, bool recursive, ref object varAddAttributeNames)
+        public FenveTor.IxvoRa.Interop.AMOm.IAMTableViewROCollection OutgoingDocRefsEx(IAMDocRefType4 docRefType, bool recursive, ref object varAddAttributeNames)
         {
-            return DocRefRows(References(p1, recursive, 0, false), false, varAddAttributeNames);
+            return DocRefRows(References(docRefType, recursive, 0, false), false, varAddAttributeNames);
         }
 
         /// <summary>

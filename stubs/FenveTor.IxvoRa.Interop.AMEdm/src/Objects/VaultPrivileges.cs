@@ -86,10 +86,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdm
 
     internal partial class VaultEnvironment
     {
-        public void SetUserRolePrivileges(ref object roleNameOrIDAsObject, ref object privilegeNamesToDeleteAsObject, ref object privilegeNamesToAddAsObject, int p4)
+        public void SetUserRolePrivileges(ref object roleNameOrIDAsObject, ref object privilegeNamesToDeleteAsObject, ref object privilegeNamesToAddAsObject, int flags)
         {
             // Flag 1 (ROLE_PRIVILEGES_DELETE_ALL) takes every privilege of the role before the additions.
-            _store.SetRolePrivileges(Convert.ToString(roleNameOrIDAsObject), names(privilegeNamesToDeleteAsObject), (p4 & 1) != 0, names(privilegeNamesToAddAsObject));
+            _store.SetRolePrivileges(Convert.ToString(roleNameOrIDAsObject), names(privilegeNamesToDeleteAsObject), (flags & 1) != 0, names(privilegeNamesToAddAsObject));
         }
 
         private static IEnumerable<string> names(object value)
