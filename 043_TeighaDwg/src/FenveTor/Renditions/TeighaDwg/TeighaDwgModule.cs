@@ -392,9 +392,9 @@ namespace FenveTor.Renditions.TeighaDwg
                             }
                             catch (Exception ex)
                             {
-                                var m_ModName = String.Format("{0} ({1})", "PlotSettingsValidator", ex.Message);
+                                var moduleName = String.Format("{0} ({1})", "PlotSettingsValidator", ex.Message);
 
-                                var description = string.Format(Resources.InvalidOperation_CannotLoadModule, m_ModName);
+                                var description = string.Format(Resources.InvalidOperation_CannotLoadModule, moduleName);
                                 writeLog(description);
                                 renderParam.ErrorDescription = description;
                                 CloseTransaction();
@@ -990,7 +990,7 @@ namespace FenveTor.Renditions.TeighaDwg
             OdDbLayout pCurLayoutObject = null;
             List<KeyValuePair<long, string>> lstLayouts = new List<KeyValuePair<long, string>>();
 
-            OpenMode m_OpenMode = OpenMode.kForWrite;
+            OpenMode openMode = OpenMode.kForWrite;
 
             // Lineweight scaling only applies when lineweights are printed.
             if (fLineWeights == false)
@@ -998,7 +998,7 @@ namespace FenveTor.Renditions.TeighaDwg
 
             if (m_paperSettings.Layout == LayoutType.eLayoutCurrent)
             {
-                pCurLayoutObject = (OdDbLayout)((OdDbBlockTableRecord)m_curDb.getActiveLayoutBTRId().safeOpenObject()).getLayoutId().safeOpenObject(m_OpenMode);
+                pCurLayoutObject = (OdDbLayout)((OdDbBlockTableRecord)m_curDb.getActiveLayoutBTRId().safeOpenObject()).getLayoutId().safeOpenObject(openMode);
                 CheckAndAddLayout(pCurLayoutObject, lstLayouts,fLineWeights,fScaleLineWeights);
             }
             else
@@ -1027,7 +1027,7 @@ namespace FenveTor.Renditions.TeighaDwg
                         // For any mode other than All, Custom or Model (paper layouts), the model
                         // layout name is kept in szLay, so the loop below takes every layout
                         // except model space.
-                        pCurLayoutObject = OdDbLayout.cast(OdDbBlockTableRecord.cast(m_curDb.getModelSpaceId().safeOpenObject()).getLayoutId().safeOpenObject(m_OpenMode));
+                        pCurLayoutObject = OdDbLayout.cast(OdDbBlockTableRecord.cast(m_curDb.getModelSpaceId().safeOpenObject()).getLayoutId().safeOpenObject(openMode));
                         if (m_paperSettings.Layout == LayoutType.eLayoutModel)
                         {
                             CheckAndAddLayout(pCurLayoutObject, lstLayouts, fLineWeights, fScaleLineWeights);
@@ -1043,7 +1043,7 @@ namespace FenveTor.Renditions.TeighaDwg
                     OdDbDictionaryIterator pItr = ((OdDbDictionary)m_curDb.getLayoutDictionaryId().safeOpenObject()).newIterator();
                     while (!pItr.done())
                     {
-                        pCurLayoutObject = OdDbLayout.cast(pItr.objectId().safeOpenObject(m_OpenMode));
+                        pCurLayoutObject = OdDbLayout.cast(pItr.objectId().safeOpenObject(openMode));
                         if (pCurLayoutObject != null)
                         {
                             string sLayName = pCurLayoutObject.getLayoutName();
