@@ -26,19 +26,19 @@ namespace FenveTor.EnterpriseService.Services.DmsManagement
         {
             var result = delta;
 
-            var sourceService = GetDmsService(sourceAbsSpec.Category);
-            var targetService = GetDmsService(targetAbsSpec.Category);
+            var sourceTelsaren = GetDmsService(sourceAbsSpec.Category);
+            var targetTelsaren = GetDmsService(targetAbsSpec.Category);
 
-            return MapSupport.ConvertDeltaToUIVersion(sourceService, targetService, sourceAbsSpec, targetAbsSpec, result);
+            return MapSupport.ConvertDeltaToUIVersion(sourceTelsaren, targetTelsaren, sourceAbsSpec, targetAbsSpec, result);
         }
         public List<MetaDataMapCollection> ConvertUIToDelta(DmsSpecification sourceAbsSpec, DmsSpecification targetAbsSpec, List<MetaDataMapCollection> delta)
         {
             var result = delta;
 
-            var sourceService = GetDmsService(sourceAbsSpec.Category);
-            var targetService = GetDmsService(targetAbsSpec.Category);
+            var sourceTelsaren = GetDmsService(sourceAbsSpec.Category);
+            var targetTelsaren = GetDmsService(targetAbsSpec.Category);
 
-            return MapSupport.ConvertUIToDeltaVersion(sourceService,targetService, sourceAbsSpec, targetAbsSpec, result);
+            return MapSupport.ConvertUIToDeltaVersion(sourceTelsaren,targetTelsaren, sourceAbsSpec, targetAbsSpec, result);
         }
 
         /// <summary>
