@@ -80,6 +80,28 @@ namespace Enterprise.Tests.ExplorerServer
             Assert.Same(container.Resolve<IClock>(), container.Resolve<Alarm>().Clock);
         }
 
+        public class ChangingDependency : System.Web.Caching.CacheDependency
+        {
+            public ChangingDependency() { FinishInit(); }
+            public void Change() { NotifyDependencyChanged(this, EventArgs.Empty); }
+        }
+
+        [Fact]
+        public void CachedInstanceIsCachedAgainAfterItsDependencyChanged()
+        {
+            var dependency = new ChangingDependency();
+            var container = new IocContainer();
+            container.Register<Clock, Clock>().WithLifetimeManager(new CachedLifetime().IsDependentOn(dependency));
+
+            var first = container.Resolve<Clock>();
+            Assert.Same(first, container.Resolve<Clock>());
+            // The change drops the cached instance; the new one is cached in its place.
+            dependency.Change();
+            var second = container.Resolve<Clock>();
+            Assert.NotSame(first, second);
+            Assert.Same(second, container.Resolve<Clock>());
+        }
+
         [Fact]
         public void UnregisteredClassFollowsTheDefaultLifetime()
         {

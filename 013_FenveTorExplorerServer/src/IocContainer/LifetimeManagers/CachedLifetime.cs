@@ -95,6 +95,10 @@ namespace FenveTor.ExplorerServer.IocContainer.LifetimeManagers
                             default:
                                 break;
                         }
+
+                        // A CacheDependency serves one cache entry only; the entries made after
+                        // this one is gone are inserted without it.
+                        _dependencies = null;
                     }
                 }
             }
