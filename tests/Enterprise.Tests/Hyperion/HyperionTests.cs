@@ -71,6 +71,17 @@ namespace Enterprise.Tests.Hyperion
         }
 
         [Fact]
+        public void Deleting_a_repository_demands_the_delete_right()
+        {
+            var ctx = NewRequest("Api.ashx", "MODE=DELETE_REPOSITORY&CATEGORY=1&REPOSITORYNAME=repo");
+            ctx.User = new GenericPrincipal(new GenericIdentity("clerk"), new string[0]);
+
+            var ex = Assert.Throws<AggregateException>(() => Api.Method.Invoker.InvokeWebApi("DELETE_REPOSITORY").Wait());
+            Assert.IsType<SecurityException>(ex.InnerException);
+            Assert.EndsWith("RepositoryDelete.", ex.InnerException.Message);
+        }
+
+        [Fact]
         public void ThemeEngine_derives_the_theme_colours_from_the_base_colour()
         {
             var colors = ThemeEngine.GetThemeColors("#336699");

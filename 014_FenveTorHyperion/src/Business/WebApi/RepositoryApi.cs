@@ -24,7 +24,7 @@ namespace FenveTor.Hyperion.Business.WebApi
 {
     public sealed class RepositoryApi : JsonServiceBase
     {
-        [JsonMethod("DELETE_REPOSITORY", EnterprisePermission.RepositoryAdd)]
+        [JsonMethod("DELETE_REPOSITORY", EnterprisePermission.RepositoryDelete)]
         public object DeleteRepository(int Category, string RepositoryName)
         {
             DmsCategory cat = (DmsCategory)Category;
