@@ -3,9 +3,12 @@ using FenveTor.EnterpriseService.Contracts.Discovery;
 using FenveTor.EnterpriseService.Contracts.Dms;
 using FenveTor.Logging;
 using System;
+using System.Collections.Generic;
 using System.Web;
 using FenveTor.Afx.Extensions.AppConfiguration;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Security;
 using FenveTor.Hyperion.Business;
+using FenveTor.Hyperion.Supports;
 
 namespace FenveTor.Hyperion.Content
 {
@@ -15,6 +18,8 @@ namespace FenveTor.Hyperion.Content
         {
             try
             {
+                // Only a user who may edit the directory sync settings may store the tenant.
+                SecurityUtils.DemandPermissions(new List<EnterprisePermission> { EnterprisePermission.UserAndGroupManagement }, true);
                 var authConfigData = AppConfigManager.GetConfiguration<AuthConfiguration>();
                 var stateParts = System.Web.HttpContext.Current.Request.QueryString["state"].Split('|');
                 if (stateParts.Length != 2 || !stateParts[0].Equals(authConfigData.ClientId, StringComparison.OrdinalIgnoreCase))
