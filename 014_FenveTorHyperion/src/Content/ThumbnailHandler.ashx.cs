@@ -53,7 +53,7 @@ namespace FenveTor.Hyperion.Content
                     context.Response.Buffer = true;
                     tempFileName = HttpUtility.UrlPathEncode(tempFileName);
                     context.Response.AddHeader("content-disposition", string.Format("attachment; filename={0}", tempFileName));
-                    WriteContentToStream();
+                    WriteContentToStream(document.RevisionID);
                 }
             }
             catch (Exception ex)
@@ -62,7 +62,7 @@ namespace FenveTor.Hyperion.Content
             }
         }
 
-        private void WriteContentToStream()
+        private void WriteContentToStream(string revisionID)
         {
             bool contentWriten = false;
             _contentExists = false;
@@ -78,7 +78,7 @@ namespace FenveTor.Hyperion.Content
             {
                 try
                 {
-                    contentWriten = ExplorerFacade.WriteDocumentRevisionContentItemToStream(view, QueryStrings.RevisionID, string.Empty, primaryContentType,
+                    contentWriten = ExplorerFacade.WriteDocumentRevisionContentItemToStream(view, revisionID, string.Empty, primaryContentType,
                                                                                             ContentDataType.Thumbnail, this);
                 }
                 catch (Exception)
@@ -87,7 +87,7 @@ namespace FenveTor.Hyperion.Content
                 }
                 if (!contentWriten)
                 {
-                    contentWriten = ExplorerFacade.WriteDocumentRevisionContentItemToStream(view, QueryStrings.RevisionID, string.Empty, secondaryContentType,
+                    contentWriten = ExplorerFacade.WriteDocumentRevisionContentItemToStream(view, revisionID, string.Empty, secondaryContentType,
                                                                                             ContentDataType.Thumbnail, this);
                 }
             }
