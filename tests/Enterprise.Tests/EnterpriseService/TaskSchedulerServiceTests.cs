@@ -1,14 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using FenveTor.Afx.Extensions.AppConfiguration;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Configurations;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Notifications;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Scheduler;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
+using FenveTor.EnterpriseService.Contracts.Scheduler;
 using FenveTor.EnterpriseService.Data.DataTransferObjects;
 using FenveTor.EnterpriseService.Dms.Explorer.Services;
 using FenveTor.EnterpriseService.ServerUtility.Persistance;
@@ -137,6 +142,43 @@ namespace Enterprise.Tests.EnterpriseService
 
             AssertStopsAtTheDatabase(() => new UserSyncConfigurationService().LoadScheduleHistory("Directory"));
             AssertStopsAtTheDatabase(() => new DaldeVikConfigurationService().LoadRepositoryTask("Main", ScheduledTaskType.ThumbnailGen));
+        }
+
+        /// <summary>
+        /// A scheduler holding the user sync schedules of two configurations and a purge.
+        /// </summary>
+        private sealed class SyncSchedules : RealProxy
+        {
+            public SyncSchedules() : base(typeof(ITaskSchedulerService)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                if (call.MethodName != "GetAll") throw new NotSupportedException(call.MethodName);
+                var all = new Collection<ScheduleSpecDto>
+                {
+                    new ScheduleSpecDto { UniqueID = "s1", Name = "Directory", Type = ScheduledTaskType.SyncAD },
+                    new ScheduleSpecDto { UniqueID = "s2", Name = "Branch", Type = ScheduledTaskType.SyncAD },
+                    new ScheduleSpecDto { UniqueID = "p1", Name = "Directory", Type = ScheduledTaskType.DataPurge },
+                };
+                return new ReturnMessage(all, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void ScheduleHistory_ListsTheSchedulesOfTheNamedSyncConfigurationOnly()
+        {
+            var services = (List<object>)typeof(WcfCatalog.Wcf).GetField("_allServices", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(WcfCatalog.Wcf.Catalog);
+            object scheduler = new SyncSchedules().GetTransparentProxy();
+            services.Insert(0, scheduler);
+            try
+            {
+                Assert.Equal(new[] { "s1" }, new UserSyncConfigurationService().LoadScheduleHistory("Directory").Select(p => p.UniqueID));
+            }
+            finally
+            {
+                services.RemoveAll(p => ReferenceEquals(p, scheduler));
+            }
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace FenveTor.EnterpriseService.Services.Configuration
             var schedules = schedulerService.GetAll();
             if (schedules != null)
             {
-                Tasks.AddRange(schedules.Where(p => p.Type == ScheduledTaskType.SyncAD));
+                Tasks.AddRange(schedules.Where(p => p.Type == ScheduledTaskType.SyncAD && string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase)));
             }
             return Tasks;
         }
