@@ -15,6 +15,7 @@ using FenveTor.EnterpriseService.Contracts.DataContracts.Notifications;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Tasks;
 using FenveTor.EnterpriseService.Dms.DataPackage.Services;
 using FenveTor.EnterpriseService.Dms.Explorer.Services;
+using FenveTor.EnterpriseService.Dms.Explorer.Tasks.Business;
 using FenveTor.EnterpriseService.Dms.Explorer.Tasks.DataExport;
 using FenveTor.EnterpriseService.TaskManagement;
 using FenveTor.EnterpriseService.TaskManagement.Tasks;
@@ -66,6 +67,15 @@ namespace Enterprise.Tests.DmsExplorer
                 try { Directory.Delete(AppConfigManager.DataPath, true); } catch { }
                 AppConfigManager.DataPath = previous;
             }
+        }
+
+        // The engine finds a task by its definition id: the hierarchy update and the security
+        // profile assignment each resolve to their own task, which reads its own input.
+        [Fact]
+        public void HierarchyUpdateAndProfileAssignmentResolveToTheirOwnTasks()
+        {
+            foreach (var task in new[] { typeof(HierarchyUpdateTask), typeof(AssignSecurityProfileTask) })
+                Assert.Equal(task, TaskCatalog.FindTaskType(TaskCatalog.GetDefinition(task).ID));
         }
 
         // The workbook the data export task sends out: one header row of column captions, one row

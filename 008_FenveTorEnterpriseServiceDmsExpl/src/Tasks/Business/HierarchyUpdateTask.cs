@@ -11,7 +11,7 @@ namespace FenveTor.EnterpriseService.Dms.Explorer.Tasks.Business
     /// Updates a user's security property levels for one area, with progress passed back to the
     /// task context.
     /// </summary>
-    [TaskDefinition("ES.Explorer.AssignSecurityProfileTask", typeof(HierarchyUpdateTaskInput))]
+    [TaskDefinition("ES.Explorer.HierarchyUpdateTask", typeof(HierarchyUpdateTaskInput))]
     public class HierarchyUpdateTask : TaskBase
     {
         protected override void ExecuteCore(EnterpriseService.TaskManagement.Tasks.ExecutionContext context)
