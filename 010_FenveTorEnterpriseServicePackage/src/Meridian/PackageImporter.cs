@@ -1076,10 +1076,11 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 						if (requestedAction == DocumentImportAction.DeriveNewVersion ||
 							 requestedAction == DocumentImportAction.ReplaceVersion)
 						{
-							// Only the derive and replace actions commit the unlock right away.
-							// The repository is then disposed and cleared, so the next use of
+							// Only the derive and replace actions commit the unlock right away,
+							// which also drops the import helper and the type caches. The
+							// repository is then disposed and cleared, so the next use of
 							// Repository or Import builds a fresh one for the new version.
-							Repository.Commit();
+							CommitChanges();
 
 							// dispose old repository
 							_repository.Dispose();

@@ -301,6 +301,28 @@ namespace Enterprise.Tests.Packages
         }
 
         /// <summary>
+        /// Deriving a new version of a document locked for a package first commits its unlock and
+        /// starts a fresh repository; the import helper then works on that repository too. (The
+        /// stand-in vault keeps no versions, so the derive itself is refused.)
+        /// </summary>
+        [Fact]
+        public void DeriveOfADocumentLockedForAPackageWorksOnTheFreshRepository()
+        {
+            var row = new ImportPackageDocumentRow { ValueDocumentNumber = "D-1", ValueDocumentName = "D-1.txt", ValueSourceContentPath = @"docs/A-100.txt", ValueFileType = "", ValueRenditionContentPath = "", ValueRenditionFormat = "" };
+            string id = null;
+            using (var importer = new PackageImporter(new MeridianSpecification { DataStore = "Meridian" }, new ImportPackage { ID = 4, Name = "P4" }, Profile(null), new EnterpriseUser { DefaultAccountName = "tester" }, Path.Combine(_root, "content")))
+            {
+                importer.ImportRevision(DocumentImportAction.ImportAsNew, ref id, new List<Tuple<string, ImportPackageReferenceRow>>(), new List<ImportPackageDocumentRow>(), row, "\\Package " + Guid.NewGuid().ToString("N"),
+                    out var audit, out var performed, out var skipped, out var feedback);
+                ((BCDocument)importer.Repository.GetFSObject(id)).LockID = "$PKG\\4";
+
+                Assert.IsType<PackageImporterException>(Record.Exception(() => importer.ImportRevision(DocumentImportAction.DeriveNewVersion, ref id, new List<Tuple<string, ImportPackageReferenceRow>>(), new List<ImportPackageDocumentRow>(), row, null,
+                    out var audit2, out var performed2, out var skipped2, out var feedback2)));
+                Assert.Same(importer.Repository, importer.Import.Repository);
+            }
+        }
+
+        /// <summary>
         /// The scan finds the target project of a row by the project-number property of its folder;
         /// a number that no folder holds, or that several hold, is refused.
         /// </summary>
