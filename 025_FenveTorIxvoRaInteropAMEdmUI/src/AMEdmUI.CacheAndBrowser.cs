@@ -12,13 +12,17 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         string get_Location([In] int SyncType = 0);
     }
 
+    // In the native vtable order that IAMObjectBrowser2 repeats, ahead of SelectObjectDlg (in
+    // AMEdmUI_net.cs, which compiles after this file); Options and Selection keep their slots.
     public partial interface IAMObjectBrowser
     {
         string Caption { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         string Description { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         object SelectedVault { [param: In, MarshalAs(UnmanagedType.IDispatch)] set; }
-        object Repository { [param: In, MarshalAs(UnmanagedType.IDispatch)] set; }
+        int Options { get; [param: In] set; }
+        object Selection { [return: MarshalAs(UnmanagedType.Struct)] get; }
         string SelectedItemID { [return: MarshalAs(UnmanagedType.BStr)] get; }
+        object Repository { [return: MarshalAs(UnmanagedType.IDispatch)] get; [param: In, MarshalAs(UnmanagedType.IDispatch)] set; }
     }
 
     public partial interface IAMNameSpace4
@@ -34,8 +38,10 @@ namespace FenveTor.IxvoRa.Interop.AMEdmUI
         extern string IAMObjectBrowser.Caption { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
         extern string IAMObjectBrowser.Description { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
         extern object IAMObjectBrowser.SelectedVault { [MethodImpl(MethodImplOptions.InternalCall)] set; }
-        extern object IAMObjectBrowser.Repository { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        extern int IAMObjectBrowser.Options { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        extern object IAMObjectBrowser.Selection { [MethodImpl(MethodImplOptions.InternalCall)] get; }
         extern string IAMObjectBrowser.SelectedItemID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        extern object IAMObjectBrowser.Repository { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
     }
 
     public partial class AMNameSpaceClass
