@@ -85,12 +85,11 @@ namespace FenveTor.IxvoRa.Meridian.Design
 
 		protected virtual bool GetVisible()
 		{
-			return true;
+			return Visible;
 		}
 
 		/// <summary>
-		/// Enabled follows the Visible property by default, while the default GetVisible ignores
-		/// that property and always returns true.
+		/// Enabled follows the Visible property by default, as GetVisible does.
 		/// </summary>
 		protected virtual bool GetEnabled()
 		{

@@ -84,6 +84,17 @@ namespace Enterprise.Tests.Meridian
             Assert.Equal("AB", task.Done);
         }
 
+        /// <summary>A sub menu or separator whose Visible property is set to false is reported hidden.</summary>
+        [Fact]
+        public void HiddenCommandGroupAndSeparatorAreNotVisible()
+        {
+            FenveTor.IxvoRa.Meridian.Extensions.IBCCommand group = new FenveTor.IxvoRa.Meridian.Design.BCExtensionCommandGroup { Visible = false };
+            FenveTor.IxvoRa.Meridian.Extensions.IBCCommand separator = new FenveTor.IxvoRa.Meridian.Design.BCExtensionCommandSeparator { Visible = false };
+            Assert.False(group.Visible);
+            Assert.False(separator.Visible);
+            Assert.True(((FenveTor.IxvoRa.Meridian.Extensions.IBCCommand)new FenveTor.IxvoRa.Meridian.Design.BCExtensionCommandGroup()).Visible);
+        }
+
         private sealed class ObjectsTask : BCTaskObject
         {
             public string Done = "";
