@@ -31,9 +31,9 @@ namespace FenveTor.MeridianProxy.Supports
                 case DocumentWorkflowFlags.Editing:
                     return DocumentWorkflowState.Editing;
                 case DocumentWorkflowFlags.Outbox:
-                    return DocumentWorkflowState.Left;
-                case DocumentWorkflowFlags.Left:
                     return DocumentWorkflowState.Outbox;
+                case DocumentWorkflowFlags.Left:
+                    return DocumentWorkflowState.Left;
                 case DocumentWorkflowFlags.Approved:
                     return DocumentWorkflowState.SecondaryApproved;
                 case DocumentWorkflowFlags.Reviewed:

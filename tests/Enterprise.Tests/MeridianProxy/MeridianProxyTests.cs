@@ -151,7 +151,8 @@ namespace Enterprise.Tests.MeridianProxy
         [Fact]
         public void WorkflowStateRules()
         {
-            Assert.Equal(DocumentWorkflowState.Left, DocumentWorkflow.GetDocumentWorkflowState(DocumentWorkflowFlags.Outbox));
+            Assert.Equal(DocumentWorkflowState.Outbox, DocumentWorkflow.GetDocumentWorkflowState(DocumentWorkflowFlags.Outbox));
+            Assert.Equal(DocumentWorkflowState.Left, DocumentWorkflow.GetDocumentWorkflowState(DocumentWorkflowFlags.Left));
             Assert.Equal(DocumentWorkflowState.Locked, DocumentWorkflow.GetDocumentWorkflowState(DocumentWorkflowFlags.Inbox | DocumentWorkflowFlags.Locked));
             Assert.Equal(DocumentWorkflowState.SecondaryRejected,
                 DocumentWorkflow.GetDocumentWorkflowState(DocumentWorkflowFlags.Inbox | DocumentWorkflowFlags.Rejected | DocumentWorkflowFlags.Paused));
