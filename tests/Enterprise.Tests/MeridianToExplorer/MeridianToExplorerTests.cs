@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using FenveTor.EnterpriseService.Contracts.DataContracts;
 using FenveTor.EnterpriseService.Contracts.DataContracts.MeridianSettings;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.MeridianToExplorer.Common;
 using FenveTor.MeridianToExplorer.Common.DataObjects;
+using FenveTor.MeridianToExplorer.Explorer.DataAccess;
 using FenveTor.MeridianToExplorer.Meridian;
 using Xunit;
 
@@ -254,6 +258,56 @@ namespace Enterprise.Tests.MeridianToExplorer
                 var obsolete = FenveTor.MeridianToExplorer.Meridian.Readers.DocumentReader.GetObsoleteFSObjects(baseline, repository, 1).ToList();
                 Assert.Contains(documentId, obsolete);
                 Assert.DoesNotContain(childId, obsolete);
+            }
+        }
+    }
+
+    public class RevisionTableTests
+    {
+        /// <summary>Stored revisions that a batch supersedes are flagged not latest before the index keeps only latest revisions.</summary>
+        [Fact]
+        public void SupersededRevisionsAreFlaggedBeforeIndexCleanup()
+        {
+            var dao = new RecordingDao();
+            var category = FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects.BusinessObjectCategory.Document;
+            var table = new FenveTor.MeridianToExplorer.Sql.Tables.SqlRevisionTable((IRepositoryDao)dao.GetTransparentProxy(), category);
+            table.CreateTempTables();
+            var obsolete = new List<int>();
+            table.Import(new List<string>(), obsolete);
+
+            Assert.Equal(new[] { 7 }, obsolete);
+            int flagged = dao.Commands.IndexOf($"UPDATE {category}Revision SET IsLatestRevision=0 WHERE ID=7");
+            Assert.InRange(flagged, 0, dao.Commands.IndexOf($"DELETE {category}RevisionIndex") - 1);
+        }
+
+        /// <summary>Records the commands run; the query for superseded revisions finds revision 7.</summary>
+        private sealed class RecordingDao : RealProxy
+        {
+            public readonly List<string> Commands = new List<string>();
+
+            public RecordingDao() : base(typeof(IRepositoryDao)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var returnType = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+                object result = returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null;
+                if (call.MethodName == "EnsureTempTableExists") result = call.Args[1];
+                else if (call.MethodName == "get_Except") result = "EXCEPT";
+                else if (call.MethodName == "Execute")
+                {
+                    var delete = call.Args[0] as BCDeleteWhereExistsCommandBuilder;
+                    Commands.Add(delete != null ? "DELETE " + delete.DeleteTableName : call.Args[0] as string ?? call.Args[0].GetType().Name);
+                }
+                else if (call.MethodName == "ExecuteReader" && ((string)call.Args[0]).Contains("EXCEPT"))
+                {
+                    var rows = new DataTable();
+                    rows.Columns.Add("ID", typeof(int));
+                    rows.Rows.Add(7);
+                    using (var reader = rows.CreateDataReader())
+                        while (reader.Read()) ((Action<IDataReader>)call.Args[1])(reader);
+                }
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
             }
         }
     }

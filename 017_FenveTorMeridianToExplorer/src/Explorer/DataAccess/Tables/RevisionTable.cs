@@ -135,17 +135,6 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
 
 
 
-            // Runs after the insert, so rows added for revisions already flagged as not latest are
-            // removed again.
-            var op2 = new BCDeleteWhereExistsCommandBuilder(Dao, $"{Category}RevisionIndex");
-            //revindex will only row contain latest row
-            op2.WhereExistsQuery =
-            $"SELECT * FROM {Category}Revision R WHERE " +
-            $"R.ID={op2.DeleteTableAlias}.{Category}RevisionID " +
-            "AND R.IsLatestRevision=0"; 
-
-            Execute(op2);
-
             // The count is taken from the staged rows only, so an item's RevisionCount reflects
             // this batch, not its stored history.
             Execute(new BCMergeCommandBuilder(Dao, $"{Category}",null)
@@ -174,6 +163,17 @@ namespace FenveTor.MeridianToExplorer.Explorer.DataAccess.Tables
                 //am going with this one
                 Execute($"UPDATE {Category}Revision SET IsLatestRevision=0 WHERE ID={revId}");
             }
+
+            // Runs after the insert and after the superseded revisions are flagged, so rows of
+            // revisions already or now flagged as not latest are removed again.
+            var op2 = new BCDeleteWhereExistsCommandBuilder(Dao, $"{Category}RevisionIndex");
+            //revindex will only row contain latest row
+            op2.WhereExistsQuery =
+            $"SELECT * FROM {Category}Revision R WHERE " +
+            $"R.ID={op2.DeleteTableAlias}.{Category}RevisionID " +
+            "AND R.IsLatestRevision=0"; 
+
+            Execute(op2);
         }
 
         /// <summary>
