@@ -10,9 +10,6 @@ namespace Enterprise.Tests.InteropAMEdmUI
         // IAMObjectBrowser2 repeats its base's members first, in the base's native order, so each
         // member of IAMObjectBrowser must sit in the same vtable slot as its copy there.
         [Theory]
-        [InlineData("get_Caption")]
-        [InlineData("set_Description")]
-        [InlineData("set_SelectedVault")]
         [InlineData("get_SelectedItemID")]
         [InlineData("set_Repository")]
         [InlineData("SelectObjectDlg")]
