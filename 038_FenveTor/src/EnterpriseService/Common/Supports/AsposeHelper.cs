@@ -18,8 +18,8 @@ namespace FenveTor.EnterpriseService.Common.Supports
 {
     /// <summary>
     /// Static helpers that stamp a PDF with watermark text, header/footer text and a frame, and
-    /// render a first-page thumbnail. Settings live in one static field, so concurrent calls share
-    /// and overwrite them.
+    /// render a first-page thumbnail. Settings live in one thread-static field that each call fills
+    /// afresh, so calls do not share them.
     /// </summary>
     public static class AsposeHelper
     {
@@ -61,8 +61,7 @@ namespace FenveTor.EnterpriseService.Common.Supports
         }
 
         /// <summary>
-        /// Leaves strSetting unchanged when the element is missing or empty, so earlier values in
-        /// m_cSettings carry over from call to call.
+        /// Leaves strSetting unchanged when the element is missing or empty.
         /// </summary>
         private static void SetStringSetting(string pszAttr, XmlNode ptrNodeWM, ref string strSetting)
         {
@@ -110,12 +109,14 @@ namespace FenveTor.EnterpriseService.Common.Supports
 
             if (ptrWMNode != null)
             {
+                m_cSettings = new StampSettings();
+
                 SetStringSetting("text", ptrWMNode, ref m_cSettings.m_csText);
 
                 SetStringSetting("font", ptrWMNode, ref m_cSettings.m_csFont);
                 SetIntSetting("size", ptrWMNode, ref m_cSettings.m_iFSize);
-                // A missing angle falls back to 45 degrees, unlike the other settings, which keep
-                // their previous value.
+                // A missing angle falls back to 45 degrees, unlike the other settings, which stay
+                // zero or empty.
                 if (!SetIntSetting("angle", ptrWMNode, ref m_cSettings.m_iAngle))
                 {
                     m_cSettings.m_iAngle = 45;
@@ -159,9 +160,10 @@ namespace FenveTor.EnterpriseService.Common.Supports
         }
 
         /// <summary>
-        /// Shared across calls and never reset, so a setting missing from one request keeps the
-        /// value from an earlier request.
+        /// One per thread and reset by ParseWatermarks on each call, so a setting missing from one
+        /// request does not keep the value from an earlier request.
         /// </summary>
+        [ThreadStatic]
         private static StampSettings m_cSettings = new StampSettings();
 
         private const int	WMTS_HEADER			=  1;
@@ -328,7 +330,7 @@ namespace FenveTor.EnterpriseService.Common.Supports
 
             if (((cSettings.m_iTitStyle & iMask) != 0) || !string.IsNullOrEmpty(csDivText))
             {
-                // Mutates the shared settings through ref, so the default font and size also
+                // Mutates the call's settings through ref, so the default font and size also
                 // persist in m_cSettings.
                 AdjustStampSettings(ref cSettings);
 
