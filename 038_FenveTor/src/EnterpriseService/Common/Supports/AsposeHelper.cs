@@ -564,12 +564,14 @@ namespace FenveTor.EnterpriseService.Common.Supports
                         // two runs on the same file collide. An exception leaves them behind.
                         String tempDocIntputPath = Path.Combine(Path.GetDirectoryName(strInputFile), fileNameWithoutExtension + "_Tmp1.pdf");
                         document.Save(tempDocIntputPath, SaveFormat.Pdf);
+                        document.Dispose();
 
                         document = new Document(tempDocIntputPath);
                         String tempDocOutputPath = Path.Combine(Path.GetDirectoryName(strInputFile), fileNameWithoutExtension + "_Tmp2.pdf");
                         // Page content is shrunk by fOffset with PDFNet before the stamps are
                         // added, so the stamps land in the freed border.
                         PDFTronUtils.ResizePagesContent(tempDocIntputPath, tempDocOutputPath, fOffset);
+                        document.Dispose();
 
                         document = new Document(tempDocOutputPath);
 
