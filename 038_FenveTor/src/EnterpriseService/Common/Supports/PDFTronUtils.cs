@@ -446,7 +446,7 @@ namespace FenveTor.EnterpriseService.Common.Supports
                 {
                     // Entries are erased from the end backward so that erasing one does not shift
                     // the indexes still to be visited.
-                    for (int i = obj.Size(); i >= 1; i--)
+                    for (int i = obj.Size() - 1; i >= 0; i--)
                     {
                         Obj obj_kid = obj.GetAt(i);
                         if (null != obj_kid)
