@@ -136,16 +136,17 @@ namespace FenveTor.EnterpriseService.Common.Supports
                         string cadLayer = pdfLayer.CadLayerName;
                         string cadRule = rule.CADLayerValue;
 
-                        // The operator turns the rule value into a pattern. StartsWith and Regex
-                        // use the value unchanged. Any matches every non-empty name. EndsWith puts
-                        // the anchor at the start, not the end, and Equals anchors both ends.
+                        // The operator turns the rule value into a pattern. Regex uses the value
+                        // unchanged. Any matches every non-empty name. StartsWith anchors the
+                        // start, EndsWith puts the anchor at the start, not the end, and Equals
+                        // anchors both ends.
                         switch (rule.CADLayerOperator)
                         {
                             case LayerTranslationOperator.Any:
                                 cadRule = ".";
                                 break;
                             case LayerTranslationOperator.StartsWith:
-                                cadRule = rule.CADLayerValue;
+                                cadRule = string.Format("^{0}", rule.CADLayerValue);
                                 break;
                             case LayerTranslationOperator.EndsWith:
                                 cadRule = string.Format("^{0}", rule.CADLayerValue);
