@@ -138,8 +138,7 @@ namespace FenveTor.EnterpriseService.Common.Supports
 
                         // The operator turns the rule value into a pattern. Regex uses the value
                         // unchanged. Any matches every non-empty name. StartsWith anchors the
-                        // start, EndsWith puts the anchor at the start, not the end, and Equals
-                        // anchors both ends.
+                        // start, EndsWith the end, and Equals both ends.
                         switch (rule.CADLayerOperator)
                         {
                             case LayerTranslationOperator.Any:
@@ -149,7 +148,7 @@ namespace FenveTor.EnterpriseService.Common.Supports
                                 cadRule = string.Format("^{0}", rule.CADLayerValue);
                                 break;
                             case LayerTranslationOperator.EndsWith:
-                                cadRule = string.Format("^{0}", rule.CADLayerValue);
+                                cadRule = string.Format("{0}$", rule.CADLayerValue);
                                 break;
                             case LayerTranslationOperator.Equals:
                                 cadRule = string.Format("^{0}$", rule.CADLayerValue);
