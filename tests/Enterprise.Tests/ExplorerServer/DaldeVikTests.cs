@@ -9,6 +9,15 @@ using FenveTor.ExplorerServer.IocContainer;
 using FenveTor.ExplorerServer.IocContainer.LifetimeManagers;
 using FenveTor.ExplorerServer.Services.Explorer;
 using FenveTor.ExplorerServer.Services.Personalization;
+using FenveTor.EnterpriseService.Contracts.DataContracts.DmsObjects;
+using FenveTor.EnterpriseService.Contracts.DataContracts.ExplorerSettings;
+using FenveTor.ExplorerServer.Business.Import;
+using FenveTor.ExplorerServer.Data;
+using FenveTor.ExplorerServer.Data.Areas;
+using FenveTor.ExplorerServer.Data.DataTransferObjects;
+using FenveTor.ExplorerServer.Data.Transactions;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using Xunit;
 
 namespace Enterprise.Tests.ExplorerServer
@@ -58,6 +67,56 @@ namespace Enterprise.Tests.ExplorerServer
 
             var ex = Assert.Throws<ApplicationException>(() => DaldeVik.Application.Resolve<IExplorerClientService>());
             Assert.Contains("failed to start", ex.Message);
+        }
+
+        private class OneRelationDao : RealProxy, IDaoFacade
+        {
+            public DbProjectCopyRelation Held, Saved;
+            public OneRelationDao() : base(typeof(IAreaDao)) { }
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                if (call.MethodName == "CreateOrUpdateProjectCopyRelation") Saved = (DbProjectCopyRelation)call.Args[1];
+                return new ReturnMessage(call.MethodName == "GetProjectCopyRelation" ? Held : null, null, 0, call.LogicalCallContext, call);
+            }
+            public T ResolveDaoFromTransaction<T>() where T : class { return (T)GetTransparentProxy(); }
+            public DbWrappedTransactionBase BeginTransaction(string repositoryName, System.Data.IsolationLevel il, TransactionSpecifications ts) { return new NoTransaction(); }
+            public T Resolve<T>(string repositoryName) where T : class { throw new NotSupportedException(); }
+            public void InvalidateAllCache() { }
+            public FenveTor.Afx.Extensions.Caching.GarveTia.CacheProvider Cache { get { return null; } }
+            public DbWrappedConnectionBase GetAmbientTransactionProperties() { return null; }
+        }
+
+        private class NoTransaction : DbWrappedTransactionBase
+        {
+            public NoTransaction() : base(new RepositoryDescriptor(), null, null) { }
+            protected override System.Data.IDbConnection ConstructNewConnection(string connectionString) { return null; }
+            protected override void OpenConnectionCore(System.Data.IDbConnection connection) { }
+            protected override void CloseConnection(System.Data.IDbConnection connection) { }
+            protected override void CloseConnectionCore(System.Data.IDbConnection connection) { }
+        }
+
+        [Fact]
+        public void InactiveCopyImportKeepsTheRecordedReleaseRevision()
+        {
+            var dao = new OneRelationDao { Held = new DbProjectCopyRelation { MasterID = "5", MasterOriginalRevisionID = "8", MasterReleaseRevisionID = "9", ProjectCopyID = "11" } };
+            var manager = (PublishManager)Activator.CreateInstance(typeof(PublishManager), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { null, null, null, null, null, null, null, dao, null }, null);
+            object context = typeof(PublishManager).Assembly.GetType("FenveTor.ExplorerServer.Security.ExplorerContext")
+                .GetProperty("Current", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            PropertyInfo repository = context.GetType().GetProperty("Repository", BindingFlags.Instance | BindingFlags.NonPublic);
+            object previous = repository.GetValue(context);
+            repository.SetValue(context, new RepositoryDescriptor { Name = "R" });
+            try
+            {
+                manager.ImportProjectCopyRelation("5", "10", BusinessObjectCategory.Document, "11", false);
+            }
+            finally
+            {
+                repository.SetValue(context, previous);
+            }
+
+            Assert.Equal("9", dao.Saved.MasterReleaseRevisionID);
         }
     }
 

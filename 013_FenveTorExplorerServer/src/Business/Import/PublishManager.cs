@@ -582,10 +582,10 @@ namespace FenveTor.ExplorerServer.Business.Import
                     relation.MasterOriginalRevisionID = revisionID;
                 }
 
-                // The release revision is cleared on every call, so the IsNullOrEmpty test below
-                // always passes and a released state always records the revision passed in or
-                // resolved above.
-                relation.MasterReleaseRevisionID = String.Empty;
+                // As in ImportProjectCopyStatus, only an active copy drops a recorded release
+                // revision; otherwise the one already held is kept.
+                if (ProjectCopyStatusExt.IsAssignedToProject(state))
+                    relation.MasterReleaseRevisionID = String.Empty;
                 if (ProjectCopyStatusExt.IsReleasedToMaster(state) && String.IsNullOrEmpty(relation.MasterReleaseRevisionID))
                 {
                     relation.MasterReleaseRevisionID = revisionID;
