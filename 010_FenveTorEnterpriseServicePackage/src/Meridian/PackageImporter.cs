@@ -208,10 +208,10 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 
 		#region other functions
 		/// <summary>
-		/// These caches are static, so they are shared by all instances. They are rebuilt after
-		/// commit, rollback or dispose.
+		/// These caches belong to this importer and hold types of its repository. They are rebuilt
+		/// after commit, rollback or dispose.
 		/// </summary>
-		private static List<Tuple<string, string, BCDocumentType>> _AllDocumentTypes = null;
+		private List<Tuple<string, string, BCDocumentType>> _AllDocumentTypes = null;
 		/// <summary>
 		/// Maintain only valid document types
 		/// </summary>
@@ -243,7 +243,7 @@ namespace FenveTor.EnterpriseService.Packages.Meridian
 			return (dt != null && dt.Item3.IsHybrid);
 		}
 
-		private static List<Tuple<string, string, BCDocRefType>> _AllDocRefTypes = null;
+		private List<Tuple<string, string, BCDocRefType>> _AllDocRefTypes = null;
 		/// <summary>
 		/// Maintain only valid docrefs
 		/// </summary>

@@ -323,6 +323,27 @@ namespace Enterprise.Tests.Packages
         }
 
         /// <summary>
+        /// Two importers alive at once each read the document types of their own repository, so
+        /// disposing one leaves the types the other holds usable.
+        /// </summary>
+        [Fact]
+        public void EachImporterHoldsTheDocumentTypesOfItsOwnRepository()
+        {
+            var vault = new MeridianSpecification { DataStore = "Meridian" };
+            var user = new EnterpriseUser { DefaultAccountName = "tester" };
+            using (var first = new PackageImporter(vault, new ImportPackage { ID = 1, Name = "P1" }, Profile(null), user, _root))
+            using (var second = new PackageImporter(vault, new ImportPackage { ID = 2, Name = "P2" }, Profile(null), user, _root))
+            {
+                first.GetAllDocumentTypes();
+                var types = second.GetAllDocumentTypes();
+                first.Dispose();
+
+                Assert.NotEmpty(types);
+                Assert.All(types, t => Assert.Same(second.Repository, t.Item3.Repository));
+            }
+        }
+
+        /// <summary>
         /// The scan finds the target project of a row by the project-number property of its folder;
         /// a number that no folder holds, or that several hold, is refused.
         /// </summary>
