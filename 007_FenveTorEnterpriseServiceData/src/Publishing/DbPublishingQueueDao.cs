@@ -985,6 +985,9 @@ namespace FenveTor.EnterpriseService.Data.Publishing
                                 opText = " like ";
                                 value = string.Format("%{0}%", value);
                                 break;
+                            case QueueFilterOperatorKind.Like:
+                                opText = " like ";
+                                break;
                         }
 
                         if (childOrFilterBuildr.Length > 0)

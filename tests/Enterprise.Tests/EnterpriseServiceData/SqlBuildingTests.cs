@@ -6,8 +6,10 @@ using System.IO.Compression;
 using System.Reflection;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
+using FenveTor.EnterpriseService.Contracts.DataContracts.Publishing;
 using FenveTor.EnterpriseService.Data.Abstract;
 using FenveTor.EnterpriseService.Data.Packages;
+using FenveTor.EnterpriseService.Data.Publishing;
 using FenveTor.EnterpriseService.Data.Sql;
 using FenveTor.EnterpriseService.Data.UserPreferences;
 using Xunit;
@@ -50,6 +52,25 @@ namespace Enterprise.Tests.EnterpriseServiceData
             filter.AddFilter("ProfileID", new List<int> { 3, 4 }, OperatorKind.In);
 
             Assert.Equal("WHERE 1=0 AND ProfileID IN (3,4)", Where(filter, new SqlCommand()));
+        }
+
+        /// <summary>
+        /// A queue search's OR group of source filters, as a context gives, goes into the query
+        /// with the Like pattern bound as a parameter.
+        /// </summary>
+        [Fact]
+        public void QueueLikeFilterOfAnOrGroupIsBoundAsParameter()
+        {
+            var dao = new SqlDaoFacade("Data Source=127.0.0.1").GetDao<DbPublishingQueueDao>();
+            var columns = new List<QueueColumn> { new QueueColumn { Name = "SourceSystemId" } };
+            var filters = new List<QueueFilterItem> { new QueueFilterItem { ChildFilterWithOr = new List<QueueFilterItem> {
+                new QueueFilterItem { Name = "SourceSystemId", Operator = QueueFilterOperatorKind.Equal, Value = "" },
+                new QueueFilterItem { Name = "SourceSystemId", Operator = QueueFilterOperatorKind.Like, Value = "Vault@%" } } } };
+            var command = new SqlCommand();
+            var build = typeof(DbPublishingQueueDao).GetMethod("BuildWhereClause", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            Assert.Equal(" ( [SourceSystemId]  =  @pSourceSystemId2  OR [SourceSystemId]  like  @pSourceSystemId3  ) ", build.Invoke(dao, new object[] { null, columns, columns, filters, command }));
+            Assert.Equal("Vault@%", command.Parameters["@pSourceSystemId3"].Value);
         }
 
         /// <summary>

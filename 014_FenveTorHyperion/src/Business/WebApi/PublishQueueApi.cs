@@ -466,6 +466,17 @@ namespace FenveTor.Hyperion.Business.WebApi
 				List<Dictionary<string, object>> retCollection = new List<Dictionary<string, object>>();
 				int totalItems;
 
+				// The context goes into the query too, so that the page and the total hold only
+				// items of no source or of a source "context@...".
+				if (!string.IsNullOrWhiteSpace(context))
+				{
+					filters.Add(new QueueFilterItem() { ChildFilterWithOr = new List<QueueFilterItem>()
+					{
+						new QueueFilterItem() { Name = "SourceSystemId", Operator = QueueFilterOperatorKind.Equals, Value = string.Empty },
+						new QueueFilterItem() { Name = "SourceSystemId", Operator = QueueFilterOperatorKind.Like, Value = context + "@%" }
+					} });
+				}
+
 				List<List<QueueItemProperty>> searchColl = PublishingQueueServiceClient.Client.Search(columnsToRetrieve, filters, sortCollection, start, limit, out totalItems);
 
 				foreach (var propCollection in searchColl)
