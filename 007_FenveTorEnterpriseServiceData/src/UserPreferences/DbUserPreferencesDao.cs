@@ -223,7 +223,7 @@ namespace FenveTor.EnterpriseService.Data.UserPreferences
         }
 
         /// <summary>
-        /// Removes the settings with the given name (SettingsName)
+        /// Removes the global settings with the given name (SettingsName)
         /// </summary>
         /// <typeparam name="TSettingsType">The type of the setting</typeparam>
         /// <param name="settingName">The name of the setting</param>
@@ -234,10 +234,11 @@ namespace FenveTor.EnterpriseService.Data.UserPreferences
             ExecuteCommand(cmd =>
                 {
                     string settingNameParam = AddParameterWithValue(cmd, "SettingsName", settingName);
+                    string globalFlagParam = AddParameterWithValue(cmd, "GlobalFlag", true);
                     cmd.CommandType = CommandType.Text;
-                    // This deletes every row with this name, for all users and for both global and
-                    // per-user settings.
-                    cmd.CommandText = string.Format(@" DELETE FROM BCUserSettings WHERE SettingsName = {0} ",  settingNameParam);
+                    // This deletes the global rows with this name; per-user settings of the same
+                    // name stay.
+                    cmd.CommandText = string.Format(@" DELETE FROM BCUserSettings WHERE SettingsName = {0} AND GlobalConfig = {1} ",  settingNameParam, globalFlagParam);
                     result = cmd.ExecuteNonQuery();
                 });
             return result;

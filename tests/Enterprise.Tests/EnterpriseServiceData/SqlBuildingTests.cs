@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Reflection;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Common;
 using FenveTor.EnterpriseService.Contracts.DataContracts.Identity;
@@ -84,6 +85,28 @@ namespace Enterprise.Tests.EnterpriseServiceData
             var upload = new GZipStream(new MemoryStream(), CompressionMode.Decompress);
 
             Assert.Throws<NotSupportedException>(() => dao.SaveFileAsUserSetting("Layout", new EnterpriseUser { BCID = 5 }, upload));
+        }
+
+        /// <summary>
+        /// Removing a global setting deletes only the global rows of that name, not the users' own
+        /// settings of the same name. The statement is built on a command with no connection, so
+        /// it stops at execution.
+        /// </summary>
+        [Fact]
+        public void RemovingAGlobalSettingKeepsUserSettingsOfThatName()
+        {
+            var dao = new SqlDaoFacade("Data Source=127.0.0.1").GetDao<DbUserPreferencesDao>();
+            var body = typeof(DbUserPreferencesDao).GetNestedTypes(BindingFlags.NonPublic).SelectMany(t => t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic))
+                .Single(m => m.Name.StartsWith("<RemoveGlobalSettings>"));
+            var closure = body.DeclaringType.MakeGenericType(typeof(string));
+            var state = Activator.CreateInstance(closure);
+            closure.GetField("<>4__this").SetValue(state, dao);
+            closure.GetField("settingName").SetValue(state, "Layout");
+            var command = new SqlCommand();
+
+            Assert.Throws<TargetInvocationException>(() => closure.GetMethod(body.Name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(state, new object[] { command }));
+            Assert.Equal(" DELETE FROM BCUserSettings WHERE SettingsName = @SettingsName AND GlobalConfig = @GlobalFlag ", command.CommandText);
+            Assert.Equal(true, command.Parameters["@GlobalFlag"].Value);
         }
     }
 }
