@@ -36,8 +36,9 @@ namespace FenveTor.EnterpriseService.Data.Publishing
         /// <param name="where">The where.</param>
         /// <param name="st">The start row index.</param>
         /// <param name="numOfRec">The end row index.</param>
+        /// <param name="direction">The direction.</param>
         /// <returns>The command</returns>
-        protected abstract string FormatLoadDistinctQuery(QueueColumn column, string where, int st, int numOfRec);
+        protected abstract string FormatLoadDistinctQuery(QueueColumn column, string where, int st, int numOfRec, QueueItemOrderDirection direction);
 
         /// <summary>
         /// Compose the query to search in specific database.
@@ -539,7 +540,7 @@ namespace FenveTor.EnterpriseService.Data.Publishing
                     // count from zero.
                     int st = pageNumber * pageSize;
                     int numOfRec = st + pageSize;
-                    command.CommandText = this.FormatLoadDistinctQuery(column, where, st, numOfRec);
+                    command.CommandText = this.FormatLoadDistinctQuery(column, where, st, numOfRec, direction);
 
                     using (IDataReader reader = command.ExecuteReader())
                     {

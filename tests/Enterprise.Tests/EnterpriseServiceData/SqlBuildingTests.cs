@@ -108,5 +108,20 @@ namespace Enterprise.Tests.EnterpriseServiceData
             Assert.Equal(" DELETE FROM BCUserSettings WHERE SettingsName = @SettingsName AND GlobalConfig = @GlobalFlag ", command.CommandText);
             Assert.Equal(true, command.Parameters["@GlobalFlag"].Value);
         }
+
+        /// <summary>
+        /// Distinct values asked for in descending order are numbered in that order, so a later
+        /// page holds the next values down, not a reversed ascending page.
+        /// </summary>
+        [Fact]
+        public void DescendingDistinctValuesArePagedInThatOrder()
+        {
+            var dao = new SqlDaoFacade("Data Source=127.0.0.1").GetDao<DbPublishingQueueDao>();
+            var format = typeof(DbPublishingQueueDao).GetMethod("FormatLoadDistinctQuery", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            var sql = (string)format.Invoke(dao, new object[] { new QueueColumn { Name = "Status" }, "1=1", 25, 50, QueueItemOrderDirection.Descending });
+
+            Assert.Contains("ROW_NUMBER() OVER(ORDER BY [Status] DESC)", sql);
+        }
     }
 }

@@ -663,13 +663,13 @@ namespace FenveTor.EnterpriseService.Data.Oracle.Publishing
             return string.Format(" select  count ( DISTINCT {0}) from BCPublishingQueue WHERE {1} ", string.Format("\"{0}\"", (column.Name ?? string.Empty).Replace("\"", "\"\"")), where);
         }
 
-        protected override String FormatLoadDistinctQuery(QueueColumn column, String where, Int32 st, Int32 numOfRec)
+        protected override String FormatLoadDistinctQuery(QueueColumn column, String where, Int32 st, Int32 numOfRec, QueueItemOrderDirection direction)
         {
             return string.Format(@"SELECT {0}, ROWNUM FROM  (
-    SELECT {0}, ROW_NUMBER() OVER(ORDER BY {0}) RN FROM 
+    SELECT {0}, ROW_NUMBER() OVER(ORDER BY {0}{4}) RN FROM 
         (SELECT DISTINCT {0} FROM BCPUBLISHINGQUEUE WHERE {1}) S
     ) PERSON 
-    WHERE RN > {2} AND RN <= {3}", string.Format("\"{0}\"", (column.Name ?? string.Empty).Replace("\"", "\"\"")), where, st, numOfRec);
+    WHERE RN > {2} AND RN <= {3}", string.Format("\"{0}\"", (column.Name ?? string.Empty).Replace("\"", "\"\"")), where, st, numOfRec, direction == QueueItemOrderDirection.Descending ? " DESC" : string.Empty);
         }
 
         #endregion

@@ -560,11 +560,11 @@ WHERE [ID] = @ID", connection))
         /// count. For example, st 10 and numOfRec 20 return distinct values 11 to 20 in sorted
         /// order.
         /// </summary>
-        protected override string FormatLoadDistinctQuery(QueueColumn column, string where, int st, int numOfRec)
+        protected override string FormatLoadDistinctQuery(QueueColumn column, string where, int st, int numOfRec, QueueItemOrderDirection direction)
         {
             string columnName = string.Format("[{0}]", column.Name?.Replace("]", "]]"));
             return $@" SELECT {columnName}, ROWNUM FROM (
- SELECT {columnName}, ROW_NUMBER() OVER(ORDER BY {columnName}) AS ROWNUM
+ SELECT {columnName}, ROW_NUMBER() OVER(ORDER BY {columnName}{(direction == QueueItemOrderDirection.Descending ? " DESC" : string.Empty)}) AS ROWNUM
  FROM (
     SELECT DISTINCT {columnName} FROM BCPUBLISHINGQUEUE WHERE {where} 
  ) S
