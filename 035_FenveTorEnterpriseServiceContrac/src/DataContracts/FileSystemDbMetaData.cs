@@ -5,9 +5,7 @@ using System.Xml.Serialization;
 
 namespace FenveTor.EnterpriseService.Contracts.DataContracts
 {
-    /// <summary>
-    /// Not marked Serializable, so it is carried only by data contract serialization.
-    /// </summary>
+    [Serializable]
     [DataContract(Namespace = Constants.Namespace)]
     public sealed class FileSystemDbMetaData
     {
