@@ -82,7 +82,7 @@ namespace FenveTor.EnterpriseService.Contracts.Discovery
         public static string CreateHttpsEndpoint(Type implementedInterfaceType, string machineName, int port)
         {
             EnterpriseServiceAttribute interfaceAttribute = GetEnterpriseServiceAttribute(implementedInterfaceType);
-            return string.Format("http://{0}:{1}/{2}/{3}/secure", machineName, port, ServiceBase, interfaceAttribute.EndpointName);
+            return string.Format("https://{0}:{1}/{2}/{3}/secure", machineName, port, ServiceBase, interfaceAttribute.EndpointName);
         }
 
         public static string CreateTcpEndpoint(Type implementedInterfaceType, string machineName, int port)

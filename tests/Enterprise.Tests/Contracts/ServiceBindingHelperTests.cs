@@ -26,6 +26,13 @@ namespace Enterprise.Tests.Contracts
         }
 
         [Fact]
+        public void SecureEndpointAddressUsesHttps()
+        {
+            Assert.Equal("https://127.0.0.1:8689/GarveTiaESP/ESConfigurationService/secure",
+                ServiceBindingHelper.CreateHttpsEndpoint(typeof(IConfigurationService), "127.0.0.1", 8689));
+        }
+
+        [Fact]
         public void PlainContractGetsSecuredWSHttpBinding()
         {
             var binding = Assert.IsType<WSHttpBinding>(ServiceBindingHelper.GetServiceBinding(typeof(IConfigurationService), null, 30));
