@@ -29,7 +29,7 @@ namespace FenveTor.MeridianServices
 {
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-		[ConstructionEnabled(Default = @"Data Source=(local);Initial Catalog=MeridianSubscriptions;Integrated Security=SSPI;")]
+		[ConstructionEnabled(Default = @"Provider=SQLOLEDB.1;Data Source=(local);Initial Catalog=MeridianSubscriptions;Integrated Security=SSPI;")]
 	[Guid("EC5D2066-5675-4043-AF80-56D676FF52F4")]
 	public class NotificationsManager : ServicedComponent, IBCNotificationsManager2, IBCNotificationsManager
 	{
